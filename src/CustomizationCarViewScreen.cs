@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CustomizationCarViewScreen : ScreenController
+{
+	[SerializeField] private CarPreview carPreview;
+	
+	protected override void OnStart()
+	{
+		carPreview.Init();
+	}
+}

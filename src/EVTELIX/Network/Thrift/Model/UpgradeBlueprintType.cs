@@ -1,0 +1,16 @@
+using N2O.Localization;
+using UnityEngine;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum UpgradeBlueprintType
+    {
+        /// <summary>
+        /// WHITE is 0 and the default.
+        /// </summary>
+        WHITE,
+        BLUE,
+        YELLOW,
+        BLACK,
+    }
+}

@@ -1,0 +1,7 @@
+namespace EVTELIX.iOS {
+	/// <summary>
+	/// Adds nothing to SystemTools.
+	/// </summary>
+	public class iOSSystemTools : SystemTools {
+	}
+}

@@ -1,0 +1,148 @@
+using NguiLayouts;
+using EVTELIX;
+using EVTELIX.Network.Thrift.Model;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public class InfoConsumables : MonoBehaviour
+{
+	[Inject]
+	private Settings settings;
+
+	[Inject]
+	private VipManager vipManager;
+
+	private int selectedIndex;
+
+	[SerializeField]
+	private UILabel consumableNameLabel;
+
+	[SerializeField]
+	private UISprite consumableIconSprite;
+
+	[SerializeField]
+	private UILabel consumableSecondaryDescriptionLabel;
+
+	private readonly List<Consumable> consumablesList = new List<Consumable>
+	{
+		Consumable.ENGINE_UPGRADE_KIT,
+		Consumable.TRANSMISSION_UPGRADE_KIT,
+		Consumable.WEIGHT_REDUCTION_KIT,
+		Consumable.NITROUS_KIT,
+		Consumable.TIRE_PREP
+	};
+
+	[SerializeField]
+	private UIRect[] selectionRects = new UIRect[0];
+
+	[SerializeField]
+	private UILabel[] countLabels = new UILabel[0];
+
+	[SerializeField]
+	private UILabel[] nameLabels = new UILabel[0];
+
+	private void Awake()
+	{
+		this.Inject();
+	}
+
+	public void Apply()
+	{
+		this.Refresh(this.consumablesList[this.selectedIndex]);
+	}
+
+	private void Refresh(Consumable consumableToSelect)
+	{
+		// A consumable not in the list falls back to the first entry, so the index stays valid.
+		this.selectedIndex = (this.consumablesList.Contains(consumableToSelect) ? this.consumablesList.IndexOf(consumableToSelect) : 0);
+		Consumable consumable = this.consumablesList[this.selectedIndex];
+		for (int i = 0; i < this.selectionRects.Length; i++)
+		{
+			this.selectionRects[i].SetVisibility(i == this.selectedIndex, false);
+		}
+		// countLabels, nameLabels and consumablesList are indexed together, so both label arrays
+		// must have no more entries than the list.
+		for (int j = 0; j < this.countLabels.Length; j++)
+		{
+			Consumable key = this.consumablesList[j];
+			int consumable2 = this.settings.Profile.GetConsumable(key);
+			string text = "[FFFFFF]";
+			// With no configured limits the base is zero and only VIP slots count. The count turns
+			// red once it reaches the limit, e.g. 3 owned with 2 base plus 1 VIP shows "x3/3" in
+			// red.
+			int num = (this.settings.Config.ConsumableLimits == null) ? 0 : this.settings.Config.ConsumableLimits[key];
+			num += this.vipManager.GetAdditionalConsumablesSlots();
+			if (consumable2 >= num)
+			{
+				text = "[FF0000]";
+			}
+			this.countLabels[j].text = string.Concat(new object[]
+			{
+				text,
+				"x",
+				consumable2,
+				"/",
+				num,
+				"[-]"
+			});
+			UILabel uilabel = this.nameLabels[j];
+			// This wraps the existing name text again on every refresh, so repeated refreshes
+			// stack colour tags and rely on the inner ones taking effect.
+			uilabel.text = text + uilabel.text + "[-]";
+		}
+		string text2 = ("Consumable_" + consumable).Localize();
+		this.consumableNameLabel.text = text2;
+		this.consumableIconSprite.spriteName = "Consumable-" + consumable;
+		if (consumable == Consumable.ENGINE_UPGRADE_KIT)
+		{
+			this.consumableSecondaryDescriptionLabel.text = "EngineKitEarnLabel".Localize();
+		}
+		else if (consumable == Consumable.TRANSMISSION_UPGRADE_KIT)
+		{
+			this.consumableSecondaryDescriptionLabel.text = "TransmissionKitEarnLabel".Localize();
+		}
+		else if (consumable == Consumable.WEIGHT_REDUCTION_KIT)
+		{
+			this.consumableSecondaryDescriptionLabel.text = "WeightKitEarnLabel".Localize();
+		}
+		else if (consumable == Consumable.NITROUS_KIT)
+		{
+			this.consumableSecondaryDescriptionLabel.text = "NitrousKitEarnLabel".Localize();
+		}
+		else if (consumable == Consumable.TIRE_PREP)
+		{
+			this.consumableSecondaryDescriptionLabel.text = "TireKitEarnLabel".Localize();
+		}
+		else
+		{
+			this.consumableSecondaryDescriptionLabel.text = string.Empty;
+		}
+	}
+
+	public void SelectEngine()
+	{
+		this.Refresh(Consumable.ENGINE_UPGRADE_KIT);
+	}
+
+	public void SelectTransmission()
+	{
+		this.Refresh(Consumable.TRANSMISSION_UPGRADE_KIT);
+	}
+
+	public void SelectWeight()
+	{
+		this.Refresh(Consumable.WEIGHT_REDUCTION_KIT);
+	}
+
+	public void SelectNitrous()
+	{
+		this.Refresh(Consumable.NITROUS_KIT);
+	}
+
+	public void SelectTire()
+	{
+		this.Refresh(Consumable.TIRE_PREP);
+	}
+}

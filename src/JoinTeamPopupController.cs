@@ -1,0 +1,16 @@
+using N2O.Extensions;
+using UnityEngine;
+
+public class JoinTeamPopupController : NguiScreenController
+{
+    public void OnJoinClicked()
+    {
+        // The search screen opens only after this popup has closed.
+        CloseScreen(() => uiManager.Open<SearchTeamController>());
+    }
+
+    public override void OnBackPressed()
+    {
+        CloseScreen();
+    }
+}

@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EVTELIX.Common.IoC;
+using EVTELIX.Network.Thrift.Model;
+using Thrift.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The store is served from the products listed in the profile. Prices come from
+/// OfflineModeManager, and every product counts as available.
+/// </summary>
+public class OfflineInAppPurchaseManager : InAppPurchaseManager
+{
+    [Inject]
+    private ResponseHandler responseHandler;
+
+    [Inject]
+    private ErrorHandler errorHandler;
+
+    public bool FailPurchase = false;
+
+    private string[] cachedProductIds;
+
+
+    protected override string StoreName
+    {
+        get { return "Offline Store"; }
+    }
+
+    public override bool StoreInitialized
+    {
+        get { return true; }
+    }
+
+    protected override void InitializeStoreInternal(Action onDone)
+    {
+        var purchaseProducts = GetProfileProducts();
+
+        // With no products, onDone is never fired, so a caller waiting on it gets no completion.
+        if (purchaseProducts == null || purchaseProducts.Count == 0)
+            return;
+
+        // SKUs are de-duplicated and sorted, so the product list has a stable order.
+        cachedProductIds = purchaseProducts.Select(p => p.Sku).Distinct().OrderBy(x => x).ToArray();
+
+        onDone.Fire();
+    }
+
+    protected override System.Collections.Generic.List<InAppProductInfo> GetProductInfosInternal()
+    {
+        // Lazy initialization; it passes a null callback, which relies on Fire accepting null.
+        if (cachedProductIds == null || cachedProductIds.Length == 0)
+            InitializeStoreInternal(null);
+
+        if (cachedProductIds == null || cachedProductIds.Length == 0)
+            return null;
+
+        var result = new List<InAppProductInfo>();
+
+        foreach (var prodId in cachedProductIds)
+        {
+            result.Add(new InAppProductInfo
+            {
+                Sku = prodId,
+                Title = prodId,
+                Price = OfflineModeManager.GetPurchaseProductPrice(prodId).ToString("0.0"),
+                LocalizedPrice = (decimal)OfflineModeManager.GetPurchaseProductPrice(prodId),
+                CurrencyCode = "ILR"
+            });
+        }
+
+        return result;
+    }
+
+    private void PurchaseSubscription(string id, Profile update)
+    {
+        // Only gold pass products with the subscriptionType flag set and a matching SKU qualify;
+        // anything else leaves the update untouched.
+        var purchase = settings.Profile.PurchaseProducts.Products.FirstOrDefault(
+            p => p.__isset.subscriptionType && p.SubscriptionType == SubscriptionType.GOLD_PASS && p.Sku.Equals(id));
+        if (purchase == null)
+            return;
+
+        update.Subscriptions = new System.Collections.Generic.List<Subscription>();
+
+        var timeExpire = 0;
+
+        if (settings.Profile.Thrift.Subscriptions != null && settings.Profile.Thrift.Subscriptions.Count > 0)
+        {
+            var currentSubscription = settings.Profile.Thrift.Subscriptions[0];
+            timeExpire = currentSubscription.TimeExpire;
+        }
+
+        var subscription = new Subscription
+        {
+            Type = SubscriptionType.GOLD_PASS,
+            TimeActivated = settings.CurrentServerTimestamp,
+            TimeNextReward = purchase.TotalAmount,
+            PremiumAmountReward = purchase.BaseAmount
+        };
+
+        if (purchase.SubscriptionSubType == SubscriptionSubType.GOLD_PASS_LIFETIME)
+        {
+            subscription.TimeExpire = -1;
+        }
+        else
+        {
+            // A term is counted in days and extends an unexpired-looking current expiry, otherwise
+            // it starts from now. For example, a 30-day term adds 2,592,000 s. A lifetime pass
+            // uses -1 instead.
+            subscription.TimeExpire = (timeExpire > 0 ? timeExpire : settings.CurrentServerTimestamp) + (60 * 60 * 24) * purchase.SubscriptionTerm;
+        }
+
+        subscription.Products = new System.Collections.Generic.List<PurchaseProduct>() { purchase };
+
+        update.Subscriptions.Add(subscription);
+    }
+}
