@@ -1,15 +1,11 @@
 using UnityEngine;
 using System.Collections;
-using Sfs2X.Entities.Data;
 using System;
 using EVTELIX.Util;
 using EVTELIX.Network.Thrift.Model;
-using N2O.Cars;
-using N2O.PlayerCars;
-using InControl;
 using EVTELIX;
-using Car = N2O.Cars.Car;
-using PlayerCar = N2O.PlayerCars.PlayerCar;
+using Car = EVTELIX.Cars.Car;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
 /// <summary>
 /// Shared base for garage-like scenes: owns the car on the podium, background music and thumbnail

@@ -1,7 +1,5 @@
 using EVTELIX;
-using N2O.Extensions;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 using EVTELIX.PrizeViewWrappers;
 using Thrift.Protocol;
 using UnityEngine;

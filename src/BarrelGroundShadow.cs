@@ -1,4 +1,3 @@
-using Track;
 
 using UnityEngine;
 

@@ -2,6 +2,7 @@ using System;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;
+using Settings = EVTELIX.Settings;
 
 public class BaseLTStageTile : MonoBehaviour
 {

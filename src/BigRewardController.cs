@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using N2O.Types;
-using N2O.Extensions;
-using N2O.Controllers.MegaWheel;
 using EVTELIX.Network.Thrift.Model;
 using EVTELIX.PrizeViewWrappers;
 

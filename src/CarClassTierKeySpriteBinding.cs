@@ -1,5 +1,4 @@
 using EZData;
-using NDataExtensions;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

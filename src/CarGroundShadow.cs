@@ -1,7 +1,4 @@
-using Track;
 
-using PelvaLix;
-using PelvaLix.Settings;
 
 using UnityEngine;
 

@@ -6,7 +6,8 @@ using UnityEngine;
 
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
+using Car = EVTELIX.Cars.Car;
 
 /// <summary>
 /// Controller for not-in-progress Car Intro event. Shows a leaderboard for last race.

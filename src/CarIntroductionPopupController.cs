@@ -3,9 +3,8 @@ using System.Linq;
 using UnityEngine;
 
 using EVTELIX;
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using N2O.Extensions;
 using NguiLayouts.Lists;
 using UnityEngine;
 using EVTELIX;

@@ -1,5 +1,3 @@
-using PelvaLix;
-using PelvaLix.Settings;
 
 using UnityEngine;
 

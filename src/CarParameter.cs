@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
-using N2O.Extensions;
 
 public class CarParameter : MonoBehaviour
 {

@@ -1,11 +1,6 @@
 using System;
 using System.IO;
-using Cars;
-using Cars.Events;
 using EVTELIX;
-using N2O.Cars;
-using N2O.CarStore;
-using N2O.Utility;
 using UnityEngine;
 using UnityEngine.Rendering;
 

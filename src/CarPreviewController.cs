@@ -1,5 +1,4 @@
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 using System;
 using System.Collections.Generic;
 using System.Linq;

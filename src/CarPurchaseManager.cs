@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 using EVTELIX;
-using N2O.Cars;
-using N2O.CarStore.Cars;
-using N2O.Extension;
+using Car = EVTELIX.Cars.Car;
+using CustomBuildOrStock = EVTELIX.Cars.CustomBuildOrStock;
 using EVTELIX.Network;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using N2O.Utility;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using Thrift.Collections;
 using UnityEngine;
+using Profile = EVTELIX.Profile;
 
 public class CarPurchaseManager
 {

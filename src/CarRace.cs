@@ -1,7 +1,7 @@
 using System;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 
 using CX = CarX;

@@ -3,9 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using EVTELIX;
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 
 /// <summary>

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using N2O.Cars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
+using Car = EVTELIX.Cars.Car;
 using UnityEngine;
 using UnityEngine.UI;
+using GameName.CustomScrollRect;
 
 /// <summary>
 /// Builds the scrolling car list out of lightweight placeholders; only placeholders inside the

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using EVTELIX;
 using System.Linq;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using N2O.Cars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
+using Car = EVTELIX.Cars.Car;
 
 public class CarSelectScreen : PlanimatedScreen
 {

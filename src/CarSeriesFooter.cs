@@ -1,8 +1,5 @@
-using Assets.Scripts.UI.Career.Base;
 using EVTELIX;
-using N2O.Cars;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;

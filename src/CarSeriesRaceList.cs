@@ -1,4 +1,3 @@
-using Assets.Scripts.UI.Career.Base;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;

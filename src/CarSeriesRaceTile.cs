@@ -1,6 +1,5 @@
 using System;
 using EVTELIX;
-using N2O.Cars;
 using EVTELIX.Network.Thrift.Model;
 using System.Linq;
 using UnityEngine;

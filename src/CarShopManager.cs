@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
+using Cars = EVTELIX.Cars;
 
 public partial class CarShopManager
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using EVTELIX;
-using N2O.Cars;
+using CustomBuildOrStock = EVTELIX.Cars.CustomBuildOrStock;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System.Linq;
 using EVTELIX;
-using N2O.NetworkLogic;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 using UnityEngine.UI;
 

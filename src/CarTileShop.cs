@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using EVTELIX;
-using N2O.Cars;
-using N2O.NetworkLogic;
+using Car = EVTELIX.Cars.Car;
+using CustomBuildOrStock = EVTELIX.Cars.CustomBuildOrStock;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.Assertions;

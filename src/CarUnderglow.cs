@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using PelvaLix;
-using PelvaLix.Settings;
 using UnityEngine;
 
 [RequireComponent(typeof(MeshFilter))]

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using EVTELIX;
 using EVTELIX.Network;
-using N2O.Cars;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using N2O.Utility;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using Thrift.Collections;
 
 public class CarUpgradesManager

@@ -1,6 +1,5 @@
 using System;
 using EVTELIX;
-using N2O.NetworkLogic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

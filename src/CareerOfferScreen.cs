@@ -3,10 +3,9 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using EVTELIX;
-using N2O.Cars;
-using N2O.Localization;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
 /// <summary>
 /// Popup for the pending career car offer, showing a timer, bonus rewards and the old and new

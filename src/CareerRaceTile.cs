@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using EVTELIX;
-using Network;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using N2O.Extensions;
 using EVTELIX.Network.Thrift.Model;
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using EZData;
-using NDataExtensions.StaticBinding;
 using UnityEngine;
 
 /// <summary>

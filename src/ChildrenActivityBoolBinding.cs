@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using EZData;
-using NDataExtensions.StaticBinding;
-using N2O.Bindings;
 using UnityEngine;
 
 /// <summary>

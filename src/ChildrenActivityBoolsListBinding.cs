@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EZData;
-using N2O.Bindings;
-using NDataExtensions.StaticBinding;
 using UnityEngine;
 
 /// <summary>

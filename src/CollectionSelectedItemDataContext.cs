@@ -1,6 +1,5 @@
 using System.Collections;
 using EZData;
-using NDataExtensions.StaticBinding;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

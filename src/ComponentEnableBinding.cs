@@ -1,7 +1,5 @@
 using EZData;
-using N2O.Bindings;
 using UnityEngine;
-using NDataExtensions.StaticBinding;
 
 /// <summary>
 /// Enables or disables one component from a bound value read as bool; only behaviours and colliders

@@ -1,5 +1,3 @@
-using N2O.Extensions;
-using N2O.Utils;
 using System;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;

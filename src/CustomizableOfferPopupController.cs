@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.Network.Thrift.Manager;
 
 /// <summary>
 /// Timed discount popup whose texts, discount, icon and expiry all come from a server

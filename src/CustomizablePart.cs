@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using EVTELIX.Network.Thrift.Model;
-using N2O.Extensions;
 using JetBrains.Annotations;
 using Object = UnityEngine.Object;
 

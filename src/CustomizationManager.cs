@@ -8,12 +8,10 @@ using System.IO;
 using System.Linq;
 using EVTELIX;
 using EVTELIX.Client.Thrift.Model;
-using N2O.Extensions;
 using EVTELIX.Network;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
-using ArabicSupport;
 
 public class CustomizationManager
 {

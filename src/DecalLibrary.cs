@@ -1,12 +1,9 @@
 using System.Collections.Generic;
-using N2O.Cars;
-using N2O.Extensions;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 using EVTELIX.Util;
 using UnityEngine;
 using Keyframe = UnityEngine.Keyframe;
-using PlayerCar = N2O.PlayerCars.PlayerCar;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using System.Linq;
 using EVTELIX;
 

@@ -1,5 +1,4 @@
 using EVTELIX;
-using EVTELIX.Network.Thrift.Manager;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Profile = EVTELIX.Profile;
 
 /// <summary>
 /// Confirmation screen for deleting the player's account data; the request is sent only after the

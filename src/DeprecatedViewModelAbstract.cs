@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using EZData;
-using NDataExtensions.StaticBinding;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

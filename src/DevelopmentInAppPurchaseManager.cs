@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using EVTELIX;
-using N2O.Extensions;
-using EVTELIX.Network.API;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

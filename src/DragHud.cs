@@ -7,7 +7,6 @@ using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using ArabicSupport;
 
 /// <summary>
 /// Race HUD: turns button presses into events and shows rev counter, speed, gear, lights, messages

@@ -1,9 +1,7 @@
 using System;
-using CarX;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using N2O.Server;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 
 /// <summary>

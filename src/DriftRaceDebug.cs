@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using EVTELIX.GameEvent.Drift;
 using EVTELIX.Network.Thrift.Model;
 using EVTELIX.Util;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.StatisticsAnalyzer;
 using UnityEngine;
 using EventType = EVTELIX.Network.Thrift.Model.EventType;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EZData;
-using N2O.Bindings;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,7 @@
 using EVTELIX;
-using N2O.Cars;
-using N2O.Extensions;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 using EventType = EVTELIX.Network.Thrift.Model.EventType;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Extensions;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using NguiLayouts;

@@ -1,5 +1,4 @@
 using System.Linq;
-using Extensions;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 using NguiLayouts;
 using UnityEngine;
 

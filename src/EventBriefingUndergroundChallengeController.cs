@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Extensions;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using EVTELIX;
-using N2O.Extensions;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

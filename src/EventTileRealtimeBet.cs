@@ -1,5 +1,4 @@
 using System.Linq;
-using N2O.Extensions;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

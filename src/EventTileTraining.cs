@@ -1,4 +1,3 @@
-using N2O.Model;
 using EVTELIX.Network.Thrift.Model;
 
 /// <summary>

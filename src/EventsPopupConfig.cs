@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EVTELIX.Network.Thrift.Model;
-using N2O.Ui.EventDialog;
 
 /// <summary>
 /// Plain data for an event popup; the nullable Character and UpgradeCategory fields stay null when

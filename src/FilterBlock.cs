@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EVTELIX;
-using N2O.Cars;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;

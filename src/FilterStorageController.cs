@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 
 /// <summary>

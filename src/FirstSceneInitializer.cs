@@ -1,13 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Facebook.Unity;
-using I2.Loc;
 using EVTELIX;
-using N2O.Managers;
-using N2O.Model.Achievements;
-using N2O.Model.CarRaces;
-using N2O.Server.RazardRaces;
-using N2O.Server.StateSynchronization.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.Ui.NguiWrappers;
 using System;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Thrift.Collections;
 
-using N2O.Extensions.Thrift;
 using EVTELIX.Network.Thrift.Model;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using CarX;
 using EVTELIX.Network.Thrift;
 using EVTELIX.Network.Thrift.Model;
 using EVTELIX.Util;

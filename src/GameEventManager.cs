@@ -4,9 +4,8 @@ using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using System.Linq;
-using Car = N2O.Cars.Car;
-using N2O.PlayerCars;
-using N2O.Team;
+using Car = EVTELIX.Cars.Car;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
 /// <summary>
 /// Coordinates the current car's events with the server: sync, prepare, start and end of races,

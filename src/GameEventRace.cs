@@ -1,9 +1,6 @@
 using System.Collections;
-using EVTELIX.GameEvent.CarIntroduction;
-using EVTELIX.GameEvent.Drift;
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.PlayerCars;
-using EVTELIX.UI.Races;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using EVTELIX.Util;
 using UnityEngine;
 using EventType = EVTELIX.Network.Thrift.Model.EventType;

@@ -1,5 +1,4 @@
 using System;
-using n2o.Models;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

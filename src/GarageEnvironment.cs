@@ -1,9 +1,8 @@
 using UnityEngine;
 using EVTELIX.Network.Thrift.Model;
 using EVTELIX.Util;
-using N2O.PlayerCars;
 using EVTELIX;
-using PlayerCar = N2O.PlayerCars.PlayerCar;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
 public class GarageEnvironment : AbstractGarageEnvironment
 {

@@ -1,7 +1,5 @@
 using EVTELIX;
-using N2O.Cars;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using NNO.Core.Utils;
 using System;
 
 /// <summary>

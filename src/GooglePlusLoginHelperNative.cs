@@ -1,6 +1,4 @@
 using System;
-using strange.extensions.injector.api;
-using NNO.Core.Utils;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System.Linq;
 
-using PelvaLix;
-using PelvaLix.Settings;
 
 using UnityEngine;
 

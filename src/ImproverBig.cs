@@ -1,4 +1,4 @@
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using EVTELIX;
-using N2O.Cars;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

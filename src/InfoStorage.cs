@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using PlayerCars = EVTELIX.PlayerCars;
 
 public class InfoStorage : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using N2O.Extensions;
 using UnityEngine;
 
 public class JoinTeamPopupController : NguiScreenController

@@ -1,6 +1,6 @@
 using System;
 using EVTELIX;
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;

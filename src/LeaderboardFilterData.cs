@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using N2O.Cars.Perfomance;
-using N2O.Core;
 using EVTELIX.Network.Thrift.Model;
 public class LeaderboardFilterData {
 	public Distance Distance;

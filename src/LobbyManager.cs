@@ -2,9 +2,8 @@ using System;
 using System.Linq;
 using System.Text;
 using EVTELIX;
-using N2O.Extensions;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
 /// <summary>
 /// Shows the pending lobby popups as one chain, where each step opens at most one screen and passes

@@ -4,7 +4,7 @@ using System.Text;
 using EVTELIX;
 using EVTELIX.Network;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;

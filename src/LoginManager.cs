@@ -5,6 +5,7 @@ using EVTELIX.Network.Thrift.Model;
 using EVTELIX.Util;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
+using Profile = EVTELIX.Profile;
 
 /// <summary>
 /// Entry point for every sign-in path. Each path ends in a player sync and, on success, raises

@@ -1,9 +1,6 @@
 using EVTELIX;
-using N2O.Ads;
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.Network.Thrift.Model.TaskPeriodicPromotion;
-using N2O.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

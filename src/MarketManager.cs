@@ -4,8 +4,9 @@ using System.Linq;
 using JetBrains.Annotations;
 using Thrift.Collections;
 using EVTELIX;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using EVTELIX.Network.Thrift.Model;
+using Profile = EVTELIX.Profile;
 
 /// <summary>
 /// Holds the player's storage and market state for the current profile and wraps the market,

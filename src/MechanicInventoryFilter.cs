@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
 
 public class MechanicInventoryFilter

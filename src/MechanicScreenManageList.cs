@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Network = EVTELIX.Network;
+using GameName.CustomScrollRect;
 
 /// <summary>
 /// Horizontally scrolling blueprint list that lays out cheap placeholder rects for every filtered

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using ThriftCar = EVTELIX.Network.Thrift.Model.Car;
-using PlayerCar = N2O.PlayerCars.PlayerCar;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
 /// <summary>
 /// Screen state that trades a spare car for rewards. One disassemble quote is cached per car, and

@@ -1,4 +1,3 @@
-using EVTELIX.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 

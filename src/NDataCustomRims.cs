@@ -1,5 +1,4 @@
 using EZData;
-using ObjectPools;
 using UnityEngine;
 
 /// <summary>

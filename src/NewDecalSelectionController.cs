@@ -1,8 +1,5 @@
-using I2.Loc;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using Zenject;
 using UnityEngine;
 
 /// <summary>

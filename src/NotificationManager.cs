@@ -1,16 +1,12 @@
-using Assets.Scripts;
-using Assets.Scripts.DataModel;
-using Assets.Scripts.N2OAnalytics;
-using Assets.Scripts.Network;
 using EVTELIX;
-using N2O.Extensions;
 using EVTELIX.Network.Thrift.Model;
-using N2O.Utils;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
+using Cars = EVTELIX.Cars;
+using PlayerCars = EVTELIX.PlayerCars;
 
 /// <summary>
 /// Class to handle local notification schedule process

@@ -1,5 +1,4 @@
 using EVTELIX;
-using N2O.Localizing;
 using EVTELIX.Network.Thrift.Model;
 using System;
 using UnityEngine;

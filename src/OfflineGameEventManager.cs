@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EVTELIX.Client.Common.Events;
-using EVTELIX.Common.IoC;
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.PlayerCars;
 using UnityEngine;
 
 /// <summary>

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using EVTELIX.Client.Common.Quests;
 using EVTELIX.Client.Thrift.Model;
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.PlayerCars;
 
 /// <summary>
 /// Holiday quests and rewards are answered locally from the bundled config.

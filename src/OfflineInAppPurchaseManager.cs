@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EVTELIX.Common.IoC;
 using EVTELIX.Network.Thrift.Model;
 using Thrift.Collections;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using EVTELIX.Common.IoC;
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.PlayerCars;
 
 /// <summary>
 /// Leaderboards are filled with generated entries.

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EVTELIX.Client.Thrift.Model;
-using EVTELIX.Common.IoC;
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.PlayerCars;
 
 public class OfflineLobbyRequestsManager : LobbyRequestsManager
 {

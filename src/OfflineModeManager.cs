@@ -6,16 +6,18 @@ using CarX;
 using EVTELIX;
 using EVTELIX.Client.Thrift.Model;
 using EVTELIX.Network.Thrift.Model;
-using N2O.Upgrades;
+using UpgradeResult = EVTELIX.Upgrades.UpgradeResult;
 using EVTELIX.Util;
 using Thrift.Collections;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using Car = N2O.Cars.Car;
-using PlayerCar = N2O.PlayerCars.PlayerCar;
-using Profile = N2O.Profile;
+using Car = EVTELIX.Cars.Car;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
+using Profile = EVTELIX.Profile;
 using Event = EVTELIX.Network.Thrift.Model.Event;
 using Thrift = EVTELIX.Network.Thrift.Model;
+using Cars = EVTELIX.Cars;
+using PlayerCars = EVTELIX.PlayerCars;
 
 public class OfflineModeManager
 {

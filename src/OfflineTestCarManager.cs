@@ -1,14 +1,12 @@
 using System;
 using System.Linq;
-using N2O.Cars;
-using N2O.Extensions;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 using EVTELIX.Util;
 using UnityEngine;
 using EVTELIX;
-using Car = N2O.Cars.Car;
-using PlayerCar = N2O.PlayerCars.PlayerCar;
+using Car = EVTELIX.Cars.Car;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
+using Cars = EVTELIX.Cars;
 
 /// <summary>
 /// Builds stock and player cars from local test data for offline play.

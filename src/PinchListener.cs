@@ -1,5 +1,4 @@
 using System;
-using EVTELIX.Extensions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using N2O.Cars;
-using N2O.Extensions;
 using EVTELIX.Network;
 using EVTELIX.Network.Thrift;
 using EVTELIX.Network.Thrift.Model;
@@ -9,6 +7,7 @@ using EVTELIX.Util;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using ThriftExtensions = EVTELIX.Network.ThriftExtensions;
+using Settings = EVTELIX.Settings;
 
 /// <summary>
 /// Keeps the local profile in step with the server and sends profile changes; every change is an

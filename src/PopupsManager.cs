@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using EVTELIX;
-using N2O.Extensions;
 using EVTELIX.Network.Thrift.Model;
 using EVTELIX.Util;
 using UnityEngine;

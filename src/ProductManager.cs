@@ -1,19 +1,13 @@
-using EVTELIX.PrizeController;
 using System.Collections .Generic;
 using EVTELIX;
-using EVTELIX.Cars;
 using EVTELIX.Client;
-using EVTELIX.Extensions;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using System;
 using UitlityTools = EVTELIX.Utility;
 using System.Linq;
 using EVTELIX.Network.Thrift;
-using Common.PopUps;
 using Facebook.Unity;
-using EVTELIX.Offers;
-using StringsManagement;
 
 public class ProductManager
 {

@@ -1,5 +1,5 @@
 using System;
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using EVTELIX;
-using N2O.Cars;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.View;
+using Profile = EVTELIX.Profile;
 
 /// <summary>
 /// Profile tab: fills name, avatar, VIP, team or club, stats, achievement links and best league

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using Localization;
 using System;
 
 /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 using EventType = EVTELIX.Network.Thrift.Model.EventType;
 

@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using EVTELIX;
-using N2O.Localization;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using LiteNetLib;
 using LiteNetLib.Utils;
 using CarX;
-using UI;
 
 /// <summary>
 /// Online race against another player: car state, start time and emotes go over the network each

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.Network.Thrift.Service;
 using NguiLayouts;
 using UnityEngine;
 using EventType = EVTELIX.Network.Thrift.Model.EventType;

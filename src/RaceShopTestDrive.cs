@@ -1,5 +1,4 @@
-using N2O.PlayerCars;
-using N2O.Localization;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

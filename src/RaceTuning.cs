@@ -1,9 +1,7 @@
 using EVTELIX;
 using EVTELIX.Client.Thrift.Model;
-using N2O.Localization;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using UI;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
 using UnityEngine;
 

@@ -1,10 +1,8 @@
 using EVTELIX.Client.Thrift.Model;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using Player.Cars.GearBox;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using System.Collections;
 using UnityEngine;
-using Zenject;
 
 /// <summary>
 /// Solo drag race used to test a gearbox tune on the distance and surface chosen in the tuning

@@ -2,7 +2,6 @@ using PelvaLix;
 using EVTELIX.Network.Thrift.Model;
 using System.Collections;
 using UnityEngine;
-using Zenject;
 
 /// <summary>
 /// Scripted first-run drag race on a fixed distance with a tutorial car; engine shutdown and

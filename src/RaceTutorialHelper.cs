@@ -1,4 +1,3 @@
-using Drift.Race.Surface;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using EVTELIX.Client;
-using EVTELIX.Client.Requests;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine.Networking;
 

@@ -1,4 +1,3 @@
-using DG.Tweening;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,16 +1,12 @@
 using System;
-using PelvaLix;
-using Cars;
 using System.Collections;
 using System.Collections.Generic;
 using Drift.Hud;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
-using Zenject;
 using LiteNetLib;
 using LiteNetLib.Utils;
 using EVTELIX.Client;
-using Utils;
 
 /// <summary>
 /// Two-player online drift race in which the start is synchronised through a host-chosen start

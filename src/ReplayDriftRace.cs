@@ -1,10 +1,8 @@
-using PelvaLix;
 using System.Collections;
 using System.Collections.Generic;
 using Drift.Hud;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
-using Zenject;
 
 /// <summary>
 /// Replays the last realtime drift race by playing back both cars' recorded tick data, with no live

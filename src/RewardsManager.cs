@@ -1,5 +1,4 @@
 using EVTELIX;
-using EVTELIX.Extensions;
 using EVTELIX.Network.Thrift.Model;
 using EVTELIX.PrizeViewWrappers;
 using System;

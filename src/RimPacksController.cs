@@ -1,12 +1,6 @@
-using I2.Loc;
 using EVTELIX;
-using EVTELIX.Network.Service.Client;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using SlotMachine;
-using Zenject;
 using System.Linq;
-using N2O.Extensions;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using EVTELIX;
-using EVTELIX.Extensions;
-using EVTELIX.Localization;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using System;
 using EVTELIX;
-using N2O.Garage;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 using UnityEngine.UI;
 

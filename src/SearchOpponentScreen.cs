@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EVTELIX;
-using N2O.AssetBundles;
-using N2O.Cars;
-using N2O.Garage;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 using UnityEngine;
 using UnityEngine.UI;
 

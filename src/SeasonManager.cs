@@ -7,6 +7,7 @@ using EVTELIX.Network.Thrift.Model;
 using EVTELIX.Util;
 
 using UnityEngine;
+using Profile = EVTELIX.Profile;
 
 /// <summary>
 /// Holds the profile's current season and answers stage, league and rank questions from it; all

@@ -1,7 +1,6 @@
 using EVTELIX;
 using UnityEngine;
 using UnityEngine.UI;
-using Car = N2O.Cars.Car;
 using LeaderboardEntry = EVTELIX.Network.Thrift.Model.LeaderboardEntry;
 
 public class SeasonStageLeaderboardEntryController : SeasonLeaderboardEntryController

@@ -1,7 +1,6 @@
 using System;
 using EVTELIX;
-using N2O.Cars;
-using N2O.DependencySystem;
+using CustomBuildOrStock = EVTELIX.Cars.CustomBuildOrStock;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using EVTELIX.Util;
-using N2O.PlayerCars;
 using UnityEngine;
 using EVTELIX;
 

@@ -1,9 +1,6 @@
 using EVTELIX;
-using N2O.Cars;
-using N2O.GameEvents;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using N2O.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;
+using Settings = EVTELIX.Settings;
 
 public class SocialNetworkBtn : MonoBehaviour
 {

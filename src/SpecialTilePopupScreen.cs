@@ -1,7 +1,5 @@
 using EVTELIX;
-using N2O.Localizing;
 using EVTELIX.Network.Thrift.Model;
-using N2O.Utils;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EVTELIX;
-using N2O.Cars;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
+using Profile = EVTELIX.Profile;
 
 /// <summary>
 /// Keeps the pending suspension upgrades for the current car and the tuning being edited. Dispose

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CarX;
 using EVTELIX;
-using N2O.Framework;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;

@@ -3,6 +3,7 @@ using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;
+using PlayerCars = EVTELIX.PlayerCars;
 
 /// <summary>
 /// One tuning parameter slider: its movable range is the part of the stock-based min..max range

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using N2O.Framework;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.Events;

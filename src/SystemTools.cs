@@ -1,6 +1,5 @@
 using System.IO;
 using EVTELIX.Network.Thrift.Model;
-using N2O.Thrift.Unity.Util;
 using Thrift.Protocol;
 using Thrift.Transport;
 using UnityEngine;

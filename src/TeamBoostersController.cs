@@ -1,7 +1,5 @@
 using System;
-using I2.Loc;
 using EVTELIX;
-using N2O.Common;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

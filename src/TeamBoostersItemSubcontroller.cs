@@ -1,6 +1,4 @@
-using I2.Loc;
 using EVTELIX;
-using N2O.Common;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

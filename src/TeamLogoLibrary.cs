@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
+using Settings = EVTELIX.Settings;
 
 public struct TeamLogoTextureInfo
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EVTELIX.Network.Thrift.Model;
-using UIExtensions;
 
 public class TeamsManager : IDisposable
 {

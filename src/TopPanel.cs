@@ -1,5 +1,3 @@
-using N2O.Sounds;
-using StansAssets.Foundation.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 

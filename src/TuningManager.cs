@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using EVTELIX;
 using EVTELIX.Client.Thrift.Model;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 using ThriftExtensions = EVTELIX.Client.Thrift.ThriftExtensions;
 

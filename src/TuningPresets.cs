@@ -1,6 +1,5 @@
 using System;
 using EVTELIX;
-using EVTELIX.Network.Client;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.U2D;
-using ArabicSupport;
 
 public class UIAssetManager
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using EVTELIX.Network.Thrift.Model;
-using Ninja.UI;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using UnityEngine.SceneManagement;

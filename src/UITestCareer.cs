@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Linq;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;

@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Linq;
 using EVTELIX;
-using N2O.Data;
-using N2O.Language;
-using EVTELIX.Network.MainApiClient;
 using EVTELIX.Network.Thrift;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using EVTELIX.Network.Thrift.Model;
 using System.Collections;
-using UITest;
 using System.Linq;
 using EVTELIX;
 using UnityEngine;

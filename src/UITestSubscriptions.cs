@@ -2,13 +2,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using EVTELIX;
-using N2O.Analytics;
-using UnitTesting.Helpers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using EVTELIX.Network.Thrift.Model;
-using TouchScript.Gestures;
 
 public class UITestSubscriptions : UITest
 {

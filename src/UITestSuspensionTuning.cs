@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using EVTELIX.Network.Thrift.Model;
-using PelvaLix;
 
 /// <summary>
 /// Interface tests for the suspension tuning flow, each driving the real screens through presses

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using Test;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
 using EventType = EVTELIX.Network.Thrift.Model.EventType;
 

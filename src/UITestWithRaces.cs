@@ -1,5 +1,4 @@
 using System.Collections;
-using Core.Controller;
 using UnityEngine;
 
 public class UITestWithRaces : UITest

@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine.UI;
 using EVTELIX.Network.Thrift.Model;
-using StansAssets.Foundation.Extensions;
 using UnityEngine;
 
 public class UiFormatManager

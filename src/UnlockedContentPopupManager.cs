@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using NGUI.Code;
 using UnityEngine.SocialPlatforms;
 
 public partial class UnlockedContentPopupManager

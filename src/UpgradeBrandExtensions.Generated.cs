@@ -1,4 +1,3 @@
-using EVTELIX.Client.Core;
 using EVTELIX.Network.Thrift.Model;
 
 public static class UpgradeBrandExtensions

@@ -3,10 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using EVTELIX;
-using N2O.PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
-using N2O.Extensions;
 
 public class UpgradesListSubcontroller : MonoBehaviour
 {

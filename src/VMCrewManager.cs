@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EZGUI.Input;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 

@@ -1,8 +1,6 @@
 using EVTELIX;
-using EVTELIX.Network.Service.Client;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
-using Zenject;
 
 public class VMCustomizationBase : ViewModelWithContextAbstract
 {

@@ -1,11 +1,6 @@
 using EVTELIX;
-using N2O.Extensions;
-using EVTELIX.Network.Service.Client;
 using EVTELIX.Network.Thrift.Model;
-using Zenject;
 using System;
-using N2O.PlayerCars;
-using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 

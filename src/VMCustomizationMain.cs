@@ -1,13 +1,7 @@
-using I2.Loc;
 using EVTELIX;
-using N2O.Extensions;
-using EVTELIX.Network.Service.Client;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using Zenject;
 using System.Collections;
 using System.Linq;
-using UniRx;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,5 @@
 using EZData;
-using N2O.Cars;
-using N2O.Cars.Works;
-using EVTELIX.Client.LogInfo;
-using N2O.Core;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
 using NguiLayouts.Lists;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using EZData;
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
 using EVTELIX.Network;
 

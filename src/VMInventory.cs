@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.PlayerCars;
 
 /// <summary>
 /// Inventory screen view model. Only one tab and one section are active at a time, and every tab or

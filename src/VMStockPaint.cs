@@ -4,10 +4,6 @@ using System.Collections.Generic;
 using System;
 using EVTELIX.Network;
 using EVTELIX.Network.Thrift.Model;
-using N2O.PlayerCars;
-using PlayerCar = N2O.PlayerCars.PlayerCar;
-using CarMaterial = N2O.Cars.CarMaterial;
-using Car = N2O.Cars.Car;
 using EVTELIX;
 
 

@@ -6,10 +6,7 @@ using EVTELIX.Network;
 using EVTELIX.Util;
 using UnityEngine;
 using System.Linq;
-using N2O.Startup;
-using Tests;
 using EVTELIX.Network.Thrift.Model;
-using Tests.UI;
 
 public class ValidatePhysicsRunner : ReportingTestsRunner
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Engine.Utility;
 using JetBrains.Annotations;
-using Logic.Tickers;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;

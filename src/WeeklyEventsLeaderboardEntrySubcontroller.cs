@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ArabicSupport;
-using Assets.FacebookWrapper;
-using Engine.Utility;
-using MaskTransmitsInternal;
 using EVTELIX;
-using N2O.Cars;
+using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

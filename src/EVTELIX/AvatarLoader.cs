@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using N2O.Extensions;
 using EVTELIX.Network.Thrift.Model;
 using EVTELIX.Util;
 using SimpleJSON;

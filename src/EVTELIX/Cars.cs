@@ -5,7 +5,7 @@ using EVTELIX.Client.Thrift.Model;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using CarClassTier = EVTELIX.Network.Thrift.Model.CarClassTier;
-using Car = N2O.Cars.Car;
+using Car = EVTELIX.Cars.Car;
 
 namespace EVTELIX {
     public class Cars:IEnumerable<Car> {

@@ -1,6 +1,4 @@
 using EVTELIX.Client.Thrift.Model;
-using EVTELIX.Network.Client;
-using EVTELIX.Network.Exceptions;
 using EVTELIX.Network.Thrift.Model;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using EVTELIX.Client.Thrift.Model;
-using EVTELIX.Network.Exceptions;
 using System;
 using System.Diagnostics;
 using System.IO;

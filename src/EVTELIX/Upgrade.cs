@@ -1,5 +1,5 @@
 using EVTELIX.Network.Thrift.Model;
-using PlayerCars;
+using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using System;
 using System.Collections.Generic;
 using System.Linq;

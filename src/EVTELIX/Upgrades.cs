@@ -1,5 +1,4 @@
 using System;
-using CarX.CarDesc;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using System.Linq;

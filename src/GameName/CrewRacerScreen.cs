@@ -2,17 +2,10 @@ namespace GameName
 {
   using System;
   using System.Collections.Generic;
-  using Extensions;
-  using I2.Loc;
-  using Network.Thrift.Model;
-  using UI;
+  using EVTELIX.Network.Thrift.Model;
   using UnityEngine;
   using UnityEngine.UI;
-  using N2O.AssetManager;
-  using N2O.CrewManager;
-  using N2O.GameEvents;
-  using N2O.PlayerCars;
-  using N2O.Utils.CameraRender;
+  using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
   /// <summary>
   /// Screen with two race tiles sharing one crew racer, plus a snapping list of the player's

@@ -2,14 +2,11 @@ namespace GameName
 {
   using System;
   using System.Collections;
-  using Network.Thrift.Model;
+  using EVTELIX.Network.Thrift.Model;
   using UnityEngine;
   using UnityEngine.UI;
   using EVTELIX;
-  using N2O.AssetManager;
-  using N2O.CrewManager;
-  using N2O.TeamManager;
-  using N2O.TimeUtils;
+  using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
   /// <summary>
   /// One of two race slots. Init pairs it with the other tile; each tile is AVAILABLE, in COOLDOWN

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Object = UnityEngine.Object;
-using Nirvana;
 
 namespace NguiLayouts
 {

@@ -1,4 +1,3 @@
-using EVTELIX.Extensions;
 using NorriRio.Bindings;
 using NGUIExtensions.Tweens;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using EVTELIX.Extensions;
 using NorriRio.Bindings;
 using NGUIExtensions.Tweens;
 using UnityEngine;

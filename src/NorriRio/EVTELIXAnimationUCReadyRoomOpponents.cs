@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using EVTELIX.Extensions;
 using NorriRio.Bindings;
 using NGUIExtensions.Tweens;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using EVTELIX.Network.Thrift.Model;
-using EVTELIX.Network.Thrift.Service;
 using System;
 using UnityEngine;
 

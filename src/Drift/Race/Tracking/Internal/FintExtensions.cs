@@ -1,4 +1,3 @@
-using Drift.Race.Base;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

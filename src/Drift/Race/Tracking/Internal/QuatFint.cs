@@ -1,4 +1,3 @@
-using Drift.Race.Base;
 using UnityEngine;
 
 namespace Drift.Race.Tracking.Internal

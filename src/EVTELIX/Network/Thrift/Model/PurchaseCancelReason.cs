@@ -1,6 +1,4 @@
 using System;
-using N2O.Utilities;
-using N2O.Localization;
 using UnityEngine;
 
 namespace EVTELIX.Network.Thrift.Model

@@ -1,4 +1,3 @@
-using N2O.Localization;
 
 namespace EVTELIX.Network.Thrift.Model
 {

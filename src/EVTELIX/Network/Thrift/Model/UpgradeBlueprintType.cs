@@ -1,4 +1,3 @@
-using N2O.Localization;
 using UnityEngine;
 
 namespace EVTELIX.Network.Thrift.Model

@@ -1,0 +1,33 @@
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum CarClassTierCode
+    {
+        sD,
+        sC,
+        sB,
+        sB1,
+        sA,
+        sA1,
+        sS,
+        sS1,
+        sF,
+        rD,
+        rC,
+        rB,
+        rB1,
+        rA,
+        rA1,
+        rS,
+        rS1,
+        rF,
+        pD,
+        pC,
+        pB,
+        pB1,
+        pA,
+        pA1,
+        pS,
+        pS1,
+        pF,
+    }
+}

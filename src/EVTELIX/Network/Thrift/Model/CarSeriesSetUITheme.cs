@@ -1,0 +1,8 @@
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum CarSeriesSetUITheme
+    {
+        REGULAR = 1,
+        OVERDRIVE,
+    }
+}

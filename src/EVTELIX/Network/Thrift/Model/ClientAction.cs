@@ -1,0 +1,6 @@
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum ClientAction
+    {
+    }
+}

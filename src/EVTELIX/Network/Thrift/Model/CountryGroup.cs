@@ -1,0 +1,9 @@
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum CountryGroup
+    {
+        A = 1,
+        B,
+        C,
+    }
+}

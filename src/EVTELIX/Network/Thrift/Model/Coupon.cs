@@ -1,0 +1,7 @@
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum Coupon
+    {
+        CUSTOMIZATION = 1,
+    }
+}

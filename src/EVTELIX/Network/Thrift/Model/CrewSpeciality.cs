@@ -1,0 +1,10 @@
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum CrewSpeciality
+    {
+        RACER = 1,
+        MECHANIC,
+        MANAGER,
+        PROMOTER,
+    }
+}

@@ -1,0 +1,9 @@
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum CurrencyType
+    {
+        CASH,
+        GOLD,
+        FUNDS,
+    }
+}

@@ -1,0 +1,9 @@
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum DecalView
+    {
+        TOP,
+        LEFT,
+        RIGHT,
+    }
+}

@@ -1,0 +1,9 @@
+namespace EVTELIX.Network.Thrift.Model
+{
+    public enum EventState
+    {
+        ASSIGNED = 1,
+        STARTED,
+        COMPLETED,
+    }
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+  [Serializable]
+  public partial class LoginResponse : TBase
+  {
+    private ResponseError _error;
+    private string _privacyPolicy;
+
+    public LoginResponse() {
+    }
+
+    public ResponseError Error {
+      get { return _error; }
+      set { __isset.error = true; this._error = value; }
+    }
+
+    public string PrivacyPolicy {
+      get { return _privacyPolicy; }
+      set { __isset.privacyPolicy = true; this._privacyPolicy = value; }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool error;
+      public bool privacyPolicy;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.I32) {
+              Error = (ResponseError)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String) {
+              PrivacyPolicy = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("LoginResponse");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (__isset.error) {
+        field.Name = "error";
+        field.Type = TType.I32;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Error);
+        oprot.WriteFieldEnd();
+      }
+      if (PrivacyPolicy != null && __isset.privacyPolicy) {
+        field.Name = "privacyPolicy";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(PrivacyPolicy);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override bool Equals(object that) {
+      var other = that as LoginResponse;
+      if (other == null) return false;
+      if (ReferenceEquals(this, other)) return true;
+      return ((__isset.error == other.__isset.error) && ((!__isset.error) || (System.Object.Equals(Error, other.Error))))
+        && ((__isset.privacyPolicy == other.__isset.privacyPolicy) && ((!__isset.privacyPolicy) || (System.Object.Equals(PrivacyPolicy, other.PrivacyPolicy))));
+    }
+
+    public override int GetHashCode() {
+      int hashcode = 0;
+      unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.error ? 0 : Error.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.privacyPolicy ? 0 : PrivacyPolicy.GetHashCode());
+      }
+      return hashcode;
+    }
+
+    public override string ToString() {
+      var __sb = new TStringBuilder("LoginResponse(");
+      bool __first = true;
+      if (__isset.error) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Error: ");
+        __sb.Append(Error);
+      }
+      if (PrivacyPolicy != null && __isset.privacyPolicy) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("PrivacyPolicy: ");
+        __sb.Append(PrivacyPolicy);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+
+}

@@ -1,0 +1,4 @@
+// Stand-in for NData's NguiBinding (NData can't be had here).
+public class NguiBinding : NguiBaseBinding
+{
+}

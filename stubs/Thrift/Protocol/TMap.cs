@@ -1,0 +1,19 @@
+// Stand-in for the Apache Thrift C# runtime (the library can't be had here).
+namespace Thrift.Protocol
+{
+    public struct TMap
+    {
+        public TMap(TType keyType, TType valueType, int count) : this()
+        {
+            KeyType = keyType;
+            ValueType = valueType;
+            Count = count;
+        }
+
+        public TType KeyType { get; set; }
+
+        public TType ValueType { get; set; }
+
+        public int Count { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for UnityEngine's TextAsset (the engine can't be had here).
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] m_Bytes;
+
+        public TextAsset() : this("") { }
+
+        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+
+        internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
+
+        public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
+        public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
+
+        public override string ToString() { return text; }
+    }
+}

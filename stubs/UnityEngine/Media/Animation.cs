@@ -1,0 +1,186 @@
+// Stand-in for UnityEngine's legacy Animation, AnimationClip, AnimationState and Animator: clips, states and parameters kept, nothing animated (the engine can't be had here).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AnimationClip : Object
+    {
+        [SerializeField]
+        private float m_Length;
+        [SerializeField]
+        private float m_FrameRate = 60f;
+
+        public float length { get { return m_Length; } }
+
+        public float frameRate { get { return m_FrameRate; } set { m_FrameRate = value; } }
+
+        public WrapMode wrapMode { get; set; }
+    }
+
+    public sealed class AnimationState
+    {
+        public AnimationState(AnimationClip clip, string name)
+        {
+            this.clip = clip;
+            this.name = name;
+        }
+
+        public AnimationClip clip { get; private set; }
+
+        public string name { get; private set; }
+
+        public bool enabled { get; set; }
+
+        public float speed { get; set; } = 1f;
+
+        public float time { get; set; }
+
+        public float weight { get; set; }
+    }
+
+    public sealed class Animation : Behaviour
+    {
+        [SerializeField]
+        private AnimationClip m_Animation;
+        [SerializeField]
+        private AnimationClip[] m_Animations = new AnimationClip[0];
+
+        private List<AnimationState> states;
+
+        private List<AnimationState> States
+        {
+            get
+            {
+                if (states == null)
+                {
+                    states = new List<AnimationState>();
+                    foreach (var c in m_Animations)
+                    {
+                        if (c != null)
+                        {
+                            states.Add(new AnimationState(c, c.name));
+                        }
+                    }
+                }
+                return states;
+            }
+        }
+
+        public AnimationClip clip { get { return m_Animation; } set { m_Animation = value; } }
+
+        public AnimationState this[string name]
+        {
+            get { return States.Find(s => s.name == name); }
+        }
+
+        public bool isPlaying
+        {
+            get { return States.Exists(s => s.enabled); }
+        }
+
+        public bool IsPlaying(string name)
+        {
+            var state = this[name];
+            return state != null && state.enabled;
+        }
+
+        public bool Play()
+        {
+            return m_Animation != null && Play(m_Animation.name);
+        }
+
+        public bool Play(string animation)
+        {
+            var state = this[animation];
+            if (state == null)
+            {
+                return false;
+            }
+            foreach (var s in States)
+            {
+                s.enabled = s == state;
+            }
+            state.time = 0f;
+            state.weight = 1f;
+            return true;
+        }
+
+        public void Stop()
+        {
+            foreach (var s in States)
+            {
+                s.enabled = false;
+                s.time = 0f;
+            }
+        }
+
+        public void Stop(string name)
+        {
+            var state = this[name];
+            if (state != null)
+            {
+                state.enabled = false;
+                state.time = 0f;
+            }
+        }
+
+        public void Sample() { }
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal int m_NameHash;
+
+        public bool IsName(string name)
+        {
+            return Animator.StringToHash(name) == m_NameHash;
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
+        private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
+        private readonly HashSet<int> triggers = new HashSet<int>();
+        private int stateHash;
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+
+        public static int StringToHash(string name)
+        {
+            return (name ?? string.Empty).GetHashCode();
+        }
+
+        public void SetFloat(string name, float value) { floats[StringToHash(name)] = value; }
+
+        public float GetFloat(string name)
+        {
+            float value;
+            return floats.TryGetValue(StringToHash(name), out value) ? value : 0f;
+        }
+
+        public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; }
+
+        public bool GetBool(string name)
+        {
+            bool value;
+            return bools.TryGetValue(StringToHash(name), out value) && value;
+        }
+
+        public void SetTrigger(string name) { triggers.Add(StringToHash(name)); }
+
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
+        {
+            stateHash = StringToHash(stateName);
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo { m_NameHash = stateHash };
+        }
+    }
+}
