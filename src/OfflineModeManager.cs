@@ -15,9 +15,10 @@ using Car = EVTELIX.Cars.Car;
 using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using Profile = EVTELIX.Profile;
 using Event = EVTELIX.Network.Thrift.Model.Event;
-using Thrift = EVTELIX.Network.Thrift.Model;
+using ThriftModel = EVTELIX.Network.Thrift.Model;
 using Cars = EVTELIX.Cars;
 using PlayerCars = EVTELIX.PlayerCars;
+using GearType = EVTELIX.Network.Thrift.Model.GearType;
 
 public class OfflineModeManager
 {
@@ -149,7 +150,7 @@ public class OfflineModeManager
             .Where(t => !eventTypesBlackList.Contains(t.Type)).ToList();
     }
 
-    public Thrift.PlayerCar CreateThriftPlayerCar(Car stockCar)
+    public ThriftModel.PlayerCar CreateThriftPlayerCar(Car stockCar)
     {
         // This makes sure stock cars exist before the first one is used as the default. First()
         // throws if the whitelist produced no cars.
@@ -158,7 +159,7 @@ public class OfflineModeManager
         {
             stockCar = settings.Cars.First();
         }
-        Thrift.PlayerCar playerCar = new Thrift.PlayerCar();
+        ThriftModel.PlayerCar playerCar = new ThriftModel.PlayerCar();
 
         playerCar.Name = stockCar.ModelName;
         playerCar.Id = NextId;
@@ -673,13 +674,13 @@ public class OfflineModeManager
     // No race history nor achievements. For testing.
     public Profile CreateEmptyProfile()
     {
-        Thrift.Profile profile = new Thrift.Profile {Username = "OFFLINEPLAYER"};
+        ThriftModel.Profile profile = new ThriftModel.Profile {Username = "OFFLINEPLAYER"};
 
         FillMinimalProfile(profile);
         return new Profile(profile, new PlayerCars(settings.Cars), settings);
     }
 
-    public void FillMinimalProfile(Thrift.Profile profile)
+    public void FillMinimalProfile(ThriftModel.Profile profile)
     {
         profile.Crew = CreateCrew();
         profile.UnlockedContent = CreateUnlockableContent();
@@ -1286,7 +1287,7 @@ public class OfflineModeManager
     public Car CreateStockCar(string assetName, string model, CustomizationVariant? defaultVariant = null,
         TuningAtelier? tuningAtelier = null, bool hasCustomBuilds = false, int? brandID = null)
     {
-        var thriftCar = new Thrift.Car();
+        var thriftCar = new ThriftModel.Car();
         thriftCar.Id = NextId;
 
         // A null or empty asset name falls back to the same asset as the explicit "alfa_gt_v6"
@@ -1455,9 +1456,9 @@ public class OfflineModeManager
         return 1f/(((hp*mass*0.12f) - 15504f)/501800f + 0.71f)*0.8f;
     }
 
-    public Thrift.Upgrades CreateUpgrades()
+    public ThriftModel.Upgrades CreateUpgrades()
     {
-        var upgrades = new Thrift.Upgrades();
+        var upgrades = new ThriftModel.Upgrades();
         upgrades.Quota = new UpgradeQuota();
         upgrades.Quota.Power = 25500;
         upgrades.Quota.NitroDurationInMillis = 20000;

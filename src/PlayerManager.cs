@@ -6,7 +6,6 @@ using EVTELIX.Network.Thrift.Model;
 using EVTELIX.Util;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using ThriftExtensions = EVTELIX.Network.ThriftExtensions;
 using Settings = EVTELIX.Settings;
 
 /// <summary>

@@ -4,7 +4,6 @@ using EVTELIX.Client;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using System;
-using UitlityTools = EVTELIX.Utility;
 using System.Linq;
 using EVTELIX.Network.Thrift;
 using Facebook.Unity;

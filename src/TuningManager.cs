@@ -5,7 +5,6 @@ using EVTELIX.Client.Thrift.Model;
 using EVTELIX.Network.Thrift.Model;
 using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using UnityEngine;
-using ThriftExtensions = EVTELIX.Client.Thrift.ThriftExtensions;
 
 /// <summary>
 /// Holds the gearbox tuning session for the currently selected car: the stock setup, the setup as

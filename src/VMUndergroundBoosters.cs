@@ -27,7 +27,7 @@ public class VMUndergroundBoosters : ViewModelWithContextAbstract
 	private GameEventManager gameEventManager;
 
 	[SerializeField]
-	private NorriRio.N2OAnimationUCReadyRoomAttempts attemptsAnimation;
+	private NorriRio.EVTELIXAnimationUCReadyRoomAttempts attemptsAnimation;
 
 	[SerializeField]
 	private UITexture playerCarIcon;

@@ -22,11 +22,6 @@ public class EventDelegate
         mMethodName = methodName;
     }
 
-    public bool isValid
-    {
-        get { return mCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
-    }
-
     public bool Execute()
     {
         if (mCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))

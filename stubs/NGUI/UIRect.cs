@@ -37,7 +37,6 @@ public abstract class UIRect : MonoBehaviour
     }
 
     public Transform cachedTransform { get { return transform; } }
-    public GameObject cachedGameObject { get { return gameObject; } }
 
     public bool isAnchored
     {

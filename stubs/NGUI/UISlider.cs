@@ -6,8 +6,6 @@ public class UISlider : MonoBehaviour
 {
     public enum FillDirection { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
 
-    public static UISlider current;
-
     public UIWidget foregroundWidget;
     public UIWidget backgroundWidget;
     public FillDirection fillDirection = FillDirection.LeftToRight;
@@ -23,10 +21,7 @@ public class UISlider : MonoBehaviour
             value = Mathf.Clamp01(value);
             if (mValue == value) return;
             mValue = value;
-            var before = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = before;
         }
     }
 }

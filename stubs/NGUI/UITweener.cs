@@ -4,12 +4,8 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
     public enum Style { Once, Loop, PingPong }
 
-    public static UITweener current;
-
-    public Method method = Method.Linear;
     public Style style = Style.Once;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
     public bool ignoreTimeScale = true;
@@ -31,12 +27,6 @@ public abstract class UITweener : MonoBehaviour
             if (mAmountPerDelta != apd) mAmountPerDelta = mAmountPerDelta < 0f ? -apd : apd;
             return mAmountPerDelta;
         }
-    }
-
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
     }
 
     protected virtual void Start() { Update(); }
@@ -84,13 +74,7 @@ public abstract class UITweener : MonoBehaviour
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
             enabled = false;
-            if (current != this)
-            {
-                var before = current;
-                current = this;
-                EventDelegate.Execute(onFinished);
-                current = before;
-            }
+            EventDelegate.Execute(onFinished);
         }
         else Sample(mFactor, false);
     }
@@ -99,14 +83,9 @@ public abstract class UITweener : MonoBehaviour
 
     public void SetOneShotOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del).oneShot = true; }
 
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-
     public void Sample(float factor, bool isFinished)
     {
         var val = Mathf.Clamp01(factor);
-        if (method == Method.EaseIn) val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-        else if (method == Method.EaseOut) val = Mathf.Sin(0.5f * Mathf.PI * val);
-        else if (method == Method.EaseInOut) val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI);
         OnUpdate(animationCurve != null ? animationCurve.Evaluate(val) : val, isFinished);
     }
 

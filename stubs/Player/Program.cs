@@ -2,9 +2,12 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public static class Program
 {
@@ -57,6 +60,20 @@ public static class Program
             }
             switch (words[0])
             {
+                case "show":
+                    Show();
+                    break;
+                case "tap":
+                    GameObject target = words.Length < 2 ? null : Find(words[1]);
+                    if (target == null)
+                    {
+                        Console.WriteLine("nothing to tap at " + (words.Length < 2 ? "<path>" : words[1]));
+                        break;
+                    }
+                    Tap(target);
+                    EngineLoop.RunFrame();
+                    Console.WriteLine("tapped " + Path(target));
+                    break;
                 case "quit":
                     return 0;
                 case "wait":
@@ -70,10 +87,101 @@ public static class Program
                     Console.WriteLine("t=" + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
                     break;
                 default:
-                    Console.WriteLine("commands: wait <seconds>, quit");
+                    Console.WriteLine("commands: show, tap <path>, wait <seconds>, quit");
                     break;
             }
         }
         return 0;
+    }
+
+    static IEnumerable<GameObject> Active()
+    {
+        var stack = new Stack<Transform>(EngineLoop.RootObjects().Select(go => go.transform).Reverse());
+        while (stack.Count > 0)
+        {
+            Transform t = stack.Pop();
+            if (t == null || !t.gameObject.activeSelf)
+            {
+                continue;
+            }
+            yield return t.gameObject;
+            for (int i = t.childCount - 1; i >= 0; i--)
+            {
+                stack.Push(t.GetChild(i));
+            }
+        }
+    }
+
+    static string Path(GameObject go)
+    {
+        string path = go.name;
+        for (Transform t = go.transform.parent; t != null; t = t.parent)
+        {
+            path = t.name + "/" + path;
+        }
+        return path;
+    }
+
+    static GameObject Find(string path)
+    {
+        return Active().FirstOrDefault(go => Path(go) == path);
+    }
+
+    static bool Tappable(GameObject go)
+    {
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            Selectable selectable = c as Selectable;
+            if (selectable != null ? selectable.IsInteractable() && (c is Button || c is Toggle)
+                : c is IPointerClickHandler || c is IPointerDownHandler || c is UIEventListener
+                  || (c is MonoBehaviour && c.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    static void Show()
+    {
+        var tappable = new List<string>();
+        foreach (GameObject go in Active().ToList())
+        {
+            string path = Path(go);
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                Behaviour b = c as Behaviour;
+                if (b != null && !b.enabled)
+                {
+                    continue;
+                }
+                string what = c is Text ? "text \"" + ((Text)c).text + "\""
+                    : c is Image ? "image " + (((Image)c).sprite == null ? "-" : ((Image)c).sprite.name)
+                    : c is Toggle ? "toggle " + (((Toggle)c).isOn ? "on" : "off")
+                    : c is Slider ? "slider " + ((Slider)c).value.ToString(CultureInfo.InvariantCulture)
+                    : c is InputField ? "input \"" + ((InputField)c).text + "\""
+                    : c is UILabel ? "label \"" + ((UILabel)c).text + "\""
+                    : c is UISprite ? "sprite " + ((UISprite)c).spriteName
+                    : null;
+                if (what != null)
+                {
+                    Console.WriteLine(path + ": " + what);
+                }
+            }
+            if (Tappable(go))
+            {
+                tappable.Add(path);
+            }
+        }
+        Console.WriteLine("tap: " + (tappable.Count == 0 ? "-" : string.Join(", ", tappable)));
+    }
+
+    static void Tap(GameObject go)
+    {
+        var data = new PointerEventData(EventSystem.current);
+        ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerUpHandler);
+        ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerClickHandler);
+        UICamera.Tap(go);
     }
 }

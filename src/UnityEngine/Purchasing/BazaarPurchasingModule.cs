@@ -11,16 +11,12 @@ namespace UnityEngine.Purchasing
     using UnityEngine.Purchasing.Extension;
     using BazaarUnity = BazaarPlugin.BazaarIAB;
     using BazaarPurchase = BazaarPlugin.BazaarPurchase;
-    using ProductDefinition = UnityEngine.Purchasing.ProductDefinition;
     using IPurchasingModule = Purchasing.Extension.IPurchasingModule;
     using IPurchasingBinder = Purchasing.Extension.IPurchasingBinder;
     using IStore = Purchasing.Extension.IStore;
     using IStoreCallback = Purchasing.Extension.IStoreCallback;
     using ProductDescription = Purchasing.Extension.ProductDescription;
-    using ProductMetadata = Purchasing.ProductMetadata;
     using PurchaseFailureDescription = Purchasing.Extension.PurchaseFailureDescription;
-    using PurchaseFailureReason = Purchasing.PurchaseFailureReason;
-    using InitializationFailureReason = Purchasing.InitializationFailureReason;
 
 
 

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Debug (the engine can't be had here).
 using System;
 
-
 namespace UnityEngine
 {
     public enum LogType

@@ -242,6 +242,5 @@ namespace UnityEngine
             }
             return !rooted || t == null;
         }
-
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
         internal bool m_Started;
         internal bool m_OnEnableCalled;
 
-
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine, null); }
 
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }

@@ -21,6 +21,5 @@ namespace UnityEngine
                 return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
             }
         }
-
     }
 }

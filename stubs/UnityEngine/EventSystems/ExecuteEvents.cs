@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine.EventSystems' ExecuteEvents: sends an event to the handlers on an object (the engine can't be had here).
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -42,7 +43,14 @@ namespace UnityEngine.EventSystems
             var handlers = Handlers<T>(target);
             foreach (var handler in handlers)
             {
-                functor(handler, eventData);
+                try
+                {
+                    functor(handler, eventData);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
             return handlers.Count > 0;
         }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's rendering holders: Rendering enums, ReflectionProbe, Graphics, GL, Gizmos; nothing drawn (the engine can't be had here).
+// Stand-in for UnityEngine's rendering holders: Rendering enums, ReflectionProbe, Graphics, GL, Gizmos, ScreenCapture; nothing drawn (the engine can't be had here).
 using UnityEngine.Rendering;
 
 namespace UnityEngine.Rendering
@@ -66,5 +66,10 @@ namespace UnityEngine
         public static void DrawSphere(Vector3 center, float radius) { }
 
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
+    }
+
+    public static class ScreenCapture
+    {
+        public static void CaptureScreenshot(string filename) { }
     }
 }

@@ -89,12 +89,11 @@ namespace UnityEngine.UI
             get { return m_Value; }
             set
             {
-                value = Mathf.Clamp(value, 0, options.Count - 1);
-                if (m_Value == value)
+                if (value == m_Value || options.Count == 0)
                 {
                     return;
                 }
-                m_Value = value;
+                m_Value = Mathf.Clamp(value, 0, options.Count - 1);
                 RefreshShownValue();
                 m_OnValueChanged.Invoke(m_Value);
             }
@@ -102,14 +101,14 @@ namespace UnityEngine.UI
 
         public void RefreshShownValue()
         {
-            var data = m_Value >= 0 && m_Value < options.Count ? options[m_Value] : new OptionData();
+            var data = options.Count > 0 ? options[Mathf.Clamp(m_Value, 0, options.Count - 1)] : null;
             if (m_CaptionText != null)
             {
-                m_CaptionText.text = data.text ?? string.Empty;
+                m_CaptionText.text = data != null && data.text != null ? data.text : string.Empty;
             }
             if (m_CaptionImage != null)
             {
-                m_CaptionImage.sprite = data.image;
+                m_CaptionImage.sprite = data != null ? data.image : null;
                 m_CaptionImage.enabled = m_CaptionImage.sprite != null;
             }
         }

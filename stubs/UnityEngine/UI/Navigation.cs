@@ -16,15 +16,26 @@ namespace UnityEngine.UI
             Explicit = 4
         }
 
-        public Mode mode { get; set; }
+        [SerializeField]
+        private Mode m_Mode;
+        [SerializeField]
+        private Selectable m_SelectOnUp;
+        [SerializeField]
+        private Selectable m_SelectOnDown;
+        [SerializeField]
+        private Selectable m_SelectOnLeft;
+        [SerializeField]
+        private Selectable m_SelectOnRight;
 
-        public Selectable selectOnUp { get; set; }
+        public Mode mode { get { return m_Mode; } set { m_Mode = value; } }
 
-        public Selectable selectOnDown { get; set; }
+        public Selectable selectOnUp { get { return m_SelectOnUp; } set { m_SelectOnUp = value; } }
 
-        public Selectable selectOnLeft { get; set; }
+        public Selectable selectOnDown { get { return m_SelectOnDown; } set { m_SelectOnDown = value; } }
 
-        public Selectable selectOnRight { get; set; }
+        public Selectable selectOnLeft { get { return m_SelectOnLeft; } set { m_SelectOnLeft = value; } }
+
+        public Selectable selectOnRight { get { return m_SelectOnRight; } set { m_SelectOnRight = value; } }
 
         public static Navigation defaultNavigation
         {

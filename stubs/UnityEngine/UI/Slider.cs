@@ -94,6 +94,12 @@ namespace UnityEngine.UI
             set { m_OnValueChanged = value; }
         }
 
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            Set(m_Value, false);
+        }
+
         private float ClampValue(float input)
         {
             float newValue = Mathf.Clamp(input, minValue, maxValue);

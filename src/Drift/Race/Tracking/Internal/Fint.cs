@@ -176,9 +176,9 @@ namespace Drift.Race.Tracking.Internal
 
         public static Fint Floor(Fint fint)
         {
-            // Integer division truncates toward zero, so this rounds negatives up: Floor(-1.5)
-            // gives -1. The cast to int also limits the result to the int range.
-            return new Fint((int)(fint.rawValue / precisionMultiplier));
+            // The arithmetic shift rounds toward negative infinity: Floor(-1.5) gives -2. The cast
+            // to int also limits the result to the int range.
+            return new Fint((int)(fint.rawValue >> network_driftConstants.FIXED_FLOAT_Q_PRECISION));
         }
 
         public static Fint Sqrt(Fint fint)
