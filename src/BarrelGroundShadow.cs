@@ -13,7 +13,7 @@ public class BarrelGroundShadow : GroundShadow
 
     protected override void CreateShadowPatches()
     {
-        rayTracer = new PelvaLix.Internal.DefaultRayTracer(LayerMask.GetMask("Road"));
+        rayTracer = new CarX.Internal.DefaultRayTracer(LayerMask.GetMask("Road"));
 
         // A short, dark patch straight down; the sun patch below reaches further and is fainter.
         bodyShadow = new ShadowPatch(0, vertices, colors, triangles, uv, 1f, 1f, bodyUVx, bodyUVPart)

@@ -26,7 +26,7 @@ public class CarSeriesRaceList : MonoBehaviour {
 
 		var playbackControls = new CareerRaceTileSkeleton.AnimationControls();
 		for (int i = 0; i < stage.Races.Count; i++) {
-			CarSeriesRace race = stage.Races[i];
+			EVTELIX.Network.Thrift.Model.CarSeriesRace race = stage.Races[i];
 
 			var raceTile = assetManager.InstantiatePrefab<CarSeriesRaceTile>("Career/Element-CarSeries-RaceTile", skeleton.RaceList.ContentRoot, stageIndex + "-" + i);
 			raceTile.Init(stage, race, i);

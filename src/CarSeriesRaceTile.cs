@@ -67,7 +67,7 @@ public class CarSeriesRaceTile : MonoBehaviour {
 
 	public CareerRaceTileSkeleton TileSkeleton { get; private set; }
 
-	public void Init(CarSeries stage, CarSeriesRace race, int raceIndex) {
+	public void Init(CarSeries stage, EVTELIX.Network.Thrift.Model.CarSeriesRace race, int raceIndex) {
 		DependencyInjector.Inject(this);
 		this.stage = stage;
 		this.raceIndex = raceIndex;
@@ -163,7 +163,7 @@ public class CarSeriesRaceTile : MonoBehaviour {
 	/// Races after the current one are disabled, earlier ones complete; only the current race gets
 	/// a click listener.
 	/// </summary>
-	private void PlayCurrentState(CarSeries stage, int raceIndex, CarSeriesRace race) {
+	private void PlayCurrentState(CarSeries stage, int raceIndex, EVTELIX.Network.Thrift.Model.CarSeriesRace race) {
 		if (stage.CurrentRaceNr < raceIndex) {
 			TileSkeleton.SampleDisbled();
 		}
@@ -178,7 +178,7 @@ public class CarSeriesRaceTile : MonoBehaviour {
 		}		
 	}
 
-	private void OnClick(CarSeries stage, CarSeriesRace race) {
+	private void OnClick(CarSeries stage, EVTELIX.Network.Thrift.Model.CarSeriesRace race) {
 		EventRestrictions restriction = carSeriesManager.GetStageRestriction(stage);
 		gameEventManager.RunRaceWithSuitableCar<CarSeriesRace>(restriction, race.RaceTrack, EVTELIX.Network.Thrift.Model.EventType.CAR_SERIES);
 	}

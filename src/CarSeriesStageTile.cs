@@ -5,7 +5,6 @@ using EVTELIX;
 using Car = EVTELIX.Cars.Car;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
 

@@ -4,7 +4,6 @@ using Car = EVTELIX.Cars.Car;
 using CustomBuildOrStock = EVTELIX.Cars.CustomBuildOrStock;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 /// <summary>

@@ -80,7 +80,7 @@ public class DecalLibrary
         newDecal.bitmap = tex;
         // Any asset name containing "Shape", in the pack or the decal part, counts as a shape; all
         // others are logos.
-        newDecal.decalType = assetName.Contains("Shape")? Decal.DecalType.SHAPE:Decal.DecalType.LOGO;
+        newDecal.decalType = assetName.Contains("Shape")? Decal.DecalType.Shape:Decal.DecalType.Image;
         newDecal.width = newDecal.bitmap.width;
         newDecal.height = newDecal.bitmap.height;
         // The cache is only replaced when a texture was found, so a missing texture never evicts

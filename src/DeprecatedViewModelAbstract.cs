@@ -54,7 +54,7 @@ public class DeprecatedViewModelAbstract : NguiScreenController
                 return;
             }
 
-            var allBindings = gameObject.GetComponentsInChildren<UIButtonN2O>();
+            var allBindings = gameObject.GetComponentsInChildren<UIButtonEVTELIX>();
             for (int i = 0; i < allBindings.Length; i++)
             {
                 allBindings[i].FireOnChange();

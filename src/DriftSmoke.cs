@@ -1,4 +1,4 @@
-using PelvaLix;
+using CarX;
 using UnityEngine;
 
 public class DriftSmoke : MonoBehaviour

@@ -81,7 +81,7 @@ public class EventBriefingTrainingController : EventBriefingWithCarRestrictionsB
         // or a set time, N/A is shown.
         if (playerCarRecords != null && playerCarRecords.__isset.bestTime)
         {
-            yourBestTimeLabel.text = Upgrades.FromFixedFloat(playerCarRecords.BestTime).ToLocalizedSec(3, true);
+            yourBestTimeLabel.text = EVTELIX.Upgrades.FromFixedFloat(playerCarRecords.BestTime).ToLocalizedSec(3, true);
         }
         else
         {

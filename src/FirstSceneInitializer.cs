@@ -5,7 +5,6 @@ using EVTELIX;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using com.appsflyer;
 
 public class FirstSceneInitializer : SceneInitializer
 {

@@ -201,7 +201,7 @@ public class GameEvent
 		}
 	}
 	
-	public EventRestrictions Restrictions
+	public EVTELIX.Network.Thrift.Model.EventRestrictions Restrictions
 	{
 		get
 		{

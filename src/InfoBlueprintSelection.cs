@@ -17,7 +17,7 @@ public class InfoBlueprintSelection : MonoBehaviour
 
 	public void Apply(InventoryItemModel inventoryItem, UpgradeBlueprintImprover improver)
 	{
-		if (improver.Type == UpgradeBlueprintImproverType.UPGRADE || improver.Type == UpgradeBlueprintImproverType.UPGRADE_2)
+		if (improver.Type == UpgradeBlueprintImproverType.UPGRADE_1 || improver.Type == UpgradeBlueprintImproverType.UPGRADE_2)
 		{
 			buttonLabel.text = "labelBlueprintUpgrade".Localize();
 			iconSprite.spriteName = "Crew_star";

@@ -30,12 +30,12 @@ public class InfoStorage : MonoBehaviour
 	[SerializeField]
 	private GameObject ButtonInstallGO;
 
-	private UIButtonN2O buttonInstall;
+	private UIButtonEVTELIX buttonInstall;
 
 	[SerializeField]
 	private GameObject ButtonSellGO;
 
-	private UIButtonN2O buttonSell;
+	private UIButtonEVTELIX buttonSell;
 
 	[SerializeField]
 	private NguiLayout ButtonSellLayout;
@@ -52,9 +52,9 @@ public class InfoStorage : MonoBehaviour
 	private void Awake()
 	{
 		this.Inject();
-		this.buttonInstall = this.ButtonInstallGO.GetComponent<UIButtonN2O>();
+		this.buttonInstall = this.ButtonInstallGO.GetComponent<UIButtonEVTELIX>();
 		this.buttonInstall.lockMessageTicker = true;
-		this.buttonSell = this.ButtonSellGO.GetComponent<UIButtonN2O>();
+		this.buttonSell = this.ButtonSellGO.GetComponent<UIButtonEVTELIX>();
 	}
 
 	public void AlignLayouts()

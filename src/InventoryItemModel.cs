@@ -49,8 +49,8 @@ public class InventoryItemModel
             }
             else if (MarketItem.InventoryItem.__isset.upgradeBlueprintImprover)
             {
-                // UNKNOWN and UPGRADE_2 count as improvers; every other improver type is a reroll.
-                if (   MarketItem.InventoryItem.UpgradeBlueprintImprover.Type == UpgradeBlueprintImproverType.UNKNOWN
+                // UPGRADE_1 and UPGRADE_2 count as improvers; every other improver type is a reroll.
+                if (   MarketItem.InventoryItem.UpgradeBlueprintImprover.Type == UpgradeBlueprintImproverType.UPGRADE_1
                     || MarketItem.InventoryItem.UpgradeBlueprintImprover.Type == UpgradeBlueprintImproverType.UPGRADE_2)
                 {
                     Type = ItemType.Improver;
@@ -89,7 +89,7 @@ public class InventoryItemModel
         }
         else if (InventoryItem.__isset.upgradeBlueprintImprover)
         {
-            if (   InventoryItem.UpgradeBlueprintImprover.Type == UpgradeBlueprintImproverType.UNKNOWN
+            if (   InventoryItem.UpgradeBlueprintImprover.Type == UpgradeBlueprintImproverType.UPGRADE_1
                 || InventoryItem.UpgradeBlueprintImprover.Type == UpgradeBlueprintImproverType.UPGRADE_2)
             {
                 Type = ItemType.Improver;

@@ -4,11 +4,11 @@ using UnityEngine;
 /// Either presses a draggable controller on the same object, or simulates a full press and release
 /// on the button.
 /// </summary>
-[RequireComponent(typeof(UIButtonN2O))]
+[RequireComponent(typeof(UIButtonEVTELIX))]
 [DisallowMultipleComponent]
 public class NGUINavigationButton : NGUINavigationItem {
 
-    UIButtonN2O button;
+    UIButtonEVTELIX button;
     DraggableUIButtonN2OController draggableButton;
 
     public override void Select() {

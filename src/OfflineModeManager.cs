@@ -295,7 +295,7 @@ public class OfflineModeManager
         var stageInfo = new CareerStageInfo
         {
             Races = new List<CareerRaceInfo>(),
-            Restrictions = new EventRestrictions
+            Restrictions = new ThriftModel.EventRestrictions
             {
                 PlayerLicense = License.LICENSE_2,
                 CarClassTiers =
@@ -363,9 +363,9 @@ public class OfflineModeManager
                 {
                     CurrentRaceNr = 0,
                     Award = CreatePrize(car),
-                    Races = new List<CarSeriesRace>(),
+                    Races = new List<ThriftModel.CarSeriesRace>(),
                     ResourceId = ClientResource.SERIE_ICON_1,
-                    Restrictions = new EventRestrictions()
+                    Restrictions = new ThriftModel.EventRestrictions()
                     {
                         CarClassTiers =
                             new THashSet<CarClassTier>(
@@ -374,7 +374,7 @@ public class OfflineModeManager
                 };
                 for (var k = 0; k < 30; k++)
                 {
-                    carSeries.Races.Add(new CarSeriesRace
+                    carSeries.Races.Add(new ThriftModel.CarSeriesRace
                     {
                         Award = CreatePrize(car),
                         Opponent = CreateShortOpponentGame(),

@@ -52,7 +52,7 @@ public class OfflineTestCarManager
 
 
             // Physics data come from the test prefab, wheel positions from the visual model.
-            car.Details = offlineCar.physicsPrefab.GetComponent<PELVALIXCar>().GetCarDesc().ToCarDetails(geometry.Wheels.Select(w => w.Locator.localPosition).ToArray());
+            car.Details = offlineCar.physicsPrefab.GetComponent<CARXCar>().GetCarDesc().ToCarDetails(geometry.Wheels.Select(w => w.Locator.localPosition).ToArray());
             UnityEngine.Object.Destroy(carGameObject);
         }
 
@@ -102,7 +102,7 @@ public class OfflineTestCarManager
     public class TestCar
     {
         public string assetName;
-        public PELVALIXCar physicsPrefab;
+        public CARXCar physicsPrefab;
         public CustomizationVariant variant = CustomizationVariant.S;
         public TuningAtelier? tuningAtelier;
     }
@@ -125,7 +125,7 @@ public class OfflineTestCarManager
 
         // Without a test physics prefab, the physics prefab is loaded for the car.
         var carGameObject = offlineCar.physicsPrefab != null ? offlineCar.physicsPrefab.gameObject : carAssetManager.LoadPhysicsPrefab(car);
-        car.Details = carGameObject.GetComponent<PELVALIXCar>().GetCarDesc().ToCarDetails();
+        car.Details = carGameObject.GetComponent<CARXCar>().GetCarDesc().ToCarDetails();
 
         var cars = new Cars();
         cars.AddCar(car);

@@ -118,7 +118,7 @@ public class RaceTuningAlone : SingleCarRace
         if (Tick == RaceStartTick)
         {
             var dist = FinishChecker.transform.position.x - Env.startPoint.position.x;
-            PlayerStatistics.CarStart(dist, RaceCar.PelvaLix.Rpm, Env.PlayerController.OptimalLaunchRpm, Env.PlayerController.OptimalLaunchWidthInRpm);
+            PlayerStatistics.CarStart(dist, RaceCar.CarX.Rpm, Env.PlayerController.OptimalLaunchRpm, Env.PlayerController.OptimalLaunchWidthInRpm);
         }
     }
 

@@ -1,4 +1,4 @@
-using PelvaLix;
+using CarX;
 using EVTELIX.Network.Thrift.Model;
 using System.Collections;
 using UnityEngine;
@@ -79,7 +79,7 @@ public class RaceTutorial : SingleCarRace
         // launches and shifts easier for a new player.
         Env.PlayerController.OptimalLaunchWidthInRpm *= 1.5f;
         Env.PlayerController.OptimalShiftWidthInRpm *= 1.5f;
-        CarDesc carDesc = car.PelvaLix.GetCarDesc();
+        CarDesc carDesc = car.CarX.GetCarDesc();
 
         Env.PlayerController.InitController(car, carDesc.engine.revLimiter, null, GetDistance(), Surface);
 

@@ -61,9 +61,9 @@ public class RaceTutorialHelper
     {
         // The accelerate hint shows only before the start, below a third of the rev limiter, in
         // first gear.
-        race.DragHud.AccelTutorPointerEnabled = !race.DragHud.RaceStarted && env.PlayerCar.Rpm < env.PlayerCar.PelvaLix.EngineRevLimiter/3f && race.DragHud.Gear <= 1;
+        race.DragHud.AccelTutorPointerEnabled = !race.DragHud.RaceStarted && env.PlayerCar.Rpm < env.PlayerCar.CarX.EngineRevLimiter/3f && race.DragHud.Gear <= 1;
         // Hints wait until the player is nearly at full throttle and the race is past tick 275.
-        if (env.PlayerCar.PelvaLix.Accelerate <= 0.9f || race.Tick <= 275)
+        if (env.PlayerCar.CarX.Accelerate <= 0.9f || race.Tick <= 275)
         {
             return;
         }
@@ -82,7 +82,7 @@ public class RaceTutorialHelper
             shiftGearsMessageWasShown = true;
             showShiftGearsMessage();
         }
-        else if (race.DragHud.Gear > 1 && race.DragHud.Gear < env.PlayerCar.PelvaLix.NumGears)
+        else if (race.DragHud.Gear > 1 && race.DragHud.Gear < env.PlayerCar.CarX.NumGears)
         {
             race.DragHud.GearTutorPointerEnabled = true;
         }

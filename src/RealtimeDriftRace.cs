@@ -166,7 +166,7 @@ public class RealtimeDriftRace : TwoCarDriftRace
         // enum states.
         if (raceState >= RealtimeRaceState.Countdown)
         {
-            PelvaLix.Simulator.Instance.FixedTick();
+            CarX.Simulator.Instance.FixedTick();
             raceTracker.FixedTick();
             needLateFixedUpdate = raceTracker.IsTracking;
             playerController.FixedTick();

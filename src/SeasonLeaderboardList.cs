@@ -7,7 +7,6 @@ using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Scrollbar = UnityEngine.UI.Scrollbar;
 
 /// <summary>
 /// Scrolling list of prize tiers, each holding its entry rows, plus copies of the player's tier and

@@ -193,7 +193,7 @@ public class TuningManager
 
 	public void ToggleRainSurface(bool rain)
 	{
-		SelectedSurface = (rain) ? Surface.WET : Surface.DRY;
+		SelectedSurface = (rain) ? Surface.WET_ASPHALT : Surface.ASPHALT;
 	}
 
 	public void Save(Action onDone = null, Action<Exception> onException = null)

@@ -170,7 +170,7 @@ public class UITestSuspensionTuning : UITestGenericFunctions
         yield return StartCoroutine(SlidersActive(true));
         CarGarage car = environmentManager.GetAbstractGarageEnvironment().CurrentCar;
         // A clone is taken so later slider changes cannot alter this baseline.
-        CarDetails startPhysics = car.PelvaLix.GetCarDesc().ToCarDetails().Clone();
+        CarDetails startPhysics = car.CarX.GetCarDesc().ToCarDetails().Clone();
 
         for (int j = 1; j <= 4; j++)
         {
@@ -193,12 +193,12 @@ public class UITestSuspensionTuning : UITestGenericFunctions
                 slider.normalizedValue = 0;
 
                 yield return StartCoroutine(TopPanelActive(true, true, true));
-                CarDetails physicsSliderChanged = car.PelvaLix.GetCarDesc().ToCarDetails().Clone();
+                CarDetails physicsSliderChanged = car.CarX.GetCarDesc().ToCarDetails().Clone();
 
                 // The slider is restored before the next one is tried, so each change is measured
                 // against the starting tuning.
                 slider.normalizedValue = startingVal;
-                CarDetails physicsSliderBack = car.PelvaLix.GetCarDesc().ToCarDetails().Clone();
+                CarDetails physicsSliderBack = car.CarX.GetCarDesc().ToCarDetails().Clone();
             }
         }
 
@@ -214,14 +214,14 @@ public class UITestSuspensionTuning : UITestGenericFunctions
         yield return Press("Header/Save");
         // After saving, only ResetStock stays interactable, because nothing is pending.
         yield return StartCoroutine(TopPanelActive(false, false, true));
-        CarDetails newPhysics = car.PelvaLix.GetCarDesc().ToCarDetails().Clone();
+        CarDetails newPhysics = car.CarX.GetCarDesc().ToCarDetails().Clone();
 
         yield return Press("Header/Btn-ResetStock");
         // ResetStock creates an unsaved change, enabling Save and Reset but not ResetStock itself.
         yield return StartCoroutine(TopPanelActive(true, true, false));
         yield return Press("Header/Save");
 
-        CarDetails revertedPhysics = car.PelvaLix.GetCarDesc().ToCarDetails().Clone();
+        CarDetails revertedPhysics = car.CarX.GetCarDesc().ToCarDetails().Clone();
     }
 
     [UITest]
@@ -236,12 +236,12 @@ public class UITestSuspensionTuning : UITestGenericFunctions
 
         // Tuning is read in the garage before the test drive, so it can be compared with the race
         // car's tuning.
-        SuspensionTuning tunedPhysics = environmentManager.GetAbstractGarageEnvironment().CurrentCar.PelvaLix.GetCarDesc().ToCarDetails().ToSuspensionTuning();
+        SuspensionTuning tunedPhysics = environmentManager.GetAbstractGarageEnvironment().CurrentCar.CarX.GetCarDesc().ToCarDetails().ToSuspensionTuning();
 
         yield return Press("Btn-TestDrive");
         yield return WaitFor(new SceneLoadedStartsWith("Race"));
 
-        SuspensionTuning driftDetails = (environmentManager.GetRaceEnvironment().PlayerCar.PelvaLix).GetCarDesc().ToCarDetails().ToSuspensionTuning();
+        SuspensionTuning driftDetails = (environmentManager.GetRaceEnvironment().PlayerCar.CarX).GetCarDesc().ToCarDetails().ToSuspensionTuning();
     }
 
     IEnumerator LoadScreen()

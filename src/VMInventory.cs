@@ -946,8 +946,8 @@ public class VMInventory : DeprecatedViewModelAbstract
 	private void ReturnToStorageTab(int selectIndexAfter)
 	{
 		SelectedTab = MarketTab.Storage;
-		// NONE and UPGRADE_2 improvers belong to Improvers. Every other type goes back to Rerolls.
-		if (selectedImprover.Type == EVTELIX.Network.Thrift.Model.UpgradeBlueprintImproverType.NONE ||
+		// UPGRADE_1 and UPGRADE_2 improvers belong to Improvers. Every other type goes back to Rerolls.
+		if (selectedImprover.Type == EVTELIX.Network.Thrift.Model.UpgradeBlueprintImproverType.UPGRADE_1 ||
 				selectedImprover.Type == EVTELIX.Network.Thrift.Model.UpgradeBlueprintImproverType.UPGRADE_2)
 		{
 			SelectedSection = MarketSection.Improvers;
@@ -1771,7 +1771,7 @@ public class VMInventory : DeprecatedViewModelAbstract
 
 		if (list.Count == 0)
 		{
-			if (selectedImprover.Type == EVTELIX.Network.Thrift.Model.UpgradeBlueprintImproverType.NONE ||
+			if (selectedImprover.Type == EVTELIX.Network.Thrift.Model.UpgradeBlueprintImproverType.UPGRADE_1 ||
 				selectedImprover.Type == EVTELIX.Network.Thrift.Model.UpgradeBlueprintImproverType.UPGRADE_2)
 			{
 				tickersManager.ShowMessage("labelNewMechanicNoBlueprintsToUpgrade");

@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
-using UnityEngine.Purchasing.MiniJSON;
 using EventType = EVTELIX.Network.Thrift.Model.EventType;
 
 /// <summary>

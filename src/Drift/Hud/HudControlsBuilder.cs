@@ -33,7 +33,7 @@ namespace Drift.Hud
         [SerializeField] private Slider accelerationSlider;
 
         private readonly HudInputCollector hudInputCollector = new HudInputCollector();
-        private PELVALIXCar car;
+        private CARXCar car;
 
         private DriftControlsConfig buildControls;
         private List<GameObject> spawnedControls;
@@ -49,7 +49,7 @@ namespace Drift.Hud
         /// Must run before the controls are used; injection has to happen first because the rebuild
         /// reads the injected control manager and asset manager.
         /// </summary>
-        public void Init(PELVALIXCar car)
+        public void Init(CARXCar car)
         {
             DependencyInjector.Inject(this);
 

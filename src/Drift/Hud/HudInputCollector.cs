@@ -12,7 +12,7 @@ namespace Drift.Hud
     /// </summary>
     public class HudInputCollector : IInputModel
     {
-        private PELVALIXCar car;
+        private CARXCar car;
 
         private Func<float> accelerationFunc;
         private List<Func<float>> steeringFuncs;
@@ -134,7 +134,7 @@ namespace Drift.Hud
             accelerationFunc = () => accelSlider.normalizedValue;
         }
 
-        public void SetupAutoAcceleration(PELVALIXCar car)
+        public void SetupAutoAcceleration(CARXCar car)
         {
             this.car = car;
             accelerationFunc = AutoAccelerationUpdate;

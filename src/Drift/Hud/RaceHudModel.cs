@@ -37,9 +37,9 @@ namespace Drift.Hud
             get { return car.Gear; }
         }
 
-        public PELVALIXCar PelvaLix
+        public CARXCar CarX
         {
-            get { return car.PelvaLix; }
+            get { return car.CarX; }
         }
 
         public bool IsScoreTracking

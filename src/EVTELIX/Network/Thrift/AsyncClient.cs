@@ -345,7 +345,7 @@ namespace EVTELIX.Network.Thrift
 				PreprocessRequest(currentOperation.Request);
 
 				// Login and password recovery always start on a new connection.
-				if (currentOperation.Operation == Operation.USER_LOGIN || currentOperation.Operation == Operation.PASSWORD_RECOVERY)
+				if (currentOperation.Operation == Operation.LOGIN || currentOperation.Operation == Operation.PASSWORD_RECOVERY)
 				{
 					// Force connection to be restablished with the current operation
 					ResetTransportState();

@@ -17,6 +17,7 @@ namespace EVTELIX.Network.Thrift.Model
     private double _angle;
     private bool _flipped;
     private int _color;
+    private int _id;
 
     public DecalLayer() {
     }
@@ -56,6 +57,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.color = true; this._color = value; }
     }
 
+    public int Id {
+      get { return _id; }
+      set { __isset.id = true; this._id = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -67,6 +73,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool angle;
       public bool flipped;
       public bool color;
+      public bool id;
     }
 
     public void Read (TProtocol iprot)
@@ -125,6 +132,13 @@ namespace EVTELIX.Network.Thrift.Model
           case 7:
             if (field.Type == TType.I32) {
               Color = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.I32) {
+              Id = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -198,6 +212,14 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32(Color);
         oprot.WriteFieldEnd();
       }
+      if (__isset.id) {
+        field.Name = "id";
+        field.Type = TType.I32;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(Id);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -212,7 +234,8 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.scale == other.__isset.scale) && ((!__isset.scale) || (System.Object.Equals(Scale, other.Scale))))
         && ((__isset.angle == other.__isset.angle) && ((!__isset.angle) || (System.Object.Equals(Angle, other.Angle))))
         && ((__isset.flipped == other.__isset.flipped) && ((!__isset.flipped) || (System.Object.Equals(Flipped, other.Flipped))))
-        && ((__isset.color == other.__isset.color) && ((!__isset.color) || (System.Object.Equals(Color, other.Color))));
+        && ((__isset.color == other.__isset.color) && ((!__isset.color) || (System.Object.Equals(Color, other.Color))))
+        && ((__isset.id == other.__isset.id) && ((!__isset.id) || (System.Object.Equals(Id, other.Id))));
     }
 
     public override int GetHashCode() {
@@ -225,6 +248,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.angle ? 0 : Angle.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.flipped ? 0 : Flipped.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.color ? 0 : Color.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.id ? 0 : Id.GetHashCode());
       }
       return hashcode;
     }
@@ -273,6 +297,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("Color: ");
         __sb.Append(Color);
+      }
+      if (__isset.id) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Id: ");
+        __sb.Append(Id);
       }
       __sb.Append(")");
       return __sb.ToString();

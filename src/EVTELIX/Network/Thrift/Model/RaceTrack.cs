@@ -3,7 +3,7 @@ namespace EVTELIX.Network.Thrift.Model
     public enum RaceTrack
     {
         /// <summary>
-        /// Starts at 2, so 0 and 1 name no track; the rest count up to DockNight at 15.
+        /// Starts at 2, so 0 and 1 name no track; the rest count up to New_YorkNight at 16.
         /// </summary>
         Dragstrip = 2,
         HighWay,
@@ -19,5 +19,6 @@ namespace EVTELIX.Network.Thrift.Model
         SaltLakeV2Night,
         SaltLakeV2Day,
         DockNight,
+        New_YorkNight,
     }
 }

@@ -13,13 +13,14 @@ namespace EVTELIX.Network.Thrift.Model
         INVALID_CAR_POWER,
         INVALID_CAR_ENGINE = 6,
         /// <summary>
-        /// This is 8; the following members run to INVALID_CAR_TUNING_ATELIER at 12.
+        /// This is 8; the following members run to CAR_INTRO at 13.
         /// </summary>
         INVALID_CAR_POTENTIAL_RANK = 8,
         INVALID_PLAYER_LICENSE,
         INVALID_RECORD_RACE_TIME,
         INVALID_CAR_WEIGHT,
         INVALID_CAR_TUNING_ATELIER,
+        CAR_INTRO,
     }
 
 }

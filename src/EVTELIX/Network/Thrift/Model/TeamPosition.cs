@@ -8,5 +8,6 @@ namespace EVTELIX.Network.Thrift.Model
         CANDIDATE,
         MEMBER,
         LEADER,
+        NONE = -1,
     }
 }

@@ -11,5 +11,6 @@ namespace EVTELIX.Network.Thrift.Model
         STREET,
         RACE,
         PRO,
+        NONE,
     }
 }
