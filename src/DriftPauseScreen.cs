@@ -72,7 +72,7 @@ public class DriftPauseScreen : ScreenController
 
     public void Exit()
     {
-        uiManager.LoadScene(EVTELIX.SceneName.Lobby);
+        uiManager.LoadScene(SceneName.Lobby);
     }
 
     public void OnConstructor()

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+// One instance of each manager: found in the scene (components) or created, then its [Inject]
+// fields are filled. A replaced instance is injected when it is first resolved.
+public static class DependencyInjector
+{
+    private const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+    private static readonly Dictionary<Type, object> components = new Dictionary<Type, object>();
+    private static readonly HashSet<object> notInjected = new HashSet<object>();
+
+    public static void Inject(object target)
+    {
+        if (target == null)
+        {
+            return;
+        }
+        for (var type = target.GetType(); type != null && type != typeof(object); type = type.BaseType)
+        {
+            foreach (var field in type.GetFields(FieldFlags))
+            {
+                if (field.IsDefined(typeof(InjectAttribute), false))
+                {
+                    field.SetValue(target, Resolve(field.FieldType));
+                }
+            }
+        }
+    }
+
+    public static T Resolve<T>()
+    {
+        return (T)Resolve(typeof(T));
+    }
+
+    public static object Resolve(Type type)
+    {
+        object component;
+        if (!components.TryGetValue(type, out component) || IsDestroyed(component))
+        {
+            component = components.Values.FirstOrDefault(c => type.IsInstanceOfType(c) && !IsDestroyed(c));
+            if (component == null)
+            {
+                return Create(type);
+            }
+            components[type] = component;
+        }
+        if (notInjected.Remove(component))
+        {
+            Inject(component);
+        }
+        return component;
+    }
+
+    public static void ReplaceComponent<T>(T component)
+    {
+        foreach (var key in components.Keys.Where(k => typeof(T).IsAssignableFrom(k)).ToList())
+        {
+            components.Remove(key);
+        }
+        components[typeof(T)] = component;
+        notInjected.Add(component);
+    }
+
+    public static void ClearCache()
+    {
+        components.Clear();
+        notInjected.Clear();
+    }
+
+    private static object Create(Type type)
+    {
+        if (typeof(Component).IsAssignableFrom(type))
+        {
+            var component = Object.FindObjectOfType(type);
+            if (component == null)
+            {
+                var go = new GameObject(type.Name);
+                Object.DontDestroyOnLoad(go);
+                component = go.AddComponent(type);
+            }
+            components[type] = component;
+            Inject(component);
+            return component;
+        }
+
+        var constructor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+        if (constructor == null)
+        {
+            throw new InvalidOperationException("DependencyInjector: no parameterless constructor for " + type);
+        }
+        // Registered before the constructor runs, so a dependency that needs this type back gets this instance.
+        var instance = RuntimeHelpers.GetUninitializedObject(type);
+        components[type] = instance;
+        constructor.Invoke(instance, null);
+        Inject(instance);
+        return instance;
+    }
+
+    private static bool IsDestroyed(object component)
+    {
+        var unityObject = component as Object;
+        return component is Object && unityObject == null;
+    }
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+  [Serializable]
+  public partial class CarSeriesRaceEndResponse : TBase
+  {
+    private RaceResult _raceResult;
+    private PlayerCarModifications _playerCarModifications;
+    private Profile _profile;
+    private int _currentCarSeriesRaceNr;
+
+    public CarSeriesRaceEndResponse() {
+    }
+
+    public RaceResult RaceResult {
+      get { return _raceResult; }
+      set { __isset.raceResult = true; this._raceResult = value; }
+    }
+
+    public PlayerCarModifications PlayerCarModifications {
+      get { return _playerCarModifications; }
+      set { __isset.playerCarModifications = true; this._playerCarModifications = value; }
+    }
+
+    public Profile Profile {
+      get { return _profile; }
+      set { __isset.profile = true; this._profile = value; }
+    }
+
+    public int CurrentCarSeriesRaceNr {
+      get { return _currentCarSeriesRaceNr; }
+      set { __isset.currentCarSeriesRaceNr = true; this._currentCarSeriesRaceNr = value; }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool raceResult;
+      public bool playerCarModifications;
+      public bool profile;
+      public bool currentCarSeriesRaceNr;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.Struct) {
+              RaceResult = new RaceResult();
+              RaceResult.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.Struct) {
+              PlayerCarModifications = new PlayerCarModifications();
+              PlayerCarModifications.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Struct) {
+              Profile = new Profile();
+              Profile.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.I32) {
+              CurrentCarSeriesRaceNr = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("CarSeriesRaceEndResponse");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (RaceResult != null && __isset.raceResult) {
+        field.Name = "raceResult";
+        field.Type = TType.Struct;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        RaceResult.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (PlayerCarModifications != null && __isset.playerCarModifications) {
+        field.Name = "playerCarModifications";
+        field.Type = TType.Struct;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        PlayerCarModifications.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (Profile != null && __isset.profile) {
+        field.Name = "profile";
+        field.Type = TType.Struct;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        Profile.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.currentCarSeriesRaceNr) {
+        field.Name = "currentCarSeriesRaceNr";
+        field.Type = TType.I32;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(CurrentCarSeriesRaceNr);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override bool Equals(object that) {
+      var other = that as CarSeriesRaceEndResponse;
+      if (other == null) return false;
+      if (ReferenceEquals(this, other)) return true;
+      return ((__isset.raceResult == other.__isset.raceResult) && ((!__isset.raceResult) || (System.Object.Equals(RaceResult, other.RaceResult))))
+        && ((__isset.playerCarModifications == other.__isset.playerCarModifications) && ((!__isset.playerCarModifications) || (System.Object.Equals(PlayerCarModifications, other.PlayerCarModifications))))
+        && ((__isset.profile == other.__isset.profile) && ((!__isset.profile) || (System.Object.Equals(Profile, other.Profile))))
+        && ((__isset.currentCarSeriesRaceNr == other.__isset.currentCarSeriesRaceNr) && ((!__isset.currentCarSeriesRaceNr) || (System.Object.Equals(CurrentCarSeriesRaceNr, other.CurrentCarSeriesRaceNr))));
+    }
+
+    public override int GetHashCode() {
+      int hashcode = 0;
+      unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.raceResult ? 0 : RaceResult.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.playerCarModifications ? 0 : PlayerCarModifications.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.profile ? 0 : Profile.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.currentCarSeriesRaceNr ? 0 : CurrentCarSeriesRaceNr.GetHashCode());
+      }
+      return hashcode;
+    }
+
+    public override string ToString() {
+      var __sb = new TStringBuilder("CarSeriesRaceEndResponse(");
+      bool __first = true;
+      if (RaceResult != null && __isset.raceResult) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("RaceResult: ");
+        __sb.Append(RaceResult== null ? "<null>" : RaceResult.ToString());
+      }
+      if (PlayerCarModifications != null && __isset.playerCarModifications) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("PlayerCarModifications: ");
+        __sb.Append(PlayerCarModifications== null ? "<null>" : PlayerCarModifications.ToString());
+      }
+      if (Profile != null && __isset.profile) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Profile: ");
+        __sb.Append(Profile== null ? "<null>" : Profile.ToString());
+      }
+      if (__isset.currentCarSeriesRaceNr) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("CurrentCarSeriesRaceNr: ");
+        __sb.Append(CurrentCarSeriesRaceNr);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+
+}

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+  [Serializable]
+  public partial class MarketRecallRequest : TBase
+  {
+    private int _inventoryItemId;
+    private Price _marketRecallPrice;
+
+    public MarketRecallRequest() {
+    }
+
+    public int InventoryItemId {
+      get { return _inventoryItemId; }
+      set { __isset.inventoryItemId = true; this._inventoryItemId = value; }
+    }
+
+    public Price MarketRecallPrice {
+      get { return _marketRecallPrice; }
+      set { __isset.marketRecallPrice = true; this._marketRecallPrice = value; }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool inventoryItemId;
+      public bool marketRecallPrice;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.I32) {
+              InventoryItemId = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.Struct) {
+              MarketRecallPrice = new Price();
+              MarketRecallPrice.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("MarketRecallRequest");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (__isset.inventoryItemId) {
+        field.Name = "inventoryItemId";
+        field.Type = TType.I32;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(InventoryItemId);
+        oprot.WriteFieldEnd();
+      }
+      if (MarketRecallPrice != null && __isset.marketRecallPrice) {
+        field.Name = "marketRecallPrice";
+        field.Type = TType.Struct;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        MarketRecallPrice.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override bool Equals(object that) {
+      var other = that as MarketRecallRequest;
+      if (other == null) return false;
+      if (ReferenceEquals(this, other)) return true;
+      return ((__isset.inventoryItemId == other.__isset.inventoryItemId) && ((!__isset.inventoryItemId) || (System.Object.Equals(InventoryItemId, other.InventoryItemId))))
+        && ((__isset.marketRecallPrice == other.__isset.marketRecallPrice) && ((!__isset.marketRecallPrice) || (System.Object.Equals(MarketRecallPrice, other.MarketRecallPrice))));
+    }
+
+    public override int GetHashCode() {
+      int hashcode = 0;
+      unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.inventoryItemId ? 0 : InventoryItemId.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.marketRecallPrice ? 0 : MarketRecallPrice.GetHashCode());
+      }
+      return hashcode;
+    }
+
+    public override string ToString() {
+      var __sb = new TStringBuilder("MarketRecallRequest(");
+      bool __first = true;
+      if (__isset.inventoryItemId) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("InventoryItemId: ");
+        __sb.Append(InventoryItemId);
+      }
+      if (MarketRecallPrice != null && __isset.marketRecallPrice) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("MarketRecallPrice: ");
+        __sb.Append(MarketRecallPrice== null ? "<null>" : MarketRecallPrice.ToString());
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+
+}

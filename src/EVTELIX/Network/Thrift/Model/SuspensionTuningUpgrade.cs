@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+  [Serializable]
+  public partial class SuspensionTuningUpgrade : TBase
+  {
+    private int _carId;
+    private SuspensionTuningType _type;
+    private SuspensionTuningLevel _level;
+
+    public SuspensionTuningUpgrade() {
+    }
+
+    public int CarId {
+      get { return _carId; }
+      set { __isset.carId = true; this._carId = value; }
+    }
+
+    public SuspensionTuningType Type {
+      get { return _type; }
+      set { __isset.type = true; this._type = value; }
+    }
+
+    public SuspensionTuningLevel Level {
+      get { return _level; }
+      set { __isset.level = true; this._level = value; }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool carId;
+      public bool type;
+      public bool level;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.I32) {
+              CarId = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32) {
+              Type = (SuspensionTuningType)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I32) {
+              Level = (SuspensionTuningLevel)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("SuspensionTuningUpgrade");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (__isset.carId) {
+        field.Name = "carId";
+        field.Type = TType.I32;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(CarId);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.type) {
+        field.Name = "type";
+        field.Type = TType.I32;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Type);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.level) {
+        field.Name = "level";
+        field.Type = TType.I32;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Level);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override bool Equals(object that) {
+      var other = that as SuspensionTuningUpgrade;
+      if (other == null) return false;
+      if (ReferenceEquals(this, other)) return true;
+      return ((__isset.carId == other.__isset.carId) && ((!__isset.carId) || (System.Object.Equals(CarId, other.CarId))))
+        && ((__isset.type == other.__isset.type) && ((!__isset.type) || (System.Object.Equals(Type, other.Type))))
+        && ((__isset.level == other.__isset.level) && ((!__isset.level) || (System.Object.Equals(Level, other.Level))));
+    }
+
+    public override int GetHashCode() {
+      int hashcode = 0;
+      unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.carId ? 0 : CarId.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.type ? 0 : Type.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.level ? 0 : Level.GetHashCode());
+      }
+      return hashcode;
+    }
+
+    public override string ToString() {
+      var __sb = new TStringBuilder("SuspensionTuningUpgrade(");
+      bool __first = true;
+      if (__isset.carId) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("CarId: ");
+        __sb.Append(CarId);
+      }
+      if (__isset.type) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Type: ");
+        __sb.Append(Type);
+      }
+      if (__isset.level) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Level: ");
+        __sb.Append(Level);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+
+}

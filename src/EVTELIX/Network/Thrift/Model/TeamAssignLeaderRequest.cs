@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+  [Serializable]
+  public partial class TeamAssignLeaderRequest : TBase
+  {
+    private int _teamId;
+    private long _userId;
+
+    public TeamAssignLeaderRequest() {
+    }
+
+    public int TeamId {
+      get { return _teamId; }
+      set { __isset.teamId = true; this._teamId = value; }
+    }
+
+    public long UserId {
+      get { return _userId; }
+      set { __isset.userId = true; this._userId = value; }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool teamId;
+      public bool userId;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.I32) {
+              TeamId = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I64) {
+              UserId = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("TeamAssignLeaderRequest");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (__isset.teamId) {
+        field.Name = "teamId";
+        field.Type = TType.I32;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(TeamId);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.userId) {
+        field.Name = "userId";
+        field.Type = TType.I64;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(UserId);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override bool Equals(object that) {
+      var other = that as TeamAssignLeaderRequest;
+      if (other == null) return false;
+      if (ReferenceEquals(this, other)) return true;
+      return ((__isset.teamId == other.__isset.teamId) && ((!__isset.teamId) || (System.Object.Equals(TeamId, other.TeamId))))
+        && ((__isset.userId == other.__isset.userId) && ((!__isset.userId) || (System.Object.Equals(UserId, other.UserId))));
+    }
+
+    public override int GetHashCode() {
+      int hashcode = 0;
+      unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.teamId ? 0 : TeamId.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.userId ? 0 : UserId.GetHashCode());
+      }
+      return hashcode;
+    }
+
+    public override string ToString() {
+      var __sb = new TStringBuilder("TeamAssignLeaderRequest(");
+      bool __first = true;
+      if (__isset.teamId) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TeamId: ");
+        __sb.Append(TeamId);
+      }
+      if (__isset.userId) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("UserId: ");
+        __sb.Append(UserId);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+
+}

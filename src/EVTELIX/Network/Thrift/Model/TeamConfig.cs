@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+  [Serializable]
+  public partial class TeamConfig : TBase
+  {
+    private List<TeamBonus> _bonuses;
+    private int _chatMessageLimit;
+    private int _chatRefreshIntervalInSeconds;
+    private int _chatRefreshIntervalInSecondsWhileOnMap;
+    private int _teamJoinCooldownInSeconds;
+
+    public TeamConfig() {
+    }
+
+    public List<TeamBonus> Bonuses {
+      get { return _bonuses; }
+      set { __isset.bonuses = true; this._bonuses = value; }
+    }
+
+    public int ChatMessageLimit {
+      get { return _chatMessageLimit; }
+      set { __isset.chatMessageLimit = true; this._chatMessageLimit = value; }
+    }
+
+    public int ChatRefreshIntervalInSeconds {
+      get { return _chatRefreshIntervalInSeconds; }
+      set { __isset.chatRefreshIntervalInSeconds = true; this._chatRefreshIntervalInSeconds = value; }
+    }
+
+    public int ChatRefreshIntervalInSecondsWhileOnMap {
+      get { return _chatRefreshIntervalInSecondsWhileOnMap; }
+      set { __isset.chatRefreshIntervalInSecondsWhileOnMap = true; this._chatRefreshIntervalInSecondsWhileOnMap = value; }
+    }
+
+    public int TeamJoinCooldownInSeconds {
+      get { return _teamJoinCooldownInSeconds; }
+      set { __isset.teamJoinCooldownInSeconds = true; this._teamJoinCooldownInSeconds = value; }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool bonuses;
+      public bool chatMessageLimit;
+      public bool chatRefreshIntervalInSeconds;
+      public bool chatRefreshIntervalInSecondsWhileOnMap;
+      public bool teamJoinCooldownInSeconds;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.List) {
+              Bonuses = new List<TeamBonus>();
+              {
+                TList _list1 = iprot.ReadListBegin();
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                {
+                  TeamBonus _elem3 = new TeamBonus();
+                  _elem3.Read(iprot);
+                  Bonuses.Add(_elem3);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32) {
+              ChatMessageLimit = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I32) {
+              ChatRefreshIntervalInSeconds = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.I32) {
+              ChatRefreshIntervalInSecondsWhileOnMap = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.I32) {
+              TeamJoinCooldownInSeconds = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("TeamConfig");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (Bonuses != null && __isset.bonuses) {
+        field.Name = "bonuses";
+        field.Type = TType.List;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, Bonuses.Count));
+          foreach (TeamBonus _iter4 in Bonuses)
+          {
+            _iter4.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.chatMessageLimit) {
+        field.Name = "chatMessageLimit";
+        field.Type = TType.I32;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(ChatMessageLimit);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.chatRefreshIntervalInSeconds) {
+        field.Name = "chatRefreshIntervalInSeconds";
+        field.Type = TType.I32;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(ChatRefreshIntervalInSeconds);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.chatRefreshIntervalInSecondsWhileOnMap) {
+        field.Name = "chatRefreshIntervalInSecondsWhileOnMap";
+        field.Type = TType.I32;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(ChatRefreshIntervalInSecondsWhileOnMap);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.teamJoinCooldownInSeconds) {
+        field.Name = "teamJoinCooldownInSeconds";
+        field.Type = TType.I32;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(TeamJoinCooldownInSeconds);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override bool Equals(object that) {
+      var other = that as TeamConfig;
+      if (other == null) return false;
+      if (ReferenceEquals(this, other)) return true;
+      return ((__isset.bonuses == other.__isset.bonuses) && ((!__isset.bonuses) || (TCollections.Equals(Bonuses, other.Bonuses))))
+        && ((__isset.chatMessageLimit == other.__isset.chatMessageLimit) && ((!__isset.chatMessageLimit) || (System.Object.Equals(ChatMessageLimit, other.ChatMessageLimit))))
+        && ((__isset.chatRefreshIntervalInSeconds == other.__isset.chatRefreshIntervalInSeconds) && ((!__isset.chatRefreshIntervalInSeconds) || (System.Object.Equals(ChatRefreshIntervalInSeconds, other.ChatRefreshIntervalInSeconds))))
+        && ((__isset.chatRefreshIntervalInSecondsWhileOnMap == other.__isset.chatRefreshIntervalInSecondsWhileOnMap) && ((!__isset.chatRefreshIntervalInSecondsWhileOnMap) || (System.Object.Equals(ChatRefreshIntervalInSecondsWhileOnMap, other.ChatRefreshIntervalInSecondsWhileOnMap))))
+        && ((__isset.teamJoinCooldownInSeconds == other.__isset.teamJoinCooldownInSeconds) && ((!__isset.teamJoinCooldownInSeconds) || (System.Object.Equals(TeamJoinCooldownInSeconds, other.TeamJoinCooldownInSeconds))));
+    }
+
+    public override int GetHashCode() {
+      int hashcode = 0;
+      unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.bonuses ? 0 : TCollections.GetHashCode(Bonuses));
+        hashcode = (hashcode * 397) ^ (!__isset.chatMessageLimit ? 0 : ChatMessageLimit.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.chatRefreshIntervalInSeconds ? 0 : ChatRefreshIntervalInSeconds.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.chatRefreshIntervalInSecondsWhileOnMap ? 0 : ChatRefreshIntervalInSecondsWhileOnMap.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.teamJoinCooldownInSeconds ? 0 : TeamJoinCooldownInSeconds.GetHashCode());
+      }
+      return hashcode;
+    }
+
+    public override string ToString() {
+      var __sb = new TStringBuilder("TeamConfig(");
+      bool __first = true;
+      if (Bonuses != null && __isset.bonuses) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Bonuses: ");
+        __sb.Append(Bonuses);
+      }
+      if (__isset.chatMessageLimit) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ChatMessageLimit: ");
+        __sb.Append(ChatMessageLimit);
+      }
+      if (__isset.chatRefreshIntervalInSeconds) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ChatRefreshIntervalInSeconds: ");
+        __sb.Append(ChatRefreshIntervalInSeconds);
+      }
+      if (__isset.chatRefreshIntervalInSecondsWhileOnMap) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ChatRefreshIntervalInSecondsWhileOnMap: ");
+        __sb.Append(ChatRefreshIntervalInSecondsWhileOnMap);
+      }
+      if (__isset.teamJoinCooldownInSeconds) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TeamJoinCooldownInSeconds: ");
+        __sb.Append(TeamJoinCooldownInSeconds);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+
+}

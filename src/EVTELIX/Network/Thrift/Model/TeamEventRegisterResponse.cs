@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+  [Serializable]
+  public partial class TeamEventRegisterResponse : TBase
+  {
+    private long _startTime;
+    private TeamEventStage _teamEventStage;
+
+    public TeamEventRegisterResponse() {
+    }
+
+    public long StartTime {
+      get { return _startTime; }
+      set { __isset.startTime = true; this._startTime = value; }
+    }
+
+    public TeamEventStage TeamEventStage {
+      get { return _teamEventStage; }
+      set { __isset.teamEventStage = true; this._teamEventStage = value; }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool startTime;
+      public bool teamEventStage;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.I64) {
+              StartTime = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32) {
+              TeamEventStage = (TeamEventStage)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("TeamEventRegisterResponse");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (__isset.startTime) {
+        field.Name = "startTime";
+        field.Type = TType.I64;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(StartTime);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.teamEventStage) {
+        field.Name = "teamEventStage";
+        field.Type = TType.I32;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)TeamEventStage);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override bool Equals(object that) {
+      var other = that as TeamEventRegisterResponse;
+      if (other == null) return false;
+      if (ReferenceEquals(this, other)) return true;
+      return ((__isset.startTime == other.__isset.startTime) && ((!__isset.startTime) || (System.Object.Equals(StartTime, other.StartTime))))
+        && ((__isset.teamEventStage == other.__isset.teamEventStage) && ((!__isset.teamEventStage) || (System.Object.Equals(TeamEventStage, other.TeamEventStage))));
+    }
+
+    public override int GetHashCode() {
+      int hashcode = 0;
+      unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.startTime ? 0 : StartTime.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.teamEventStage ? 0 : TeamEventStage.GetHashCode());
+      }
+      return hashcode;
+    }
+
+    public override string ToString() {
+      var __sb = new TStringBuilder("TeamEventRegisterResponse(");
+      bool __first = true;
+      if (__isset.startTime) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("StartTime: ");
+        __sb.Append(StartTime);
+      }
+      if (__isset.teamEventStage) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TeamEventStage: ");
+        __sb.Append(TeamEventStage);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+  [Serializable]
+  public partial class VipConfig : TBase
+  {
+    private long _lastModified;
+    private List<VipStatusPurchase> _vipStatusPurchase;
+
+    public VipConfig() {
+    }
+
+    public long LastModified {
+      get { return _lastModified; }
+      set { __isset.lastModified = true; this._lastModified = value; }
+    }
+
+    public List<VipStatusPurchase> VipStatusPurchase {
+      get { return _vipStatusPurchase; }
+      set { __isset.vipStatusPurchase = true; this._vipStatusPurchase = value; }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool lastModified;
+      public bool vipStatusPurchase;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.I64) {
+              LastModified = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.List) {
+              VipStatusPurchase = new List<VipStatusPurchase>();
+              {
+                TList _list1 = iprot.ReadListBegin();
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                {
+                  VipStatusPurchase _elem3 = new VipStatusPurchase();
+                  _elem3.Read(iprot);
+                  VipStatusPurchase.Add(_elem3);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("VipConfig");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (__isset.lastModified) {
+        field.Name = "lastModified";
+        field.Type = TType.I64;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(LastModified);
+        oprot.WriteFieldEnd();
+      }
+      if (VipStatusPurchase != null && __isset.vipStatusPurchase) {
+        field.Name = "vipStatusPurchase";
+        field.Type = TType.List;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, VipStatusPurchase.Count));
+          foreach (VipStatusPurchase _iter4 in VipStatusPurchase)
+          {
+            _iter4.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override bool Equals(object that) {
+      var other = that as VipConfig;
+      if (other == null) return false;
+      if (ReferenceEquals(this, other)) return true;
+      return ((__isset.lastModified == other.__isset.lastModified) && ((!__isset.lastModified) || (System.Object.Equals(LastModified, other.LastModified))))
+        && ((__isset.vipStatusPurchase == other.__isset.vipStatusPurchase) && ((!__isset.vipStatusPurchase) || (TCollections.Equals(VipStatusPurchase, other.VipStatusPurchase))));
+    }
+
+    public override int GetHashCode() {
+      int hashcode = 0;
+      unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.lastModified ? 0 : LastModified.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.vipStatusPurchase ? 0 : TCollections.GetHashCode(VipStatusPurchase));
+      }
+      return hashcode;
+    }
+
+    public override string ToString() {
+      var __sb = new TStringBuilder("VipConfig(");
+      bool __first = true;
+      if (__isset.lastModified) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("LastModified: ");
+        __sb.Append(LastModified);
+      }
+      if (VipStatusPurchase != null && __isset.vipStatusPurchase) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("VipStatusPurchase: ");
+        __sb.Append(VipStatusPurchase);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+
+}

@@ -1,0 +1,9 @@
+public enum SceneName
+{
+    First,
+    Lobby,
+    Garage,
+    Shop,
+    Customization,
+    AugmentedReality,
+}
