@@ -53,6 +53,7 @@ public static class DependencyInjector
         if (notInjected.Remove(component))
         {
             Inject(component);
+            PostConstruct(component);
         }
         return component;
     }
@@ -86,6 +87,7 @@ public static class DependencyInjector
             }
             components[type] = component;
             Inject(component);
+            PostConstruct(component);
             return component;
         }
 
@@ -99,7 +101,22 @@ public static class DependencyInjector
         components[type] = instance;
         constructor.Invoke(instance, null);
         Inject(instance);
+        PostConstruct(instance);
         return instance;
+    }
+
+    // A manager finishes its set-up in PostConstruct, once its dependencies are injected.
+    private static void PostConstruct(object instance)
+    {
+        for (var type = instance.GetType(); type != null && type != typeof(object); type = type.BaseType)
+        {
+            var method = type.GetMethod("PostConstruct", FieldFlags, null, Type.EmptyTypes, null);
+            if (method != null)
+            {
+                method.Invoke(instance, null);
+                return;
+            }
+        }
     }
 
     private static bool IsDestroyed(object component)

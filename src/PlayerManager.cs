@@ -336,7 +336,7 @@ public class PlayerManager : IDisposable
         }
     }
 
-    public void SuppressTickers(List<Ticker> tickers, Action onSuccess)
+    public void SuppressTickers(List<EVTELIX.Network.Thrift.Model.Ticker> tickers, Action onSuccess)
     {
         client.Send<ClientAcknowledgementRequest, ClientAcknowledgementResponse>(Operation.CLIENT_ACKNOWLEDGEMENT, new ClientAcknowledgementRequest(){SuppressTickers = tickers},
             response => onSuccess.Fire());

@@ -15,7 +15,7 @@ namespace EVTELIX
         /// Notices whose TimeCreated is later than the current server time wait here until that
         /// time is reached.
         /// </summary>
-        private readonly List<Ticker> futureTickers = new List<Ticker>(0);
+        private readonly List<EVTELIX.Network.Thrift.Model.Ticker> futureTickers = new List<EVTELIX.Network.Thrift.Model.Ticker>(0);
 
         private List<TeamChatEntry> messages = new List<TeamChatEntry>(0);
         private List<TeamChatEntry> newMessages = new List<TeamChatEntry>(0);
@@ -176,7 +176,7 @@ namespace EVTELIX
             // AppendNewMessages runs.
             if (response.__isset.messages && response.Messages.Count > 0)
             {
-                List<TeamChatMessage> messages = response.Messages;
+                List<EVTELIX.Network.Thrift.Model.TeamChatMessage> messages = response.Messages;
                 for (int i = 0; i < messages.Count; i++)
                 {
                     newMessages.Add(new TeamChatEntry(messages[i]));
@@ -185,7 +185,7 @@ namespace EVTELIX
             int currentServerTimestamp = settings.CurrentServerTimestamp;
             if (response.__isset.notifications && response.Notifications.Count > 0)
             {
-                List<Ticker> notifications = response.Notifications;
+                List<EVTELIX.Network.Thrift.Model.Ticker> notifications = response.Notifications;
                 for (int i = 0; i < notifications.Count; i++)
                 {
                     // Notices stamped in the future are held back, not shown early.
@@ -224,7 +224,7 @@ namespace EVTELIX
             int currentServerTimestamp = settings.CurrentServerTimestamp;
             for (int i = 0; i < futureTickers.Count; i++)
             {
-                Ticker ticker = futureTickers[i];
+                EVTELIX.Network.Thrift.Model.Ticker ticker = futureTickers[i];
                 if (ticker.TimeCreated > currentServerTimestamp)
                 {
                     continue;

@@ -39,6 +39,8 @@ namespace EVTELIX.Client.Thrift.Model
     private UnlockableContent _lastTuningTutorial;
     private DriftControlsConfig _driftControlsConfig;
     private DriftRealtime _driftRealtime;
+    private List<Ticker> _tickers;
+    private List<NotificationInfoData> _pendingNotifications;
 
     public ProfileData() {
     }
@@ -178,6 +180,16 @@ namespace EVTELIX.Client.Thrift.Model
       set { __isset.driftRealtime = true; this._driftRealtime = value; }
     }
 
+    public List<Ticker> Tickers {
+      get { return _tickers; }
+      set { __isset.tickers = true; this._tickers = value; }
+    }
+
+    public List<NotificationInfoData> PendingNotifications {
+      get { return _pendingNotifications; }
+      set { __isset.pendingNotifications = true; this._pendingNotifications = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -209,6 +221,8 @@ namespace EVTELIX.Client.Thrift.Model
       public bool lastTuningTutorial;
       public bool driftControlsConfig;
       public bool driftRealtime;
+      public bool tickers;
+      public bool pendingNotifications;
     }
 
     public void Read (TProtocol iprot)
@@ -476,6 +490,40 @@ namespace EVTELIX.Client.Thrift.Model
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 28:
+            if (field.Type == TType.List) {
+              Tickers = new List<Ticker>();
+              {
+                TList _list16 = iprot.ReadListBegin();
+                for(int _i17 = 0; _i17 < _list16.Count; ++_i17)
+                {
+                  Ticker _elem18 = new Ticker();
+                  _elem18.Read(iprot);
+                  Tickers.Add(_elem18);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 29:
+            if (field.Type == TType.List) {
+              PendingNotifications = new List<NotificationInfoData>();
+              {
+                TList _list19 = iprot.ReadListBegin();
+                for(int _i20 = 0; _i20 < _list19.Count; ++_i20)
+                {
+                  NotificationInfoData _elem21 = new NotificationInfoData();
+                  _elem21.Read(iprot);
+                  PendingNotifications.Add(_elem21);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -528,9 +576,9 @@ namespace EVTELIX.Client.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, TuningTestRaces.Count));
-          foreach (TuningTestRacesData _iter16 in TuningTestRaces)
+          foreach (TuningTestRacesData _iter22 in TuningTestRaces)
           {
-            _iter16.Write(oprot);
+            _iter22.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -543,9 +591,9 @@ namespace EVTELIX.Client.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.I32, NewUpgrades.Count));
-          foreach (int _iter17 in NewUpgrades)
+          foreach (int _iter23 in NewUpgrades)
           {
-            oprot.WriteI32(_iter17);
+            oprot.WriteI32(_iter23);
           }
           oprot.WriteListEnd();
         }
@@ -566,9 +614,9 @@ namespace EVTELIX.Client.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.I32, NewStorageItems.Count));
-          foreach (int _iter18 in NewStorageItems)
+          foreach (int _iter24 in NewStorageItems)
           {
-            oprot.WriteI32(_iter18);
+            oprot.WriteI32(_iter24);
           }
           oprot.WriteListEnd();
         }
@@ -589,9 +637,9 @@ namespace EVTELIX.Client.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, ServerNotificationsFinalShown.Count));
-          foreach (ServerNotification _iter19 in ServerNotificationsFinalShown)
+          foreach (ServerNotification _iter25 in ServerNotificationsFinalShown)
           {
-            _iter19.Write(oprot);
+            _iter25.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -604,9 +652,9 @@ namespace EVTELIX.Client.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.I32, UpgradesUnlocks.Count));
-          foreach (int _iter20 in UpgradesUnlocks)
+          foreach (int _iter26 in UpgradesUnlocks)
           {
-            oprot.WriteI32(_iter20);
+            oprot.WriteI32(_iter26);
           }
           oprot.WriteListEnd();
         }
@@ -740,6 +788,36 @@ namespace EVTELIX.Client.Thrift.Model
         DriftRealtime.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (Tickers != null && __isset.tickers) {
+        field.Name = "tickers";
+        field.Type = TType.List;
+        field.ID = 28;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, Tickers.Count));
+          foreach (Ticker _iter27 in Tickers)
+          {
+            _iter27.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      if (PendingNotifications != null && __isset.pendingNotifications) {
+        field.Name = "pendingNotifications";
+        field.Type = TType.List;
+        field.ID = 29;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, PendingNotifications.Count));
+          foreach (NotificationInfoData _iter28 in PendingNotifications)
+          {
+            _iter28.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -774,7 +852,9 @@ namespace EVTELIX.Client.Thrift.Model
         && ((__isset.seasonDriftStageReward == other.__isset.seasonDriftStageReward) && ((!__isset.seasonDriftStageReward) || (System.Object.Equals(SeasonDriftStageReward, other.SeasonDriftStageReward))))
         && ((__isset.lastTuningTutorial == other.__isset.lastTuningTutorial) && ((!__isset.lastTuningTutorial) || (System.Object.Equals(LastTuningTutorial, other.LastTuningTutorial))))
         && ((__isset.driftControlsConfig == other.__isset.driftControlsConfig) && ((!__isset.driftControlsConfig) || (System.Object.Equals(DriftControlsConfig, other.DriftControlsConfig))))
-        && ((__isset.driftRealtime == other.__isset.driftRealtime) && ((!__isset.driftRealtime) || (System.Object.Equals(DriftRealtime, other.DriftRealtime))));
+        && ((__isset.driftRealtime == other.__isset.driftRealtime) && ((!__isset.driftRealtime) || (System.Object.Equals(DriftRealtime, other.DriftRealtime))))
+        && ((__isset.tickers == other.__isset.tickers) && ((!__isset.tickers) || (TCollections.Equals(Tickers, other.Tickers))))
+        && ((__isset.pendingNotifications == other.__isset.pendingNotifications) && ((!__isset.pendingNotifications) || (TCollections.Equals(PendingNotifications, other.PendingNotifications))));
     }
 
     public override int GetHashCode() {
@@ -807,6 +887,8 @@ namespace EVTELIX.Client.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.lastTuningTutorial ? 0 : LastTuningTutorial.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.driftControlsConfig ? 0 : DriftControlsConfig.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.driftRealtime ? 0 : DriftRealtime.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.tickers ? 0 : TCollections.GetHashCode(Tickers));
+        hashcode = (hashcode * 397) ^ (!__isset.pendingNotifications ? 0 : TCollections.GetHashCode(PendingNotifications));
       }
       return hashcode;
     }
@@ -975,6 +1057,18 @@ namespace EVTELIX.Client.Thrift.Model
         __first = false;
         __sb.Append("DriftRealtime: ");
         __sb.Append(DriftRealtime== null ? "<null>" : DriftRealtime.ToString());
+      }
+      if (Tickers != null && __isset.tickers) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Tickers: ");
+        __sb.Append(Tickers);
+      }
+      if (PendingNotifications != null && __isset.pendingNotifications) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("PendingNotifications: ");
+        __sb.Append(PendingNotifications);
       }
       __sb.Append(")");
       return __sb.ToString();

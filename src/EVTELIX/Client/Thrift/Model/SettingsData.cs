@@ -15,10 +15,15 @@ namespace EVTELIX.Client.Thrift.Model
     private long _activeProfileId;
     private CarsData _cars;
     private List<ProfileData> _profiles;
-    private long _pricelistVersion;
+    private int _pricelistVersion;
     private int _clientVersionCode;
     private VipConfig _vipConfig;
     private DriftConfig _driftConfig;
+    private StateData _clientState;
+    private Config _config;
+    private Dictionary<int, Price> _pricelist;
+    private AchievementConfig _achievementConfig;
+    private LocalizationConfig _localizationConfig;
 
     public SettingsData() {
     }
@@ -38,7 +43,7 @@ namespace EVTELIX.Client.Thrift.Model
       set { __isset.profiles = true; this._profiles = value; }
     }
 
-    public long PricelistVersion {
+    public int PricelistVersion {
       get { return _pricelistVersion; }
       set { __isset.pricelistVersion = true; this._pricelistVersion = value; }
     }
@@ -58,6 +63,31 @@ namespace EVTELIX.Client.Thrift.Model
       set { __isset.driftConfig = true; this._driftConfig = value; }
     }
 
+    public StateData ClientState {
+      get { return _clientState; }
+      set { __isset.clientState = true; this._clientState = value; }
+    }
+
+    public Config Config {
+      get { return _config; }
+      set { __isset.config = true; this._config = value; }
+    }
+
+    public Dictionary<int, Price> Pricelist {
+      get { return _pricelist; }
+      set { __isset.pricelist = true; this._pricelist = value; }
+    }
+
+    public AchievementConfig AchievementConfig {
+      get { return _achievementConfig; }
+      set { __isset.achievementConfig = true; this._achievementConfig = value; }
+    }
+
+    public LocalizationConfig LocalizationConfig {
+      get { return _localizationConfig; }
+      set { __isset.localizationConfig = true; this._localizationConfig = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -69,6 +99,11 @@ namespace EVTELIX.Client.Thrift.Model
       public bool clientVersionCode;
       public bool vipConfig;
       public bool driftConfig;
+      public bool clientState;
+      public bool config;
+      public bool pricelist;
+      public bool achievementConfig;
+      public bool localizationConfig;
     }
 
     public void Read (TProtocol iprot)
@@ -115,8 +150,8 @@ namespace EVTELIX.Client.Thrift.Model
             }
             break;
           case 4:
-            if (field.Type == TType.I64) {
-              PricelistVersion = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              PricelistVersion = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -140,6 +175,56 @@ namespace EVTELIX.Client.Thrift.Model
             if (field.Type == TType.Struct) {
               DriftConfig = new DriftConfig();
               DriftConfig.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.Struct) {
+              ClientState = new StateData();
+              ClientState.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 9:
+            if (field.Type == TType.Struct) {
+              Config = new Config();
+              Config.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 10:
+            if (field.Type == TType.Map) {
+              Pricelist = new Dictionary<int, Price>();
+              {
+                TMap _map4 = iprot.ReadMapBegin();
+                for(int _i5 = 0; _i5 < _map4.Count; ++_i5)
+                {
+                  int _key6 = iprot.ReadI32();
+                  Price _val7 = new Price();
+                  _val7.Read(iprot);
+                  Pricelist[_key6] = _val7;
+                }
+                iprot.ReadMapEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 11:
+            if (field.Type == TType.Struct) {
+              AchievementConfig = new AchievementConfig();
+              AchievementConfig.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 12:
+            if (field.Type == TType.Struct) {
+              LocalizationConfig = new LocalizationConfig();
+              LocalizationConfig.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -180,9 +265,9 @@ namespace EVTELIX.Client.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, Profiles.Count));
-          foreach (ProfileData _iter4 in Profiles)
+          foreach (ProfileData _iter8 in Profiles)
           {
-            _iter4.Write(oprot);
+            _iter8.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -190,10 +275,10 @@ namespace EVTELIX.Client.Thrift.Model
       }
       if (__isset.pricelistVersion) {
         field.Name = "pricelistVersion";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(PricelistVersion);
+        oprot.WriteI32(PricelistVersion);
         oprot.WriteFieldEnd();
       }
       if (__isset.clientVersionCode) {
@@ -220,6 +305,54 @@ namespace EVTELIX.Client.Thrift.Model
         DriftConfig.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (ClientState != null && __isset.clientState) {
+        field.Name = "clientState";
+        field.Type = TType.Struct;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        ClientState.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (Config != null && __isset.config) {
+        field.Name = "config";
+        field.Type = TType.Struct;
+        field.ID = 9;
+        oprot.WriteFieldBegin(field);
+        Config.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (Pricelist != null && __isset.pricelist) {
+        field.Name = "pricelist";
+        field.Type = TType.Map;
+        field.ID = 10;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.Struct, Pricelist.Count));
+          foreach (int _iter9 in Pricelist.Keys)
+          {
+            oprot.WriteI32(_iter9);
+            Pricelist[_iter9].Write(oprot);
+          }
+          oprot.WriteMapEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      if (AchievementConfig != null && __isset.achievementConfig) {
+        field.Name = "achievementConfig";
+        field.Type = TType.Struct;
+        field.ID = 11;
+        oprot.WriteFieldBegin(field);
+        AchievementConfig.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (LocalizationConfig != null && __isset.localizationConfig) {
+        field.Name = "localizationConfig";
+        field.Type = TType.Struct;
+        field.ID = 12;
+        oprot.WriteFieldBegin(field);
+        LocalizationConfig.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -234,7 +367,12 @@ namespace EVTELIX.Client.Thrift.Model
         && ((__isset.pricelistVersion == other.__isset.pricelistVersion) && ((!__isset.pricelistVersion) || (System.Object.Equals(PricelistVersion, other.PricelistVersion))))
         && ((__isset.clientVersionCode == other.__isset.clientVersionCode) && ((!__isset.clientVersionCode) || (System.Object.Equals(ClientVersionCode, other.ClientVersionCode))))
         && ((__isset.vipConfig == other.__isset.vipConfig) && ((!__isset.vipConfig) || (System.Object.Equals(VipConfig, other.VipConfig))))
-        && ((__isset.driftConfig == other.__isset.driftConfig) && ((!__isset.driftConfig) || (System.Object.Equals(DriftConfig, other.DriftConfig))));
+        && ((__isset.driftConfig == other.__isset.driftConfig) && ((!__isset.driftConfig) || (System.Object.Equals(DriftConfig, other.DriftConfig))))
+        && ((__isset.clientState == other.__isset.clientState) && ((!__isset.clientState) || (System.Object.Equals(ClientState, other.ClientState))))
+        && ((__isset.config == other.__isset.config) && ((!__isset.config) || (System.Object.Equals(Config, other.Config))))
+        && ((__isset.pricelist == other.__isset.pricelist) && ((!__isset.pricelist) || (TCollections.Equals(Pricelist, other.Pricelist))))
+        && ((__isset.achievementConfig == other.__isset.achievementConfig) && ((!__isset.achievementConfig) || (System.Object.Equals(AchievementConfig, other.AchievementConfig))))
+        && ((__isset.localizationConfig == other.__isset.localizationConfig) && ((!__isset.localizationConfig) || (System.Object.Equals(LocalizationConfig, other.LocalizationConfig))));
     }
 
     public override int GetHashCode() {
@@ -247,6 +385,11 @@ namespace EVTELIX.Client.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.clientVersionCode ? 0 : ClientVersionCode.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.vipConfig ? 0 : VipConfig.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.driftConfig ? 0 : DriftConfig.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.clientState ? 0 : ClientState.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.config ? 0 : Config.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.pricelist ? 0 : TCollections.GetHashCode(Pricelist));
+        hashcode = (hashcode * 397) ^ (!__isset.achievementConfig ? 0 : AchievementConfig.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.localizationConfig ? 0 : LocalizationConfig.GetHashCode());
       }
       return hashcode;
     }
@@ -295,6 +438,36 @@ namespace EVTELIX.Client.Thrift.Model
         __first = false;
         __sb.Append("DriftConfig: ");
         __sb.Append(DriftConfig== null ? "<null>" : DriftConfig.ToString());
+      }
+      if (ClientState != null && __isset.clientState) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ClientState: ");
+        __sb.Append(ClientState== null ? "<null>" : ClientState.ToString());
+      }
+      if (Config != null && __isset.config) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Config: ");
+        __sb.Append(Config== null ? "<null>" : Config.ToString());
+      }
+      if (Pricelist != null && __isset.pricelist) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Pricelist: ");
+        __sb.Append(Pricelist);
+      }
+      if (AchievementConfig != null && __isset.achievementConfig) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("AchievementConfig: ");
+        __sb.Append(AchievementConfig== null ? "<null>" : AchievementConfig.ToString());
+      }
+      if (LocalizationConfig != null && __isset.localizationConfig) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("LocalizationConfig: ");
+        __sb.Append(LocalizationConfig== null ? "<null>" : LocalizationConfig.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

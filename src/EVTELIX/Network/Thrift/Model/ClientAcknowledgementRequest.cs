@@ -10,12 +10,12 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class ClientAcknowledgementRequest : TBase
   {
-    private bool _suppressTickers;
+    private List<Ticker> _suppressTickers;
 
     public ClientAcknowledgementRequest() {
     }
 
-    public bool SuppressTickers {
+    public List<Ticker> SuppressTickers {
       get { return _suppressTickers; }
       set { __isset.suppressTickers = true; this._suppressTickers = value; }
     }
@@ -39,8 +39,18 @@ namespace EVTELIX.Network.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.Bool) {
-              SuppressTickers = iprot.ReadBool();
+            if (field.Type == TType.List) {
+              SuppressTickers = new List<Ticker>();
+              {
+                TList _list1 = iprot.ReadListBegin();
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                {
+                  Ticker _elem3 = new Ticker();
+                  _elem3.Read(iprot);
+                  SuppressTickers.Add(_elem3);
+                }
+                iprot.ReadListEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -58,12 +68,19 @@ namespace EVTELIX.Network.Thrift.Model
       TStruct struc = new TStruct("ClientAcknowledgementRequest");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (__isset.suppressTickers) {
+      if (SuppressTickers != null && __isset.suppressTickers) {
         field.Name = "suppressTickers";
-        field.Type = TType.Bool;
+        field.Type = TType.List;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteBool(SuppressTickers);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, SuppressTickers.Count));
+          foreach (Ticker _iter4 in SuppressTickers)
+          {
+            _iter4.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -74,13 +91,13 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as ClientAcknowledgementRequest;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return ((__isset.suppressTickers == other.__isset.suppressTickers) && ((!__isset.suppressTickers) || (System.Object.Equals(SuppressTickers, other.SuppressTickers))));
+      return ((__isset.suppressTickers == other.__isset.suppressTickers) && ((!__isset.suppressTickers) || (TCollections.Equals(SuppressTickers, other.SuppressTickers))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
-        hashcode = (hashcode * 397) ^ (!__isset.suppressTickers ? 0 : SuppressTickers.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.suppressTickers ? 0 : TCollections.GetHashCode(SuppressTickers));
       }
       return hashcode;
     }
@@ -88,7 +105,7 @@ namespace EVTELIX.Network.Thrift.Model
     public override string ToString() {
       var __sb = new TStringBuilder("ClientAcknowledgementRequest(");
       bool __first = true;
-      if (__isset.suppressTickers) {
+      if (SuppressTickers != null && __isset.suppressTickers) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("SuppressTickers: ");

@@ -12,8 +12,9 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private long _timestamp;
     private int _fundsAward;
-    private RaceAwards _raceAwards;
+    private List<RaceCacheCostAndAward> _raceAwards;
     private CarDetails _playerCarDetails;
+    private THashSet<CarBooster> _useCarBoosters;
 
     public RaceCache() {
     }
@@ -28,7 +29,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.fundsAward = true; this._fundsAward = value; }
     }
 
-    public RaceAwards RaceAwards {
+    public List<RaceCacheCostAndAward> RaceAwards {
       get { return _raceAwards; }
       set { __isset.raceAwards = true; this._raceAwards = value; }
     }
@@ -36,6 +37,11 @@ namespace EVTELIX.Network.Thrift.Model
     public CarDetails PlayerCarDetails {
       get { return _playerCarDetails; }
       set { __isset.playerCarDetails = true; this._playerCarDetails = value; }
+    }
+
+    public THashSet<CarBooster> UseCarBoosters {
+      get { return _useCarBoosters; }
+      set { __isset.useCarBoosters = true; this._useCarBoosters = value; }
     }
 
 
@@ -46,6 +52,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool fundsAward;
       public bool raceAwards;
       public bool playerCarDetails;
+      public bool useCarBoosters;
     }
 
     public void Read (TProtocol iprot)
@@ -74,9 +81,18 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 3:
-            if (field.Type == TType.Struct) {
-              RaceAwards = new RaceAwards();
-              RaceAwards.Read(iprot);
+            if (field.Type == TType.List) {
+              RaceAwards = new List<RaceCacheCostAndAward>();
+              {
+                TList _list1 = iprot.ReadListBegin();
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                {
+                  RaceCacheCostAndAward _elem3 = new RaceCacheCostAndAward();
+                  _elem3.Read(iprot);
+                  RaceAwards.Add(_elem3);
+                }
+                iprot.ReadListEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -85,6 +101,22 @@ namespace EVTELIX.Network.Thrift.Model
             if (field.Type == TType.Struct) {
               PlayerCarDetails = new CarDetails();
               PlayerCarDetails.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.Set) {
+              UseCarBoosters = new THashSet<CarBooster>();
+              {
+                TSet _set4 = iprot.ReadSetBegin();
+                for(int _i5 = 0; _i5 < _set4.Count; ++_i5)
+                {
+                  CarBooster _elem6 = (CarBooster)iprot.ReadI32();
+                  UseCarBoosters.Add(_elem6);
+                }
+                iprot.ReadSetEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -120,10 +152,17 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (RaceAwards != null && __isset.raceAwards) {
         field.Name = "raceAwards";
-        field.Type = TType.Struct;
+        field.Type = TType.List;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        RaceAwards.Write(oprot);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, RaceAwards.Count));
+          foreach (RaceCacheCostAndAward _iter7 in RaceAwards)
+          {
+            _iter7.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
         oprot.WriteFieldEnd();
       }
       if (PlayerCarDetails != null && __isset.playerCarDetails) {
@@ -132,6 +171,21 @@ namespace EVTELIX.Network.Thrift.Model
         field.ID = 4;
         oprot.WriteFieldBegin(field);
         PlayerCarDetails.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (UseCarBoosters != null && __isset.useCarBoosters) {
+        field.Name = "useCarBoosters";
+        field.Type = TType.Set;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteSetBegin(new TSet(TType.I32, UseCarBoosters.Count));
+          foreach (CarBooster _iter8 in UseCarBoosters)
+          {
+            oprot.WriteI32((int)_iter8);
+          }
+          oprot.WriteSetEnd();
+        }
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -144,8 +198,9 @@ namespace EVTELIX.Network.Thrift.Model
       if (ReferenceEquals(this, other)) return true;
       return ((__isset.timestamp == other.__isset.timestamp) && ((!__isset.timestamp) || (System.Object.Equals(Timestamp, other.Timestamp))))
         && ((__isset.fundsAward == other.__isset.fundsAward) && ((!__isset.fundsAward) || (System.Object.Equals(FundsAward, other.FundsAward))))
-        && ((__isset.raceAwards == other.__isset.raceAwards) && ((!__isset.raceAwards) || (System.Object.Equals(RaceAwards, other.RaceAwards))))
-        && ((__isset.playerCarDetails == other.__isset.playerCarDetails) && ((!__isset.playerCarDetails) || (System.Object.Equals(PlayerCarDetails, other.PlayerCarDetails))));
+        && ((__isset.raceAwards == other.__isset.raceAwards) && ((!__isset.raceAwards) || (TCollections.Equals(RaceAwards, other.RaceAwards))))
+        && ((__isset.playerCarDetails == other.__isset.playerCarDetails) && ((!__isset.playerCarDetails) || (System.Object.Equals(PlayerCarDetails, other.PlayerCarDetails))))
+        && ((__isset.useCarBoosters == other.__isset.useCarBoosters) && ((!__isset.useCarBoosters) || (TCollections.Equals(UseCarBoosters, other.UseCarBoosters))));
     }
 
     public override int GetHashCode() {
@@ -153,8 +208,9 @@ namespace EVTELIX.Network.Thrift.Model
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.timestamp ? 0 : Timestamp.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.fundsAward ? 0 : FundsAward.GetHashCode());
-        hashcode = (hashcode * 397) ^ (!__isset.raceAwards ? 0 : RaceAwards.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.raceAwards ? 0 : TCollections.GetHashCode(RaceAwards));
         hashcode = (hashcode * 397) ^ (!__isset.playerCarDetails ? 0 : PlayerCarDetails.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.useCarBoosters ? 0 : TCollections.GetHashCode(UseCarBoosters));
       }
       return hashcode;
     }
@@ -178,13 +234,19 @@ namespace EVTELIX.Network.Thrift.Model
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("RaceAwards: ");
-        __sb.Append(RaceAwards== null ? "<null>" : RaceAwards.ToString());
+        __sb.Append(RaceAwards);
       }
       if (PlayerCarDetails != null && __isset.playerCarDetails) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("PlayerCarDetails: ");
         __sb.Append(PlayerCarDetails== null ? "<null>" : PlayerCarDetails.ToString());
+      }
+      if (UseCarBoosters != null && __isset.useCarBoosters) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("UseCarBoosters: ");
+        __sb.Append(UseCarBoosters);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -22,6 +22,8 @@ namespace EVTELIX.Network.Thrift.Model
     private SeasonStageStats _stageEndStats;
     private SeasonStageStats _driftStageEndStats;
     private int _previousSeasonId;
+    private SeasonStageInfo _qualification;
+    private SeasonStageInfo _driftQualification;
 
     public Season() {
     }
@@ -86,6 +88,16 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.previousSeasonId = true; this._previousSeasonId = value; }
     }
 
+    public SeasonStageInfo Qualification {
+      get { return _qualification; }
+      set { __isset.qualification = true; this._qualification = value; }
+    }
+
+    public SeasonStageInfo DriftQualification {
+      get { return _driftQualification; }
+      set { __isset.driftQualification = true; this._driftQualification = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -102,6 +114,8 @@ namespace EVTELIX.Network.Thrift.Model
       public bool stageEndStats;
       public bool driftStageEndStats;
       public bool previousSeasonId;
+      public bool qualification;
+      public bool driftQualification;
     }
 
     public void Read (TProtocol iprot)
@@ -221,6 +235,22 @@ namespace EVTELIX.Network.Thrift.Model
           case 12:
             if (field.Type == TType.I32) {
               PreviousSeasonId = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 13:
+            if (field.Type == TType.Struct) {
+              Qualification = new SeasonStageInfo();
+              Qualification.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 14:
+            if (field.Type == TType.Struct) {
+              DriftQualification = new SeasonStageInfo();
+              DriftQualification.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -348,6 +378,22 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32(PreviousSeasonId);
         oprot.WriteFieldEnd();
       }
+      if (Qualification != null && __isset.qualification) {
+        field.Name = "qualification";
+        field.Type = TType.Struct;
+        field.ID = 13;
+        oprot.WriteFieldBegin(field);
+        Qualification.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (DriftQualification != null && __isset.driftQualification) {
+        field.Name = "driftQualification";
+        field.Type = TType.Struct;
+        field.ID = 14;
+        oprot.WriteFieldBegin(field);
+        DriftQualification.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -367,7 +413,9 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.seasonEndStats == other.__isset.seasonEndStats) && ((!__isset.seasonEndStats) || (System.Object.Equals(SeasonEndStats, other.SeasonEndStats))))
         && ((__isset.stageEndStats == other.__isset.stageEndStats) && ((!__isset.stageEndStats) || (System.Object.Equals(StageEndStats, other.StageEndStats))))
         && ((__isset.driftStageEndStats == other.__isset.driftStageEndStats) && ((!__isset.driftStageEndStats) || (System.Object.Equals(DriftStageEndStats, other.DriftStageEndStats))))
-        && ((__isset.previousSeasonId == other.__isset.previousSeasonId) && ((!__isset.previousSeasonId) || (System.Object.Equals(PreviousSeasonId, other.PreviousSeasonId))));
+        && ((__isset.previousSeasonId == other.__isset.previousSeasonId) && ((!__isset.previousSeasonId) || (System.Object.Equals(PreviousSeasonId, other.PreviousSeasonId))))
+        && ((__isset.qualification == other.__isset.qualification) && ((!__isset.qualification) || (System.Object.Equals(Qualification, other.Qualification))))
+        && ((__isset.driftQualification == other.__isset.driftQualification) && ((!__isset.driftQualification) || (System.Object.Equals(DriftQualification, other.DriftQualification))));
     }
 
     public override int GetHashCode() {
@@ -385,6 +433,8 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.stageEndStats ? 0 : StageEndStats.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.driftStageEndStats ? 0 : DriftStageEndStats.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.previousSeasonId ? 0 : PreviousSeasonId.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.qualification ? 0 : Qualification.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.driftQualification ? 0 : DriftQualification.GetHashCode());
       }
       return hashcode;
     }
@@ -463,6 +513,18 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("PreviousSeasonId: ");
         __sb.Append(PreviousSeasonId);
+      }
+      if (Qualification != null && __isset.qualification) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Qualification: ");
+        __sb.Append(Qualification== null ? "<null>" : Qualification.ToString());
+      }
+      if (DriftQualification != null && __isset.driftQualification) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("DriftQualification: ");
+        __sb.Append(DriftQualification== null ? "<null>" : DriftQualification.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

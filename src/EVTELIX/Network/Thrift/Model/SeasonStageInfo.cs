@@ -19,6 +19,7 @@ namespace EVTELIX.Network.Thrift.Model
     private ClientResource _backgroundResourceId;
     private ClientResource _titleResourceId;
     private int _collectedSeasonPoints;
+    private DriftStageInfo _drift;
 
     public SeasonStageInfo() {
     }
@@ -68,6 +69,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.collectedSeasonPoints = true; this._collectedSeasonPoints = value; }
     }
 
+    public DriftStageInfo Drift {
+      get { return _drift; }
+      set { __isset.drift = true; this._drift = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -81,6 +87,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool backgroundResourceId;
       public bool titleResourceId;
       public bool collectedSeasonPoints;
+      public bool drift;
     }
 
     public void Read (TProtocol iprot)
@@ -155,6 +162,14 @@ namespace EVTELIX.Network.Thrift.Model
           case 9:
             if (field.Type == TType.I32) {
               CollectedSeasonPoints = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 10:
+            if (field.Type == TType.Struct) {
+              Drift = new DriftStageInfo();
+              Drift.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -244,6 +259,14 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32(CollectedSeasonPoints);
         oprot.WriteFieldEnd();
       }
+      if (Drift != null && __isset.drift) {
+        field.Name = "drift";
+        field.Type = TType.Struct;
+        field.ID = 10;
+        oprot.WriteFieldBegin(field);
+        Drift.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -260,7 +283,8 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.restrictions == other.__isset.restrictions) && ((!__isset.restrictions) || (System.Object.Equals(Restrictions, other.Restrictions))))
         && ((__isset.backgroundResourceId == other.__isset.backgroundResourceId) && ((!__isset.backgroundResourceId) || (System.Object.Equals(BackgroundResourceId, other.BackgroundResourceId))))
         && ((__isset.titleResourceId == other.__isset.titleResourceId) && ((!__isset.titleResourceId) || (System.Object.Equals(TitleResourceId, other.TitleResourceId))))
-        && ((__isset.collectedSeasonPoints == other.__isset.collectedSeasonPoints) && ((!__isset.collectedSeasonPoints) || (System.Object.Equals(CollectedSeasonPoints, other.CollectedSeasonPoints))));
+        && ((__isset.collectedSeasonPoints == other.__isset.collectedSeasonPoints) && ((!__isset.collectedSeasonPoints) || (System.Object.Equals(CollectedSeasonPoints, other.CollectedSeasonPoints))))
+        && ((__isset.drift == other.__isset.drift) && ((!__isset.drift) || (System.Object.Equals(Drift, other.Drift))));
     }
 
     public override int GetHashCode() {
@@ -275,6 +299,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.backgroundResourceId ? 0 : BackgroundResourceId.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.titleResourceId ? 0 : TitleResourceId.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.collectedSeasonPoints ? 0 : CollectedSeasonPoints.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.drift ? 0 : Drift.GetHashCode());
       }
       return hashcode;
     }
@@ -335,6 +360,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("CollectedSeasonPoints: ");
         __sb.Append(CollectedSeasonPoints);
+      }
+      if (Drift != null && __isset.drift) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Drift: ");
+        __sb.Append(Drift== null ? "<null>" : Drift.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -10,7 +10,7 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class ShortOpponentGame : TBase
   {
-    private ShortProfile _opponent;
+    private Opponent _opponent;
     private ShortOpponentCar _opponentCar;
     private Distance _distance;
     private bool _used;
@@ -21,7 +21,7 @@ namespace EVTELIX.Network.Thrift.Model
     public ShortOpponentGame() {
     }
 
-    public ShortProfile Opponent {
+    public Opponent Opponent {
       get { return _opponent; }
       set { __isset.opponent = true; this._opponent = value; }
     }
@@ -82,7 +82,7 @@ namespace EVTELIX.Network.Thrift.Model
         {
           case 1:
             if (field.Type == TType.Struct) {
-              Opponent = new ShortProfile();
+              Opponent = new Opponent();
               Opponent.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);

@@ -11,7 +11,7 @@ namespace EVTELIX.Network.Thrift.Model
   public partial class ShortOpponentGames : TBase
   {
     private List<ShortOpponentGame> _games;
-    private long _timeCreated;
+    private int _timeCreated;
 
     public ShortOpponentGames() {
     }
@@ -21,7 +21,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.games = true; this._games = value; }
     }
 
-    public long TimeCreated {
+    public int TimeCreated {
       get { return _timeCreated; }
       set { __isset.timeCreated = true; this._timeCreated = value; }
     }
@@ -63,8 +63,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 2:
-            if (field.Type == TType.I64) {
-              TimeCreated = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              TimeCreated = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -99,10 +99,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.timeCreated) {
         field.Name = "timeCreated";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 2;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(TimeCreated);
+        oprot.WriteI32(TimeCreated);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

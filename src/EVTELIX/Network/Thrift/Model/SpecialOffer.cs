@@ -16,6 +16,9 @@ namespace EVTELIX.Network.Thrift.Model
     private long _expirationTime;
     private bool _oneTime;
     private InAppPurchaseOffer _inAppPurchaseOffer;
+    private BlueprintOffer _blueprintOffer;
+    private CarOffer _carOffer;
+    private long _creationTime;
 
     public SpecialOffer() {
     }
@@ -50,6 +53,21 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.inAppPurchaseOffer = true; this._inAppPurchaseOffer = value; }
     }
 
+    public BlueprintOffer BlueprintOffer {
+      get { return _blueprintOffer; }
+      set { __isset.blueprintOffer = true; this._blueprintOffer = value; }
+    }
+
+    public CarOffer CarOffer {
+      get { return _carOffer; }
+      set { __isset.carOffer = true; this._carOffer = value; }
+    }
+
+    public long CreationTime {
+      get { return _creationTime; }
+      set { __isset.creationTime = true; this._creationTime = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -60,6 +78,9 @@ namespace EVTELIX.Network.Thrift.Model
       public bool expirationTime;
       public bool oneTime;
       public bool inAppPurchaseOffer;
+      public bool blueprintOffer;
+      public bool carOffer;
+      public bool creationTime;
     }
 
     public void Read (TProtocol iprot)
@@ -112,6 +133,29 @@ namespace EVTELIX.Network.Thrift.Model
             if (field.Type == TType.Struct) {
               InAppPurchaseOffer = new InAppPurchaseOffer();
               InAppPurchaseOffer.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.Struct) {
+              BlueprintOffer = new BlueprintOffer();
+              BlueprintOffer.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.Struct) {
+              CarOffer = new CarOffer();
+              CarOffer.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 9:
+            if (field.Type == TType.I64) {
+              CreationTime = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -177,6 +221,30 @@ namespace EVTELIX.Network.Thrift.Model
         InAppPurchaseOffer.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (BlueprintOffer != null && __isset.blueprintOffer) {
+        field.Name = "blueprintOffer";
+        field.Type = TType.Struct;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        BlueprintOffer.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (CarOffer != null && __isset.carOffer) {
+        field.Name = "carOffer";
+        field.Type = TType.Struct;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        CarOffer.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.creationTime) {
+        field.Name = "creationTime";
+        field.Type = TType.I64;
+        field.ID = 9;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(CreationTime);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -190,7 +258,10 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.activationTime == other.__isset.activationTime) && ((!__isset.activationTime) || (System.Object.Equals(ActivationTime, other.ActivationTime))))
         && ((__isset.expirationTime == other.__isset.expirationTime) && ((!__isset.expirationTime) || (System.Object.Equals(ExpirationTime, other.ExpirationTime))))
         && ((__isset.oneTime == other.__isset.oneTime) && ((!__isset.oneTime) || (System.Object.Equals(OneTime, other.OneTime))))
-        && ((__isset.inAppPurchaseOffer == other.__isset.inAppPurchaseOffer) && ((!__isset.inAppPurchaseOffer) || (System.Object.Equals(InAppPurchaseOffer, other.InAppPurchaseOffer))));
+        && ((__isset.inAppPurchaseOffer == other.__isset.inAppPurchaseOffer) && ((!__isset.inAppPurchaseOffer) || (System.Object.Equals(InAppPurchaseOffer, other.InAppPurchaseOffer))))
+        && ((__isset.blueprintOffer == other.__isset.blueprintOffer) && ((!__isset.blueprintOffer) || (System.Object.Equals(BlueprintOffer, other.BlueprintOffer))))
+        && ((__isset.carOffer == other.__isset.carOffer) && ((!__isset.carOffer) || (System.Object.Equals(CarOffer, other.CarOffer))))
+        && ((__isset.creationTime == other.__isset.creationTime) && ((!__isset.creationTime) || (System.Object.Equals(CreationTime, other.CreationTime))));
     }
 
     public override int GetHashCode() {
@@ -202,6 +273,9 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.expirationTime ? 0 : ExpirationTime.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.oneTime ? 0 : OneTime.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.inAppPurchaseOffer ? 0 : InAppPurchaseOffer.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.blueprintOffer ? 0 : BlueprintOffer.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.carOffer ? 0 : CarOffer.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.creationTime ? 0 : CreationTime.GetHashCode());
       }
       return hashcode;
     }
@@ -244,6 +318,24 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("InAppPurchaseOffer: ");
         __sb.Append(InAppPurchaseOffer== null ? "<null>" : InAppPurchaseOffer.ToString());
+      }
+      if (BlueprintOffer != null && __isset.blueprintOffer) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("BlueprintOffer: ");
+        __sb.Append(BlueprintOffer== null ? "<null>" : BlueprintOffer.ToString());
+      }
+      if (CarOffer != null && __isset.carOffer) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("CarOffer: ");
+        __sb.Append(CarOffer== null ? "<null>" : CarOffer.ToString());
+      }
+      if (__isset.creationTime) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("CreationTime: ");
+        __sb.Append(CreationTime);
       }
       __sb.Append(")");
       return __sb.ToString();

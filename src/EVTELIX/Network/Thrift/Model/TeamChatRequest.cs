@@ -11,8 +11,8 @@ namespace EVTELIX.Network.Thrift.Model
   public partial class TeamChatRequest : TBase
   {
     private string _say;
-    private long _latestMessageId;
-    private long _latestNotificationId;
+    private int _latestMessageId;
+    private int _latestNotificationId;
     private byte[] _session;
     private byte[] _sessionSignature;
 
@@ -24,12 +24,12 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.say = true; this._say = value; }
     }
 
-    public long LatestMessageId {
+    public int LatestMessageId {
       get { return _latestMessageId; }
       set { __isset.latestMessageId = true; this._latestMessageId = value; }
     }
 
-    public long LatestNotificationId {
+    public int LatestNotificationId {
       get { return _latestNotificationId; }
       set { __isset.latestNotificationId = true; this._latestNotificationId = value; }
     }
@@ -74,15 +74,15 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 2:
-            if (field.Type == TType.I64) {
-              LatestMessageId = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              LatestMessageId = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
           case 3:
-            if (field.Type == TType.I64) {
-              LatestNotificationId = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              LatestNotificationId = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -124,18 +124,18 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.latestMessageId) {
         field.Name = "latestMessageId";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 2;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(LatestMessageId);
+        oprot.WriteI32(LatestMessageId);
         oprot.WriteFieldEnd();
       }
       if (__isset.latestNotificationId) {
         field.Name = "latestNotificationId";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(LatestNotificationId);
+        oprot.WriteI32(LatestNotificationId);
         oprot.WriteFieldEnd();
       }
       if (Session != null && __isset.session) {

@@ -12,8 +12,10 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private byte[] _session;
     private byte[] _sessionSignature;
-    private long _latestMessageId;
-    private long _latestNotificationId;
+    private int _latestMessageId;
+    private int _latestNotificationId;
+    private List<TeamChatMessage> _messages;
+    private List<Ticker> _notifications;
 
     public TeamChatResponse() {
     }
@@ -28,14 +30,24 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.sessionSignature = true; this._sessionSignature = value; }
     }
 
-    public long LatestMessageId {
+    public int LatestMessageId {
       get { return _latestMessageId; }
       set { __isset.latestMessageId = true; this._latestMessageId = value; }
     }
 
-    public long LatestNotificationId {
+    public int LatestNotificationId {
       get { return _latestNotificationId; }
       set { __isset.latestNotificationId = true; this._latestNotificationId = value; }
+    }
+
+    public List<TeamChatMessage> Messages {
+      get { return _messages; }
+      set { __isset.messages = true; this._messages = value; }
+    }
+
+    public List<Ticker> Notifications {
+      get { return _notifications; }
+      set { __isset.notifications = true; this._notifications = value; }
     }
 
 
@@ -46,6 +58,8 @@ namespace EVTELIX.Network.Thrift.Model
       public bool sessionSignature;
       public bool latestMessageId;
       public bool latestNotificationId;
+      public bool messages;
+      public bool notifications;
     }
 
     public void Read (TProtocol iprot)
@@ -74,15 +88,49 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 3:
-            if (field.Type == TType.I64) {
-              LatestMessageId = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              LatestMessageId = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
           case 4:
-            if (field.Type == TType.I64) {
-              LatestNotificationId = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              LatestNotificationId = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.List) {
+              Messages = new List<TeamChatMessage>();
+              {
+                TList _list1 = iprot.ReadListBegin();
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                {
+                  TeamChatMessage _elem3 = new TeamChatMessage();
+                  _elem3.Read(iprot);
+                  Messages.Add(_elem3);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
+            if (field.Type == TType.List) {
+              Notifications = new List<Ticker>();
+              {
+                TList _list4 = iprot.ReadListBegin();
+                for(int _i5 = 0; _i5 < _list4.Count; ++_i5)
+                {
+                  Ticker _elem6 = new Ticker();
+                  _elem6.Read(iprot);
+                  Notifications.Add(_elem6);
+                }
+                iprot.ReadListEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -118,18 +166,48 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.latestMessageId) {
         field.Name = "latestMessageId";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(LatestMessageId);
+        oprot.WriteI32(LatestMessageId);
         oprot.WriteFieldEnd();
       }
       if (__isset.latestNotificationId) {
         field.Name = "latestNotificationId";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(LatestNotificationId);
+        oprot.WriteI32(LatestNotificationId);
+        oprot.WriteFieldEnd();
+      }
+      if (Messages != null && __isset.messages) {
+        field.Name = "messages";
+        field.Type = TType.List;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, Messages.Count));
+          foreach (TeamChatMessage _iter7 in Messages)
+          {
+            _iter7.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      if (Notifications != null && __isset.notifications) {
+        field.Name = "notifications";
+        field.Type = TType.List;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, Notifications.Count));
+          foreach (Ticker _iter8 in Notifications)
+          {
+            _iter8.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -143,7 +221,9 @@ namespace EVTELIX.Network.Thrift.Model
       return ((__isset.session == other.__isset.session) && ((!__isset.session) || (System.Object.Equals(Session, other.Session))))
         && ((__isset.sessionSignature == other.__isset.sessionSignature) && ((!__isset.sessionSignature) || (System.Object.Equals(SessionSignature, other.SessionSignature))))
         && ((__isset.latestMessageId == other.__isset.latestMessageId) && ((!__isset.latestMessageId) || (System.Object.Equals(LatestMessageId, other.LatestMessageId))))
-        && ((__isset.latestNotificationId == other.__isset.latestNotificationId) && ((!__isset.latestNotificationId) || (System.Object.Equals(LatestNotificationId, other.LatestNotificationId))));
+        && ((__isset.latestNotificationId == other.__isset.latestNotificationId) && ((!__isset.latestNotificationId) || (System.Object.Equals(LatestNotificationId, other.LatestNotificationId))))
+        && ((__isset.messages == other.__isset.messages) && ((!__isset.messages) || (TCollections.Equals(Messages, other.Messages))))
+        && ((__isset.notifications == other.__isset.notifications) && ((!__isset.notifications) || (TCollections.Equals(Notifications, other.Notifications))));
     }
 
     public override int GetHashCode() {
@@ -153,6 +233,8 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.sessionSignature ? 0 : SessionSignature.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.latestMessageId ? 0 : LatestMessageId.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.latestNotificationId ? 0 : LatestNotificationId.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.messages ? 0 : TCollections.GetHashCode(Messages));
+        hashcode = (hashcode * 397) ^ (!__isset.notifications ? 0 : TCollections.GetHashCode(Notifications));
       }
       return hashcode;
     }
@@ -183,6 +265,18 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("LatestNotificationId: ");
         __sb.Append(LatestNotificationId);
+      }
+      if (Messages != null && __isset.messages) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Messages: ");
+        __sb.Append(Messages);
+      }
+      if (Notifications != null && __isset.notifications) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Notifications: ");
+        __sb.Append(Notifications);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -10,13 +10,14 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class TeamEventRegisterResponse : TBase
   {
-    private long _startTime;
+    private int _startTime;
     private TeamEventStage _teamEventStage;
+    private List<TeamEventRegistrationInfo> _teamEventsRegistrationInfo;
 
     public TeamEventRegisterResponse() {
     }
 
-    public long StartTime {
+    public int StartTime {
       get { return _startTime; }
       set { __isset.startTime = true; this._startTime = value; }
     }
@@ -26,12 +27,18 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.teamEventStage = true; this._teamEventStage = value; }
     }
 
+    public List<TeamEventRegistrationInfo> TeamEventsRegistrationInfo {
+      get { return _teamEventsRegistrationInfo; }
+      set { __isset.teamEventsRegistrationInfo = true; this._teamEventsRegistrationInfo = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
       public bool startTime;
       public bool teamEventStage;
+      public bool teamEventsRegistrationInfo;
     }
 
     public void Read (TProtocol iprot)
@@ -46,8 +53,8 @@ namespace EVTELIX.Network.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.I64) {
-              StartTime = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              StartTime = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -55,6 +62,23 @@ namespace EVTELIX.Network.Thrift.Model
           case 2:
             if (field.Type == TType.I32) {
               TeamEventStage = (TeamEventStage)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.List) {
+              TeamEventsRegistrationInfo = new List<TeamEventRegistrationInfo>();
+              {
+                TList _list1 = iprot.ReadListBegin();
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                {
+                  TeamEventRegistrationInfo _elem3 = new TeamEventRegistrationInfo();
+                  _elem3.Read(iprot);
+                  TeamEventsRegistrationInfo.Add(_elem3);
+                }
+                iprot.ReadListEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -74,10 +98,10 @@ namespace EVTELIX.Network.Thrift.Model
       TField field = new TField();
       if (__isset.startTime) {
         field.Name = "startTime";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(StartTime);
+        oprot.WriteI32(StartTime);
         oprot.WriteFieldEnd();
       }
       if (__isset.teamEventStage) {
@@ -86,6 +110,21 @@ namespace EVTELIX.Network.Thrift.Model
         field.ID = 2;
         oprot.WriteFieldBegin(field);
         oprot.WriteI32((int)TeamEventStage);
+        oprot.WriteFieldEnd();
+      }
+      if (TeamEventsRegistrationInfo != null && __isset.teamEventsRegistrationInfo) {
+        field.Name = "teamEventsRegistrationInfo";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, TeamEventsRegistrationInfo.Count));
+          foreach (TeamEventRegistrationInfo _iter4 in TeamEventsRegistrationInfo)
+          {
+            _iter4.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -97,7 +136,8 @@ namespace EVTELIX.Network.Thrift.Model
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
       return ((__isset.startTime == other.__isset.startTime) && ((!__isset.startTime) || (System.Object.Equals(StartTime, other.StartTime))))
-        && ((__isset.teamEventStage == other.__isset.teamEventStage) && ((!__isset.teamEventStage) || (System.Object.Equals(TeamEventStage, other.TeamEventStage))));
+        && ((__isset.teamEventStage == other.__isset.teamEventStage) && ((!__isset.teamEventStage) || (System.Object.Equals(TeamEventStage, other.TeamEventStage))))
+        && ((__isset.teamEventsRegistrationInfo == other.__isset.teamEventsRegistrationInfo) && ((!__isset.teamEventsRegistrationInfo) || (TCollections.Equals(TeamEventsRegistrationInfo, other.TeamEventsRegistrationInfo))));
     }
 
     public override int GetHashCode() {
@@ -105,6 +145,7 @@ namespace EVTELIX.Network.Thrift.Model
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.startTime ? 0 : StartTime.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.teamEventStage ? 0 : TeamEventStage.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.teamEventsRegistrationInfo ? 0 : TCollections.GetHashCode(TeamEventsRegistrationInfo));
       }
       return hashcode;
     }
@@ -123,6 +164,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("TeamEventStage: ");
         __sb.Append(TeamEventStage);
+      }
+      if (TeamEventsRegistrationInfo != null && __isset.teamEventsRegistrationInfo) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TeamEventsRegistrationInfo: ");
+        __sb.Append(TeamEventsRegistrationInfo);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -10,18 +10,18 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class UnixTimeInterval : TBase
   {
-    private long _starts;
-    private long _ends;
+    private int _starts;
+    private int _ends;
 
     public UnixTimeInterval() {
     }
 
-    public long Starts {
+    public int Starts {
       get { return _starts; }
       set { __isset.starts = true; this._starts = value; }
     }
 
-    public long Ends {
+    public int Ends {
       get { return _ends; }
       set { __isset.ends = true; this._ends = value; }
     }
@@ -46,15 +46,15 @@ namespace EVTELIX.Network.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.I64) {
-              Starts = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              Starts = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
           case 2:
-            if (field.Type == TType.I64) {
-              Ends = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              Ends = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -74,18 +74,18 @@ namespace EVTELIX.Network.Thrift.Model
       TField field = new TField();
       if (__isset.starts) {
         field.Name = "starts";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(Starts);
+        oprot.WriteI32(Starts);
         oprot.WriteFieldEnd();
       }
       if (__isset.ends) {
         field.Name = "ends";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 2;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(Ends);
+        oprot.WriteI32(Ends);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -10,13 +10,13 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class VipConfig : TBase
   {
-    private long _lastModified;
+    private int _lastModified;
     private List<VipStatusPurchase> _vipStatusPurchase;
 
     public VipConfig() {
     }
 
-    public long LastModified {
+    public int LastModified {
       get { return _lastModified; }
       set { __isset.lastModified = true; this._lastModified = value; }
     }
@@ -46,8 +46,8 @@ namespace EVTELIX.Network.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.I64) {
-              LastModified = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              LastModified = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -84,10 +84,10 @@ namespace EVTELIX.Network.Thrift.Model
       TField field = new TField();
       if (__isset.lastModified) {
         field.Name = "lastModified";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(LastModified);
+        oprot.WriteI32(LastModified);
         oprot.WriteFieldEnd();
       }
       if (VipStatusPurchase != null && __isset.vipStatusPurchase) {
