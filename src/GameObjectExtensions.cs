@@ -118,4 +118,25 @@ public static class GameObjectExtensions
         }
         return result;
     }
+
+    // Rebinds the NguiBindings and DataBinders of the object and, unless onlySelf, of its descendants.
+    public static void UpdateBindersAndBindings(this GameObject gameObject, bool includeInactive, bool onlySelf)
+    {
+        var bindings = onlySelf ? gameObject.GetComponents<NguiBinding>() : gameObject.SlowlyGetRecoursivelyAllObjectsByType<NguiBinding>(includeInactive);
+        foreach (var binding in bindings)
+        {
+            if (binding != null && (includeInactive || !binding.IsNullOrInactive()))
+            {
+                binding.UpdateBinding();
+            }
+        }
+        var binders = onlySelf ? gameObject.GetComponents<DataBinder>() : gameObject.SlowlyGetRecoursivelyAllObjectsByType<DataBinder>(includeInactive);
+        foreach (var binder in binders)
+        {
+            if (binder != null && (includeInactive || !binder.IsNullOrInactive()))
+            {
+                binder.UpdateBinding();
+            }
+        }
+    }
 }

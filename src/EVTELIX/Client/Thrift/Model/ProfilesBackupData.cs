@@ -12,13 +12,13 @@ namespace EVTELIX.Client.Thrift.Model
   [Serializable]
   public partial class ProfilesBackupData : TBase
   {
-    private List<ProfileData> _profiles;
+    private List<ProfileCredentialsData> _profiles;
     private long _activeProfileId;
 
     public ProfilesBackupData() {
     }
 
-    public List<ProfileData> Profiles {
+    public List<ProfileCredentialsData> Profiles {
       get { return _profiles; }
       set { __isset.profiles = true; this._profiles = value; }
     }
@@ -49,12 +49,12 @@ namespace EVTELIX.Client.Thrift.Model
         {
           case 1:
             if (field.Type == TType.List) {
-              Profiles = new List<ProfileData>();
+              Profiles = new List<ProfileCredentialsData>();
               {
                 TList _list1 = iprot.ReadListBegin();
                 for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
                 {
-                  ProfileData _elem3 = new ProfileData();
+                  ProfileCredentialsData _elem3 = new ProfileCredentialsData();
                   _elem3.Read(iprot);
                   Profiles.Add(_elem3);
                 }
@@ -91,7 +91,7 @@ namespace EVTELIX.Client.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, Profiles.Count));
-          foreach (ProfileData _iter4 in Profiles)
+          foreach (ProfileCredentialsData _iter4 in Profiles)
           {
             _iter4.Write(oprot);
           }

@@ -12,7 +12,7 @@ namespace EVTELIX.Client.Thrift.Model
   [Serializable]
   public partial class TeamChatData : TBase
   {
-    private int _teamId;
+    private long _teamId;
     private int _latestMessageId;
     private int _latestNotificationId;
     private List<TeamChatEntryData> _messages;
@@ -22,7 +22,7 @@ namespace EVTELIX.Client.Thrift.Model
     public TeamChatData() {
     }
 
-    public int TeamId {
+    public long TeamId {
       get { return _teamId; }
       set { __isset.teamId = true; this._teamId = value; }
     }
@@ -76,8 +76,8 @@ namespace EVTELIX.Client.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.I32) {
-              TeamId = iprot.ReadI32();
+            if (field.Type == TType.I64) {
+              TeamId = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -162,10 +162,10 @@ namespace EVTELIX.Client.Thrift.Model
       TField field = new TField();
       if (__isset.teamId) {
         field.Name = "teamId";
-        field.Type = TType.I32;
+        field.Type = TType.I64;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(TeamId);
+        oprot.WriteI64(TeamId);
         oprot.WriteFieldEnd();
       }
       if (__isset.latestMessageId) {

@@ -24,8 +24,8 @@ namespace EVTELIX.Client.Thrift.Model
     private List<TorqueCurveSample> _torqueCurve;
     private List<TorqueCurveSample> _torqueCurveOriginal;
     private int _stockRevLimiter;
-    private short _weightRank;
-    private short _shiftTimeInMillisRank;
+    private int _weightRank;
+    private int _shiftTimeInMillisRank;
 
     public UpgradeResultData() {
     }
@@ -90,12 +90,12 @@ namespace EVTELIX.Client.Thrift.Model
       set { __isset.stockRevLimiter = true; this._stockRevLimiter = value; }
     }
 
-    public short WeightRank {
+    public int WeightRank {
       get { return _weightRank; }
       set { __isset.weightRank = true; this._weightRank = value; }
     }
 
-    public short ShiftTimeInMillisRank {
+    public int ShiftTimeInMillisRank {
       get { return _shiftTimeInMillisRank; }
       set { __isset.shiftTimeInMillisRank = true; this._shiftTimeInMillisRank = value; }
     }
@@ -236,15 +236,15 @@ namespace EVTELIX.Client.Thrift.Model
             }
             break;
           case 13:
-            if (field.Type == TType.I16) {
-              WeightRank = iprot.ReadI16();
+            if (field.Type == TType.I32) {
+              WeightRank = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
           case 14:
-            if (field.Type == TType.I16) {
-              ShiftTimeInMillisRank = iprot.ReadI16();
+            if (field.Type == TType.I32) {
+              ShiftTimeInMillisRank = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -374,18 +374,18 @@ namespace EVTELIX.Client.Thrift.Model
       }
       if (__isset.weightRank) {
         field.Name = "weightRank";
-        field.Type = TType.I16;
+        field.Type = TType.I32;
         field.ID = 13;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI16(WeightRank);
+        oprot.WriteI32(WeightRank);
         oprot.WriteFieldEnd();
       }
       if (__isset.shiftTimeInMillisRank) {
         field.Name = "shiftTimeInMillisRank";
-        field.Type = TType.I16;
+        field.Type = TType.I32;
         field.ID = 14;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI16(ShiftTimeInMillisRank);
+        oprot.WriteI32(ShiftTimeInMillisRank);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -14,6 +14,7 @@ namespace EVTELIX.Network.Thrift.Model
     private int _value;
     private int _progress;
     private int _maxProgress;
+    private bool _isNew;
 
     public Achievement() {
     }
@@ -38,6 +39,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.maxProgress = true; this._maxProgress = value; }
     }
 
+    public bool IsNew {
+      get { return _isNew; }
+      set { __isset.isNew = true; this._isNew = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -46,6 +52,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool value;
       public bool progress;
       public bool maxProgress;
+      public bool isNew;
     }
 
     public void Read (TProtocol iprot)
@@ -83,6 +90,13 @@ namespace EVTELIX.Network.Thrift.Model
           case 4:
             if (field.Type == TType.I32) {
               MaxProgress = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.Bool) {
+              IsNew = iprot.ReadBool();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -132,6 +146,14 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32(MaxProgress);
         oprot.WriteFieldEnd();
       }
+      if (__isset.isNew) {
+        field.Name = "isNew";
+        field.Type = TType.Bool;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(IsNew);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -143,7 +165,8 @@ namespace EVTELIX.Network.Thrift.Model
       return ((__isset.type == other.__isset.type) && ((!__isset.type) || (System.Object.Equals(Type, other.Type))))
         && ((__isset.value == other.__isset.value) && ((!__isset.value) || (System.Object.Equals(Value, other.Value))))
         && ((__isset.progress == other.__isset.progress) && ((!__isset.progress) || (System.Object.Equals(Progress, other.Progress))))
-        && ((__isset.maxProgress == other.__isset.maxProgress) && ((!__isset.maxProgress) || (System.Object.Equals(MaxProgress, other.MaxProgress))));
+        && ((__isset.maxProgress == other.__isset.maxProgress) && ((!__isset.maxProgress) || (System.Object.Equals(MaxProgress, other.MaxProgress))))
+        && ((__isset.isNew == other.__isset.isNew) && ((!__isset.isNew) || (System.Object.Equals(IsNew, other.IsNew))));
     }
 
     public override int GetHashCode() {
@@ -153,6 +176,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.value ? 0 : Value.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.progress ? 0 : Progress.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.maxProgress ? 0 : MaxProgress.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.isNew ? 0 : IsNew.GetHashCode());
       }
       return hashcode;
     }
@@ -183,6 +207,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("MaxProgress: ");
         __sb.Append(MaxProgress);
+      }
+      if (__isset.isNew) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("IsNew: ");
+        __sb.Append(IsNew);
       }
       __sb.Append(")");
       return __sb.ToString();

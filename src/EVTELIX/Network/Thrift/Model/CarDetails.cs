@@ -23,8 +23,8 @@ namespace EVTELIX.Network.Thrift.Model
     private int _grip;
     private int _length;
     private short _maxTorque;
-    private int _maxTorqueRPM;
-    private int _revLimiter;
+    private short _maxTorqueRPM;
+    private short _revLimiter;
     private List<TorqueCurveSample> _torqueCurveSamples;
     private bool _turboCharged;
     private int _tyresFrontDiam;
@@ -108,12 +108,12 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.maxTorque = true; this._maxTorque = value; }
     }
 
-    public int MaxTorqueRPM {
+    public short MaxTorqueRPM {
       get { return _maxTorqueRPM; }
       set { __isset.maxTorqueRPM = true; this._maxTorqueRPM = value; }
     }
 
-    public int RevLimiter {
+    public short RevLimiter {
       get { return _revLimiter; }
       set { __isset.revLimiter = true; this._revLimiter = value; }
     }
@@ -299,13 +299,12 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 10:
             if (field.Type == TType.List) {
+              Gears = new List<int>();
               {
-                Gears = new List<int>();
                 TList _list1 = iprot.ReadListBegin();
-                for( int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
                 {
-                  int _elem3;
-                  _elem3 = iprot.ReadI32();
+                  int _elem3 = iprot.ReadI32();
                   Gears.Add(_elem3);
                 }
                 iprot.ReadListEnd();
@@ -336,28 +335,27 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 14:
-            if (field.Type == TType.I32) {
-              MaxTorqueRPM = iprot.ReadI32();
+            if (field.Type == TType.I16) {
+              MaxTorqueRPM = iprot.ReadI16();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
           case 15:
-            if (field.Type == TType.I32) {
-              RevLimiter = iprot.ReadI32();
+            if (field.Type == TType.I16) {
+              RevLimiter = iprot.ReadI16();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
           case 16:
             if (field.Type == TType.List) {
+              TorqueCurveSamples = new List<TorqueCurveSample>();
               {
-                TorqueCurveSamples = new List<TorqueCurveSample>();
                 TList _list4 = iprot.ReadListBegin();
-                for( int _i5 = 0; _i5 < _list4.Count; ++_i5)
+                for(int _i5 = 0; _i5 < _list4.Count; ++_i5)
                 {
-                  TorqueCurveSample _elem6;
-                  _elem6 = new TorqueCurveSample();
+                  TorqueCurveSample _elem6 = new TorqueCurveSample();
                   _elem6.Read(iprot);
                   TorqueCurveSamples.Add(_elem6);
                 }
@@ -446,13 +444,12 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 28:
             if (field.Type == TType.List) {
+              Wheels = new List<Vector3Q>();
               {
-                Wheels = new List<Vector3Q>();
                 TList _list7 = iprot.ReadListBegin();
-                for( int _i8 = 0; _i8 < _list7.Count; ++_i8)
+                for(int _i8 = 0; _i8 < _list7.Count; ++_i8)
                 {
-                  Vector3Q _elem9;
-                  _elem9 = new Vector3Q();
+                  Vector3Q _elem9 = new Vector3Q();
                   _elem9.Read(iprot);
                   Wheels.Add(_elem9);
                 }
@@ -595,18 +592,18 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.maxTorqueRPM) {
         field.Name = "maxTorqueRPM";
-        field.Type = TType.I32;
+        field.Type = TType.I16;
         field.ID = 14;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(MaxTorqueRPM);
+        oprot.WriteI16(MaxTorqueRPM);
         oprot.WriteFieldEnd();
       }
       if (__isset.revLimiter) {
         field.Name = "revLimiter";
-        field.Type = TType.I32;
+        field.Type = TType.I16;
         field.ID = 15;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(RevLimiter);
+        oprot.WriteI16(RevLimiter);
         oprot.WriteFieldEnd();
       }
       if (TorqueCurveSamples != null && __isset.torqueCurveSamples) {

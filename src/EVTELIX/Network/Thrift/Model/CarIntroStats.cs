@@ -16,7 +16,7 @@ namespace EVTELIX.Network.Thrift.Model
     private int _completedRaces;
     private int _allRaces;
     private int _bestRaceTime;
-    private Prize _eventAwardStats;
+    private EventAwardStats _eventAwardStats;
     private Prize _specialPrize;
     private List<PlacePrize> _placePrizes;
     private List<int> _eventStagesNumbers;
@@ -54,7 +54,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.bestRaceTime = true; this._bestRaceTime = value; }
     }
 
-    public Prize EventAwardStats {
+    public EventAwardStats EventAwardStats {
       get { return _eventAwardStats; }
       set { __isset.eventAwardStats = true; this._eventAwardStats = value; }
     }
@@ -145,7 +145,7 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 7:
             if (field.Type == TType.Struct) {
-              EventAwardStats = new Prize();
+              EventAwardStats = new EventAwardStats();
               EventAwardStats.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
@@ -161,13 +161,12 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 9:
             if (field.Type == TType.List) {
+              PlacePrizes = new List<PlacePrize>();
               {
-                PlacePrizes = new List<PlacePrize>();
                 TList _list1 = iprot.ReadListBegin();
-                for( int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
                 {
-                  PlacePrize _elem3;
-                  _elem3 = new PlacePrize();
+                  PlacePrize _elem3 = new PlacePrize();
                   _elem3.Read(iprot);
                   PlacePrizes.Add(_elem3);
                 }
@@ -179,13 +178,12 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 10:
             if (field.Type == TType.List) {
+              EventStagesNumbers = new List<int>();
               {
-                EventStagesNumbers = new List<int>();
                 TList _list4 = iprot.ReadListBegin();
-                for( int _i5 = 0; _i5 < _list4.Count; ++_i5)
+                for(int _i5 = 0; _i5 < _list4.Count; ++_i5)
                 {
-                  int _elem6;
-                  _elem6 = iprot.ReadI32();
+                  int _elem6 = iprot.ReadI32();
                   EventStagesNumbers.Add(_elem6);
                 }
                 iprot.ReadListEnd();

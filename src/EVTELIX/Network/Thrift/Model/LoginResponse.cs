@@ -11,7 +11,7 @@ namespace EVTELIX.Network.Thrift.Model
   public partial class LoginResponse : TBase
   {
     private ResponseError _error;
-    private string _privacyPolicy;
+    private PrivacyPolicy _privacyPolicy;
 
     public LoginResponse() {
     }
@@ -21,7 +21,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.error = true; this._error = value; }
     }
 
-    public string PrivacyPolicy {
+    public PrivacyPolicy PrivacyPolicy {
       get { return _privacyPolicy; }
       set { __isset.privacyPolicy = true; this._privacyPolicy = value; }
     }
@@ -53,8 +53,9 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 2:
-            if (field.Type == TType.String) {
-              PrivacyPolicy = iprot.ReadString();
+            if (field.Type == TType.Struct) {
+              PrivacyPolicy = new PrivacyPolicy();
+              PrivacyPolicy.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -82,10 +83,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (PrivacyPolicy != null && __isset.privacyPolicy) {
         field.Name = "privacyPolicy";
-        field.Type = TType.String;
+        field.Type = TType.Struct;
         field.ID = 2;
         oprot.WriteFieldBegin(field);
-        oprot.WriteString(PrivacyPolicy);
+        PrivacyPolicy.Write(oprot);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -122,7 +123,7 @@ namespace EVTELIX.Network.Thrift.Model
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("PrivacyPolicy: ");
-        __sb.Append(PrivacyPolicy);
+        __sb.Append(PrivacyPolicy== null ? "<null>" : PrivacyPolicy.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

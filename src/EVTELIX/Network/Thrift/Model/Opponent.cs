@@ -20,6 +20,8 @@ namespace EVTELIX.Network.Thrift.Model
     private string _facebookId;
     private string _googleId;
     private string _gravatarId;
+    private string _teamName;
+    private TeamLogo _teamLogo;
 
     public Opponent() {
     }
@@ -74,6 +76,16 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.gravatarId = true; this._gravatarId = value; }
     }
 
+    public string TeamName {
+      get { return _teamName; }
+      set { __isset.teamName = true; this._teamName = value; }
+    }
+
+    public TeamLogo TeamLogo {
+      get { return _teamLogo; }
+      set { __isset.teamLogo = true; this._teamLogo = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -88,6 +100,8 @@ namespace EVTELIX.Network.Thrift.Model
       public bool facebookId;
       public bool googleId;
       public bool gravatarId;
+      public bool teamName;
+      public bool teamLogo;
     }
 
     public void Read (TProtocol iprot)
@@ -168,6 +182,21 @@ namespace EVTELIX.Network.Thrift.Model
           case 10:
             if (field.Type == TType.String) {
               GravatarId = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 11:
+            if (field.Type == TType.String) {
+              TeamName = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 12:
+            if (field.Type == TType.Struct) {
+              TeamLogo = new TeamLogo();
+              TeamLogo.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -265,6 +294,22 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteString(GravatarId);
         oprot.WriteFieldEnd();
       }
+      if (TeamName != null && __isset.teamName) {
+        field.Name = "teamName";
+        field.Type = TType.String;
+        field.ID = 11;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(TeamName);
+        oprot.WriteFieldEnd();
+      }
+      if (TeamLogo != null && __isset.teamLogo) {
+        field.Name = "teamLogo";
+        field.Type = TType.Struct;
+        field.ID = 12;
+        oprot.WriteFieldBegin(field);
+        TeamLogo.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -282,7 +327,9 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.vipAvatarFrameActive == other.__isset.vipAvatarFrameActive) && ((!__isset.vipAvatarFrameActive) || (System.Object.Equals(VipAvatarFrameActive, other.VipAvatarFrameActive))))
         && ((__isset.facebookId == other.__isset.facebookId) && ((!__isset.facebookId) || (System.Object.Equals(FacebookId, other.FacebookId))))
         && ((__isset.googleId == other.__isset.googleId) && ((!__isset.googleId) || (System.Object.Equals(GoogleId, other.GoogleId))))
-        && ((__isset.gravatarId == other.__isset.gravatarId) && ((!__isset.gravatarId) || (System.Object.Equals(GravatarId, other.GravatarId))));
+        && ((__isset.gravatarId == other.__isset.gravatarId) && ((!__isset.gravatarId) || (System.Object.Equals(GravatarId, other.GravatarId))))
+        && ((__isset.teamName == other.__isset.teamName) && ((!__isset.teamName) || (System.Object.Equals(TeamName, other.TeamName))))
+        && ((__isset.teamLogo == other.__isset.teamLogo) && ((!__isset.teamLogo) || (System.Object.Equals(TeamLogo, other.TeamLogo))));
     }
 
     public override int GetHashCode() {
@@ -298,6 +345,8 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.facebookId ? 0 : FacebookId.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.googleId ? 0 : GoogleId.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.gravatarId ? 0 : GravatarId.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.teamName ? 0 : TeamName.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.teamLogo ? 0 : TeamLogo.GetHashCode());
       }
       return hashcode;
     }
@@ -364,6 +413,18 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("GravatarId: ");
         __sb.Append(GravatarId);
+      }
+      if (TeamName != null && __isset.teamName) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TeamName: ");
+        __sb.Append(TeamName);
+      }
+      if (TeamLogo != null && __isset.teamLogo) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TeamLogo: ");
+        __sb.Append(TeamLogo== null ? "<null>" : TeamLogo.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -14,6 +14,7 @@ namespace EVTELIX.Network.Thrift.Model
     private OpponentCar _opponentCar;
     private RaceDetails _raceDetails;
     private SpecialAppearance _specialAppearance;
+    private bool _withTrafficLight;
 
     public OpponentGame() {
     }
@@ -38,6 +39,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.specialAppearance = true; this._specialAppearance = value; }
     }
 
+    public bool WithTrafficLight {
+      get { return _withTrafficLight; }
+      set { __isset.withTrafficLight = true; this._withTrafficLight = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -46,6 +52,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool opponentCar;
       public bool raceDetails;
       public bool specialAppearance;
+      public bool withTrafficLight;
     }
 
     public void Read (TProtocol iprot)
@@ -86,6 +93,13 @@ namespace EVTELIX.Network.Thrift.Model
           case 4:
             if (field.Type == TType.I32) {
               SpecialAppearance = (SpecialAppearance)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.Bool) {
+              WithTrafficLight = iprot.ReadBool();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -135,6 +149,14 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32((int)SpecialAppearance);
         oprot.WriteFieldEnd();
       }
+      if (__isset.withTrafficLight) {
+        field.Name = "withTrafficLight";
+        field.Type = TType.Bool;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(WithTrafficLight);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -146,7 +168,8 @@ namespace EVTELIX.Network.Thrift.Model
       return ((__isset.opponent == other.__isset.opponent) && ((!__isset.opponent) || (System.Object.Equals(Opponent, other.Opponent))))
         && ((__isset.opponentCar == other.__isset.opponentCar) && ((!__isset.opponentCar) || (System.Object.Equals(OpponentCar, other.OpponentCar))))
         && ((__isset.raceDetails == other.__isset.raceDetails) && ((!__isset.raceDetails) || (System.Object.Equals(RaceDetails, other.RaceDetails))))
-        && ((__isset.specialAppearance == other.__isset.specialAppearance) && ((!__isset.specialAppearance) || (System.Object.Equals(SpecialAppearance, other.SpecialAppearance))));
+        && ((__isset.specialAppearance == other.__isset.specialAppearance) && ((!__isset.specialAppearance) || (System.Object.Equals(SpecialAppearance, other.SpecialAppearance))))
+        && ((__isset.withTrafficLight == other.__isset.withTrafficLight) && ((!__isset.withTrafficLight) || (System.Object.Equals(WithTrafficLight, other.WithTrafficLight))));
     }
 
     public override int GetHashCode() {
@@ -156,6 +179,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.opponentCar ? 0 : OpponentCar.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.raceDetails ? 0 : RaceDetails.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.specialAppearance ? 0 : SpecialAppearance.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.withTrafficLight ? 0 : WithTrafficLight.GetHashCode());
       }
       return hashcode;
     }
@@ -186,6 +210,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("SpecialAppearance: ");
         __sb.Append(SpecialAppearance);
+      }
+      if (__isset.withTrafficLight) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("WithTrafficLight: ");
+        __sb.Append(WithTrafficLight);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -27,6 +27,7 @@ namespace EVTELIX.Network.Thrift.Model
     private Dictionary<GearboxTuningPreset, GearboxTuning> _tuningPresets;
     private Dictionary<int, SuspensionTuningUpgrade> _suspensionActiveUpgrades;
     private int _overRevLimiter;
+    private long _timeCreated;
 
     public PlayerCar() {
     }
@@ -116,6 +117,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.overRevLimiter = true; this._overRevLimiter = value; }
     }
 
+    public long TimeCreated {
+      get { return _timeCreated; }
+      set { __isset.timeCreated = true; this._timeCreated = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -137,6 +143,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool tuningPresets;
       public bool suspensionActiveUpgrades;
       public bool overRevLimiter;
+      public bool timeCreated;
     }
 
     public void Read (TProtocol iprot)
@@ -358,6 +365,13 @@ namespace EVTELIX.Network.Thrift.Model
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 18:
+            if (field.Type == TType.I64) {
+              TimeCreated = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -571,6 +585,14 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32(OverRevLimiter);
         oprot.WriteFieldEnd();
       }
+      if (__isset.timeCreated) {
+        field.Name = "timeCreated";
+        field.Type = TType.I64;
+        field.ID = 18;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(TimeCreated);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -595,7 +617,8 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.activeTuning == other.__isset.activeTuning) && ((!__isset.activeTuning) || (System.Object.Equals(ActiveTuning, other.ActiveTuning))))
         && ((__isset.tuningPresets == other.__isset.tuningPresets) && ((!__isset.tuningPresets) || (TCollections.Equals(TuningPresets, other.TuningPresets))))
         && ((__isset.suspensionActiveUpgrades == other.__isset.suspensionActiveUpgrades) && ((!__isset.suspensionActiveUpgrades) || (TCollections.Equals(SuspensionActiveUpgrades, other.SuspensionActiveUpgrades))))
-        && ((__isset.overRevLimiter == other.__isset.overRevLimiter) && ((!__isset.overRevLimiter) || (System.Object.Equals(OverRevLimiter, other.OverRevLimiter))));
+        && ((__isset.overRevLimiter == other.__isset.overRevLimiter) && ((!__isset.overRevLimiter) || (System.Object.Equals(OverRevLimiter, other.OverRevLimiter))))
+        && ((__isset.timeCreated == other.__isset.timeCreated) && ((!__isset.timeCreated) || (System.Object.Equals(TimeCreated, other.TimeCreated))));
     }
 
     public override int GetHashCode() {
@@ -618,6 +641,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.tuningPresets ? 0 : TCollections.GetHashCode(TuningPresets));
         hashcode = (hashcode * 397) ^ (!__isset.suspensionActiveUpgrades ? 0 : TCollections.GetHashCode(SuspensionActiveUpgrades));
         hashcode = (hashcode * 397) ^ (!__isset.overRevLimiter ? 0 : OverRevLimiter.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.timeCreated ? 0 : TimeCreated.GetHashCode());
       }
       return hashcode;
     }
@@ -726,6 +750,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("OverRevLimiter: ");
         __sb.Append(OverRevLimiter);
+      }
+      if (__isset.timeCreated) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TimeCreated: ");
+        __sb.Append(TimeCreated);
       }
       __sb.Append(")");
       return __sb.ToString();

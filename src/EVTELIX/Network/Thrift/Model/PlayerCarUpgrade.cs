@@ -10,13 +10,13 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class PlayerCarUpgrade : TBase
   {
-    private int _schema;
+    private short _schema;
     private int _plusPoints;
 
     public PlayerCarUpgrade() {
     }
 
-    public int Schema {
+    public short Schema {
       get { return _schema; }
       set { __isset.schema = true; this._schema = value; }
     }
@@ -46,8 +46,8 @@ namespace EVTELIX.Network.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.I32) {
-              Schema = iprot.ReadI32();
+            if (field.Type == TType.I16) {
+              Schema = iprot.ReadI16();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -74,10 +74,10 @@ namespace EVTELIX.Network.Thrift.Model
       TField field = new TField();
       if (__isset.schema) {
         field.Name = "schema";
-        field.Type = TType.I32;
+        field.Type = TType.I16;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(Schema);
+        oprot.WriteI16(Schema);
         oprot.WriteFieldEnd();
       }
       if (__isset.plusPoints) {

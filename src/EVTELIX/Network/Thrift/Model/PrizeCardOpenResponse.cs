@@ -10,13 +10,13 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class PrizeCardOpenResponse : TBase
   {
-    private long _inventoryItemId;
+    private int _inventoryItemId;
     private Profile _profile;
 
     public PrizeCardOpenResponse() {
     }
 
-    public long InventoryItemId {
+    public int InventoryItemId {
       get { return _inventoryItemId; }
       set { __isset.inventoryItemId = true; this._inventoryItemId = value; }
     }
@@ -46,8 +46,8 @@ namespace EVTELIX.Network.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.I64) {
-              InventoryItemId = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              InventoryItemId = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -75,10 +75,10 @@ namespace EVTELIX.Network.Thrift.Model
       TField field = new TField();
       if (__isset.inventoryItemId) {
         field.Name = "inventoryItemId";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(InventoryItemId);
+        oprot.WriteI32(InventoryItemId);
         oprot.WriteFieldEnd();
       }
       if (Profile != null && __isset.profile) {

@@ -13,7 +13,7 @@ namespace EVTELIX.Network.Thrift.Model
     private int _carId;
     private Price _purchasePrice;
     private string _name;
-    private int _customBuildId;
+    private string _customBuildId;
     private Customization _customization;
     private string _specialOfferId;
 
@@ -35,7 +35,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.name = true; this._name = value; }
     }
 
-    public int CustomBuildId {
+    public string CustomBuildId {
       get { return _customBuildId; }
       set { __isset.customBuildId = true; this._customBuildId = value; }
     }
@@ -96,8 +96,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 4:
-            if (field.Type == TType.I32) {
-              CustomBuildId = iprot.ReadI32();
+            if (field.Type == TType.String) {
+              CustomBuildId = iprot.ReadString();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -154,12 +154,12 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
-      if (__isset.customBuildId) {
+      if (CustomBuildId != null && __isset.customBuildId) {
         field.Name = "customBuildId";
-        field.Type = TType.I32;
+        field.Type = TType.String;
         field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(CustomBuildId);
+        oprot.WriteString(CustomBuildId);
         oprot.WriteFieldEnd();
       }
       if (Customization != null && __isset.customization) {
@@ -228,7 +228,7 @@ namespace EVTELIX.Network.Thrift.Model
         __sb.Append("Name: ");
         __sb.Append(Name);
       }
-      if (__isset.customBuildId) {
+      if (CustomBuildId != null && __isset.customBuildId) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("CustomBuildId: ");

@@ -10,13 +10,13 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class PurchasePrizeBoxRequest : TBase
   {
-    private PrizeBox _prizeBox;
+    private PurchasePrizeBox _prizeBox;
     private PurchaseSource _source;
 
     public PurchasePrizeBoxRequest() {
     }
 
-    public PrizeBox PrizeBox {
+    public PurchasePrizeBox PrizeBox {
       get { return _prizeBox; }
       set { __isset.prizeBox = true; this._prizeBox = value; }
     }
@@ -47,7 +47,7 @@ namespace EVTELIX.Network.Thrift.Model
         {
           case 1:
             if (field.Type == TType.Struct) {
-              PrizeBox = new PrizeBox();
+              PrizeBox = new PurchasePrizeBox();
               PrizeBox.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);

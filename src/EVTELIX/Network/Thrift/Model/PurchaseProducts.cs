@@ -14,9 +14,10 @@ namespace EVTELIX.Network.Thrift.Model
     private List<PurchaseProduct> _products;
     private List<PurchaseProduct> _featuredProducts;
     private List<PurchaseProduct> _vipOnlyProducts;
-    private List<PrizeBox> _prizeBoxes;
-    private Dictionary<Tier, PrizeBox> _featuredPrizeBoxes;
-    private int _cashMultiplier;
+    private List<PurchasePrizeBox> _prizeBoxes;
+    private Dictionary<Tier, List<PurchasePrizeBox>> _featuredPrizeBoxes;
+    private Dictionary<License, int> _cashMultiplier;
+    private bool _specialTabEnabled;
 
     public PurchaseProducts() {
     }
@@ -41,19 +42,24 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.vipOnlyProducts = true; this._vipOnlyProducts = value; }
     }
 
-    public List<PrizeBox> PrizeBoxes {
+    public List<PurchasePrizeBox> PrizeBoxes {
       get { return _prizeBoxes; }
       set { __isset.prizeBoxes = true; this._prizeBoxes = value; }
     }
 
-    public Dictionary<Tier, PrizeBox> FeaturedPrizeBoxes {
+    public Dictionary<Tier, List<PurchasePrizeBox>> FeaturedPrizeBoxes {
       get { return _featuredPrizeBoxes; }
       set { __isset.featuredPrizeBoxes = true; this._featuredPrizeBoxes = value; }
     }
 
-    public int CashMultiplier {
+    public Dictionary<License, int> CashMultiplier {
       get { return _cashMultiplier; }
       set { __isset.cashMultiplier = true; this._cashMultiplier = value; }
+    }
+
+    public bool SpecialTabEnabled {
+      get { return _specialTabEnabled; }
+      set { __isset.specialTabEnabled = true; this._specialTabEnabled = value; }
     }
 
 
@@ -67,6 +73,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool prizeBoxes;
       public bool featuredPrizeBoxes;
       public bool cashMultiplier;
+      public bool specialTabEnabled;
     }
 
     public void Read (TProtocol iprot)
@@ -140,12 +147,12 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 5:
             if (field.Type == TType.List) {
-              PrizeBoxes = new List<PrizeBox>();
+              PrizeBoxes = new List<PurchasePrizeBox>();
               {
                 TList _list10 = iprot.ReadListBegin();
                 for(int _i11 = 0; _i11 < _list10.Count; ++_i11)
                 {
-                  PrizeBox _elem12 = new PrizeBox();
+                  PurchasePrizeBox _elem12 = new PurchasePrizeBox();
                   _elem12.Read(iprot);
                   PrizeBoxes.Add(_elem12);
                 }
@@ -157,14 +164,23 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 6:
             if (field.Type == TType.Map) {
-              FeaturedPrizeBoxes = new Dictionary<Tier, PrizeBox>();
+              FeaturedPrizeBoxes = new Dictionary<Tier, List<PurchasePrizeBox>>();
               {
                 TMap _map13 = iprot.ReadMapBegin();
                 for(int _i14 = 0; _i14 < _map13.Count; ++_i14)
                 {
                   Tier _key15 = (Tier)iprot.ReadI32();
-                  PrizeBox _val16 = new PrizeBox();
-                  _val16.Read(iprot);
+                  List<PurchasePrizeBox> _val16 = new List<PurchasePrizeBox>();
+                  {
+                    TList _list17 = iprot.ReadListBegin();
+                    for(int _i18 = 0; _i18 < _list17.Count; ++_i18)
+                    {
+                      PurchasePrizeBox _elem19 = new PurchasePrizeBox();
+                      _elem19.Read(iprot);
+                      _val16.Add(_elem19);
+                    }
+                    iprot.ReadListEnd();
+                  }
                   FeaturedPrizeBoxes[_key15] = _val16;
                 }
                 iprot.ReadMapEnd();
@@ -174,8 +190,25 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 7:
-            if (field.Type == TType.I32) {
-              CashMultiplier = iprot.ReadI32();
+            if (field.Type == TType.Map) {
+              CashMultiplier = new Dictionary<License, int>();
+              {
+                TMap _map20 = iprot.ReadMapBegin();
+                for(int _i21 = 0; _i21 < _map20.Count; ++_i21)
+                {
+                  License _key22 = (License)iprot.ReadI32();
+                  int _val23 = iprot.ReadI32();
+                  CashMultiplier[_key22] = _val23;
+                }
+                iprot.ReadMapEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.Bool) {
+              SpecialTabEnabled = iprot.ReadBool();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -208,9 +241,9 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, Products.Count));
-          foreach (PurchaseProduct _iter17 in Products)
+          foreach (PurchaseProduct _iter24 in Products)
           {
-            _iter17.Write(oprot);
+            _iter24.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -223,9 +256,9 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, FeaturedProducts.Count));
-          foreach (PurchaseProduct _iter18 in FeaturedProducts)
+          foreach (PurchaseProduct _iter25 in FeaturedProducts)
           {
-            _iter18.Write(oprot);
+            _iter25.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -238,9 +271,9 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, VipOnlyProducts.Count));
-          foreach (PurchaseProduct _iter19 in VipOnlyProducts)
+          foreach (PurchaseProduct _iter26 in VipOnlyProducts)
           {
-            _iter19.Write(oprot);
+            _iter26.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -253,9 +286,9 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, PrizeBoxes.Count));
-          foreach (PrizeBox _iter20 in PrizeBoxes)
+          foreach (PurchasePrizeBox _iter27 in PrizeBoxes)
           {
-            _iter20.Write(oprot);
+            _iter27.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -267,22 +300,45 @@ namespace EVTELIX.Network.Thrift.Model
         field.ID = 6;
         oprot.WriteFieldBegin(field);
         {
-          oprot.WriteMapBegin(new TMap(TType.I32, TType.Struct, FeaturedPrizeBoxes.Count));
-          foreach (Tier _iter21 in FeaturedPrizeBoxes.Keys)
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.List, FeaturedPrizeBoxes.Count));
+          foreach (Tier _iter28 in FeaturedPrizeBoxes.Keys)
           {
-            oprot.WriteI32((int)_iter21);
-            FeaturedPrizeBoxes[_iter21].Write(oprot);
+            oprot.WriteI32((int)_iter28);
+            {
+              oprot.WriteListBegin(new TList(TType.Struct, FeaturedPrizeBoxes[_iter28].Count));
+              foreach (PurchasePrizeBox _iter29 in FeaturedPrizeBoxes[_iter28])
+              {
+                _iter29.Write(oprot);
+              }
+              oprot.WriteListEnd();
+            }
           }
           oprot.WriteMapEnd();
         }
         oprot.WriteFieldEnd();
       }
-      if (__isset.cashMultiplier) {
+      if (CashMultiplier != null && __isset.cashMultiplier) {
         field.Name = "cashMultiplier";
-        field.Type = TType.I32;
+        field.Type = TType.Map;
         field.ID = 7;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(CashMultiplier);
+        {
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.I32, CashMultiplier.Count));
+          foreach (License _iter30 in CashMultiplier.Keys)
+          {
+            oprot.WriteI32((int)_iter30);
+            oprot.WriteI32(CashMultiplier[_iter30]);
+          }
+          oprot.WriteMapEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.specialTabEnabled) {
+        field.Name = "specialTabEnabled";
+        field.Type = TType.Bool;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(SpecialTabEnabled);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -299,7 +355,8 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.vipOnlyProducts == other.__isset.vipOnlyProducts) && ((!__isset.vipOnlyProducts) || (TCollections.Equals(VipOnlyProducts, other.VipOnlyProducts))))
         && ((__isset.prizeBoxes == other.__isset.prizeBoxes) && ((!__isset.prizeBoxes) || (TCollections.Equals(PrizeBoxes, other.PrizeBoxes))))
         && ((__isset.featuredPrizeBoxes == other.__isset.featuredPrizeBoxes) && ((!__isset.featuredPrizeBoxes) || (TCollections.Equals(FeaturedPrizeBoxes, other.FeaturedPrizeBoxes))))
-        && ((__isset.cashMultiplier == other.__isset.cashMultiplier) && ((!__isset.cashMultiplier) || (System.Object.Equals(CashMultiplier, other.CashMultiplier))));
+        && ((__isset.cashMultiplier == other.__isset.cashMultiplier) && ((!__isset.cashMultiplier) || (TCollections.Equals(CashMultiplier, other.CashMultiplier))))
+        && ((__isset.specialTabEnabled == other.__isset.specialTabEnabled) && ((!__isset.specialTabEnabled) || (System.Object.Equals(SpecialTabEnabled, other.SpecialTabEnabled))));
     }
 
     public override int GetHashCode() {
@@ -311,7 +368,8 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.vipOnlyProducts ? 0 : TCollections.GetHashCode(VipOnlyProducts));
         hashcode = (hashcode * 397) ^ (!__isset.prizeBoxes ? 0 : TCollections.GetHashCode(PrizeBoxes));
         hashcode = (hashcode * 397) ^ (!__isset.featuredPrizeBoxes ? 0 : TCollections.GetHashCode(FeaturedPrizeBoxes));
-        hashcode = (hashcode * 397) ^ (!__isset.cashMultiplier ? 0 : CashMultiplier.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.cashMultiplier ? 0 : TCollections.GetHashCode(CashMultiplier));
+        hashcode = (hashcode * 397) ^ (!__isset.specialTabEnabled ? 0 : SpecialTabEnabled.GetHashCode());
       }
       return hashcode;
     }
@@ -355,11 +413,17 @@ namespace EVTELIX.Network.Thrift.Model
         __sb.Append("FeaturedPrizeBoxes: ");
         __sb.Append(FeaturedPrizeBoxes);
       }
-      if (__isset.cashMultiplier) {
+      if (CashMultiplier != null && __isset.cashMultiplier) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("CashMultiplier: ");
         __sb.Append(CashMultiplier);
+      }
+      if (__isset.specialTabEnabled) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("SpecialTabEnabled: ");
+        __sb.Append(SpecialTabEnabled);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -27,7 +27,7 @@ namespace EVTELIX.Network.Thrift.Model
     private int _startTick;
     private int _raceStartTick;
     private List<int> _gearFrames;
-    private List<int> _preparationFrames;
+    private Dictionary<int, int> _preparationFrames;
 
     public RaceDetails() {
     }
@@ -117,7 +117,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.gearFrames = true; this._gearFrames = value; }
     }
 
-    public List<int> PreparationFrames {
+    public Dictionary<int, int> PreparationFrames {
       get { return _preparationFrames; }
       set { __isset.preparationFrames = true; this._preparationFrames = value; }
     }
@@ -296,16 +296,17 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 18:
-            if (field.Type == TType.List) {
-              PreparationFrames = new List<int>();
+            if (field.Type == TType.Map) {
+              PreparationFrames = new Dictionary<int, int>();
               {
-                TList _list7 = iprot.ReadListBegin();
-                for(int _i8 = 0; _i8 < _list7.Count; ++_i8)
+                TMap _map7 = iprot.ReadMapBegin();
+                for(int _i8 = 0; _i8 < _map7.Count; ++_i8)
                 {
-                  int _elem9 = iprot.ReadI32();
-                  PreparationFrames.Add(_elem9);
+                  int _key9 = iprot.ReadI32();
+                  int _val10 = iprot.ReadI32();
+                  PreparationFrames[_key9] = _val10;
                 }
-                iprot.ReadListEnd();
+                iprot.ReadMapEnd();
               }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
@@ -419,9 +420,9 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.I32, GearQuality.Count));
-          foreach (Quality _iter10 in GearQuality)
+          foreach (Quality _iter11 in GearQuality)
           {
-            oprot.WriteI32((int)_iter10);
+            oprot.WriteI32((int)_iter11);
           }
           oprot.WriteListEnd();
         }
@@ -466,9 +467,9 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.I32, GearFrames.Count));
-          foreach (int _iter11 in GearFrames)
+          foreach (int _iter12 in GearFrames)
           {
-            oprot.WriteI32(_iter11);
+            oprot.WriteI32(_iter12);
           }
           oprot.WriteListEnd();
         }
@@ -476,16 +477,17 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (PreparationFrames != null && __isset.preparationFrames) {
         field.Name = "preparationFrames";
-        field.Type = TType.List;
+        field.Type = TType.Map;
         field.ID = 18;
         oprot.WriteFieldBegin(field);
         {
-          oprot.WriteListBegin(new TList(TType.I32, PreparationFrames.Count));
-          foreach (int _iter12 in PreparationFrames)
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.I32, PreparationFrames.Count));
+          foreach (int _iter13 in PreparationFrames.Keys)
           {
-            oprot.WriteI32(_iter12);
+            oprot.WriteI32(_iter13);
+            oprot.WriteI32(PreparationFrames[_iter13]);
           }
-          oprot.WriteListEnd();
+          oprot.WriteMapEnd();
         }
         oprot.WriteFieldEnd();
       }

@@ -14,6 +14,7 @@ namespace EVTELIX.Network.Thrift.Model
     private RaceAwards _awards;
     private int _verifiedRaceTime;
     private int _verifiedDriftPoints;
+    private RaceAwardResult _awardResult;
 
     public RaceResult() {
     }
@@ -38,6 +39,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.verifiedDriftPoints = true; this._verifiedDriftPoints = value; }
     }
 
+    public RaceAwardResult AwardResult {
+      get { return _awardResult; }
+      set { __isset.awardResult = true; this._awardResult = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -46,6 +52,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool awards;
       public bool verifiedRaceTime;
       public bool verifiedDriftPoints;
+      public bool awardResult;
     }
 
     public void Read (TProtocol iprot)
@@ -84,6 +91,14 @@ namespace EVTELIX.Network.Thrift.Model
           case 4:
             if (field.Type == TType.I32) {
               VerifiedDriftPoints = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.Struct) {
+              AwardResult = new RaceAwardResult();
+              AwardResult.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -133,6 +148,14 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32(VerifiedDriftPoints);
         oprot.WriteFieldEnd();
       }
+      if (AwardResult != null && __isset.awardResult) {
+        field.Name = "awardResult";
+        field.Type = TType.Struct;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        AwardResult.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -144,7 +167,8 @@ namespace EVTELIX.Network.Thrift.Model
       return ((__isset.win == other.__isset.win) && ((!__isset.win) || (System.Object.Equals(Win, other.Win))))
         && ((__isset.awards == other.__isset.awards) && ((!__isset.awards) || (System.Object.Equals(Awards, other.Awards))))
         && ((__isset.verifiedRaceTime == other.__isset.verifiedRaceTime) && ((!__isset.verifiedRaceTime) || (System.Object.Equals(VerifiedRaceTime, other.VerifiedRaceTime))))
-        && ((__isset.verifiedDriftPoints == other.__isset.verifiedDriftPoints) && ((!__isset.verifiedDriftPoints) || (System.Object.Equals(VerifiedDriftPoints, other.VerifiedDriftPoints))));
+        && ((__isset.verifiedDriftPoints == other.__isset.verifiedDriftPoints) && ((!__isset.verifiedDriftPoints) || (System.Object.Equals(VerifiedDriftPoints, other.VerifiedDriftPoints))))
+        && ((__isset.awardResult == other.__isset.awardResult) && ((!__isset.awardResult) || (System.Object.Equals(AwardResult, other.AwardResult))));
     }
 
     public override int GetHashCode() {
@@ -154,6 +178,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.awards ? 0 : Awards.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.verifiedRaceTime ? 0 : VerifiedRaceTime.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.verifiedDriftPoints ? 0 : VerifiedDriftPoints.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.awardResult ? 0 : AwardResult.GetHashCode());
       }
       return hashcode;
     }
@@ -184,6 +209,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("VerifiedDriftPoints: ");
         __sb.Append(VerifiedDriftPoints);
+      }
+      if (AwardResult != null && __isset.awardResult) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("AwardResult: ");
+        __sb.Append(AwardResult== null ? "<null>" : AwardResult.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -12,6 +12,7 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private Prize _award;
     private Dictionary<Distance, RatingLadderOpponent> _opponents;
+    private long _lastModified;
 
     public RatingLadder() {
     }
@@ -26,12 +27,18 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.opponents = true; this._opponents = value; }
     }
 
+    public long LastModified {
+      get { return _lastModified; }
+      set { __isset.lastModified = true; this._lastModified = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
       public bool award;
       public bool opponents;
+      public bool lastModified;
     }
 
     public void Read (TProtocol iprot)
@@ -67,6 +74,13 @@ namespace EVTELIX.Network.Thrift.Model
                 }
                 iprot.ReadMapEnd();
               }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I64) {
+              LastModified = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -108,6 +122,14 @@ namespace EVTELIX.Network.Thrift.Model
         }
         oprot.WriteFieldEnd();
       }
+      if (__isset.lastModified) {
+        field.Name = "lastModified";
+        field.Type = TType.I64;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(LastModified);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -117,7 +139,8 @@ namespace EVTELIX.Network.Thrift.Model
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
       return ((__isset.award == other.__isset.award) && ((!__isset.award) || (System.Object.Equals(Award, other.Award))))
-        && ((__isset.opponents == other.__isset.opponents) && ((!__isset.opponents) || (TCollections.Equals(Opponents, other.Opponents))));
+        && ((__isset.opponents == other.__isset.opponents) && ((!__isset.opponents) || (TCollections.Equals(Opponents, other.Opponents))))
+        && ((__isset.lastModified == other.__isset.lastModified) && ((!__isset.lastModified) || (System.Object.Equals(LastModified, other.LastModified))));
     }
 
     public override int GetHashCode() {
@@ -125,6 +148,7 @@ namespace EVTELIX.Network.Thrift.Model
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.award ? 0 : Award.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.opponents ? 0 : TCollections.GetHashCode(Opponents));
+        hashcode = (hashcode * 397) ^ (!__isset.lastModified ? 0 : LastModified.GetHashCode());
       }
       return hashcode;
     }
@@ -143,6 +167,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("Opponents: ");
         __sb.Append(Opponents);
+      }
+      if (__isset.lastModified) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("LastModified: ");
+        __sb.Append(LastModified);
       }
       __sb.Append(")");
       return __sb.ToString();

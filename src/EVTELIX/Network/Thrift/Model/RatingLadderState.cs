@@ -12,6 +12,7 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private OpponentGame _opponentGame;
     private string _token;
+    private CarDetails _playerCarDetails;
 
     public RatingLadderState() {
     }
@@ -26,12 +27,18 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.token = true; this._token = value; }
     }
 
+    public CarDetails PlayerCarDetails {
+      get { return _playerCarDetails; }
+      set { __isset.playerCarDetails = true; this._playerCarDetails = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
       public bool opponentGame;
       public bool token;
+      public bool playerCarDetails;
     }
 
     public void Read (TProtocol iprot)
@@ -56,6 +63,14 @@ namespace EVTELIX.Network.Thrift.Model
           case 2:
             if (field.Type == TType.String) {
               Token = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Struct) {
+              PlayerCarDetails = new CarDetails();
+              PlayerCarDetails.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -89,6 +104,14 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteString(Token);
         oprot.WriteFieldEnd();
       }
+      if (PlayerCarDetails != null && __isset.playerCarDetails) {
+        field.Name = "playerCarDetails";
+        field.Type = TType.Struct;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        PlayerCarDetails.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -98,7 +121,8 @@ namespace EVTELIX.Network.Thrift.Model
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
       return ((__isset.opponentGame == other.__isset.opponentGame) && ((!__isset.opponentGame) || (System.Object.Equals(OpponentGame, other.OpponentGame))))
-        && ((__isset.token == other.__isset.token) && ((!__isset.token) || (System.Object.Equals(Token, other.Token))));
+        && ((__isset.token == other.__isset.token) && ((!__isset.token) || (System.Object.Equals(Token, other.Token))))
+        && ((__isset.playerCarDetails == other.__isset.playerCarDetails) && ((!__isset.playerCarDetails) || (System.Object.Equals(PlayerCarDetails, other.PlayerCarDetails))));
     }
 
     public override int GetHashCode() {
@@ -106,6 +130,7 @@ namespace EVTELIX.Network.Thrift.Model
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.opponentGame ? 0 : OpponentGame.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.token ? 0 : Token.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.playerCarDetails ? 0 : PlayerCarDetails.GetHashCode());
       }
       return hashcode;
     }
@@ -124,6 +149,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("Token: ");
         __sb.Append(Token);
+      }
+      if (PlayerCarDetails != null && __isset.playerCarDetails) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("PlayerCarDetails: ");
+        __sb.Append(PlayerCarDetails== null ? "<null>" : PlayerCarDetails.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -10,14 +10,21 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class RealPrizeInfo : TBase
   {
+    private long _id;
 
     public RealPrizeInfo() {
+    }
+
+    public long Id {
+      get { return _id; }
+      set { __isset.id = true; this._id = value; }
     }
 
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
+      public bool id;
     }
 
     public void Read (TProtocol iprot)
@@ -31,6 +38,13 @@ namespace EVTELIX.Network.Thrift.Model
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.I64) {
+              Id = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -44,6 +58,14 @@ namespace EVTELIX.Network.Thrift.Model
       TStruct struc = new TStruct("RealPrizeInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (__isset.id) {
+        field.Name = "id";
+        field.Type = TType.I64;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Id);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -52,12 +74,13 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as RealPrizeInfo;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return true;
+      return ((__isset.id == other.__isset.id) && ((!__isset.id) || (System.Object.Equals(Id, other.Id))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.id ? 0 : Id.GetHashCode());
       }
       return hashcode;
     }
@@ -65,6 +88,12 @@ namespace EVTELIX.Network.Thrift.Model
     public override string ToString() {
       var __sb = new TStringBuilder("RealPrizeInfo(");
       bool __first = true;
+      if (__isset.id) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Id: ");
+        __sb.Append(Id);
+      }
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -10,14 +10,21 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class RumbleConfig : TBase
   {
+    private int _statusRefreshIntervalInMillis;
 
     public RumbleConfig() {
+    }
+
+    public int StatusRefreshIntervalInMillis {
+      get { return _statusRefreshIntervalInMillis; }
+      set { __isset.statusRefreshIntervalInMillis = true; this._statusRefreshIntervalInMillis = value; }
     }
 
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
+      public bool statusRefreshIntervalInMillis;
     }
 
     public void Read (TProtocol iprot)
@@ -31,6 +38,13 @@ namespace EVTELIX.Network.Thrift.Model
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.I32) {
+              StatusRefreshIntervalInMillis = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -44,6 +58,14 @@ namespace EVTELIX.Network.Thrift.Model
       TStruct struc = new TStruct("RumbleConfig");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (__isset.statusRefreshIntervalInMillis) {
+        field.Name = "statusRefreshIntervalInMillis";
+        field.Type = TType.I32;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(StatusRefreshIntervalInMillis);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -52,12 +74,13 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as RumbleConfig;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return true;
+      return ((__isset.statusRefreshIntervalInMillis == other.__isset.statusRefreshIntervalInMillis) && ((!__isset.statusRefreshIntervalInMillis) || (System.Object.Equals(StatusRefreshIntervalInMillis, other.StatusRefreshIntervalInMillis))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.statusRefreshIntervalInMillis ? 0 : StatusRefreshIntervalInMillis.GetHashCode());
       }
       return hashcode;
     }
@@ -65,6 +88,12 @@ namespace EVTELIX.Network.Thrift.Model
     public override string ToString() {
       var __sb = new TStringBuilder("RumbleConfig(");
       bool __first = true;
+      if (__isset.statusRefreshIntervalInMillis) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("StatusRefreshIntervalInMillis: ");
+        __sb.Append(StatusRefreshIntervalInMillis);
+      }
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -10,14 +10,21 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class RumbleSets : TBase
   {
+    private long _lastModified;
 
     public RumbleSets() {
+    }
+
+    public long LastModified {
+      get { return _lastModified; }
+      set { __isset.lastModified = true; this._lastModified = value; }
     }
 
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
+      public bool lastModified;
     }
 
     public void Read (TProtocol iprot)
@@ -31,6 +38,13 @@ namespace EVTELIX.Network.Thrift.Model
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.I64) {
+              LastModified = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -44,6 +58,14 @@ namespace EVTELIX.Network.Thrift.Model
       TStruct struc = new TStruct("RumbleSets");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (__isset.lastModified) {
+        field.Name = "lastModified";
+        field.Type = TType.I64;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(LastModified);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -52,12 +74,13 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as RumbleSets;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return true;
+      return ((__isset.lastModified == other.__isset.lastModified) && ((!__isset.lastModified) || (System.Object.Equals(LastModified, other.LastModified))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.lastModified ? 0 : LastModified.GetHashCode());
       }
       return hashcode;
     }
@@ -65,6 +88,12 @@ namespace EVTELIX.Network.Thrift.Model
     public override string ToString() {
       var __sb = new TStringBuilder("RumbleSets(");
       bool __first = true;
+      if (__isset.lastModified) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("LastModified: ");
+        __sb.Append(LastModified);
+      }
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -21,6 +21,7 @@ namespace EVTELIX.Network.Thrift.Model
     private EventType _eventMain;
     private EventType _eventAdditional;
     private UnlockableContent _unlock;
+    private List<Platform> _platforms;
 
     public ServerNotification() {
     }
@@ -80,6 +81,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.unlock = true; this._unlock = value; }
     }
 
+    public List<Platform> Platforms {
+      get { return _platforms; }
+      set { __isset.platforms = true; this._platforms = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -95,6 +101,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool eventMain;
       public bool eventAdditional;
       public bool unlock;
+      public bool platforms;
     }
 
     public void Read (TProtocol iprot)
@@ -195,6 +202,22 @@ namespace EVTELIX.Network.Thrift.Model
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 12:
+            if (field.Type == TType.List) {
+              Platforms = new List<Platform>();
+              {
+                TList _list4 = iprot.ReadListBegin();
+                for(int _i5 = 0; _i5 < _list4.Count; ++_i5)
+                {
+                  Platform _elem6 = (Platform)iprot.ReadI32();
+                  Platforms.Add(_elem6);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -271,9 +294,9 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, Parameters.Count));
-          foreach (Variant _iter4 in Parameters)
+          foreach (Variant _iter7 in Parameters)
           {
-            _iter4.Write(oprot);
+            _iter7.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -303,6 +326,21 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32((int)Unlock);
         oprot.WriteFieldEnd();
       }
+      if (Platforms != null && __isset.platforms) {
+        field.Name = "platforms";
+        field.Type = TType.List;
+        field.ID = 12;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.I32, Platforms.Count));
+          foreach (Platform _iter8 in Platforms)
+          {
+            oprot.WriteI32((int)_iter8);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -321,7 +359,8 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.parameters == other.__isset.parameters) && ((!__isset.parameters) || (TCollections.Equals(Parameters, other.Parameters))))
         && ((__isset.eventMain == other.__isset.eventMain) && ((!__isset.eventMain) || (System.Object.Equals(EventMain, other.EventMain))))
         && ((__isset.eventAdditional == other.__isset.eventAdditional) && ((!__isset.eventAdditional) || (System.Object.Equals(EventAdditional, other.EventAdditional))))
-        && ((__isset.unlock == other.__isset.unlock) && ((!__isset.unlock) || (System.Object.Equals(Unlock, other.Unlock))));
+        && ((__isset.unlock == other.__isset.unlock) && ((!__isset.unlock) || (System.Object.Equals(Unlock, other.Unlock))))
+        && ((__isset.platforms == other.__isset.platforms) && ((!__isset.platforms) || (TCollections.Equals(Platforms, other.Platforms))));
     }
 
     public override int GetHashCode() {
@@ -338,6 +377,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.eventMain ? 0 : EventMain.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.eventAdditional ? 0 : EventAdditional.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.unlock ? 0 : Unlock.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.platforms ? 0 : TCollections.GetHashCode(Platforms));
       }
       return hashcode;
     }
@@ -410,6 +450,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("Unlock: ");
         __sb.Append(Unlock);
+      }
+      if (Platforms != null && __isset.platforms) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Platforms: ");
+        __sb.Append(Platforms);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -12,13 +12,13 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private long _id;
     private string _username;
-    private sbyte _countryId;
+    private int _countryId;
     private long _timeCreated;
     private License _license;
     private int _clan;
     private int _clanRank;
     private int _clanPoints;
-    private int _teamId;
+    private long _teamId;
     private TeamPosition _teamPosition;
     private string _facebookId;
     private string _googleId;
@@ -45,7 +45,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.username = true; this._username = value; }
     }
 
-    public sbyte CountryId {
+    public int CountryId {
       get { return _countryId; }
       set { __isset.countryId = true; this._countryId = value; }
     }
@@ -75,7 +75,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.clanPoints = true; this._clanPoints = value; }
     }
 
-    public int TeamId {
+    public long TeamId {
       get { return _teamId; }
       set { __isset.teamId = true; this._teamId = value; }
     }
@@ -193,8 +193,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 3:
-            if (field.Type == TType.Byte) {
-              CountryId = iprot.ReadByte();
+            if (field.Type == TType.I32) {
+              CountryId = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -235,8 +235,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 9:
-            if (field.Type == TType.I32) {
-              TeamId = iprot.ReadI32();
+            if (field.Type == TType.I64) {
+              TeamId = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -379,10 +379,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.countryId) {
         field.Name = "countryId";
-        field.Type = TType.Byte;
+        field.Type = TType.I32;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteByte(CountryId);
+        oprot.WriteI32(CountryId);
         oprot.WriteFieldEnd();
       }
       if (__isset.timeCreated) {
@@ -427,10 +427,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.teamId) {
         field.Name = "teamId";
-        field.Type = TType.I32;
+        field.Type = TType.I64;
         field.ID = 9;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(TeamId);
+        oprot.WriteI64(TeamId);
         oprot.WriteFieldEnd();
       }
       if (__isset.teamPosition) {

@@ -10,7 +10,7 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class ShortTeam : TBase
   {
-    private int _id;
+    private long _id;
     private string _name;
     private TeamLogo _logo;
     private int _rating;
@@ -21,7 +21,7 @@ namespace EVTELIX.Network.Thrift.Model
     public ShortTeam() {
     }
 
-    public int Id {
+    public long Id {
       get { return _id; }
       set { __isset.id = true; this._id = value; }
     }
@@ -81,8 +81,8 @@ namespace EVTELIX.Network.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.I32) {
-              Id = iprot.ReadI32();
+            if (field.Type == TType.I64) {
+              Id = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -156,10 +156,10 @@ namespace EVTELIX.Network.Thrift.Model
       TField field = new TField();
       if (__isset.id) {
         field.Name = "id";
-        field.Type = TType.I32;
+        field.Type = TType.I64;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(Id);
+        oprot.WriteI64(Id);
         oprot.WriteFieldEnd();
       }
       if (Name != null && __isset.name) {

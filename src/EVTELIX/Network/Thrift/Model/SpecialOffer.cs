@@ -13,7 +13,7 @@ namespace EVTELIX.Network.Thrift.Model
     private string _id;
     private OfferType _type;
     private long _activationTime;
-    private long _expirationTime;
+    private int _expirationTime;
     private bool _oneTime;
     private InAppPurchaseOffer _inAppPurchaseOffer;
     private BlueprintOffer _blueprintOffer;
@@ -38,7 +38,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.activationTime = true; this._activationTime = value; }
     }
 
-    public long ExpirationTime {
+    public int ExpirationTime {
       get { return _expirationTime; }
       set { __isset.expirationTime = true; this._expirationTime = value; }
     }
@@ -116,8 +116,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 4:
-            if (field.Type == TType.I64) {
-              ExpirationTime = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              ExpirationTime = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -199,10 +199,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.expirationTime) {
         field.Name = "expirationTime";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(ExpirationTime);
+        oprot.WriteI32(ExpirationTime);
         oprot.WriteFieldEnd();
       }
       if (__isset.oneTime) {

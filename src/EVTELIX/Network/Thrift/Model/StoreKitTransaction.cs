@@ -14,7 +14,7 @@ namespace EVTELIX.Network.Thrift.Model
     private string _transactionIdentifier;
     private string _base64EncodedTransactionReceipt;
     private PurchaseSource _source;
-    private string _specialOffer;
+    private SpecialOffer _specialOffer;
 
     public StoreKitTransaction() {
     }
@@ -39,7 +39,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.source = true; this._source = value; }
     }
 
-    public string SpecialOffer {
+    public SpecialOffer SpecialOffer {
       get { return _specialOffer; }
       set { __isset.specialOffer = true; this._specialOffer = value; }
     }
@@ -95,8 +95,9 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 5:
-            if (field.Type == TType.String) {
-              SpecialOffer = iprot.ReadString();
+            if (field.Type == TType.Struct) {
+              SpecialOffer = new SpecialOffer();
+              SpecialOffer.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -148,10 +149,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (SpecialOffer != null && __isset.specialOffer) {
         field.Name = "specialOffer";
-        field.Type = TType.String;
+        field.Type = TType.Struct;
         field.ID = 5;
         oprot.WriteFieldBegin(field);
-        oprot.WriteString(SpecialOffer);
+        SpecialOffer.Write(oprot);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -212,7 +213,7 @@ namespace EVTELIX.Network.Thrift.Model
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("SpecialOffer: ");
-        __sb.Append(SpecialOffer);
+        __sb.Append(SpecialOffer== null ? "<null>" : SpecialOffer.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -12,13 +12,13 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private SubscriptionType _type;
     private long _timeActivated;
-    private long _timeExpire;
+    private int _timeExpire;
     private long _timeNextReward;
     private long _timeLastReward;
     private long _timeNextRewardLost;
     private int _lastRewardedPremiumAmount;
     private int _premiumAmountReward;
-    private List<string> _products;
+    private List<PurchaseProduct> _products;
 
     public Subscription() {
     }
@@ -33,7 +33,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.timeActivated = true; this._timeActivated = value; }
     }
 
-    public long TimeExpire {
+    public int TimeExpire {
       get { return _timeExpire; }
       set { __isset.timeExpire = true; this._timeExpire = value; }
     }
@@ -63,7 +63,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.premiumAmountReward = true; this._premiumAmountReward = value; }
     }
 
-    public List<string> Products {
+    public List<PurchaseProduct> Products {
       get { return _products; }
       set { __isset.products = true; this._products = value; }
     }
@@ -109,8 +109,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 3:
-            if (field.Type == TType.I64) {
-              TimeExpire = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              TimeExpire = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -152,12 +152,13 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 9:
             if (field.Type == TType.List) {
-              Products = new List<string>();
+              Products = new List<PurchaseProduct>();
               {
                 TList _list1 = iprot.ReadListBegin();
                 for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
                 {
-                  string _elem3 = iprot.ReadString();
+                  PurchaseProduct _elem3 = new PurchaseProduct();
+                  _elem3.Read(iprot);
                   Products.Add(_elem3);
                 }
                 iprot.ReadListEnd();
@@ -197,10 +198,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.timeExpire) {
         field.Name = "timeExpire";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(TimeExpire);
+        oprot.WriteI32(TimeExpire);
         oprot.WriteFieldEnd();
       }
       if (__isset.timeNextReward) {
@@ -249,10 +250,10 @@ namespace EVTELIX.Network.Thrift.Model
         field.ID = 9;
         oprot.WriteFieldBegin(field);
         {
-          oprot.WriteListBegin(new TList(TType.String, Products.Count));
-          foreach (string _iter4 in Products)
+          oprot.WriteListBegin(new TList(TType.Struct, Products.Count));
+          foreach (PurchaseProduct _iter4 in Products)
           {
-            oprot.WriteString(_iter4);
+            _iter4.Write(oprot);
           }
           oprot.WriteListEnd();
         }

@@ -15,6 +15,9 @@ namespace EVTELIX.Network.Thrift.Model
     private int _chatRefreshIntervalInSeconds;
     private int _chatRefreshIntervalInSecondsWhileOnMap;
     private int _teamJoinCooldownInSeconds;
+    private int _teamEventOneDayTimeInMinutes;
+    private Dictionary<TeamLeague, Dictionary<TeamLeagueLevel, TeamLeagueLevelConfig>> _entries;
+    private List<int> _exclusiveTeamLogoDecalIds;
 
     public TeamConfig() {
     }
@@ -44,6 +47,21 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.teamJoinCooldownInSeconds = true; this._teamJoinCooldownInSeconds = value; }
     }
 
+    public int TeamEventOneDayTimeInMinutes {
+      get { return _teamEventOneDayTimeInMinutes; }
+      set { __isset.teamEventOneDayTimeInMinutes = true; this._teamEventOneDayTimeInMinutes = value; }
+    }
+
+    public Dictionary<TeamLeague, Dictionary<TeamLeagueLevel, TeamLeagueLevelConfig>> Entries {
+      get { return _entries; }
+      set { __isset.entries = true; this._entries = value; }
+    }
+
+    public List<int> ExclusiveTeamLogoDecalIds {
+      get { return _exclusiveTeamLogoDecalIds; }
+      set { __isset.exclusiveTeamLogoDecalIds = true; this._exclusiveTeamLogoDecalIds = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -53,6 +71,9 @@ namespace EVTELIX.Network.Thrift.Model
       public bool chatRefreshIntervalInSeconds;
       public bool chatRefreshIntervalInSecondsWhileOnMap;
       public bool teamJoinCooldownInSeconds;
+      public bool teamEventOneDayTimeInMinutes;
+      public bool entries;
+      public bool exclusiveTeamLogoDecalIds;
     }
 
     public void Read (TProtocol iprot)
@@ -111,6 +132,57 @@ namespace EVTELIX.Network.Thrift.Model
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 6:
+            if (field.Type == TType.I32) {
+              TeamEventOneDayTimeInMinutes = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.Map) {
+              Entries = new Dictionary<TeamLeague, Dictionary<TeamLeagueLevel, TeamLeagueLevelConfig>>();
+              {
+                TMap _map4 = iprot.ReadMapBegin();
+                for(int _i5 = 0; _i5 < _map4.Count; ++_i5)
+                {
+                  TeamLeague _key6 = (TeamLeague)iprot.ReadI32();
+                  Dictionary<TeamLeagueLevel, TeamLeagueLevelConfig> _val7 = new Dictionary<TeamLeagueLevel, TeamLeagueLevelConfig>();
+                  {
+                    TMap _map8 = iprot.ReadMapBegin();
+                    for(int _i9 = 0; _i9 < _map8.Count; ++_i9)
+                    {
+                      TeamLeagueLevel _key10 = (TeamLeagueLevel)iprot.ReadI32();
+                      TeamLeagueLevelConfig _val11 = new TeamLeagueLevelConfig();
+                      _val11.Read(iprot);
+                      _val7[_key10] = _val11;
+                    }
+                    iprot.ReadMapEnd();
+                  }
+                  Entries[_key6] = _val7;
+                }
+                iprot.ReadMapEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.List) {
+              ExclusiveTeamLogoDecalIds = new List<int>();
+              {
+                TList _list12 = iprot.ReadListBegin();
+                for(int _i13 = 0; _i13 < _list12.Count; ++_i13)
+                {
+                  int _elem14 = iprot.ReadI32();
+                  ExclusiveTeamLogoDecalIds.Add(_elem14);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -131,9 +203,9 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, Bonuses.Count));
-          foreach (TeamBonus _iter4 in Bonuses)
+          foreach (TeamBonus _iter15 in Bonuses)
           {
-            _iter4.Write(oprot);
+            _iter15.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -171,6 +243,53 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32(TeamJoinCooldownInSeconds);
         oprot.WriteFieldEnd();
       }
+      if (__isset.teamEventOneDayTimeInMinutes) {
+        field.Name = "teamEventOneDayTimeInMinutes";
+        field.Type = TType.I32;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(TeamEventOneDayTimeInMinutes);
+        oprot.WriteFieldEnd();
+      }
+      if (Entries != null && __isset.entries) {
+        field.Name = "entries";
+        field.Type = TType.Map;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.Map, Entries.Count));
+          foreach (TeamLeague _iter16 in Entries.Keys)
+          {
+            oprot.WriteI32((int)_iter16);
+            {
+              oprot.WriteMapBegin(new TMap(TType.I32, TType.Struct, Entries[_iter16].Count));
+              foreach (TeamLeagueLevel _iter17 in Entries[_iter16].Keys)
+              {
+                oprot.WriteI32((int)_iter17);
+                Entries[_iter16][_iter17].Write(oprot);
+              }
+              oprot.WriteMapEnd();
+            }
+          }
+          oprot.WriteMapEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      if (ExclusiveTeamLogoDecalIds != null && __isset.exclusiveTeamLogoDecalIds) {
+        field.Name = "exclusiveTeamLogoDecalIds";
+        field.Type = TType.List;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.I32, ExclusiveTeamLogoDecalIds.Count));
+          foreach (int _iter18 in ExclusiveTeamLogoDecalIds)
+          {
+            oprot.WriteI32(_iter18);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -183,7 +302,10 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.chatMessageLimit == other.__isset.chatMessageLimit) && ((!__isset.chatMessageLimit) || (System.Object.Equals(ChatMessageLimit, other.ChatMessageLimit))))
         && ((__isset.chatRefreshIntervalInSeconds == other.__isset.chatRefreshIntervalInSeconds) && ((!__isset.chatRefreshIntervalInSeconds) || (System.Object.Equals(ChatRefreshIntervalInSeconds, other.ChatRefreshIntervalInSeconds))))
         && ((__isset.chatRefreshIntervalInSecondsWhileOnMap == other.__isset.chatRefreshIntervalInSecondsWhileOnMap) && ((!__isset.chatRefreshIntervalInSecondsWhileOnMap) || (System.Object.Equals(ChatRefreshIntervalInSecondsWhileOnMap, other.ChatRefreshIntervalInSecondsWhileOnMap))))
-        && ((__isset.teamJoinCooldownInSeconds == other.__isset.teamJoinCooldownInSeconds) && ((!__isset.teamJoinCooldownInSeconds) || (System.Object.Equals(TeamJoinCooldownInSeconds, other.TeamJoinCooldownInSeconds))));
+        && ((__isset.teamJoinCooldownInSeconds == other.__isset.teamJoinCooldownInSeconds) && ((!__isset.teamJoinCooldownInSeconds) || (System.Object.Equals(TeamJoinCooldownInSeconds, other.TeamJoinCooldownInSeconds))))
+        && ((__isset.teamEventOneDayTimeInMinutes == other.__isset.teamEventOneDayTimeInMinutes) && ((!__isset.teamEventOneDayTimeInMinutes) || (System.Object.Equals(TeamEventOneDayTimeInMinutes, other.TeamEventOneDayTimeInMinutes))))
+        && ((__isset.entries == other.__isset.entries) && ((!__isset.entries) || (TCollections.Equals(Entries, other.Entries))))
+        && ((__isset.exclusiveTeamLogoDecalIds == other.__isset.exclusiveTeamLogoDecalIds) && ((!__isset.exclusiveTeamLogoDecalIds) || (TCollections.Equals(ExclusiveTeamLogoDecalIds, other.ExclusiveTeamLogoDecalIds))));
     }
 
     public override int GetHashCode() {
@@ -194,6 +316,9 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.chatRefreshIntervalInSeconds ? 0 : ChatRefreshIntervalInSeconds.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.chatRefreshIntervalInSecondsWhileOnMap ? 0 : ChatRefreshIntervalInSecondsWhileOnMap.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.teamJoinCooldownInSeconds ? 0 : TeamJoinCooldownInSeconds.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.teamEventOneDayTimeInMinutes ? 0 : TeamEventOneDayTimeInMinutes.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.entries ? 0 : TCollections.GetHashCode(Entries));
+        hashcode = (hashcode * 397) ^ (!__isset.exclusiveTeamLogoDecalIds ? 0 : TCollections.GetHashCode(ExclusiveTeamLogoDecalIds));
       }
       return hashcode;
     }
@@ -230,6 +355,24 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("TeamJoinCooldownInSeconds: ");
         __sb.Append(TeamJoinCooldownInSeconds);
+      }
+      if (__isset.teamEventOneDayTimeInMinutes) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TeamEventOneDayTimeInMinutes: ");
+        __sb.Append(TeamEventOneDayTimeInMinutes);
+      }
+      if (Entries != null && __isset.entries) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Entries: ");
+        __sb.Append(Entries);
+      }
+      if (ExclusiveTeamLogoDecalIds != null && __isset.exclusiveTeamLogoDecalIds) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ExclusiveTeamLogoDecalIds: ");
+        __sb.Append(ExclusiveTeamLogoDecalIds);
       }
       __sb.Append(")");
       return __sb.ToString();

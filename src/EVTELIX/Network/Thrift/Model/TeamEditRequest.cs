@@ -10,7 +10,7 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class TeamEditRequest : TBase
   {
-    private int _teamId;
+    private long _teamId;
     private TeamType _type;
     private TeamStyle _style;
     private string _description;
@@ -19,7 +19,7 @@ namespace EVTELIX.Network.Thrift.Model
     public TeamEditRequest() {
     }
 
-    public int TeamId {
+    public long TeamId {
       get { return _teamId; }
       set { __isset.teamId = true; this._teamId = value; }
     }
@@ -67,8 +67,8 @@ namespace EVTELIX.Network.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.I32) {
-              TeamId = iprot.ReadI32();
+            if (field.Type == TType.I64) {
+              TeamId = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -117,10 +117,10 @@ namespace EVTELIX.Network.Thrift.Model
       TField field = new TField();
       if (__isset.teamId) {
         field.Name = "teamId";
-        field.Type = TType.I32;
+        field.Type = TType.I64;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(TeamId);
+        oprot.WriteI64(TeamId);
         oprot.WriteFieldEnd();
       }
       if (__isset.type) {

@@ -10,12 +10,12 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class TeamEventMemberFullInfo : TBase
   {
-    private ShortProfile _member;
+    private TeamMember _member;
 
     public TeamEventMemberFullInfo() {
     }
 
-    public ShortProfile Member {
+    public TeamMember Member {
       get { return _member; }
       set { __isset.member = true; this._member = value; }
     }
@@ -40,7 +40,7 @@ namespace EVTELIX.Network.Thrift.Model
         {
           case 1:
             if (field.Type == TType.Struct) {
-              Member = new ShortProfile();
+              Member = new TeamMember();
               Member.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);

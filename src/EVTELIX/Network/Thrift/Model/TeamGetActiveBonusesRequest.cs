@@ -11,7 +11,7 @@ namespace EVTELIX.Network.Thrift.Model
   public partial class TeamGetActiveBonusesRequest : TBase
   {
     private long _profileVersion;
-    private int _teamId;
+    private long _teamId;
 
     public TeamGetActiveBonusesRequest() {
     }
@@ -21,7 +21,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.profileVersion = true; this._profileVersion = value; }
     }
 
-    public int TeamId {
+    public long TeamId {
       get { return _teamId; }
       set { __isset.teamId = true; this._teamId = value; }
     }
@@ -53,8 +53,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 2:
-            if (field.Type == TType.I32) {
-              TeamId = iprot.ReadI32();
+            if (field.Type == TType.I64) {
+              TeamId = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -82,10 +82,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.teamId) {
         field.Name = "teamId";
-        field.Type = TType.I32;
+        field.Type = TType.I64;
         field.ID = 2;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(TeamId);
+        oprot.WriteI64(TeamId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -10,13 +10,13 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class TeamJoinRequest : TBase
   {
-    private int _teamId;
+    private long _teamId;
     private Price _price;
 
     public TeamJoinRequest() {
     }
 
-    public int TeamId {
+    public long TeamId {
       get { return _teamId; }
       set { __isset.teamId = true; this._teamId = value; }
     }
@@ -46,8 +46,8 @@ namespace EVTELIX.Network.Thrift.Model
         switch (field.ID)
         {
           case 1:
-            if (field.Type == TType.I32) {
-              TeamId = iprot.ReadI32();
+            if (field.Type == TType.I64) {
+              TeamId = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -75,10 +75,10 @@ namespace EVTELIX.Network.Thrift.Model
       TField field = new TField();
       if (__isset.teamId) {
         field.Name = "teamId";
-        field.Type = TType.I32;
+        field.Type = TType.I64;
         field.ID = 1;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(TeamId);
+        oprot.WriteI64(TeamId);
         oprot.WriteFieldEnd();
       }
       if (Price != null && __isset.price) {

@@ -12,6 +12,9 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private CarClassLevel _minLevel;
     private int _minCarPotentialRank;
+    private PlayerLeague _minPlayerLeague;
+    private PlayerLeagueLevel _minPlayerLeagueLevel;
+    private int _userRank;
 
     public TeamMemberRestriction() {
     }
@@ -26,12 +29,30 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.minCarPotentialRank = true; this._minCarPotentialRank = value; }
     }
 
+    public PlayerLeague MinPlayerLeague {
+      get { return _minPlayerLeague; }
+      set { __isset.minPlayerLeague = true; this._minPlayerLeague = value; }
+    }
+
+    public PlayerLeagueLevel MinPlayerLeagueLevel {
+      get { return _minPlayerLeagueLevel; }
+      set { __isset.minPlayerLeagueLevel = true; this._minPlayerLeagueLevel = value; }
+    }
+
+    public int UserRank {
+      get { return _userRank; }
+      set { __isset.userRank = true; this._userRank = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
       public bool minLevel;
       public bool minCarPotentialRank;
+      public bool minPlayerLeague;
+      public bool minPlayerLeagueLevel;
+      public bool userRank;
     }
 
     public void Read (TProtocol iprot)
@@ -55,6 +76,27 @@ namespace EVTELIX.Network.Thrift.Model
           case 2:
             if (field.Type == TType.I32) {
               MinCarPotentialRank = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I32) {
+              MinPlayerLeague = (PlayerLeague)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.I32) {
+              MinPlayerLeagueLevel = (PlayerLeagueLevel)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.I32) {
+              UserRank = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -88,6 +130,30 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32(MinCarPotentialRank);
         oprot.WriteFieldEnd();
       }
+      if (__isset.minPlayerLeague) {
+        field.Name = "minPlayerLeague";
+        field.Type = TType.I32;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)MinPlayerLeague);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.minPlayerLeagueLevel) {
+        field.Name = "minPlayerLeagueLevel";
+        field.Type = TType.I32;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)MinPlayerLeagueLevel);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.userRank) {
+        field.Name = "userRank";
+        field.Type = TType.I32;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(UserRank);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -97,7 +163,10 @@ namespace EVTELIX.Network.Thrift.Model
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
       return ((__isset.minLevel == other.__isset.minLevel) && ((!__isset.minLevel) || (System.Object.Equals(MinLevel, other.MinLevel))))
-        && ((__isset.minCarPotentialRank == other.__isset.minCarPotentialRank) && ((!__isset.minCarPotentialRank) || (System.Object.Equals(MinCarPotentialRank, other.MinCarPotentialRank))));
+        && ((__isset.minCarPotentialRank == other.__isset.minCarPotentialRank) && ((!__isset.minCarPotentialRank) || (System.Object.Equals(MinCarPotentialRank, other.MinCarPotentialRank))))
+        && ((__isset.minPlayerLeague == other.__isset.minPlayerLeague) && ((!__isset.minPlayerLeague) || (System.Object.Equals(MinPlayerLeague, other.MinPlayerLeague))))
+        && ((__isset.minPlayerLeagueLevel == other.__isset.minPlayerLeagueLevel) && ((!__isset.minPlayerLeagueLevel) || (System.Object.Equals(MinPlayerLeagueLevel, other.MinPlayerLeagueLevel))))
+        && ((__isset.userRank == other.__isset.userRank) && ((!__isset.userRank) || (System.Object.Equals(UserRank, other.UserRank))));
     }
 
     public override int GetHashCode() {
@@ -105,6 +174,9 @@ namespace EVTELIX.Network.Thrift.Model
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.minLevel ? 0 : MinLevel.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.minCarPotentialRank ? 0 : MinCarPotentialRank.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.minPlayerLeague ? 0 : MinPlayerLeague.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.minPlayerLeagueLevel ? 0 : MinPlayerLeagueLevel.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.userRank ? 0 : UserRank.GetHashCode());
       }
       return hashcode;
     }
@@ -123,6 +195,24 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("MinCarPotentialRank: ");
         __sb.Append(MinCarPotentialRank);
+      }
+      if (__isset.minPlayerLeague) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("MinPlayerLeague: ");
+        __sb.Append(MinPlayerLeague);
+      }
+      if (__isset.minPlayerLeagueLevel) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("MinPlayerLeagueLevel: ");
+        __sb.Append(MinPlayerLeagueLevel);
+      }
+      if (__isset.userRank) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("UserRank: ");
+        __sb.Append(UserRank);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -12,7 +12,7 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private int _carId;
     private Price _testDrivePrice;
-    private int _carCustomBuildId;
+    private string _carCustomBuildId;
 
     public TestDriveRequest() {
     }
@@ -27,7 +27,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.testDrivePrice = true; this._testDrivePrice = value; }
     }
 
-    public int CarCustomBuildId {
+    public string CarCustomBuildId {
       get { return _carCustomBuildId; }
       set { __isset.carCustomBuildId = true; this._carCustomBuildId = value; }
     }
@@ -68,8 +68,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 3:
-            if (field.Type == TType.I32) {
-              CarCustomBuildId = iprot.ReadI32();
+            if (field.Type == TType.String) {
+              CarCustomBuildId = iprot.ReadString();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -103,12 +103,12 @@ namespace EVTELIX.Network.Thrift.Model
         TestDrivePrice.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (__isset.carCustomBuildId) {
+      if (CarCustomBuildId != null && __isset.carCustomBuildId) {
         field.Name = "carCustomBuildId";
-        field.Type = TType.I32;
+        field.Type = TType.String;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(CarCustomBuildId);
+        oprot.WriteString(CarCustomBuildId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -149,7 +149,7 @@ namespace EVTELIX.Network.Thrift.Model
         __sb.Append("TestDrivePrice: ");
         __sb.Append(TestDrivePrice== null ? "<null>" : TestDrivePrice.ToString());
       }
-      if (__isset.carCustomBuildId) {
+      if (CarCustomBuildId != null && __isset.carCustomBuildId) {
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("CarCustomBuildId: ");

@@ -16,6 +16,7 @@ namespace EVTELIX.Network.Thrift.Model
     private UpgradeAttributes _unit_3;
     private UpgradeAttributes _unit_4;
     private UpgradeAttributes _unit_5;
+    private UpgradeAttribute _primary;
 
     public UpgradeAssembly() {
     }
@@ -50,6 +51,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.unit_5 = true; this._unit_5 = value; }
     }
 
+    public UpgradeAttribute Primary {
+      get { return _primary; }
+      set { __isset.primary = true; this._primary = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -60,6 +66,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool unit_3;
       public bool unit_4;
       public bool unit_5;
+      public bool primary;
     }
 
     public void Read (TProtocol iprot)
@@ -117,6 +124,13 @@ namespace EVTELIX.Network.Thrift.Model
             if (field.Type == TType.Struct) {
               Unit_5 = new UpgradeAttributes();
               Unit_5.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.I32) {
+              Primary = (UpgradeAttribute)iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -182,6 +196,14 @@ namespace EVTELIX.Network.Thrift.Model
         Unit_5.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (__isset.primary) {
+        field.Name = "primary";
+        field.Type = TType.I32;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Primary);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -195,7 +217,8 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.unit_2 == other.__isset.unit_2) && ((!__isset.unit_2) || (System.Object.Equals(Unit_2, other.Unit_2))))
         && ((__isset.unit_3 == other.__isset.unit_3) && ((!__isset.unit_3) || (System.Object.Equals(Unit_3, other.Unit_3))))
         && ((__isset.unit_4 == other.__isset.unit_4) && ((!__isset.unit_4) || (System.Object.Equals(Unit_4, other.Unit_4))))
-        && ((__isset.unit_5 == other.__isset.unit_5) && ((!__isset.unit_5) || (System.Object.Equals(Unit_5, other.Unit_5))));
+        && ((__isset.unit_5 == other.__isset.unit_5) && ((!__isset.unit_5) || (System.Object.Equals(Unit_5, other.Unit_5))))
+        && ((__isset.primary == other.__isset.primary) && ((!__isset.primary) || (System.Object.Equals(Primary, other.Primary))));
     }
 
     public override int GetHashCode() {
@@ -207,6 +230,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.unit_3 ? 0 : Unit_3.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.unit_4 ? 0 : Unit_4.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.unit_5 ? 0 : Unit_5.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.primary ? 0 : Primary.GetHashCode());
       }
       return hashcode;
     }
@@ -249,6 +273,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("Unit_5: ");
         __sb.Append(Unit_5== null ? "<null>" : Unit_5.ToString());
+      }
+      if (__isset.primary) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Primary: ");
+        __sb.Append(Primary);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -18,10 +18,10 @@ namespace EVTELIX.Network.Thrift.Model
     private int _nitroDuration;
     private int _nitroTorque;
     private int _shiftTime;
-    private Price _installPrice;
+    private Dictionary<UpgradeBlueprintType, Price> _installPrice;
     private Price _salePrice;
-    private Price _blueprintSalePrice;
-    private int _defaultSchema;
+    private Dictionary<UpgradeBlueprintType, Price> _blueprintSalePrice;
+    private short _defaultSchema;
 
     public UpgradeAttributes() {
     }
@@ -66,7 +66,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.shiftTime = true; this._shiftTime = value; }
     }
 
-    public Price InstallPrice {
+    public Dictionary<UpgradeBlueprintType, Price> InstallPrice {
       get { return _installPrice; }
       set { __isset.installPrice = true; this._installPrice = value; }
     }
@@ -76,12 +76,12 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.salePrice = true; this._salePrice = value; }
     }
 
-    public Price BlueprintSalePrice {
+    public Dictionary<UpgradeBlueprintType, Price> BlueprintSalePrice {
       get { return _blueprintSalePrice; }
       set { __isset.blueprintSalePrice = true; this._blueprintSalePrice = value; }
     }
 
-    public int DefaultSchema {
+    public short DefaultSchema {
       get { return _defaultSchema; }
       set { __isset.defaultSchema = true; this._defaultSchema = value; }
     }
@@ -172,9 +172,19 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 9:
-            if (field.Type == TType.Struct) {
-              InstallPrice = new Price();
-              InstallPrice.Read(iprot);
+            if (field.Type == TType.Map) {
+              InstallPrice = new Dictionary<UpgradeBlueprintType, Price>();
+              {
+                TMap _map1 = iprot.ReadMapBegin();
+                for(int _i2 = 0; _i2 < _map1.Count; ++_i2)
+                {
+                  UpgradeBlueprintType _key3 = (UpgradeBlueprintType)iprot.ReadI32();
+                  Price _val4 = new Price();
+                  _val4.Read(iprot);
+                  InstallPrice[_key3] = _val4;
+                }
+                iprot.ReadMapEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -188,16 +198,26 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 11:
-            if (field.Type == TType.Struct) {
-              BlueprintSalePrice = new Price();
-              BlueprintSalePrice.Read(iprot);
+            if (field.Type == TType.Map) {
+              BlueprintSalePrice = new Dictionary<UpgradeBlueprintType, Price>();
+              {
+                TMap _map5 = iprot.ReadMapBegin();
+                for(int _i6 = 0; _i6 < _map5.Count; ++_i6)
+                {
+                  UpgradeBlueprintType _key7 = (UpgradeBlueprintType)iprot.ReadI32();
+                  Price _val8 = new Price();
+                  _val8.Read(iprot);
+                  BlueprintSalePrice[_key7] = _val8;
+                }
+                iprot.ReadMapEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
           case 12:
-            if (field.Type == TType.I32) {
-              DefaultSchema = iprot.ReadI32();
+            if (field.Type == TType.I16) {
+              DefaultSchema = iprot.ReadI16();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -281,10 +301,18 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (InstallPrice != null && __isset.installPrice) {
         field.Name = "installPrice";
-        field.Type = TType.Struct;
+        field.Type = TType.Map;
         field.ID = 9;
         oprot.WriteFieldBegin(field);
-        InstallPrice.Write(oprot);
+        {
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.Struct, InstallPrice.Count));
+          foreach (UpgradeBlueprintType _iter9 in InstallPrice.Keys)
+          {
+            oprot.WriteI32((int)_iter9);
+            InstallPrice[_iter9].Write(oprot);
+          }
+          oprot.WriteMapEnd();
+        }
         oprot.WriteFieldEnd();
       }
       if (SalePrice != null && __isset.salePrice) {
@@ -297,18 +325,26 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (BlueprintSalePrice != null && __isset.blueprintSalePrice) {
         field.Name = "blueprintSalePrice";
-        field.Type = TType.Struct;
+        field.Type = TType.Map;
         field.ID = 11;
         oprot.WriteFieldBegin(field);
-        BlueprintSalePrice.Write(oprot);
+        {
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.Struct, BlueprintSalePrice.Count));
+          foreach (UpgradeBlueprintType _iter10 in BlueprintSalePrice.Keys)
+          {
+            oprot.WriteI32((int)_iter10);
+            BlueprintSalePrice[_iter10].Write(oprot);
+          }
+          oprot.WriteMapEnd();
+        }
         oprot.WriteFieldEnd();
       }
       if (__isset.defaultSchema) {
         field.Name = "defaultSchema";
-        field.Type = TType.I32;
+        field.Type = TType.I16;
         field.ID = 12;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(DefaultSchema);
+        oprot.WriteI16(DefaultSchema);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -327,9 +363,9 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.nitroDuration == other.__isset.nitroDuration) && ((!__isset.nitroDuration) || (System.Object.Equals(NitroDuration, other.NitroDuration))))
         && ((__isset.nitroTorque == other.__isset.nitroTorque) && ((!__isset.nitroTorque) || (System.Object.Equals(NitroTorque, other.NitroTorque))))
         && ((__isset.shiftTime == other.__isset.shiftTime) && ((!__isset.shiftTime) || (System.Object.Equals(ShiftTime, other.ShiftTime))))
-        && ((__isset.installPrice == other.__isset.installPrice) && ((!__isset.installPrice) || (System.Object.Equals(InstallPrice, other.InstallPrice))))
+        && ((__isset.installPrice == other.__isset.installPrice) && ((!__isset.installPrice) || (TCollections.Equals(InstallPrice, other.InstallPrice))))
         && ((__isset.salePrice == other.__isset.salePrice) && ((!__isset.salePrice) || (System.Object.Equals(SalePrice, other.SalePrice))))
-        && ((__isset.blueprintSalePrice == other.__isset.blueprintSalePrice) && ((!__isset.blueprintSalePrice) || (System.Object.Equals(BlueprintSalePrice, other.BlueprintSalePrice))))
+        && ((__isset.blueprintSalePrice == other.__isset.blueprintSalePrice) && ((!__isset.blueprintSalePrice) || (TCollections.Equals(BlueprintSalePrice, other.BlueprintSalePrice))))
         && ((__isset.defaultSchema == other.__isset.defaultSchema) && ((!__isset.defaultSchema) || (System.Object.Equals(DefaultSchema, other.DefaultSchema))));
     }
 
@@ -344,9 +380,9 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.nitroDuration ? 0 : NitroDuration.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.nitroTorque ? 0 : NitroTorque.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.shiftTime ? 0 : ShiftTime.GetHashCode());
-        hashcode = (hashcode * 397) ^ (!__isset.installPrice ? 0 : InstallPrice.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.installPrice ? 0 : TCollections.GetHashCode(InstallPrice));
         hashcode = (hashcode * 397) ^ (!__isset.salePrice ? 0 : SalePrice.GetHashCode());
-        hashcode = (hashcode * 397) ^ (!__isset.blueprintSalePrice ? 0 : BlueprintSalePrice.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.blueprintSalePrice ? 0 : TCollections.GetHashCode(BlueprintSalePrice));
         hashcode = (hashcode * 397) ^ (!__isset.defaultSchema ? 0 : DefaultSchema.GetHashCode());
       }
       return hashcode;
@@ -407,7 +443,7 @@ namespace EVTELIX.Network.Thrift.Model
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("InstallPrice: ");
-        __sb.Append(InstallPrice== null ? "<null>" : InstallPrice.ToString());
+        __sb.Append(InstallPrice);
       }
       if (SalePrice != null && __isset.salePrice) {
         if(!__first) { __sb.Append(", "); }
@@ -419,7 +455,7 @@ namespace EVTELIX.Network.Thrift.Model
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("BlueprintSalePrice: ");
-        __sb.Append(BlueprintSalePrice== null ? "<null>" : BlueprintSalePrice.ToString());
+        __sb.Append(BlueprintSalePrice);
       }
       if (__isset.defaultSchema) {
         if(!__first) { __sb.Append(", "); }

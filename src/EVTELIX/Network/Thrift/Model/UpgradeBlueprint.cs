@@ -13,7 +13,7 @@ namespace EVTELIX.Network.Thrift.Model
     private int _carId;
     private UpgradeCategory _category;
     private UpgradeUnit _unit;
-    private int _schema;
+    private short _schema;
     private int _plusPoints;
     private UpgradeBrand _brand;
 
@@ -35,7 +35,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.unit = true; this._unit = value; }
     }
 
-    public int Schema {
+    public short Schema {
       get { return _schema; }
       set { __isset.schema = true; this._schema = value; }
     }
@@ -95,8 +95,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 4:
-            if (field.Type == TType.I32) {
-              Schema = iprot.ReadI32();
+            if (field.Type == TType.I16) {
+              Schema = iprot.ReadI16();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -154,10 +154,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.schema) {
         field.Name = "schema";
-        field.Type = TType.I32;
+        field.Type = TType.I16;
         field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI32(Schema);
+        oprot.WriteI16(Schema);
         oprot.WriteFieldEnd();
       }
       if (__isset.plusPoints) {

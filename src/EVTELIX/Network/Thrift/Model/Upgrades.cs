@@ -19,6 +19,7 @@ namespace EVTELIX.Network.Thrift.Model
     private UpgradeAssembly _tires;
     private UpgradeAssembly _weight;
     private UpgradeAssembly _nitro;
+    private Dictionary<UpgradeBlueprintImproverType, Price> _improverSalePrice;
 
     public Upgrades() {
     }
@@ -68,6 +69,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.nitro = true; this._nitro = value; }
     }
 
+    public Dictionary<UpgradeBlueprintImproverType, Price> ImproverSalePrice {
+      get { return _improverSalePrice; }
+      set { __isset.improverSalePrice = true; this._improverSalePrice = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -81,6 +87,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool tires;
       public bool weight;
       public bool nitro;
+      public bool improverSalePrice;
     }
 
     public void Read (TProtocol iprot)
@@ -162,6 +169,24 @@ namespace EVTELIX.Network.Thrift.Model
             if (field.Type == TType.Struct) {
               Nitro = new UpgradeAssembly();
               Nitro.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 10:
+            if (field.Type == TType.Map) {
+              ImproverSalePrice = new Dictionary<UpgradeBlueprintImproverType, Price>();
+              {
+                TMap _map1 = iprot.ReadMapBegin();
+                for(int _i2 = 0; _i2 < _map1.Count; ++_i2)
+                {
+                  UpgradeBlueprintImproverType _key3 = (UpgradeBlueprintImproverType)iprot.ReadI32();
+                  Price _val4 = new Price();
+                  _val4.Read(iprot);
+                  ImproverSalePrice[_key3] = _val4;
+                }
+                iprot.ReadMapEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -251,6 +276,22 @@ namespace EVTELIX.Network.Thrift.Model
         Nitro.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (ImproverSalePrice != null && __isset.improverSalePrice) {
+        field.Name = "improverSalePrice";
+        field.Type = TType.Map;
+        field.ID = 10;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.Struct, ImproverSalePrice.Count));
+          foreach (UpgradeBlueprintImproverType _iter5 in ImproverSalePrice.Keys)
+          {
+            oprot.WriteI32((int)_iter5);
+            ImproverSalePrice[_iter5].Write(oprot);
+          }
+          oprot.WriteMapEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -267,7 +308,8 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.intake == other.__isset.intake) && ((!__isset.intake) || (System.Object.Equals(Intake, other.Intake))))
         && ((__isset.tires == other.__isset.tires) && ((!__isset.tires) || (System.Object.Equals(Tires, other.Tires))))
         && ((__isset.weight == other.__isset.weight) && ((!__isset.weight) || (System.Object.Equals(Weight, other.Weight))))
-        && ((__isset.nitro == other.__isset.nitro) && ((!__isset.nitro) || (System.Object.Equals(Nitro, other.Nitro))));
+        && ((__isset.nitro == other.__isset.nitro) && ((!__isset.nitro) || (System.Object.Equals(Nitro, other.Nitro))))
+        && ((__isset.improverSalePrice == other.__isset.improverSalePrice) && ((!__isset.improverSalePrice) || (TCollections.Equals(ImproverSalePrice, other.ImproverSalePrice))));
     }
 
     public override int GetHashCode() {
@@ -282,6 +324,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.tires ? 0 : Tires.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.weight ? 0 : Weight.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.nitro ? 0 : Nitro.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.improverSalePrice ? 0 : TCollections.GetHashCode(ImproverSalePrice));
       }
       return hashcode;
     }
@@ -342,6 +385,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("Nitro: ");
         __sb.Append(Nitro== null ? "<null>" : Nitro.ToString());
+      }
+      if (ImproverSalePrice != null && __isset.improverSalePrice) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ImproverSalePrice: ");
+        __sb.Append(ImproverSalePrice);
       }
       __sb.Append(")");
       return __sb.ToString();

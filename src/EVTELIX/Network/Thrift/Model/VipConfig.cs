@@ -11,7 +11,7 @@ namespace EVTELIX.Network.Thrift.Model
   public partial class VipConfig : TBase
   {
     private int _lastModified;
-    private List<VipStatusPurchase> _vipStatusPurchase;
+    private VipStatusPurchaseConfig _vipStatusPurchase;
 
     public VipConfig() {
     }
@@ -21,7 +21,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.lastModified = true; this._lastModified = value; }
     }
 
-    public List<VipStatusPurchase> VipStatusPurchase {
+    public VipStatusPurchaseConfig VipStatusPurchase {
       get { return _vipStatusPurchase; }
       set { __isset.vipStatusPurchase = true; this._vipStatusPurchase = value; }
     }
@@ -53,18 +53,9 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 2:
-            if (field.Type == TType.List) {
-              VipStatusPurchase = new List<VipStatusPurchase>();
-              {
-                TList _list1 = iprot.ReadListBegin();
-                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
-                {
-                  VipStatusPurchase _elem3 = new VipStatusPurchase();
-                  _elem3.Read(iprot);
-                  VipStatusPurchase.Add(_elem3);
-                }
-                iprot.ReadListEnd();
-              }
+            if (field.Type == TType.Struct) {
+              VipStatusPurchase = new VipStatusPurchaseConfig();
+              VipStatusPurchase.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -92,17 +83,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (VipStatusPurchase != null && __isset.vipStatusPurchase) {
         field.Name = "vipStatusPurchase";
-        field.Type = TType.List;
+        field.Type = TType.Struct;
         field.ID = 2;
         oprot.WriteFieldBegin(field);
-        {
-          oprot.WriteListBegin(new TList(TType.Struct, VipStatusPurchase.Count));
-          foreach (VipStatusPurchase _iter4 in VipStatusPurchase)
-          {
-            _iter4.Write(oprot);
-          }
-          oprot.WriteListEnd();
-        }
+        VipStatusPurchase.Write(oprot);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -114,14 +98,14 @@ namespace EVTELIX.Network.Thrift.Model
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
       return ((__isset.lastModified == other.__isset.lastModified) && ((!__isset.lastModified) || (System.Object.Equals(LastModified, other.LastModified))))
-        && ((__isset.vipStatusPurchase == other.__isset.vipStatusPurchase) && ((!__isset.vipStatusPurchase) || (TCollections.Equals(VipStatusPurchase, other.VipStatusPurchase))));
+        && ((__isset.vipStatusPurchase == other.__isset.vipStatusPurchase) && ((!__isset.vipStatusPurchase) || (System.Object.Equals(VipStatusPurchase, other.VipStatusPurchase))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.lastModified ? 0 : LastModified.GetHashCode());
-        hashcode = (hashcode * 397) ^ (!__isset.vipStatusPurchase ? 0 : TCollections.GetHashCode(VipStatusPurchase));
+        hashcode = (hashcode * 397) ^ (!__isset.vipStatusPurchase ? 0 : VipStatusPurchase.GetHashCode());
       }
       return hashcode;
     }
@@ -139,7 +123,7 @@ namespace EVTELIX.Network.Thrift.Model
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("VipStatusPurchase: ");
-        __sb.Append(VipStatusPurchase);
+        __sb.Append(VipStatusPurchase== null ? "<null>" : VipStatusPurchase.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

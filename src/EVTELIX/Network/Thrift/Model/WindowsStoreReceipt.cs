@@ -12,7 +12,7 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private string _originalXml;
     private PurchaseSource _source;
-    private string _specialOffer;
+    private SpecialOffer _specialOffer;
 
     public WindowsStoreReceipt() {
     }
@@ -27,7 +27,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.source = true; this._source = value; }
     }
 
-    public string SpecialOffer {
+    public SpecialOffer SpecialOffer {
       get { return _specialOffer; }
       set { __isset.specialOffer = true; this._specialOffer = value; }
     }
@@ -67,8 +67,9 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 3:
-            if (field.Type == TType.String) {
-              SpecialOffer = iprot.ReadString();
+            if (field.Type == TType.Struct) {
+              SpecialOffer = new SpecialOffer();
+              SpecialOffer.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -104,10 +105,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (SpecialOffer != null && __isset.specialOffer) {
         field.Name = "specialOffer";
-        field.Type = TType.String;
+        field.Type = TType.Struct;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteString(SpecialOffer);
+        SpecialOffer.Write(oprot);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
@@ -152,7 +153,7 @@ namespace EVTELIX.Network.Thrift.Model
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("SpecialOffer: ");
-        __sb.Append(SpecialOffer);
+        __sb.Append(SpecialOffer== null ? "<null>" : SpecialOffer.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();
