@@ -1,5 +1,6 @@
 
 
+using CarX;
 using UnityEngine;
 
 [RequireComponent(typeof(MeshFilter))]

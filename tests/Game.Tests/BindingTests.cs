@@ -9,6 +9,12 @@ public class BindingTests
     class ShownContext : Context
     {
         public readonly Property<IEnumerable<int>> ShownProperty = new Property<IEnumerable<int>>(new[] { 2 });
+        public readonly Property<bool> OwnedProperty = new Property<bool>(false);
+    }
+
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
 
     [Fact]
@@ -23,7 +29,7 @@ public class BindingTests
         holder.SetActive(false);
         var binding = holder.AddComponent<ChildActivityEnumBinding>();
         binding.Path = "Shown";
-        typeof(ChildActivityEnumBinding).GetField("objects", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(binding, objects);
+        Set(binding, "objects", objects);
         holder.SetActive(true);
         var data = new ShownContext();
         context.SetContext(data);
@@ -40,5 +46,38 @@ public class BindingTests
 
         data.ShownProperty.SetValue(null);
         Assert.All(objects, o => Assert.False(o.activeSelf));
+    }
+
+    [Fact]
+    public void BoolBinderShowsOneListAndFollowsTheProperty()
+    {
+        EngineLoop.Reset();
+        var root = new GameObject("screen");
+        var context = root.AddComponent<NguiItemDataContext>();
+        var data = new ShownContext();
+        context.SetContext(data);
+        var holder = new GameObject("owned");
+        holder.transform.SetParent(root.transform);
+        holder.SetActive(false);
+        var binder = holder.AddComponent<ChildrenActivityBoolBinding>();
+        var yes = new GameObject("yes");
+        var no = new GameObject("no");
+        binder.Path = "Owned";
+        Set(binder, "targetsTrue", new[] { yes });
+        Set(binder, "targetsFalse", new[] { no });
+        holder.SetActive(true);
+        EngineLoop.RunFrame();
+        Assert.False(yes.activeSelf);
+        Assert.True(no.activeSelf);
+
+        data.OwnedProperty.SetValue(true);
+        Assert.True(yes.activeSelf);
+        Assert.False(no.activeSelf);
+
+        holder.SetActive(false);
+        data.OwnedProperty.SetValue(false);
+        holder.SetActive(true);
+        EngineLoop.RunFrame();
+        Assert.True(no.activeSelf);
     }
 }
