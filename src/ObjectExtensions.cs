@@ -20,7 +20,7 @@ public static class ObjectExtensions
     }
 
     // A copy of the original placed under the parent, keeping its local position, rotation and scale.
-    public static T Instantiate<T>(T original, Transform parent) where T : Object
+    public static T Instantiate<T>(this T original, Transform parent) where T : Object
     {
         return Object.Instantiate(original, parent, false);
     }

@@ -11,7 +11,7 @@ public class UIAssetManager
 	/// Loads the prefab from Resources by path; a missing asset leaves the prefab null and the
 	/// other overload is called with that null.
 	/// </summary>
-	public T InstantiatePrefab<T>(string prefabPath, Transform root,
+	public T InstantiatePrefab<T>(string prefabPath, Transform root = null,
 		string cloneSuffixReplacement = null, bool persianTextsFix = true) where T : Component
 	{
 		T prefab = Resources.Load<T>(prefabPath);
