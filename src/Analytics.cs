@@ -19,6 +19,11 @@ public class Analytics
         Log.ReleaseInfoFormat("Analytics social: {0} {1}", network, action);
     }
 
+    public void LogInAppPurchase(string stage, PurchaseSource source, InAppProductInfo product)
+    {
+        Log.ReleaseInfoFormat("Analytics purchase {0}: {1} from {2} ({3})", stage, product.Sku, source, product.Price);
+    }
+
     public void LogInAppPurchaseError(string stage, string reason)
     {
         Log.ReleaseInfoFormat("Analytics purchase error: {0} {1}", stage, reason);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using CarX;
 using Drift.Race.Tracking.Internal;
@@ -83,6 +84,23 @@ public static class CarDetailsExtension
             Z = (int)new Fint((double)w.z).Raw
         }).ToList();
         return details;
+    }
+
+    // The inverse of ApplyTuningParam: every suspension parameter as read from the car's settings.
+    public static SuspensionTuning ToSuspensionTuning(this CarDetails details)
+    {
+        var desc = details.ToCarDesc();
+        var tuning = new Dictionary<SuspensionTuningParameter, int>();
+        tuning[SuspensionTuningParameter.FRONT_LOCK] = Mathf.RoundToInt(desc.frontAxle.lockAngle * Fixed);
+        tuning[SuspensionTuningParameter.FRONT_CAMBER] = Mathf.RoundToInt(desc.frontAxle.camber * Fixed);
+        tuning[SuspensionTuningParameter.REAR_CAMBER] = Mathf.RoundToInt(desc.rearAxle.camber * Fixed);
+        tuning[SuspensionTuningParameter.FRONT_SPRING_LENGTH] = Mathf.RoundToInt(desc.frontAxle.springLength * Fixed);
+        tuning[SuspensionTuningParameter.FRONT_STIFFNESS] = Mathf.RoundToInt(desc.frontAxle.stiffness * Fixed);
+        tuning[SuspensionTuningParameter.REAR_SPRING_LENGTH] = Mathf.RoundToInt(desc.rearAxle.springLength * Fixed);
+        tuning[SuspensionTuningParameter.REAR_STIFFNESS] = Mathf.RoundToInt(desc.rearAxle.stiffness * Fixed);
+        tuning[SuspensionTuningParameter.FRONT_STABILIZER] = Mathf.RoundToInt(desc.frontAxle.stabilizer * Fixed);
+        tuning[SuspensionTuningParameter.REAR_STABILIZER] = Mathf.RoundToInt(desc.rearAxle.stabilizer * Fixed);
+        return new SuspensionTuning { Tuning = tuning };
     }
 
     public static void ApplyTuningParam(this CarDesc desc, SuspensionTuningParameter parameter, int value)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -41,5 +42,35 @@ public static class LocalizationExtensions
     public static string GetSpriteName(this Distance distance)
     {
         return distance.ToString();
+    }
+
+    public static bool IsLocalizationKeyExists(this string key)
+    {
+        return Localization.Exists(key);
+    }
+
+    // Seconds with a fixed number of decimals, e.g. 12.345 s; the unit comes from "labelSec".
+    public static string ToLocalizedSec(this float seconds, int decimals = 3, bool withUnit = true)
+    {
+        var text = seconds.ToString("F" + decimals, CultureInfo.InvariantCulture);
+        return withUnit ? text + " " + (Localization.Exists("labelSec") ? "labelSec".Localize() : "s") : text;
+    }
+
+    // Month 1..12 from the keys labelMonth1..labelMonth12, else its English name.
+    public static string ToLocalizedMonth(this int month)
+    {
+        var key = "labelMonth" + month;
+        return Localization.Exists(key) ? key.Localize() : CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(month);
+    }
+
+    // The unlock hint names the career stage and race, counted from 1, where the content unlocks.
+    public static string LocalizeUnlockMessage(this EVTELIX.Settings settings, string key, UnlockableContent content)
+    {
+        System.Collections.Generic.KeyValuePair<int, int> stageRace;
+        if (settings.CareerUnlocks != null && settings.CareerUnlocks.TryGetValue(content, out stageRace))
+        {
+            return key.Localize(stageRace.Key + 1, stageRace.Value + 1);
+        }
+        return key.Localize();
     }
 }

@@ -41,12 +41,17 @@ public class Locks
     // A car needs its tier and its class in that tier, where such an unlock exists.
     public bool IsCarUnlocked(EVTELIX.Cars.Car car)
     {
+        return IsCarUnlocked(car.CarClassTier);
+    }
+
+    public bool IsCarUnlocked(CarClassTier classTier)
+    {
         UnlockableContent content;
-        if (Enum.TryParse("TIER_" + car.Tier, out content) && !IsUnlocked(content))
+        if (Enum.TryParse("TIER_" + classTier.Tier, out content) && !IsUnlocked(content))
         {
             return false;
         }
-        var classContent = "CAR_CLASS_" + car.Tier.ToString().Substring(0, 1) + "_" + car.Class;
+        var classContent = "CAR_CLASS_" + classTier.Tier.ToString().Substring(0, 1) + "_" + classTier.CarClass;
         return !Enum.TryParse(classContent, out content) || IsUnlocked(content);
     }
 

@@ -20,7 +20,7 @@ public class MarketManager
 	[Inject]
 	protected Settings settings;
 	[Inject]
-	private Network.Client networkClient;
+	private EVTELIX.Network.Client networkClient;
 	[Inject]
 	private ApplicationEventDispatcher appEventDispatcher;
 	[Inject]

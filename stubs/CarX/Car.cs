@@ -10,13 +10,24 @@ namespace CarX
         private readonly IWheel[] wheels = { new Wheel(), new Wheel(), new Wheel(), new Wheel() };
         private float steer;
         private int gear = 1;
+        private bool engineWorks;
 
-        public float Accelerate { get; set; }
-        public bool IsEngineWorks { get { return true; } }
+        public double Accelerate { get; set; }
+        public float Brake { get; set; }
+        public float Starter { get; set; }
+        public float TurboPressure { get; set; }
+        public float BlowOff { get; set; }
+        public int Gear { get { return gear; } }
+        public float Load { get { return (float)Accelerate; } }
+        public float Steer { get { return steer; } }
+        public bool IsEngineWorks { get { return engineWorks; } }
         public float LongAccel { get { return 0f; } }
         public float SpeedKmh { get { return 0f; } }
         public Vector3 Position { get { return transform.position; } }
         public float Rpm { get { return carDesc.engine.idleRPM; } }
+        public float EngineIdleRpm { get { return carDesc.engine.idleRPM; } }
+        public bool AutoClutch { get; set; }
+        public bool IsShifting { get { return false; } }
         public float EngineRevLimiter { get { return carDesc.engine.revLimiter; } }
         public int NumGears { get { return carDesc.gearBox.gears.Length; } }
         public GearType GearType { get { return carDesc.gearBox.gearType; } }
@@ -39,6 +50,16 @@ namespace CarX
         public IWheel GetWheel(WheelIndex index)
         {
             return wheels[(int)index];
+        }
+
+        public void StartEngine()
+        {
+            engineWorks = true;
+        }
+
+        public void StopEngine()
+        {
+            engineWorks = false;
         }
 
         public void GearUp()

@@ -14,7 +14,7 @@ namespace EVTELIX.Network.Thrift.Model
     private CustomizationVariant _stockPaintVariant;
     private Dictionary<CarPart, CarPartInfo> _parts;
     private Rims _rims;
-    private UnderglowAsset _underglow;
+    private Underglow _underglow;
     private Dictionary<DecalView, List<DecalLayer>> _addedDecals;
     private Dictionary<DecalView, List<DecalLayer>> _editedDecals;
     private Dictionary<DecalView, List<DecalLayer>> _removedDecals;
@@ -42,7 +42,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.rims = true; this._rims = value; }
     }
 
-    public UnderglowAsset Underglow {
+    public Underglow Underglow {
       get { return _underglow; }
       set { __isset.underglow = true; this._underglow = value; }
     }
@@ -132,7 +132,7 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 5:
             if (field.Type == TType.Struct) {
-              Underglow = new UnderglowAsset();
+              Underglow = new Underglow();
               Underglow.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);

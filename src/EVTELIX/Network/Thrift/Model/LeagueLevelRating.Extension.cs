@@ -10,5 +10,15 @@ namespace EVTELIX.Network.Thrift.Model
         Rating = 0
       };
     }
+
+    // League icons are named after league and level, e.g. "League-GOLD-2".
+    public string IconName {
+      get { return "League-" + PlayerLeague + "-" + (int)PlayerLeagueLevel; }
+    }
+
+    // The rating points as shown beside the icon.
+    public string RankString {
+      get { return Rating.ToString(); }
+    }
   }
 }

@@ -11,6 +11,7 @@ namespace EVTELIX.Network.Thrift.Model
   public partial class LobbySyncResponse : TBase
   {
     private List<long> _giftedPlayerCars;
+    private long _onlinePlayersCount;
 
     public LobbySyncResponse() {
     }
@@ -20,11 +21,17 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.giftedPlayerCars = true; this._giftedPlayerCars = value; }
     }
 
+    public long OnlinePlayersCount {
+      get { return _onlinePlayersCount; }
+      set { __isset.onlinePlayersCount = true; this._onlinePlayersCount = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
       public bool giftedPlayerCars;
+      public bool onlinePlayersCount;
     }
 
     public void Read (TProtocol iprot)
@@ -51,6 +58,13 @@ namespace EVTELIX.Network.Thrift.Model
                 }
                 iprot.ReadListEnd();
               }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I64) {
+              OnlinePlayersCount = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -83,6 +97,14 @@ namespace EVTELIX.Network.Thrift.Model
         }
         oprot.WriteFieldEnd();
       }
+      if (__isset.onlinePlayersCount) {
+        field.Name = "onlinePlayersCount";
+        field.Type = TType.I64;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(OnlinePlayersCount);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -91,13 +113,15 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as LobbySyncResponse;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return ((__isset.giftedPlayerCars == other.__isset.giftedPlayerCars) && ((!__isset.giftedPlayerCars) || (TCollections.Equals(GiftedPlayerCars, other.GiftedPlayerCars))));
+      return ((__isset.giftedPlayerCars == other.__isset.giftedPlayerCars) && ((!__isset.giftedPlayerCars) || (TCollections.Equals(GiftedPlayerCars, other.GiftedPlayerCars))))
+        && ((__isset.onlinePlayersCount == other.__isset.onlinePlayersCount) && ((!__isset.onlinePlayersCount) || (System.Object.Equals(OnlinePlayersCount, other.OnlinePlayersCount))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.giftedPlayerCars ? 0 : TCollections.GetHashCode(GiftedPlayerCars));
+        hashcode = (hashcode * 397) ^ (!__isset.onlinePlayersCount ? 0 : OnlinePlayersCount.GetHashCode());
       }
       return hashcode;
     }
@@ -110,6 +134,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("GiftedPlayerCars: ");
         __sb.Append(GiftedPlayerCars);
+      }
+      if (__isset.onlinePlayersCount) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("OnlinePlayersCount: ");
+        __sb.Append(OnlinePlayersCount);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -31,6 +31,9 @@ namespace EVTELIX.Network.Thrift.Model
     private bool _featured;
     private bool _special;
     private bool _vipOnly;
+    private PurchaseProductBadge _badge;
+    private string _bonusTitle;
+    private int _prizeDiscountPercent;
 
     public PurchaseProduct() {
     }
@@ -140,6 +143,21 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.vipOnly = true; this._vipOnly = value; }
     }
 
+    public PurchaseProductBadge Badge {
+      get { return _badge; }
+      set { __isset.badge = true; this._badge = value; }
+    }
+
+    public string BonusTitle {
+      get { return _bonusTitle; }
+      set { __isset.bonusTitle = true; this._bonusTitle = value; }
+    }
+
+    public int PrizeDiscountPercent {
+      get { return _prizeDiscountPercent; }
+      set { __isset.prizeDiscountPercent = true; this._prizeDiscountPercent = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -165,6 +183,9 @@ namespace EVTELIX.Network.Thrift.Model
       public bool featured;
       public bool special;
       public bool vipOnly;
+      public bool badge;
+      public bool bonusTitle;
+      public bool prizeDiscountPercent;
     }
 
     public void Read (TProtocol iprot)
@@ -323,6 +344,27 @@ namespace EVTELIX.Network.Thrift.Model
           case 21:
             if (field.Type == TType.Bool) {
               VipOnly = iprot.ReadBool();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 22:
+            if (field.Type == TType.I32) {
+              Badge = (PurchaseProductBadge)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 23:
+            if (field.Type == TType.String) {
+              BonusTitle = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 24:
+            if (field.Type == TType.I32) {
+              PrizeDiscountPercent = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -508,6 +550,30 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteBool(VipOnly);
         oprot.WriteFieldEnd();
       }
+      if (__isset.badge) {
+        field.Name = "badge";
+        field.Type = TType.I32;
+        field.ID = 22;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Badge);
+        oprot.WriteFieldEnd();
+      }
+      if (BonusTitle != null && __isset.bonusTitle) {
+        field.Name = "bonusTitle";
+        field.Type = TType.String;
+        field.ID = 23;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(BonusTitle);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.prizeDiscountPercent) {
+        field.Name = "prizeDiscountPercent";
+        field.Type = TType.I32;
+        field.ID = 24;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(PrizeDiscountPercent);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -536,7 +602,10 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.prize == other.__isset.prize) && ((!__isset.prize) || (System.Object.Equals(Prize, other.Prize))))
         && ((__isset.featured == other.__isset.featured) && ((!__isset.featured) || (System.Object.Equals(Featured, other.Featured))))
         && ((__isset.special == other.__isset.special) && ((!__isset.special) || (System.Object.Equals(Special, other.Special))))
-        && ((__isset.vipOnly == other.__isset.vipOnly) && ((!__isset.vipOnly) || (System.Object.Equals(VipOnly, other.VipOnly))));
+        && ((__isset.vipOnly == other.__isset.vipOnly) && ((!__isset.vipOnly) || (System.Object.Equals(VipOnly, other.VipOnly))))
+        && ((__isset.badge == other.__isset.badge) && ((!__isset.badge) || (System.Object.Equals(Badge, other.Badge))))
+        && ((__isset.bonusTitle == other.__isset.bonusTitle) && ((!__isset.bonusTitle) || (System.Object.Equals(BonusTitle, other.BonusTitle))))
+        && ((__isset.prizeDiscountPercent == other.__isset.prizeDiscountPercent) && ((!__isset.prizeDiscountPercent) || (System.Object.Equals(PrizeDiscountPercent, other.PrizeDiscountPercent))));
     }
 
     public override int GetHashCode() {
@@ -563,6 +632,9 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.featured ? 0 : Featured.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.special ? 0 : Special.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.vipOnly ? 0 : VipOnly.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.badge ? 0 : Badge.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.bonusTitle ? 0 : BonusTitle.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.prizeDiscountPercent ? 0 : PrizeDiscountPercent.GetHashCode());
       }
       return hashcode;
     }
@@ -695,6 +767,24 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("VipOnly: ");
         __sb.Append(VipOnly);
+      }
+      if (__isset.badge) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Badge: ");
+        __sb.Append(Badge);
+      }
+      if (BonusTitle != null && __isset.bonusTitle) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("BonusTitle: ");
+        __sb.Append(BonusTitle);
+      }
+      if (__isset.prizeDiscountPercent) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("PrizeDiscountPercent: ");
+        __sb.Append(PrizeDiscountPercent);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -1,0 +1,8 @@
+public enum CharacterType
+{
+    Girl,
+    Mechanic,
+    Promoter,
+    Agent,
+    Racer
+}
