@@ -26,6 +26,14 @@ public static class ActionExtensions
         }
     }
 
+    public static void Fire<T1, T2, T3>(this Action<T1, T2, T3> action, T1 arg1, T2 arg2, T3 arg3)
+    {
+        if (action != null)
+        {
+            action(arg1, arg2, arg3);
+        }
+    }
+
     public static void CallIfValid(this Action action)
     {
         Fire(action);

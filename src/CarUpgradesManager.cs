@@ -72,7 +72,7 @@ public class CarUpgradesManager
               e => onFailure.Fire());
     }
 
-    public virtual void DeleteTuningPresets(GearboxTuningPreset deletePreset, Action onSuccess, Action<Exception> onFailure)
+    public virtual void DeleteTuningPresets(GearboxTuningPreset deletePreset, Action onSuccess, Action<Exception> onFailure = null)
     {
         var req = new GearboxTuneRequest()
         {
@@ -84,7 +84,7 @@ public class CarUpgradesManager
             onFailure);
     }
 
-    public virtual void SaveTuningPresets(Dictionary<GearboxTuningPreset, GearboxTuning> tuningPresets, GearboxTuning activeTuning, Action onSuccess, Action<Exception> onFailure)
+    public virtual void SaveTuningPresets(Dictionary<GearboxTuningPreset, GearboxTuning> tuningPresets, GearboxTuning activeTuning, Action onSuccess, Action<Exception> onFailure = null)
     {
         var req = new GearboxTuneRequest();
 

@@ -32,7 +32,7 @@ public class CareerStageTileSkeleton : MonoBehaviour {
 		statePlanimator.Sample(stateName, 1);
 	}
 
-	public void ShowRewards(Action onEnd) {
+	public void ShowRewards(Action onEnd = null) {
 		stateBeforeRewards = statePlanimator.CurrentStateName;
 		statePlanimator.Play("StageReward", onEnd);
 	}

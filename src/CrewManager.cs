@@ -160,7 +160,7 @@ public class CrewManager
             request.PriceId = priceId.Value;
         }
         client.Send<CrewManagerBuyPointsRequest, CrewManagerBuyPointsResponse>(Operation.CREW_MANAGER_BUY_POINTS, request,
-            response => OnUsed(onSuccess), null);
+            response => OnUsed(onSuccess));
     }
 
     // Buys a consumable multiplier (by its price id) or unlocks an event.
@@ -230,7 +230,7 @@ public class CrewManager
     protected virtual void SendRacer(CrewRacerUseRequest request, Action onSuccess)
     {
         client.Send<CrewRacerUseRequest, CrewRacerUseResponse>(Operation.CREW_RACER_USE, request,
-            response => OnUsed(onSuccess), null);
+            response => OnUsed(onSuccess));
     }
 
     protected void OnUsed(Action onSuccess)

@@ -96,11 +96,11 @@ public abstract class EventBriefingBase : NguiScreenController
 		InitBriefing();
 	}
 
-	protected void SetRaceButtonActivity(bool value)
+	protected void SetRaceButtonActivity(bool isActive)
 	{
 		if (buttonRace != null)
 		{
-			buttonRace.gameObject.SetActive(value);
+			buttonRace.gameObject.SetActive(isActive);
 		}
 	}
 

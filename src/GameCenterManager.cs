@@ -64,7 +64,7 @@ public class GameCenterManager
 		callback.Fire(false);
 	}
 
-	public virtual void RegisterNewPlayer(Action<bool> callback)
+	public virtual void RegisterNewPlayer(Action<bool> callback = null)
 	{
 		callback.Fire(false);
 	}

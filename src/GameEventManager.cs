@@ -223,7 +223,7 @@ public class GameEventManager : IDisposable
     /// disqualification and the cheat-win flag are set only when given, so unset fields stay
     /// absent.
     /// </summary>
-    public virtual void EndRace(GameEvent gameEvent, RaceDetails details, Action onSuccess, Action onFailure, bool cheatWin, bool disqualified)
+    public virtual void EndRace(GameEvent gameEvent, RaceDetails details, Action onSuccess, Action onFailure, bool cheatWin = false, bool disqualified = false)
     {
         if (gameEvent == null || gameEvent.RaceStartResponse == null)
         {

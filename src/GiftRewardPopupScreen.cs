@@ -18,25 +18,28 @@ public class GiftRewardPopupScreen : PlanimatedScreen
 	/// <summary>
 	/// The prize is spawned with grouping on by default.
 	/// </summary>
-	public void Init(string headerText, string bodyText, Prize prize, string characterName, Action onAccepted)
+	public void Init(string headerText, string bodyText, Prize prize = null, string character = null, Action onClose = null)
 	{
 		DependencyInjector.Inject(this);
 
-		this.onAccepted = onAccepted;
+		onAccepted = onClose;
 		headerTxt.text = headerText;
 		bodyTxt.text = bodyText;
 
-		rewardsManager.SpawnReward<BigRewardController>(
-			prize,
-			prizeRoot,
-			new PrizeExtention.ExtractPrizeConfig()
-			{
-				DefaultShouldGroup = true,
-			}
-		);
+		if (prize != null)
+		{
+			rewardsManager.SpawnReward<BigRewardController>(
+				prize,
+				prizeRoot,
+				new PrizeExtention.ExtractPrizeConfig()
+				{
+					DefaultShouldGroup = true,
+				}
+			);
+		}
 
 		// The character texture is loaded by name from the Characters folder.
-		characterImage.texture = uiAssetManager.LoadTexture2D("Characters/" + characterName);
+		characterImage.texture = uiAssetManager.LoadTexture2D("Characters/" + character);
 	}
 
 	public void OnAcceptedPressed()

@@ -34,8 +34,8 @@ public class InventoryItemModel
     public InventoryItemModel(
             MarketItem marketItem,
             bool lockMarket,
-            bool lockImprove,
-            bool lockReroll)
+            bool lockImprove = false,
+            bool lockReroll = false)
     {
         MarketItem = marketItem;
 
@@ -75,8 +75,8 @@ public class InventoryItemModel
             InventoryItem inventoryItem,
             bool isNew,
             bool lockMarket, 
-            bool lockImprove,
-            bool lockReroll)
+            bool lockImprove = false,
+            bool lockReroll = false)
     {
         InventoryItem = inventoryItem;
         IsNew = isNew;

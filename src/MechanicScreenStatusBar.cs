@@ -43,7 +43,7 @@ public class MechanicScreenStatusBar : MonoBehaviour
     /// Grows only when the path is longer; extra entries are hidden. Earlier parts are italic with
     /// a trailing slash, the last is bold. An empty path throws.
     /// </summary>
-    public void Refresh(string[] path)
+    public void Refresh(params string[] path)
     {
         if (entries == null || entries.Length < path.Length)
             Init(path.Length);

@@ -314,7 +314,7 @@ public abstract class ScreenController : MonoBehaviour {
         screenEvent = null;
     }
 
-	public void UpdateGamepadSelected(Selectable[] candidates)
+	public void UpdateGamepadSelected(params Selectable[] candidates)
 	{
 		if(!systemTools.IsGamepadPresent())
 		{

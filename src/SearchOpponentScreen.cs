@@ -175,7 +175,7 @@ public class SearchOpponentScreen : ScreenController
     /// Must be called before OnStart, because OnStart sends the search through
     /// searchOpponentManager, which is only set here.
     /// </summary>
-    public void Init(bool isDriftRace)
+    public void Init(bool isDriftRace = false)
     {
         this.isDriftRace = isDriftRace;
         if (isDriftRace)

@@ -131,7 +131,7 @@ public class SeasonManager : IDisposable
 		return season != null && season.ActiveInterval != null && season.ActiveInterval.__isset.ends ? season.ActiveInterval.Ends : -1;
 	}
 
-	public SeasonStageInfo GetActiveStage(bool isDrift)
+	public SeasonStageInfo GetActiveStage(bool isDrift = false)
 	{
 		if (!HasSeason)
 		{

@@ -110,7 +110,7 @@ public abstract class UnityPurchaseManager : InAppPurchaseManager, IStoreListene
 	{
 		var request = new PurchaseCancelRequest
 		{
-			Reason = p,
+			Reason = (PurchaseCancelReason)p,
 		};
 
 		if (PurchaseProduct != null)

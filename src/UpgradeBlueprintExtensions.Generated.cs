@@ -11,7 +11,7 @@ public static class UpgradeBlueprintExtensions
         return result;
     }
 
-    public static string GetIcon(UpgradeCategory category, UpgradeUnit unit, int plusPoints, UpgradeBrand brand)
+    public static string GetIcon(this UpgradeCategory category, UpgradeUnit unit, int plusPoints, UpgradeBrand brand)
     {
         // Unlike the blueprint overload, a brand without a matching icon does not fall back here
         // and yields only a unit suffix.

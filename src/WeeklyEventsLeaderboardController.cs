@@ -148,9 +148,9 @@ public class WeeklyEventsLeaderboardController : NguiScreenController
 		}
 	}
 
-	public void Init(bool shortTermLeadeboard)
+	public void Init(bool shortTermLeaderboard)
 	{
-		isShortTermLeaderboard = shortTermLeadeboard;
+		isShortTermLeaderboard = shortTermLeaderboard;
 	}
 
 	protected override void OnStart()

@@ -89,6 +89,14 @@ namespace EVTELIX.Network
 			}, uiManager.LockInput(), showServerComputationTime);
 		}
 
+		// The failure handler's answer says whether the error is shown.
+		public void Send<TRequest, TResponse>(Operation operation, TRequest request, Action<TResponse> onSuccess, Func<Exception, bool> onFailure, bool showServerComputationTime = true)
+			where TRequest : TBase
+			where TResponse : TBase
+		{
+			SendOperation(operation, request, onSuccess, onFailure ?? (e => true), uiManager.LockInput(), showServerComputationTime);
+		}
+
 		public void SendWithoutLock<TRequest, TResponse>(Operation operation, TRequest request, Action<TResponse> onSuccess, Func<Exception, bool> onFailure = null, bool showServerComputationTime = true)
 			where TRequest : TBase
 			where TResponse : TBase

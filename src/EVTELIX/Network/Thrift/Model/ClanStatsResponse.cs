@@ -10,14 +10,21 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class ClanStatsResponse : TBase
   {
+    private ClanRaceStats _stats;
 
     public ClanStatsResponse() {
+    }
+
+    public ClanRaceStats Stats {
+      get { return _stats; }
+      set { __isset.stats = true; this._stats = value; }
     }
 
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
+      public bool stats;
     }
 
     public void Read (TProtocol iprot)
@@ -31,6 +38,14 @@ namespace EVTELIX.Network.Thrift.Model
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.Struct) {
+              Stats = new ClanRaceStats();
+              Stats.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -44,6 +59,14 @@ namespace EVTELIX.Network.Thrift.Model
       TStruct struc = new TStruct("ClanStatsResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (Stats != null && __isset.stats) {
+        field.Name = "stats";
+        field.Type = TType.Struct;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        Stats.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -52,12 +75,13 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as ClanStatsResponse;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return true;
+      return ((__isset.stats == other.__isset.stats) && ((!__isset.stats) || (System.Object.Equals(Stats, other.Stats))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.stats ? 0 : Stats.GetHashCode());
       }
       return hashcode;
     }
@@ -65,6 +89,12 @@ namespace EVTELIX.Network.Thrift.Model
     public override string ToString() {
       var __sb = new TStringBuilder("ClanStatsResponse(");
       bool __first = true;
+      if (Stats != null && __isset.stats) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Stats: ");
+        __sb.Append(Stats== null ? "<null>" : Stats.ToString());
+      }
       __sb.Append(")");
       return __sb.ToString();
     }

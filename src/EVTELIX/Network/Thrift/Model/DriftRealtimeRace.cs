@@ -15,6 +15,8 @@ namespace EVTELIX.Network.Thrift.Model
     private DriftRacePointId _startPointId;
     private List<DriftRaceBonusPoint> _bonusPoints;
     private string _token;
+    private OpponentGame _opponent;
+    private bool _host;
 
     public DriftRealtimeRace() {
     }
@@ -44,6 +46,16 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.token = true; this._token = value; }
     }
 
+    public OpponentGame Opponent {
+      get { return _opponent; }
+      set { __isset.opponent = true; this._opponent = value; }
+    }
+
+    public bool Host {
+      get { return _host; }
+      set { __isset.host = true; this._host = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -53,6 +65,8 @@ namespace EVTELIX.Network.Thrift.Model
       public bool startPointId;
       public bool bonusPoints;
       public bool token;
+      public bool opponent;
+      public bool host;
     }
 
     public void Read (TProtocol iprot)
@@ -108,6 +122,21 @@ namespace EVTELIX.Network.Thrift.Model
           case 5:
             if (field.Type == TType.String) {
               Token = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
+            if (field.Type == TType.Struct) {
+              Opponent = new OpponentGame();
+              Opponent.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.Bool) {
+              Host = iprot.ReadBool();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -172,6 +201,22 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteString(Token);
         oprot.WriteFieldEnd();
       }
+      if (Opponent != null && __isset.opponent) {
+        field.Name = "opponent";
+        field.Type = TType.Struct;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        Opponent.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.host) {
+        field.Name = "host";
+        field.Type = TType.Bool;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(Host);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -184,7 +229,9 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.raceTime == other.__isset.raceTime) && ((!__isset.raceTime) || (System.Object.Equals(RaceTime, other.RaceTime))))
         && ((__isset.startPointId == other.__isset.startPointId) && ((!__isset.startPointId) || (System.Object.Equals(StartPointId, other.StartPointId))))
         && ((__isset.bonusPoints == other.__isset.bonusPoints) && ((!__isset.bonusPoints) || (TCollections.Equals(BonusPoints, other.BonusPoints))))
-        && ((__isset.token == other.__isset.token) && ((!__isset.token) || (System.Object.Equals(Token, other.Token))));
+        && ((__isset.token == other.__isset.token) && ((!__isset.token) || (System.Object.Equals(Token, other.Token))))
+        && ((__isset.opponent == other.__isset.opponent) && ((!__isset.opponent) || (System.Object.Equals(Opponent, other.Opponent))))
+        && ((__isset.host == other.__isset.host) && ((!__isset.host) || (System.Object.Equals(Host, other.Host))));
     }
 
     public override int GetHashCode() {
@@ -195,6 +242,8 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.startPointId ? 0 : StartPointId.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.bonusPoints ? 0 : TCollections.GetHashCode(BonusPoints));
         hashcode = (hashcode * 397) ^ (!__isset.token ? 0 : Token.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.opponent ? 0 : Opponent.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.host ? 0 : Host.GetHashCode());
       }
       return hashcode;
     }
@@ -231,6 +280,18 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("Token: ");
         __sb.Append(Token);
+      }
+      if (Opponent != null && __isset.opponent) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Opponent: ");
+        __sb.Append(Opponent== null ? "<null>" : Opponent.ToString());
+      }
+      if (__isset.host) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Host: ");
+        __sb.Append(Host);
       }
       __sb.Append(")");
       return __sb.ToString();

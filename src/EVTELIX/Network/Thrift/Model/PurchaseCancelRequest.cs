@@ -11,7 +11,7 @@ namespace EVTELIX.Network.Thrift.Model
   public partial class PurchaseCancelRequest : TBase
   {
     private PurchaseCancelReason _reason;
-    private string _product;
+    private PurchaseProduct _product;
     private PurchaseSource _source;
 
     public PurchaseCancelRequest() {
@@ -22,7 +22,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.reason = true; this._reason = value; }
     }
 
-    public string Product {
+    public PurchaseProduct Product {
       get { return _product; }
       set { __isset.product = true; this._product = value; }
     }
@@ -60,8 +60,9 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 2:
-            if (field.Type == TType.String) {
-              Product = iprot.ReadString();
+            if (field.Type == TType.Struct) {
+              Product = new PurchaseProduct();
+              Product.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -96,10 +97,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (Product != null && __isset.product) {
         field.Name = "product";
-        field.Type = TType.String;
+        field.Type = TType.Struct;
         field.ID = 2;
         oprot.WriteFieldBegin(field);
-        oprot.WriteString(Product);
+        Product.Write(oprot);
         oprot.WriteFieldEnd();
       }
       if (__isset.source) {
@@ -146,7 +147,7 @@ namespace EVTELIX.Network.Thrift.Model
         if(!__first) { __sb.Append(", "); }
         __first = false;
         __sb.Append("Product: ");
-        __sb.Append(Product);
+        __sb.Append(Product== null ? "<null>" : Product.ToString());
       }
       if (__isset.source) {
         if(!__first) { __sb.Append(", "); }

@@ -16,6 +16,8 @@ namespace EVTELIX.Network.Thrift.Model
     private PlayerCarModifications _playerCarModifications;
     private int _newRankAfterRace;
     private Profile _profile;
+    private ResponseError _error;
+    private List<EventType> _resetRacePrepareCacheForEventTypes;
 
     public RaceEndResponse() {
     }
@@ -50,6 +52,16 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.profile = true; this._profile = value; }
     }
 
+    public ResponseError Error {
+      get { return _error; }
+      set { __isset.error = true; this._error = value; }
+    }
+
+    public List<EventType> ResetRacePrepareCacheForEventTypes {
+      get { return _resetRacePrepareCacheForEventTypes; }
+      set { __isset.resetRacePrepareCacheForEventTypes = true; this._resetRacePrepareCacheForEventTypes = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -60,6 +72,8 @@ namespace EVTELIX.Network.Thrift.Model
       public bool playerCarModifications;
       public bool newRankAfterRace;
       public bool profile;
+      public bool error;
+      public bool resetRacePrepareCacheForEventTypes;
     }
 
     public void Read (TProtocol iprot)
@@ -114,6 +128,29 @@ namespace EVTELIX.Network.Thrift.Model
             if (field.Type == TType.Struct) {
               Profile = new Profile();
               Profile.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.I32) {
+              Error = (ResponseError)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.List) {
+              ResetRacePrepareCacheForEventTypes = new List<EventType>();
+              {
+                TList _list1 = iprot.ReadListBegin();
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                {
+                  EventType _elem3 = (EventType)iprot.ReadI32();
+                  ResetRacePrepareCacheForEventTypes.Add(_elem3);
+                }
+                iprot.ReadListEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -179,6 +216,29 @@ namespace EVTELIX.Network.Thrift.Model
         Profile.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (__isset.error) {
+        field.Name = "error";
+        field.Type = TType.I32;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Error);
+        oprot.WriteFieldEnd();
+      }
+      if (ResetRacePrepareCacheForEventTypes != null && __isset.resetRacePrepareCacheForEventTypes) {
+        field.Name = "resetRacePrepareCacheForEventTypes";
+        field.Type = TType.List;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.I32, ResetRacePrepareCacheForEventTypes.Count));
+          foreach (EventType _iter4 in ResetRacePrepareCacheForEventTypes)
+          {
+            oprot.WriteI32((int)_iter4);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -192,7 +252,9 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.verifiedRaceTime == other.__isset.verifiedRaceTime) && ((!__isset.verifiedRaceTime) || (System.Object.Equals(VerifiedRaceTime, other.VerifiedRaceTime))))
         && ((__isset.playerCarModifications == other.__isset.playerCarModifications) && ((!__isset.playerCarModifications) || (System.Object.Equals(PlayerCarModifications, other.PlayerCarModifications))))
         && ((__isset.newRankAfterRace == other.__isset.newRankAfterRace) && ((!__isset.newRankAfterRace) || (System.Object.Equals(NewRankAfterRace, other.NewRankAfterRace))))
-        && ((__isset.profile == other.__isset.profile) && ((!__isset.profile) || (System.Object.Equals(Profile, other.Profile))));
+        && ((__isset.profile == other.__isset.profile) && ((!__isset.profile) || (System.Object.Equals(Profile, other.Profile))))
+        && ((__isset.error == other.__isset.error) && ((!__isset.error) || (System.Object.Equals(Error, other.Error))))
+        && ((__isset.resetRacePrepareCacheForEventTypes == other.__isset.resetRacePrepareCacheForEventTypes) && ((!__isset.resetRacePrepareCacheForEventTypes) || (TCollections.Equals(ResetRacePrepareCacheForEventTypes, other.ResetRacePrepareCacheForEventTypes))));
     }
 
     public override int GetHashCode() {
@@ -204,6 +266,8 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.playerCarModifications ? 0 : PlayerCarModifications.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.newRankAfterRace ? 0 : NewRankAfterRace.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.profile ? 0 : Profile.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.error ? 0 : Error.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.resetRacePrepareCacheForEventTypes ? 0 : TCollections.GetHashCode(ResetRacePrepareCacheForEventTypes));
       }
       return hashcode;
     }
@@ -246,6 +310,18 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("Profile: ");
         __sb.Append(Profile== null ? "<null>" : Profile.ToString());
+      }
+      if (__isset.error) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Error: ");
+        __sb.Append(Error);
+      }
+      if (ResetRacePrepareCacheForEventTypes != null && __isset.resetRacePrepareCacheForEventTypes) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ResetRacePrepareCacheForEventTypes: ");
+        __sb.Append(ResetRacePrepareCacheForEventTypes);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -15,6 +15,8 @@ namespace EVTELIX.Network.Thrift.Model
     private int _repairCost;
     private int _maintenanceCost;
     private bool _resetOpponents;
+    private ResponseError _error;
+    private bool _requestEvents;
 
     public RaceStartResponse() {
     }
@@ -44,6 +46,16 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.resetOpponents = true; this._resetOpponents = value; }
     }
 
+    public ResponseError Error {
+      get { return _error; }
+      set { __isset.error = true; this._error = value; }
+    }
+
+    public bool RequestEvents {
+      get { return _requestEvents; }
+      set { __isset.requestEvents = true; this._requestEvents = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -53,6 +65,8 @@ namespace EVTELIX.Network.Thrift.Model
       public bool repairCost;
       public bool maintenanceCost;
       public bool resetOpponents;
+      public bool error;
+      public bool requestEvents;
     }
 
     public void Read (TProtocol iprot)
@@ -99,6 +113,20 @@ namespace EVTELIX.Network.Thrift.Model
           case 5:
             if (field.Type == TType.Bool) {
               ResetOpponents = iprot.ReadBool();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
+            if (field.Type == TType.I32) {
+              Error = (ResponseError)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.Bool) {
+              RequestEvents = iprot.ReadBool();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -156,6 +184,22 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteBool(ResetOpponents);
         oprot.WriteFieldEnd();
       }
+      if (__isset.error) {
+        field.Name = "error";
+        field.Type = TType.I32;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Error);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.requestEvents) {
+        field.Name = "requestEvents";
+        field.Type = TType.Bool;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(RequestEvents);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -168,7 +212,9 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.raceCacheSigned == other.__isset.raceCacheSigned) && ((!__isset.raceCacheSigned) || (System.Object.Equals(RaceCacheSigned, other.RaceCacheSigned))))
         && ((__isset.repairCost == other.__isset.repairCost) && ((!__isset.repairCost) || (System.Object.Equals(RepairCost, other.RepairCost))))
         && ((__isset.maintenanceCost == other.__isset.maintenanceCost) && ((!__isset.maintenanceCost) || (System.Object.Equals(MaintenanceCost, other.MaintenanceCost))))
-        && ((__isset.resetOpponents == other.__isset.resetOpponents) && ((!__isset.resetOpponents) || (System.Object.Equals(ResetOpponents, other.ResetOpponents))));
+        && ((__isset.resetOpponents == other.__isset.resetOpponents) && ((!__isset.resetOpponents) || (System.Object.Equals(ResetOpponents, other.ResetOpponents))))
+        && ((__isset.error == other.__isset.error) && ((!__isset.error) || (System.Object.Equals(Error, other.Error))))
+        && ((__isset.requestEvents == other.__isset.requestEvents) && ((!__isset.requestEvents) || (System.Object.Equals(RequestEvents, other.RequestEvents))));
     }
 
     public override int GetHashCode() {
@@ -179,6 +225,8 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.repairCost ? 0 : RepairCost.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.maintenanceCost ? 0 : MaintenanceCost.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.resetOpponents ? 0 : ResetOpponents.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.error ? 0 : Error.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.requestEvents ? 0 : RequestEvents.GetHashCode());
       }
       return hashcode;
     }
@@ -215,6 +263,18 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("ResetOpponents: ");
         __sb.Append(ResetOpponents);
+      }
+      if (__isset.error) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Error: ");
+        __sb.Append(Error);
+      }
+      if (__isset.requestEvents) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("RequestEvents: ");
+        __sb.Append(RequestEvents);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -1,0 +1,7 @@
+public static class DependencyInjectorExtensions
+{
+    public static void InjectDependency(this object target)
+    {
+        DependencyInjector.Inject(target);
+    }
+}

@@ -1,0 +1,7 @@
+using EVTELIX;
+
+public class DriftManager
+{
+    [Inject]
+    protected Settings settings;
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace EVTELIX.Network.Thrift.Model
+{
+  [Serializable]
+  public partial class CrewMechanicCarDisassembleRequest : TBase
+  {
+    private long _playerCarId;
+
+    public CrewMechanicCarDisassembleRequest() {
+    }
+
+    public long PlayerCarId {
+      get { return _playerCarId; }
+      set { __isset.playerCarId = true; this._playerCarId = value; }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset {
+      public bool playerCarId;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.I64) {
+              PlayerCarId = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("CrewMechanicCarDisassembleRequest");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (__isset.playerCarId) {
+        field.Name = "playerCarId";
+        field.Type = TType.I64;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(PlayerCarId);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override bool Equals(object that) {
+      var other = that as CrewMechanicCarDisassembleRequest;
+      if (other == null) return false;
+      if (ReferenceEquals(this, other)) return true;
+      return ((__isset.playerCarId == other.__isset.playerCarId) && ((!__isset.playerCarId) || (System.Object.Equals(PlayerCarId, other.PlayerCarId))));
+    }
+
+    public override int GetHashCode() {
+      int hashcode = 0;
+      unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.playerCarId ? 0 : PlayerCarId.GetHashCode());
+      }
+      return hashcode;
+    }
+
+    public override string ToString() {
+      var __sb = new TStringBuilder("CrewMechanicCarDisassembleRequest(");
+      bool __first = true;
+      if (__isset.playerCarId) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("PlayerCarId: ");
+        __sb.Append(PlayerCarId);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+
+}
