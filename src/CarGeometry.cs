@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Drift.Race.Tracking.Internal;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 

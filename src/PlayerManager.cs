@@ -84,7 +84,7 @@ public class PlayerManager : IDisposable
         this.facebookClient.Logout();
     }
 
-    private void Sync(Action onSuccess, Action<Exception> onFailure = null)
+    public void Sync(Action onSuccess, Action<Exception> onFailure = null)
     {
         this.client.Send<SyncRequest, SyncResponse>(Operation.SYNC, new SyncRequest(),
             response =>

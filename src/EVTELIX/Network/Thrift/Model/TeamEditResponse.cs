@@ -10,14 +10,21 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class TeamEditResponse : TBase
   {
+    private Team _team;
 
     public TeamEditResponse() {
+    }
+
+    public Team Team {
+      get { return _team; }
+      set { __isset.team = true; this._team = value; }
     }
 
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
+      public bool team;
     }
 
     public void Read (TProtocol iprot)
@@ -31,6 +38,14 @@ namespace EVTELIX.Network.Thrift.Model
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.Struct) {
+              Team = new Team();
+              Team.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -44,6 +59,14 @@ namespace EVTELIX.Network.Thrift.Model
       TStruct struc = new TStruct("TeamEditResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (Team != null && __isset.team) {
+        field.Name = "team";
+        field.Type = TType.Struct;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        Team.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -52,12 +75,13 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as TeamEditResponse;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return true;
+      return ((__isset.team == other.__isset.team) && ((!__isset.team) || (System.Object.Equals(Team, other.Team))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.team ? 0 : Team.GetHashCode());
       }
       return hashcode;
     }
@@ -65,6 +89,12 @@ namespace EVTELIX.Network.Thrift.Model
     public override string ToString() {
       var __sb = new TStringBuilder("TeamEditResponse(");
       bool __first = true;
+      if (Team != null && __isset.team) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Team: ");
+        __sb.Append(Team== null ? "<null>" : Team.ToString());
+      }
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -13,6 +13,7 @@ namespace EVTELIX.Network.Thrift.Model
     private int _startTime;
     private TeamEventStage _teamEventStage;
     private List<TeamEventRegistrationInfo> _teamEventsRegistrationInfo;
+    private bool _teamTournamentInIntermediateState;
 
     public TeamEventRegisterResponse() {
     }
@@ -32,6 +33,11 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.teamEventsRegistrationInfo = true; this._teamEventsRegistrationInfo = value; }
     }
 
+    public bool TeamTournamentInIntermediateState {
+      get { return _teamTournamentInIntermediateState; }
+      set { __isset.teamTournamentInIntermediateState = true; this._teamTournamentInIntermediateState = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -39,6 +45,7 @@ namespace EVTELIX.Network.Thrift.Model
       public bool startTime;
       public bool teamEventStage;
       public bool teamEventsRegistrationInfo;
+      public bool teamTournamentInIntermediateState;
     }
 
     public void Read (TProtocol iprot)
@@ -79,6 +86,13 @@ namespace EVTELIX.Network.Thrift.Model
                 }
                 iprot.ReadListEnd();
               }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.Bool) {
+              TeamTournamentInIntermediateState = iprot.ReadBool();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -127,6 +141,14 @@ namespace EVTELIX.Network.Thrift.Model
         }
         oprot.WriteFieldEnd();
       }
+      if (__isset.teamTournamentInIntermediateState) {
+        field.Name = "teamTournamentInIntermediateState";
+        field.Type = TType.Bool;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(TeamTournamentInIntermediateState);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -137,7 +159,8 @@ namespace EVTELIX.Network.Thrift.Model
       if (ReferenceEquals(this, other)) return true;
       return ((__isset.startTime == other.__isset.startTime) && ((!__isset.startTime) || (System.Object.Equals(StartTime, other.StartTime))))
         && ((__isset.teamEventStage == other.__isset.teamEventStage) && ((!__isset.teamEventStage) || (System.Object.Equals(TeamEventStage, other.TeamEventStage))))
-        && ((__isset.teamEventsRegistrationInfo == other.__isset.teamEventsRegistrationInfo) && ((!__isset.teamEventsRegistrationInfo) || (TCollections.Equals(TeamEventsRegistrationInfo, other.TeamEventsRegistrationInfo))));
+        && ((__isset.teamEventsRegistrationInfo == other.__isset.teamEventsRegistrationInfo) && ((!__isset.teamEventsRegistrationInfo) || (TCollections.Equals(TeamEventsRegistrationInfo, other.TeamEventsRegistrationInfo))))
+        && ((__isset.teamTournamentInIntermediateState == other.__isset.teamTournamentInIntermediateState) && ((!__isset.teamTournamentInIntermediateState) || (System.Object.Equals(TeamTournamentInIntermediateState, other.TeamTournamentInIntermediateState))));
     }
 
     public override int GetHashCode() {
@@ -146,6 +169,7 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.startTime ? 0 : StartTime.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.teamEventStage ? 0 : TeamEventStage.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.teamEventsRegistrationInfo ? 0 : TCollections.GetHashCode(TeamEventsRegistrationInfo));
+        hashcode = (hashcode * 397) ^ (!__isset.teamTournamentInIntermediateState ? 0 : TeamTournamentInIntermediateState.GetHashCode());
       }
       return hashcode;
     }
@@ -170,6 +194,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("TeamEventsRegistrationInfo: ");
         __sb.Append(TeamEventsRegistrationInfo);
+      }
+      if (__isset.teamTournamentInIntermediateState) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TeamTournamentInIntermediateState: ");
+        __sb.Append(TeamTournamentInIntermediateState);
       }
       __sb.Append(")");
       return __sb.ToString();

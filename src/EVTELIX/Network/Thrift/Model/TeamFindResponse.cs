@@ -10,14 +10,21 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class TeamFindResponse : TBase
   {
+    private List<ShortTeam> _teams;
 
     public TeamFindResponse() {
+    }
+
+    public List<ShortTeam> Teams {
+      get { return _teams; }
+      set { __isset.teams = true; this._teams = value; }
     }
 
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
+      public bool teams;
     }
 
     public void Read (TProtocol iprot)
@@ -31,6 +38,23 @@ namespace EVTELIX.Network.Thrift.Model
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.List) {
+              Teams = new List<ShortTeam>();
+              {
+                TList _list1 = iprot.ReadListBegin();
+                for(int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                {
+                  ShortTeam _elem3 = new ShortTeam();
+                  _elem3.Read(iprot);
+                  Teams.Add(_elem3);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -44,6 +68,21 @@ namespace EVTELIX.Network.Thrift.Model
       TStruct struc = new TStruct("TeamFindResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (Teams != null && __isset.teams) {
+        field.Name = "teams";
+        field.Type = TType.List;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, Teams.Count));
+          foreach (ShortTeam _iter4 in Teams)
+          {
+            _iter4.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -52,12 +91,13 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as TeamFindResponse;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return true;
+      return ((__isset.teams == other.__isset.teams) && ((!__isset.teams) || (TCollections.Equals(Teams, other.Teams))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.teams ? 0 : TCollections.GetHashCode(Teams));
       }
       return hashcode;
     }
@@ -65,6 +105,12 @@ namespace EVTELIX.Network.Thrift.Model
     public override string ToString() {
       var __sb = new TStringBuilder("TeamFindResponse(");
       bool __first = true;
+      if (Teams != null && __isset.teams) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Teams: ");
+        __sb.Append(Teams);
+      }
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -1,0 +1,10 @@
+public enum ActionType
+{
+    CustomPaint,
+    Decals,
+    Rims,
+    StockPaint,
+    Tint,
+    CustomParts,
+    Underglow
+}

@@ -1,0 +1,6 @@
+public enum DecalsActionType
+{
+    Add,
+    Edit,
+    Delete
+}

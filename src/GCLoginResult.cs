@@ -1,0 +1,8 @@
+public enum GCLoginResult
+{
+	ProfileLoggedInSettings,
+	GameCenterIdIsFree,
+	UserIsntLoggedIn,
+	FakeGcManager,
+	Error
+}

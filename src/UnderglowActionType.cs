@@ -1,0 +1,5 @@
+public enum UnderglowActionType
+{
+    Install,
+    Delete
+}
