@@ -195,7 +195,7 @@ public abstract class DragRace : Race {
 		InitFinishSound();
 		// The engine-blow check in CheckOverRev uses this randomizer.
 		BlowRandomizer = new EngineBlowRandomizer(0);
-		DelegateExtensions.Fire(this.OnInited);
+		ActionExtensions.Fire(this.OnInited);
 	}
 
 	private void InitFinishSound() {
@@ -207,7 +207,7 @@ public abstract class DragRace : Race {
 		var hintScreen = uiManager.Open<RaceCutSceneHintController>(onShownScreen);
 		hintScreen.OnClosed += () => {
 			RaceCar.Sound.EngineSound3D();
-			DelegateExtensions.Fire(callback);
+			ActionExtensions.Fire(callback);
 		};
 		hintScreen.OnClosed += () => Env.StopIntro();
 		Env.PlayIntro(() => {
@@ -381,7 +381,7 @@ public abstract class DragRace : Race {
 		// The callback fires once, as soon as the car is nearly still, and is then cleared.
 		if(OnCarPrematurelyStoped != null && RaceCar.Speed < 0.1f) {
 			
-			DelegateExtensions.Fire(OnCarPrematurelyStoped);
+			ActionExtensions.Fire(OnCarPrematurelyStoped);
 			OnCarPrematurelyStoped = null;
 		}
 	}

@@ -285,7 +285,7 @@ public class ManageBlueprintScreen : ScreenController
     else
     {
       Price slot = this.settings.GetPrice(network_commonConstants.MARKET_ADDITIONAL_SLOT_PRICE_ID);
-      this.uiManager.Open<BuySlotPopupController>((Action) null, false).Init(Localization.Get("labelBuyMarketSlot"), slot.PremiumAmount, (Action) (() => this.priceManager.CheckFunds(slot, (Action) (() => this.SendMarketSaleRequest(slot)))), (Action<Exception>) null);
+      this.uiManager.Open<BuySlotPopupController>((Action) null, false).Init(Localization.Get("labelBuyMarketSlot"), slot.PremiumAmount, (Action) (() => this.priceManager.CheckFunds(slot, (Action) (() => this.SendMarketSaleRequest(slot)))), (Action) null);
     }
   }
 
@@ -392,7 +392,7 @@ public class ManageBlueprintScreen : ScreenController
     Price price2 = marketPriceTypeDict[MarketPriceType.MAX];
     // The listener is added before the range and midpoint are set, so those assignments can fill
     // the price text.
-    this.priceSlider.onValueChanged.AddListener((UnityAction<float>) (e => this.tradePriceTxt.ShowSingleCurrency((int) this.priceSlider.value, new CurrencyType?(CurrencyType.GOLD))));
+    this.priceSlider.onValueChanged.AddListener((UnityAction<float>) (e => this.tradePriceTxt.ShowSingleCurrency((int) this.priceSlider.value, CurrencyType.GOLD)));
     this.priceSlider.minValue = (float) price1.PremiumAmount;
     this.priceSlider.maxValue = (float) price2.PremiumAmount;
     this.priceSlider.wholeNumbers = true;

@@ -7,6 +7,7 @@ public class QuickGettersMonoBehaviour : MonoBehaviour
 {
     private UIWidget widget;
     private NguiItemDataContext itemDataContext;
+    private NorriRio.EVTELIXAnimationAbstract selfEVTELIXAnimation;
 
     public UIWidget Widget
     {
@@ -29,6 +30,18 @@ public class QuickGettersMonoBehaviour : MonoBehaviour
                 itemDataContext = GetComponent<NguiItemDataContext>();
             }
             return itemDataContext;
+        }
+    }
+
+    public NorriRio.EVTELIXAnimationAbstract SelfEVTELIXAnimation
+    {
+        get
+        {
+            if (selfEVTELIXAnimation == null)
+            {
+                selfEVTELIXAnimation = GetComponent<NorriRio.EVTELIXAnimationAbstract>();
+            }
+            return selfEVTELIXAnimation;
         }
     }
 }

@@ -35,9 +35,9 @@ public static class StringExtensions
         }
     }
 
-    public static string HashPassword(this string password)
+    public static byte[] HashPassword(this string password)
     {
-        return SHA1(password ?? string.Empty);
+        return Password.HashPassword(password);
     }
 
     private static string ToHex(byte[] bytes)

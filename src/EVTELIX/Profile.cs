@@ -107,7 +107,7 @@ namespace EVTELIX
             };
         }
 
-        public Profile(Settings settings, long profileId, byte[] passwordHash)
+        public Profile(Settings settings, long profileId, byte[] passwordHash = null)
         {
             BaseInit();
 

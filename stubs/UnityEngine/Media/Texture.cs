@@ -103,6 +103,18 @@ namespace UnityEngine
             encoded = null;
         }
 
+        // Render textures hold no drawn pixels here, so the read region comes back clear.
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            for (int y = 0; y < (int)source.height; y++)
+            {
+                for (int x = 0; x < (int)source.width; x++)
+                {
+                    SetPixel(destX + x, destY + y, Color.clear);
+                }
+            }
+        }
+
         public void Apply() { }
 
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }

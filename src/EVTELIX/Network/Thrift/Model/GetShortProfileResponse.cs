@@ -11,7 +11,7 @@ namespace EVTELIX.Network.Thrift.Model
   public partial class GetShortProfileResponse : TBase
   {
     private ShortProfile _profile;
-    private Team _team;
+    private ShortTeam _team;
 
     public GetShortProfileResponse() {
     }
@@ -21,7 +21,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.profile = true; this._profile = value; }
     }
 
-    public Team Team {
+    public ShortTeam Team {
       get { return _team; }
       set { __isset.team = true; this._team = value; }
     }
@@ -55,7 +55,7 @@ namespace EVTELIX.Network.Thrift.Model
             break;
           case 2:
             if (field.Type == TType.Struct) {
-              Team = new Team();
+              Team = new ShortTeam();
               Team.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);

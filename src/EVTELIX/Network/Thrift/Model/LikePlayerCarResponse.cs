@@ -10,14 +10,21 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class LikePlayerCarResponse : TBase
   {
+    private int _likeCount;
 
     public LikePlayerCarResponse() {
+    }
+
+    public int LikeCount {
+      get { return _likeCount; }
+      set { __isset.likeCount = true; this._likeCount = value; }
     }
 
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
+      public bool likeCount;
     }
 
     public void Read (TProtocol iprot)
@@ -31,6 +38,13 @@ namespace EVTELIX.Network.Thrift.Model
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.I32) {
+              LikeCount = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -44,6 +58,14 @@ namespace EVTELIX.Network.Thrift.Model
       TStruct struc = new TStruct("LikePlayerCarResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (__isset.likeCount) {
+        field.Name = "likeCount";
+        field.Type = TType.I32;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(LikeCount);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -52,12 +74,13 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as LikePlayerCarResponse;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return true;
+      return ((__isset.likeCount == other.__isset.likeCount) && ((!__isset.likeCount) || (System.Object.Equals(LikeCount, other.LikeCount))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.likeCount ? 0 : LikeCount.GetHashCode());
       }
       return hashcode;
     }
@@ -65,6 +88,12 @@ namespace EVTELIX.Network.Thrift.Model
     public override string ToString() {
       var __sb = new TStringBuilder("LikePlayerCarResponse(");
       bool __first = true;
+      if (__isset.likeCount) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("LikeCount: ");
+        __sb.Append(LikeCount);
+      }
       __sb.Append(")");
       return __sb.ToString();
     }

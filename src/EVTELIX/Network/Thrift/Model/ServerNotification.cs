@@ -13,7 +13,7 @@ namespace EVTELIX.Network.Thrift.Model
     private byte[] _id;
     private ServerNotificationType _type;
     private int _clientId;
-    private long _startTime;
+    private int _startTime;
     private long _expirationTime;
     private int _repeatCooldown;
     private int _repeatCounter;
@@ -41,7 +41,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.clientId = true; this._clientId = value; }
     }
 
-    public long StartTime {
+    public int StartTime {
       get { return _startTime; }
       set { __isset.startTime = true; this._startTime = value; }
     }
@@ -137,8 +137,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 4:
-            if (field.Type == TType.I64) {
-              StartTime = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              StartTime = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -257,10 +257,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.startTime) {
         field.Name = "startTime";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(StartTime);
+        oprot.WriteI32(StartTime);
         oprot.WriteFieldEnd();
       }
       if (__isset.expirationTime) {

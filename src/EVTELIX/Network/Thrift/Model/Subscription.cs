@@ -13,9 +13,9 @@ namespace EVTELIX.Network.Thrift.Model
     private SubscriptionType _type;
     private long _timeActivated;
     private int _timeExpire;
-    private long _timeNextReward;
+    private int _timeNextReward;
     private long _timeLastReward;
-    private long _timeNextRewardLost;
+    private int _timeNextRewardLost;
     private int _lastRewardedPremiumAmount;
     private int _premiumAmountReward;
     private List<PurchaseProduct> _products;
@@ -38,7 +38,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.timeExpire = true; this._timeExpire = value; }
     }
 
-    public long TimeNextReward {
+    public int TimeNextReward {
       get { return _timeNextReward; }
       set { __isset.timeNextReward = true; this._timeNextReward = value; }
     }
@@ -48,7 +48,7 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.timeLastReward = true; this._timeLastReward = value; }
     }
 
-    public long TimeNextRewardLost {
+    public int TimeNextRewardLost {
       get { return _timeNextRewardLost; }
       set { __isset.timeNextRewardLost = true; this._timeNextRewardLost = value; }
     }
@@ -116,8 +116,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 4:
-            if (field.Type == TType.I64) {
-              TimeNextReward = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              TimeNextReward = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -130,8 +130,8 @@ namespace EVTELIX.Network.Thrift.Model
             }
             break;
           case 6:
-            if (field.Type == TType.I64) {
-              TimeNextRewardLost = iprot.ReadI64();
+            if (field.Type == TType.I32) {
+              TimeNextRewardLost = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -206,10 +206,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.timeNextReward) {
         field.Name = "timeNextReward";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(TimeNextReward);
+        oprot.WriteI32(TimeNextReward);
         oprot.WriteFieldEnd();
       }
       if (__isset.timeLastReward) {
@@ -222,10 +222,10 @@ namespace EVTELIX.Network.Thrift.Model
       }
       if (__isset.timeNextRewardLost) {
         field.Name = "timeNextRewardLost";
-        field.Type = TType.I64;
+        field.Type = TType.I32;
         field.ID = 6;
         oprot.WriteFieldBegin(field);
-        oprot.WriteI64(TimeNextRewardLost);
+        oprot.WriteI32(TimeNextRewardLost);
         oprot.WriteFieldEnd();
       }
       if (__isset.lastRewardedPremiumAmount) {

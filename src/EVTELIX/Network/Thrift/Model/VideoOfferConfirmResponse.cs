@@ -10,14 +10,21 @@ namespace EVTELIX.Network.Thrift.Model
   [Serializable]
   public partial class VideoOfferConfirmResponse : TBase
   {
+    private PrizeAwardResult _award;
 
     public VideoOfferConfirmResponse() {
+    }
+
+    public PrizeAwardResult Award {
+      get { return _award; }
+      set { __isset.award = true; this._award = value; }
     }
 
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
+      public bool award;
     }
 
     public void Read (TProtocol iprot)
@@ -31,6 +38,14 @@ namespace EVTELIX.Network.Thrift.Model
         }
         switch (field.ID)
         {
+          case 1:
+            if (field.Type == TType.Struct) {
+              Award = new PrizeAwardResult();
+              Award.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -44,6 +59,14 @@ namespace EVTELIX.Network.Thrift.Model
       TStruct struc = new TStruct("VideoOfferConfirmResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
+      if (Award != null && __isset.award) {
+        field.Name = "award";
+        field.Type = TType.Struct;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        Award.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -52,12 +75,13 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as VideoOfferConfirmResponse;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return true;
+      return ((__isset.award == other.__isset.award) && ((!__isset.award) || (System.Object.Equals(Award, other.Award))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
+        hashcode = (hashcode * 397) ^ (!__isset.award ? 0 : Award.GetHashCode());
       }
       return hashcode;
     }
@@ -65,6 +89,12 @@ namespace EVTELIX.Network.Thrift.Model
     public override string ToString() {
       var __sb = new TStringBuilder("VideoOfferConfirmResponse(");
       bool __first = true;
+      if (Award != null && __isset.award) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Award: ");
+        __sb.Append(Award== null ? "<null>" : Award.ToString());
+      }
       __sb.Append(")");
       return __sb.ToString();
     }

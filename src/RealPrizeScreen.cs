@@ -1,0 +1,12 @@
+public class RealPrizeScreen : PlanimatedScreen
+{
+    public void OnOkPressed()
+    {
+        CloseScreen();
+    }
+
+    public override void OnBackPressed()
+    {
+        CloseScreen();
+    }
+}

@@ -1,0 +1,5 @@
+public enum SwitchType
+{
+	START,
+	GEAR,
+}

@@ -1,0 +1,7 @@
+using System;
+
+public class VMUndergroundReadyRoom : ViewModelWithContextAbstract
+{
+    [NonSerialized]
+    public FullPlayerStatistics playerStats;
+}
