@@ -23,4 +23,15 @@ public static class AchievementExtension
         }
         return key + "_" + suffix;
     }
+
+    // The cup shows what an achievement is worth: bronze below 20 points, silver below 50, gold
+    // from 50 on.
+    public static string GetAchievementSprite(this int points)
+    {
+        if (points < 20)
+        {
+            return "AchievementCupBronze";
+        }
+        return points < 50 ? "AchievementCupSilver" : "AchievementCupGold";
+    }
 }

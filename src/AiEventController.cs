@@ -8,7 +8,7 @@ using EVTELIX.Network.Thrift.Model;
 public class AiEventController : AiController {
 
 	private HashSet<int> gearTicks = new HashSet<int>();
-	private int startTick = DragRace.START_TICK;
+	protected int startTick = DragRace.START_TICK;
 	private bool started;
 	private bool acceleratorPressed;
 

@@ -8,18 +8,26 @@ public class BetsController : MonoBehaviour
     public event Action OnRematch;
     public event Action OnLoadRace;
 
+    [Inject]
+    private RealtimeBetStatus betStatus;
+
     private string token;
     private bool isDriftRace;
 
     public void StartBetsProcess(string token, bool isDriftRace)
     {
+        DependencyInjector.Inject(this);
         this.token = token;
         this.isDriftRace = isDriftRace;
         gameObject.SetActive(true);
+        // A round the player lets run out goes on to the race.
+        CancelInvoke("OnCallRacePressed");
+        Invoke("OnCallRacePressed", betStatus.TimeoutDuration);
     }
 
     public void OnCallRacePressed()
     {
+        CancelInvoke("OnCallRacePressed");
         gameObject.SetActive(false);
         if (OnLoadRace != null)
         {
@@ -29,6 +37,7 @@ public class BetsController : MonoBehaviour
 
     public void OnNewSearchPressed()
     {
+        CancelInvoke("OnCallRacePressed");
         gameObject.SetActive(false);
         if (OnRematch != null)
         {

@@ -103,6 +103,12 @@ public static class CarDetailsExtension
         return new SuspensionTuning { Tuning = tuning };
     }
 
+    // The stock value of one suspension parameter, in the fixed-point form of SuspensionTuning.
+    public static int GetValue(this CarDetails details, SuspensionTuningParameter parameter)
+    {
+        return details.ToSuspensionTuning().Tuning[parameter];
+    }
+
     public static void ApplyTuningParam(this CarDesc desc, SuspensionTuningParameter parameter, int value)
     {
         var v = value / Fixed;

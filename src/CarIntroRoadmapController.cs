@@ -57,7 +57,7 @@ public class CarIntroRoadmapController : NguiScreenController {
     [SerializeField]
     private CarIntroRoadmapOpponentsList opponentsList;
     [SerializeField]
-    private RaceAwardsModelSubcontroller raceAwards;
+    private RewardsView raceAwards;
 
 
     private RaceCarIntroPopupConfig config;
@@ -269,7 +269,7 @@ public class CarIntroRoadmapController : NguiScreenController {
             }
 
             opponetNameLabel.text = opponentsList.SelectedOpponentModel.Name;
-            raceAwards.UpdateAwards(opponentsList.SelectedOpponentModel.Awards);
+            raceAwards.ApplyAwards(opponentsList.SelectedOpponentModel.Awards);
         } else {
             opponetNameLabel.text = string.Empty;
         }
@@ -320,7 +320,7 @@ public class CarIntroRoadmapController : NguiScreenController {
     }
 
     private void StartRace(GameEvent gameEvent) {
-        settings.Profile.CrossSessionData.LastPlayedEventType = Model.EventType.CAR_INTRODUCTION;
+        settings.Profile.CrossSessionData.LastPlayedEventType = (int)Model.EventType.CAR_INTRODUCTION;
 
         if (gameEvent.WithTrafficLight) {
             uiManager.LoadRace<ReactionRace>(gameEvent.RaceTrack);
@@ -396,7 +396,7 @@ public class CarIntroRoadmapController : NguiScreenController {
             opponentsList.PanelShiftDuration = duration;
             opponentsList.SelectIndex(opponentsList.SelectedOpponentIndex + 1);
             opponetNameLabel.text = opponentsList.SelectedOpponentModel.Name;
-            raceAwards.UpdateAwards(opponentsList.SelectedOpponentModel.Awards);
+            raceAwards.ApplyAwards(opponentsList.SelectedOpponentModel.Awards);
             
             yield return StartCoroutine(opponentsList.SelectedOpponent.PlayCrossAnimation(duration));
 
@@ -414,7 +414,7 @@ public class CarIntroRoadmapController : NguiScreenController {
     private void UpdateOpponentsListSelection() {
         opponentsList.SelectIndex(currentStageRace);
         opponetNameLabel.text = opponentsList.SelectedOpponentModel.Name;
-        raceAwards.UpdateAwards(opponentsList.SelectedOpponentModel.Awards);
+        raceAwards.ApplyAwards(opponentsList.SelectedOpponentModel.Awards);
     }
 
     private TimeSpan GetTimeLeft() {

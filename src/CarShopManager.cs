@@ -169,6 +169,19 @@ public partial class CarShopManager
         return false;
     }
 
+    /// <summary>
+    /// The car shop comes back when the premium shop opened over it is closed.
+    /// </summary>
+    private void OnPremiumShopOpened()
+    {
+        var premiumScreen = uiManager.GetScreen<PremiumScreen>();
+        if (premiumScreen != null)
+        {
+            premiumScreen.OnClosed -= OnCancel;
+            premiumScreen.OnClosed += OnCancel;
+        }
+    }
+
     private bool NeedsOtherCarForCareer()
     {
         var carClass = car.Car.CarClassLevel;

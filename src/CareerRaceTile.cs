@@ -397,7 +397,7 @@ public class CareerRaceTile : MonoBehaviour
   {
     careerManager.ProcessBeforeRace(() => 
     {
-      settings.Profile.CrossSessionData.LastPlayedEventType = EventType.CAREER;
+      settings.Profile.CrossSessionData.LastPlayedEventType = (int)EventType.CAREER;
 
       // The race launched comes from the profile's CurrentRaceNr, not from the raceInfo the tile
       // was built with.

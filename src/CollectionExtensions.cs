@@ -32,6 +32,21 @@ public static class CollectionExtensions
         return false;
     }
 
+    // Index of the first element that matches, or -1.
+    public static int IndexOf<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+    {
+        int index = 0;
+        foreach (var item in source)
+        {
+            if (predicate(item))
+            {
+                return index;
+            }
+            index++;
+        }
+        return -1;
+    }
+
     public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
     {
         foreach (var item in source)

@@ -79,6 +79,20 @@ public class DevelopmentInAppPurchaseManager : InAppPurchaseManager
         return infos;
     }
 
+    /// <summary>
+    /// The server has made the purchase's transactions; the purchase is logged as done and the
+    /// player is told.
+    /// </summary>
+    private void OnPurchaseSuccessResponse(DevelopmentPurchase purchase, PurchaseResponse response)
+    {
+        var product = GetCachedProductInfo(purchase.Sku);
+        if (product != null)
+        {
+            analytics.LogInAppPurchase("Success", purchase.Source, product);
+        }
+        uiManager.Alert.Message("labelMarketItemBought", "buttonLabelOk", true);
+    }
+
     private IEnumerator DelayedCallback(float delay, System.Action callback)
     {
         yield return new WaitForSeconds(delay);
@@ -133,6 +147,7 @@ public class DevelopmentInAppPurchaseManager : InAppPurchaseManager
                 var request = new PurchaseRequest {DevelopmentPurchases = new List<DevelopmentPurchase> {purchase}};
                 SendPurchaseRequest(request, response =>
                 {
+                    inputLock.Unlock();
                     OnPurchaseSuccessResponse(purchase, response);
                     onSuccess.Fire();
                 }, (exception) =>

@@ -16,6 +16,7 @@ public class DragPlayerController : MonoBehaviour {
 	public float OptimalShiftWidthInRpm = 500f;
 
 	public Action FirstAccelCallback;
+	public Action onLaunch;
 	public event Action OnOverRev;
 
 	private DragHud dragHud;
@@ -94,6 +95,7 @@ public class DragPlayerController : MonoBehaviour {
 	public void StartRace() {
 		RaceStarted = true;
 		raceStartTick = CurrentFixedTick;
+		onLaunch.Fire();
 		if(dragHud != null) {
 			dragHud.RaceStarted = true;
 			dragHud.StartRace();
@@ -143,6 +145,17 @@ public class DragPlayerController : MonoBehaviour {
 		PrematureEnded = true;
 		if(dragHud != null) {
 			dragHud.EngineStalled();
+		}
+	}
+
+	/// <summary>
+	/// A launch before the green light of a reaction start.
+	/// </summary>
+	public void Disqualify() {
+		IsEnded = true;
+		PrematureEnded = true;
+		if(dragHud != null) {
+			dragHud.Disqualify();
 		}
 	}
 

@@ -223,7 +223,7 @@ public abstract class DragRace : Race {
 		return settings.Profile.PlayerCars.CurrentCar;
 	}
 
-	private void InitPlayerController() {
+	protected virtual void InitPlayerController() {
 		// A new controller is added on each race init and attached to the HUD.
 		Env.PlayerController = gameObject.AddComponent<DragPlayerController>();
 		Env.PlayerController.DragHud = this.DragHud;

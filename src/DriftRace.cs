@@ -273,7 +273,7 @@ public abstract class DriftRace : Race
                 if (raceTracker.IsFinished)
                 {
                     EndRace();
-                } else if (raceTracker.IsTracking && raceTracker.CarCrash != TrackingError.None)
+                } else if (raceTracker.IsTracking && raceTracker.CarCrash != DriftRaceTracker.CarCrashType.None)
                 {
                     RestoreCar();
                 }

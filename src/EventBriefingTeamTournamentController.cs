@@ -154,7 +154,7 @@ public class EventBriefingTeamTournamentController : EventBriefingBase
     {
         // Re-runs this briefing's start when it is shown again after the team events screen.
         OnShown += OnStart;
-        uiManager.Open<TeamEventsController>(null, backEnabled: false);
+        uiManager.Open<TeamEventsController>(null, allowDuplicateScreen: false);
     }
 
     public void TeamEventStats()
@@ -171,7 +171,7 @@ public class EventBriefingTeamTournamentController : EventBriefingBase
 
             OnShown += OnStart;
             var eventStatsController =
-                uiManager.Open<TeamEventStatsController>(null, backEnabled: false) as TeamEventStatsController;
+                uiManager.Open<TeamEventStatsController>(null, allowDuplicateScreen: false) as TeamEventStatsController;
 
             eventStatsController.Init(entries);
         }, () => { });

@@ -34,7 +34,7 @@ public class EventTileRealtimeBet : EventModelTile
 	    }
 	    else
 	    {
-	        var consumable = RealtimeBetEventModel.AwardsData.RewardConsumables.FirstPair(p => p.Value > 0).Key;
+	        var consumable = RealtimeBetEventModel.AwardsData.RewardConsumables.First(p => p.Value > 0).Key;
 	        distanceSprite = SpriteManager.GetConsumableIcon(consumable);
         }
 	    Tile.ShowConsumable(distanceSprite);

@@ -6,4 +6,10 @@ public static class FloatExtensions
     {
         return Math.Abs(value);
     }
+
+    // A float to the server's fixed-point value, e.g. 12.345 gives 12345.
+    public static int ToFixedFloat(this float value)
+    {
+        return MathfUtils.ToServerValue(value);
+    }
 }

@@ -29,7 +29,7 @@ public class InfoBoosters : MonoBehaviour
 
 	private void Awake()
 	{
-		this.Inject();
+		this.InjectDependency();
 	}
 
 	public void Apply()

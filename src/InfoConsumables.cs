@@ -45,7 +45,7 @@ public class InfoConsumables : MonoBehaviour
 
 	private void Awake()
 	{
-		this.Inject();
+		this.InjectDependency();
 	}
 
 	public void Apply()

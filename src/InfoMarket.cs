@@ -58,7 +58,7 @@ public class InfoMarket : MonoBehaviour
 		if (inventoryItem.MarketItem.UserId == 0L && inventoryItem.IsBlueprint())
 		{
 			// Only this branch reads settings, and the injection happens here instead of in Awake.
-			this.Inject();
+			this.InjectDependency();
 			this.profileButtonGO.SetActive(false);
 			this.sellerNameLockedLabel.gameObject.SetActive(false);
 			this.manufacturerLogosContainerTransform.gameObject.SetActive(true);

@@ -22,7 +22,7 @@ public class InfoSale : MonoBehaviour
 
 	private void Awake()
 	{
-		this.Inject();
+		this.InjectDependency();
 	}
 
 	public void Apply(InventoryItemModel inventoryItem)

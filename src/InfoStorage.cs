@@ -51,7 +51,7 @@ public class InfoStorage : MonoBehaviour
 
 	private void Awake()
 	{
-		this.Inject();
+		this.InjectDependency();
 		this.buttonInstall = this.ButtonInstallGO.GetComponent<UIButtonEVTELIX>();
 		this.buttonInstall.lockMessageTicker = true;
 		this.buttonSell = this.ButtonSellGO.GetComponent<UIButtonEVTELIX>();

@@ -75,7 +75,7 @@ public class InventoryItemListElement : MonoBehaviour
 
 	private void Awake()
 	{
-		this.Inject();
+		this.InjectDependency();
 		this.selectionGO.SetActive(false);
 		// Every content variant starts hidden. Init then enables exactly one of them.
 		this.SetVisibilities(false, false, false, false, false, false, false);

@@ -8,6 +8,13 @@ using UnityEngine.UI;
 /// </summary>
 public abstract class LobbyPage : MonoBehaviour
 {
+    // The lobby's page indices, once the hardcore page is removed; LobbyScreen.GoToPage takes them.
+    public const int Garage = 0;
+    public const int Premium = 1;
+    public const int Home = 2;
+    public const int Events = 3;
+    public const int LiveRace = 4;
+
     [SerializeField]
     protected GameObject tilePrefab;
     [SerializeField]

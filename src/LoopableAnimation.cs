@@ -1,12 +1,12 @@
-using System;
 using UnityEngine;
 
 // An animation that can be played once or in a loop and stopped.
-public abstract class LoopableAnimation : MonoBehaviour
+public abstract class LoopableAnimation : IAnimation
 {
     public bool loop;
 
-    public abstract void Play(Action callback = null);
-
-    public abstract void Stop();
+    public override string AnimationName
+    {
+        get { return name; }
+    }
 }

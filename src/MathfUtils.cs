@@ -31,6 +31,11 @@ public static class MathfUtils
         return IsZero(value.x) && IsZero(value.y);
     }
 
+    public static Vector2 Abs(this Vector2 value)
+    {
+        return new Vector2(Math.Abs(value.x), Math.Abs(value.y));
+    }
+
     public static bool IsZero(Vector4 value)
     {
         return IsZero(value.x) && IsZero(value.y) && IsZero(value.z) && IsZero(value.w);

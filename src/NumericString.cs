@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text;
 
 /// <summary>
 /// Целочисленная обточка для символьного представления числа.
@@ -22,10 +23,11 @@ public sealed partial class NumericString
     private readonly int fractionalPartPrecision;
 
     // Буффер строкового представления. В него записываются готовые символьные данные.
-    private readonly string firstString;
-    private readonly string secondString;
+    private readonly StringBuilder firstString;
+    private readonly StringBuilder secondString;
 
-    private string currentString;
+    private StringBuilder currentString;
+    private string currentText;
 
     // Флаг того, что символьное представление отличается от актуального
     private bool stringIsDirty;
@@ -77,10 +79,9 @@ public sealed partial class NumericString
         // Fractional digits are capped at nine; example "00##" gives 4.
         fractionalPartPrecision = Math.Min(fractionalFormatZerosCount + fractionalFormatDigitsCount, 9);
 
-        // Two buffers of fixed length are swapped so a newly formatted string never alters the one
-        // last returned.
-        firstString = new string(default(char), 20 + integralFormat.Length + 9 + fractionalFormat.Length);
-        secondString = firstString.Copy();
+        // Two buffers are swapped so the new text is compared with the one last returned.
+        firstString = new StringBuilder(20 + integralFormat.Length + 9 + fractionalFormat.Length);
+        secondString = new StringBuilder(firstString.Capacity);
 
         ClearString(firstString);
         ClearString(secondString);
@@ -122,16 +123,20 @@ public sealed partial class NumericString
             else
                 ClearString(str);
 
-            if (!str.Equals(currentString))
+            // A text equal to the last one keeps the string already returned.
+            if (!str.Equals(currentString) || currentText == null)
+            {
                 currentString = str;
+                currentText = str.ToString();
+            }
 
             stringIsDirty = false;
         }
 
-        return currentString;
+        return currentText;
     }
 
-    private void LongToString(long value, string str)
+    private void LongToString(long value, StringBuilder str)
     {
         var realDigitsCount = 0;
 
@@ -157,7 +162,7 @@ public sealed partial class NumericString
         FormatString(digits, realDigitsCount, Math.Sign(value), integralFormat, integralFormatZerosCount, integralFormatDigitsCount, str, 0, true);
     }
 
-    private void DoubleToString(double value, string str)
+    private void DoubleToString(double value, StringBuilder str)
     {
         if (double.IsNaN(value) || double.IsInfinity(value))
         {

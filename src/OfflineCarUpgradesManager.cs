@@ -19,7 +19,62 @@ public class OfflineCarUpgradesManager : CarUpgradesManager
         {
             settings.Profile.InventoryItems.RemoveAll(i => i.Id == model.InventoryItem.Id);
         }
+        if (unit.HasValue)
+        {
+            Install(playerCar, category, unit.Value, model);
+        }
         onSuccess.Invoke();
+    }
+
+    // A spare purchased part is installed by its id; a blueprint or a default part becomes a new
+    // purchased part first. The part installed before stays among the purchased ones.
+    private void Install(PlayerCar playerCar, UpgradeCategory category, UpgradeUnit unit, UpgradeItemDataModel model)
+    {
+        if (playerCar.PurchasedUpgrades == null)
+        {
+            playerCar.PurchasedUpgrades = new Dictionary<UpgradeCategory, Dictionary<UpgradeUnit, Dictionary<int, PlayerCarUpgrade>>>();
+        }
+        if (playerCar.ActiveUpgrades == null)
+        {
+            playerCar.ActiveUpgrades = new Dictionary<UpgradeCategory, Dictionary<UpgradeUnit, int>>();
+        }
+
+        var id = model.PlayerCarUpgradeId;
+        if (id < 0)
+        {
+            id = 0;
+            foreach (var units in playerCar.PurchasedUpgrades.Values)
+            {
+                foreach (var upgrades in units.Values)
+                {
+                    foreach (var upgradeId in upgrades.Keys)
+                    {
+                        id = Math.Max(id, upgradeId + 1);
+                    }
+                }
+            }
+
+            var upgrade = new PlayerCarUpgrade
+            {
+                Schema = model.InventoryItem != null ? model.InventoryItem.UpgradeBlueprint.Schema : model.DefaultUpgradeSchema,
+                PlusPoints = model.PlusPoints
+            };
+            if (!playerCar.PurchasedUpgrades.ContainsKey(category))
+            {
+                playerCar.PurchasedUpgrades[category] = new Dictionary<UpgradeUnit, Dictionary<int, PlayerCarUpgrade>>();
+            }
+            if (!playerCar.PurchasedUpgrades[category].ContainsKey(unit))
+            {
+                playerCar.PurchasedUpgrades[category][unit] = new Dictionary<int, PlayerCarUpgrade>();
+            }
+            playerCar.PurchasedUpgrades[category][unit][id] = upgrade;
+        }
+
+        if (!playerCar.ActiveUpgrades.ContainsKey(category))
+        {
+            playerCar.ActiveUpgrades[category] = new Dictionary<UpgradeUnit, int>();
+        }
+        playerCar.ActiveUpgrades[category][unit] = id;
     }
 
     public override void UpgradeSuspension(InventoryItem item, Price price, Action onSuccess, Action onFailure)

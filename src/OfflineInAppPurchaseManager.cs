@@ -4,12 +4,14 @@ using System.Linq;
 using EVTELIX.Network.Thrift.Model;
 using Thrift.Collections;
 using UnityEngine;
+using UnityEngine.Purchasing;
 
 /// <summary>
 /// The store is served from the products listed in the profile. Prices come from
-/// OfflineModeManager, and every product counts as available.
+/// OfflineModeManager, and every product counts as available. A purchase is paid through the
+/// platform's store; what it reports paid is credited to the local profile.
 /// </summary>
-public class OfflineInAppPurchaseManager : InAppPurchaseManager
+public class OfflineInAppPurchaseManager : InAppPurchaseManager, IStoreListener
 {
     [Inject]
     private ResponseHandler responseHandler;
@@ -20,6 +22,11 @@ public class OfflineInAppPurchaseManager : InAppPurchaseManager
     public bool FailPurchase = false;
 
     private string[] cachedProductIds;
+
+    private InAppProductInfo purchaseProduct;
+    private UIManager.InputLock purchaseLock;
+    private Action purchaseSuccess;
+    private Action purchaseFailure;
 
 
     protected override string StoreName
@@ -70,6 +77,72 @@ public class OfflineInAppPurchaseManager : InAppPurchaseManager
         }
 
         return result;
+    }
+
+    /// <summary>
+    /// FailPurchase makes the purchase fail at once; otherwise the store is asked to take the
+    /// payment for the product.
+    /// </summary>
+    protected override void StartPurchase(PurchaseSource source, InAppProductInfo product, UIManager.InputLock lockedInput, Action onSuccess, Action onFailure)
+    {
+        purchaseProduct = product;
+        purchaseLock = lockedInput;
+        purchaseSuccess = onSuccess;
+        purchaseFailure = onFailure;
+
+        if (FailPurchase)
+        {
+            OnPurchaseFailed(null, PurchaseFailureReason.Unknown);
+            return;
+        }
+
+        var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        builder.AddProduct(product.Sku, ProductType.Consumable);
+        UnityPurchasing.Initialize(this, builder);
+    }
+
+    public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
+    {
+        controller.InitiatePurchase(purchaseProduct.Sku);
+    }
+
+    public void OnInitializeFailed(InitializationFailureReason error)
+    {
+        OnPurchaseFailed(null, PurchaseFailureReason.PurchasingUnavailable);
+    }
+
+    /// <summary>
+    /// The paid product's amount (with the profile's cash multiplier) goes to the funds of its
+    /// currency, and a gold pass product adds its subscription.
+    /// </summary>
+    public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
+    {
+        var amount = purchaseProduct.GetBaseAmount(settings.Profile) + purchaseProduct.GetBonusAmount(settings.Profile);
+        var update = new Profile();
+        if (purchaseProduct.IsGold)
+        {
+            update.PremiumFunds = settings.Profile.PremiumFunds + amount;
+        }
+        else
+        {
+            update.Funds = settings.Profile.Funds + amount;
+        }
+        PurchaseSubscription(purchaseProduct.Sku, update);
+        responseHandler.Profile(update);
+
+        purchaseLock.Unlock();
+        var onSuccess = purchaseSuccess;
+        uiManager.Alert.Message("labelMarketItemBought", "buttonLabelOk", true);
+        uiManager.Alert.OnClosed += () => onSuccess.Fire();
+        return PurchaseProcessingResult.Complete;
+    }
+
+    public void OnPurchaseFailed(Product product, PurchaseFailureReason reason)
+    {
+        purchaseLock.Unlock();
+        var onFailure = purchaseFailure;
+        uiManager.Alert.Message(reason == PurchaseFailureReason.UserCancelled ? "errorPurchaseCanceled" : "errorPurchaseFailed", "buttonLabelOk", true);
+        uiManager.Alert.OnClosed += () => onFailure.Fire();
     }
 
     private void PurchaseSubscription(string id, Profile update)

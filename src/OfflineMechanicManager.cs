@@ -8,6 +8,32 @@ using Random = UnityEngine.Random;
 // inventory, and a traded car leaves the garage for half its price in funds.
 public class OfflineMechanicManager : MechanicManager
 {
+    [Inject]
+    private OfflineModeManager offlineModeManager;
+
+    /// <summary>
+    /// A wild card is used up and gives the blueprint its plus points; without one every part of
+    /// the blueprint is drawn. The blueprint goes to the inventory.
+    /// </summary>
+    public override void CreateBlueprint(PlayerCar playerCar, InventoryItem wildCard, UpgradeCategory category, UpgradeUnit unit, Action<CrewMechanicCreateBlueprintResponse> onSuccess, Action<Exception> onFailure)
+    {
+        InventoryItem item;
+        if (wildCard != null)
+        {
+            item = offlineModeManager.CreateBlueprint(playerCar.StockCar.Id, category, unit, (int)wildCard.WildCard.Type);
+            settings.Profile.InventoryItems.RemoveAll(i => i.Id == wildCard.Id);
+        }
+        else
+        {
+            item = offlineModeManager.CreateBlueprint(playerCar.StockCar.Id,
+                (UpgradeCategory)Random.Range(0, Enum.GetValues(typeof(UpgradeCategory)).Length),
+                (UpgradeUnit)Random.Range(0, Enum.GetValues(typeof(UpgradeUnit)).Length),
+                Random.Range(1, 4));
+        }
+        settings.Profile.InventoryItems.Add(item);
+        Use();
+        Done(onSuccess, new CrewMechanicCreateBlueprintResponse { InventoryItems = new System.Collections.Generic.List<InventoryItem> { item } });
+    }
     public override void ResetCooldown(Action<CrewMechanicResetCooldownResponse> onSuccess, Action<Exception> onFailure)
     {
         Pay(ResetCooldownPrice);

@@ -109,7 +109,7 @@ public class RaceCareer : TwoCarRace
         int careerRaceBefore = settings.Profile.Career.CurrentRaceNr;
         CareerStageInfo careerStageInfoBefore = settings.Profile.Career.CurrentStage.Clone();
         int stageFundsAward = careerStageInfoBefore.StageAward.Funds;
-        RequestsManager.EndRaceCareer(Token, RaceDetails, Debug.isDebugBuild && Env.PlayerController.CheatWin.HasValue, showMigrationAlert: false, delegate(CareerRaceEndResponse r)
+        RequestsManager.EndRaceCareer(Token, RaceDetails, Debug.isDebugBuild && Env.PlayerController.CheatWin.HasValue, disqualified: false, delegate(CareerRaceEndResponse r)
         {
             if (!uiManager.DoesScreenExist<LobbyScreen>() && !RaceInterrupted)
             {

@@ -140,7 +140,7 @@ public class RaceRealTime : TwoCarRace {
 
         CreateFinishPoint(GetDistance());
 
-        OpponentStatistics.InitOpponent(RaceCarOpponent, OpponentCar, GetOpponentName(), response.Opponent);
+        OpponentStatistics.InitOpponent(RaceCarOpponent, OpponentCar, GetOpponentName(), response.Opponent.Opponent);
         CheckSmiles();
 
         // State must be Initialized before the first SendData, since FixedUpdate only sends at
@@ -377,6 +377,18 @@ public class RaceRealTime : TwoCarRace {
             OpponentStatistics.Time = 0.0f;
             OpponentStatistics.DNF = true;
         }
+    }
+
+    private void ShowEngineShutdownScreen() {
+        PhysicsEnabled = false;
+        HideHud();
+        OpenResultView();
+    }
+
+    private void ShowResultsScreen() {
+        PhysicsEnabled = false;
+        HideHud();
+        ShowWinAnimation();
     }
 
     protected override void ShowWinAnimation() {

@@ -3,6 +3,12 @@ using UnityEngine.UI;
 
 public static class ScrollRectExtensions
 {
+    // The part of an input direction along the axes the scroll rect scrolls on.
+    public static Vector2 AxisSensor(this ScrollRect scroll, Vector2 input)
+    {
+        return new Vector2(scroll.horizontal ? input.x : 0f, scroll.vertical ? input.y : 0f);
+    }
+
     // Scrolls the content horizontally so that the tile's max edge lies on the viewport's max edge,
     // as far as the content allows, and stops any scrolling motion.
     public static void SnapTileMax(this ScrollRect scroll, RectTransform tile)

@@ -95,7 +95,7 @@ public class SeasonStageLeaderboardPage : MonoBehaviour
                 newState = PageState.PlayerLeague;
                 playerLeagueOrQualification = league;
             } else {
-                SeasonQualificationStage qualification = seasonManager.GetQualificationStage(isDrift);
+                SeasonStageInfo qualification = seasonManager.GetQualificationStage(isDrift);
                 if (qualification != null) {
                     newState = PageState.Qualification;
                     playerLeagueOrQualification = null;

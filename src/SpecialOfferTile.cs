@@ -515,7 +515,7 @@ public class SpecialOfferTile : MonoBehaviour
 			{
 				onClickSubscription = () =>
 				{
-					uiManager.GetScreen<LobbyScreen>().GoToPage(Page.SHOP);
+					uiManager.GetScreen<LobbyScreen>().GoToPage(LobbyPage.Premium);
 				};
 			}
 		}

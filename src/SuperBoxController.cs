@@ -84,9 +84,9 @@ public class SuperBoxController : NguiScreenController
 		rewards.Remove(kvp.Key);
 		// A key matching none of the four types is removed but shows nothing and never recurses,
 		// so onClosed would not fire for the rest of the chain.
-		if (kvp.Key is Reward)
+		if (kvp.Key is RewardPrize)
 		{
-			Reward unlockedReward = (Reward)kvp.Key;
+			RewardPrize unlockedReward = (RewardPrize)kvp.Key;
 			SuperBoxController.ShowPopup(false, "labelCongratulations".Localize(), unlockedReward, "labelRaceResltYouWonPrize".Localize(), delegate
 			{
 				SuperBoxController.ShowRaceRewards(rewards, onClosed);
@@ -130,7 +130,7 @@ public class SuperBoxController : NguiScreenController
 		}
 	}
 
-	public static void ShowPopup(bool isCarIntroPrize, string title, Reward reward, string message, Action onClosed = null, int prizesLeftCnt = -1)
+	public static void ShowPopup(bool isCarIntroPrize, string title, RewardPrize reward, string message, Action onClosed = null, int prizesLeftCnt = -1)
 	{
 		Action onClosedReward;
 		// For a pending reward the purchase-slot screen opens after this popup closes, and the

@@ -270,13 +270,13 @@ public class SuspensionManager : IDisposable
         Action<Action> openGiftRewardPopup = (action) =>
         {
             uiManager
-                .Open<GiftRewardPopupScreen>(openOnReady: false)
+                .Open<GiftRewardPopupScreen>()
                 .Init("labelGiftSuspensionHeader".Localize(), "labelGiftSuspensionBody".Localize(), character: "character1", onClose: action);
         };
 
         // Flow: the events popup, then on its action the gift reward popup, and when that closes
         // the garage scene with upgrade categories.
-        uiManager.Open<GameEventsPopupScreen>(openOnReady: false).Init(model, () =>
+        uiManager.Open<GameEventsPopupScreen>().Init(model, () =>
         {
             openGiftRewardPopup.Invoke(() =>
             {

@@ -150,6 +150,29 @@ public class SuspensionTuningSlider : MonoBehaviour
 		sliderFill.Resize();
 	}
 
+	/// <summary>
+	/// Plays every upgrade animation at once; the callback runs when the last one has finished.
+	/// </summary>
+	public void PlayUpgradeAnimation(Action callback)
+	{
+		int left = upgradeAnimation.Length;
+		if (left == 0)
+		{
+			callback.Fire();
+			return;
+		}
+		foreach (AutoAnimation animation in upgradeAnimation)
+		{
+			animation.Play(delegate
+			{
+				if (--left == 0)
+				{
+					callback.Fire();
+				}
+			});
+		}
+	}
+
 	private void CalculateRanges()
 	{
 		PlayerCars.PlayerCar currentCar = settings.Profile.PlayerCars.CurrentCar;

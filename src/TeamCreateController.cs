@@ -240,12 +240,12 @@ public class TeamCreateController : NguiScreenController
 
 		this.teamCarPointsLabel.text = this.team.MemberRestriction.MinCarPotentialRank.ToString();
 		
-		// The member limit shown is for level ONE of league D, or of league C once the player has
-		// unlocked a car class of tier 1 or higher.
+		// The member limit shown is for level ONE of the first league, or of the second once the
+		// player has unlocked a car class of tier 1 (RACE) or higher.
 		var teamLeague = this.settings.Profile.HighestUnlockedCarClass == null ||
-			this.settings.Profile.HighestUnlockedCarClass.Tier < 1
-			? TeamLeague.D
-			: TeamLeague.C;
+			this.settings.Profile.HighestUnlockedCarClass.Tier < Tier.RACE
+			? TeamLeague.BRONZE
+			: TeamLeague.SILVER;
 		
 		this.teamMembersCountLabel.text = this.settings.Config.GetTeamMaxMembers(teamLeague, TeamLeagueLevel.ONE).ToString();
 

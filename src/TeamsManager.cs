@@ -129,7 +129,7 @@ public class TeamsManager : IDisposable
 	/// A null team is ignored. The session team name is updated only when the loaded team is the
 	/// current profile's own team.
 	/// </summary>
-	private void UpdateTeamLogoAndNameCache(Team team)
+	protected void UpdateTeamLogoAndNameCache(Team team)
 	{
 		if (team != null)
 		{
@@ -408,7 +408,7 @@ public class TeamsManager : IDisposable
 	/// Clears local team state before notifying the caller, so the caller's UI sees the player
 	/// without a team.
 	/// </summary>
-	private void OnTeamLeaveSuccess(Action onSuccess)
+	protected void OnTeamLeaveSuccess(Action onSuccess)
 	{
 		settings.Profile.Session.TeamName = string.Empty;
 		settings.Profile.TeamChat.Clear();

@@ -131,7 +131,7 @@ public class TestCarPhysics : UITestWithRaces
 
 		applicationEventDispatcher.FireOnGameEventsSync(settings.Profile.PlayerCars.CurrentCar);
 		gameEventManager.CheckAndResetPrepares();
-		settings.Profile.CrossSessionData.LastPlayedEventType = RaceTrackType.GRIND;
+		settings.Profile.CrossSessionData.LastPlayedEventType = (int)EventType.TRAINING;
 		
 		uiManager.LoadRace<ValidatePhysicsRace>(gameEvent.RaceTrack);
 		yield return WaitFor(new SceneLoadedStartsWith("Race"));

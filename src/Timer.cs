@@ -15,6 +15,7 @@ public class Timer : MonoBehaviour
     private Action onFinished;
     private string finishedText;
     private string alreadyFinishedText;
+    private string prefix = string.Empty;
     private bool running;
     private int shownSeconds = -1;
 
@@ -48,6 +49,14 @@ public class Timer : MonoBehaviour
         UpdateTimer();
     }
 
+    // The countdown shows after a fixed text (an info line's label), in the given format.
+    public void Init(string prefix, int endTime, Action onFinished, DateUtils.TimeFormat timeFormat)
+    {
+        this.prefix = prefix ?? string.Empty;
+        format = timeFormat;
+        Init(endTime, onFinished);
+    }
+
     public void StopAndClear()
     {
         running = false;
@@ -70,7 +79,7 @@ public class Timer : MonoBehaviour
         if (left != shownSeconds)
         {
             shownSeconds = left;
-            SetText(left > 0 || finishedText == null ? left.FormatTime(format) : finishedText);
+            SetText(left > 0 || finishedText == null ? prefix + left.FormatTime(format) : finishedText);
         }
         if (left == 0)
         {

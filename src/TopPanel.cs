@@ -11,7 +11,8 @@ public class TopPanel : MonoBehaviour
         QuickInfo,
         OnlyBackVisible,
         DisabledPremiumShop,
-        OnlyBackInteractable
+        OnlyBackInteractable,
+        StatusAndBalance
     }
 
     [SerializeField] private CanvasGroup mainPanel;

@@ -14,6 +14,12 @@ public static class TransformExtensions
         }
     }
 
+    // Puts the transform under the parent with identity position, rotation and scale.
+    public static void ResetTransform(this Transform transform, Transform parent)
+    {
+        transform.gameObject.ResetTransform(parent);
+    }
+
     public static int GetActiveChildCount(this Transform transform)
     {
         int count = 0;

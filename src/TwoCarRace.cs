@@ -17,6 +17,10 @@ public abstract class TwoCarRace : DragRace {
 	/// Seconds from the last car finishing until the race end is reported.
 	/// </summary>
 	private const float RACE_END_DELAY = 2f;
+	/// <summary>
+	/// Seconds the disqualification of a jump start shows before the race is quit.
+	/// </summary>
+	private const float DISQUALIFY_DELAY = 2f;
 
 	protected EVTELIX.PlayerCars.PlayerCar OpponentCar = null;
 	protected OpponentGame OpponentGame = null;
@@ -27,6 +31,7 @@ public abstract class TwoCarRace : DragRace {
 	protected int PreviousRaceNum = -1;
 	protected RaceRewardsScreenController RewardsScreen = null;
 	private GameObject winScreen;
+	private bool reactionLaunchByPlayer;
 
 	public int CrashCost { get; protected set; }
 	public int MaintenanceCost { get; protected set; }
@@ -137,6 +142,50 @@ public abstract class TwoCarRace : DragRace {
 		}
 		AiController.FixedTick(Tick);
 		if(Tick == RaceStartTick) {
+			OpponentStatistics.CarStart(GetTrackLength(), RaceCarOpponent.Rpm, Env.PlayerController.OptimalLaunchRpm, Env.PlayerController.OptimalLaunchWidthInRpm);
+		}
+	}
+
+	/// <summary>
+	/// A reaction start: the semaphore counts down and the player launches by hand, unless the
+	/// launch is left to the race (a perfect reaction booster).
+	/// </summary>
+	protected void InitReactionPlayerController(bool launchByPlayer) {
+		reactionLaunchByPlayer = launchByPlayer;
+		DragHud.SemaphoreEnabled = true;
+		DragHud.LaunchEnabled = launchByPlayer;
+	}
+
+	/// <summary>
+	/// The semaphore lights one light every SemaphoreLightLengthInTicks from the pre-countdown on;
+	/// a launch before the green light disqualifies the player.
+	/// </summary>
+	protected void ReactionPlayerStart() {
+		if(Tick == PreCountdownTick) {
+			Env.PlayerController.StartCountdown();
+		}
+		if(Tick >= PreCountdownTick && Tick <= RaceStartTick && SemaphoreLightLengthInTicks > 0) {
+			int lights = (Tick - PreCountdownTick) / SemaphoreLightLengthInTicks;
+			DragHud.ActivateSemaphoreLight(Mathf.Min(1f, (float)lights / NUMBER_OF_SEMAPHORE_LIGHTS));
+		}
+		if(reactionLaunchByPlayer && Tick < RaceStartTick && Env.PlayerController.LaunchPressed) {
+			Env.PlayerController.Disqualify();
+			PlayerStatistics.DNF = true;
+			this.WaitDelay(DISQUALIFY_DELAY, PrematurelyQuitRace);
+		}
+	}
+
+	/// <summary>
+	/// The opponent launches on its own reaction, so its start is counted from its launch tick.
+	/// </summary>
+	protected void ReactionOpponentStartLogic() {
+		if(AiController == null) {
+			return;
+		}
+		AiController.FixedTick(Tick);
+		var reactionController = AiController as AiReactionEventController;
+		int launchTick = reactionController != null ? reactionController.LaunchTick : RaceStartTick;
+		if(Tick == launchTick) {
 			OpponentStatistics.CarStart(GetTrackLength(), RaceCarOpponent.Rpm, Env.PlayerController.OptimalLaunchRpm, Env.PlayerController.OptimalLaunchWidthInRpm);
 		}
 	}

@@ -34,7 +34,7 @@ public class UITestWeeklyEvents : UITest
     [UITest]
     public IEnumerable CheckLeagueLeaderboardBriefing()
     {
-        settings.Profile.CrossSessionData.LastPlayedEventType = EventType.LEAGUE_LEADERBOARD;
+        settings.Profile.CrossSessionData.LastPlayedEventType = (int)EventType.LEAGUE_LEADERBOARD;
 
         // сгенерируем БРОНЗОВОЕ событие группы A 1
         gameEventManager.NextEventLeague = LeaderboardEventLeague.BRONZE;
@@ -117,7 +117,7 @@ public class UITestWeeklyEvents : UITest
     [UITest]
     public IEnumerable CheckLeagueLeaderboardFinalPrizesPopup()
     {
-        settings.Profile.CrossSessionData.LastPlayedEventType = EventType.LEAGUE_LEADERBOARD;
+        settings.Profile.CrossSessionData.LastPlayedEventType = (int)EventType.LEAGUE_LEADERBOARD;
 
         // не генерируем событие, мы проверяем только статистику
         gameEventManager.GenerateLeagueLeaderboardEvent = false;
@@ -196,7 +196,7 @@ public class UITestWeeklyEvents : UITest
     [UITest]
     public IEnumerable CheckLeagueLeaderboardScreen()
     {
-        settings.Profile.CrossSessionData.LastPlayedEventType = EventType.LEAGUE_LEADERBOARD;
+        settings.Profile.CrossSessionData.LastPlayedEventType = (int)EventType.LEAGUE_LEADERBOARD;
 
         // сгенерируем событие лиги и его состояние
         gameEventManager.GenerateLeagueLeaderboardEvent = true;
@@ -228,7 +228,7 @@ public class UITestWeeklyEvents : UITest
     [UITest]
     public IEnumerable CheckLeagueLeaderboardHintPrizesPopup()
     {
-         settings.Profile.CrossSessionData.LastPlayedEventType = EventType.LEAGUE_LEADERBOARD;
+         settings.Profile.CrossSessionData.LastPlayedEventType = (int)EventType.LEAGUE_LEADERBOARD;
 
         // сгенерируем событие лиги и его состояние
         gameEventManager.GenerateLeagueLeaderboardEvent = true;

@@ -66,7 +66,7 @@ public class VideoOffersManager
         {
             return;
         }
-        confirmRequest = new VideoOfferOrderConfirmRequest();
+        confirmRequest = new VideoOfferOrderConfirmRequest { Type = type };
         offerType = type;
         this.playerCarId = playerCarId;
         offerEventType = eventType;

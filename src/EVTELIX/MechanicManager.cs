@@ -86,6 +86,23 @@ namespace EVTELIX
                 response => Done(onSuccess, response), onFailure);
         }
 
+        /// <summary>
+        /// Without a wild card the mechanic draws the whole blueprint; with one, the card gives its
+        /// type and the player's category and unit are kept.
+        /// </summary>
+        public virtual void CreateBlueprint(PlayerCar playerCar, InventoryItem wildCard, UpgradeCategory category, UpgradeUnit unit, Action<CrewMechanicCreateBlueprintResponse> onSuccess, Action<Exception> onFailure)
+        {
+            var request = new CrewMechanicCreateBlueprintRequest { PlayerCarId = playerCar.Id };
+            if (wildCard != null)
+            {
+                request.WildCardInventoryItemId = wildCard.Id;
+                request.Category = category;
+                request.Unit = unit;
+            }
+            client.Send<CrewMechanicCreateBlueprintRequest, CrewMechanicCreateBlueprintResponse>(Operation.CREW_MECHANIC_CREATE_BLUEPRINT, request,
+                response => Done(onSuccess, response), onFailure);
+        }
+
         public virtual void AnalyzeBlueprint(InventoryItem item, PlayerCar playerCar, Action<CrewMechanicAnalyzeBlueprintResponse> onSuccess, Action<Exception> onFailure)
         {
             var request = new CrewMechanicAnalyzeBlueprintRequest { InventoryItemId = item.Id, PlayerCarId = playerCar.Id };

@@ -19,6 +19,9 @@ public static class Program
         { "Garage", "SceneInitializer" },
         { "Shop", "SceneInitializer" },
         { "Customization", "SceneInitializer" },
+        { "UITests", "TestsRunner" },
+        { "PerformanceTests", "PerformanceTestsRunner" },
+        { "ValidatePhysics", "ValidatePhysicsRunner" },
     };
 
     public static int Main(string[] args)
@@ -50,6 +53,11 @@ public static class Program
         SceneManager.LoadScene(args[0]);
         EngineLoop.RunFrame();
         Console.WriteLine("scene " + SceneManager.GetActiveScene().name + " loaded");
+        Type testsRunner = game.GetType("TestsRunner");
+        if (testsRunner != null && testsRunner.IsAssignableFrom(initializer))
+        {
+            return RunTests(initializer);
+        }
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -92,6 +100,17 @@ public static class Program
             }
         }
         return 0;
+    }
+
+    // A test runner scene plays by itself until the runner quits; it ends with 1 when a test failed.
+    static int RunTests(Type runner)
+    {
+        while (!Application.isQuitting)
+        {
+            EngineLoop.RunFrame();
+        }
+        object failed = runner.GetProperty("Failed").GetValue(UnityEngine.Object.FindObjectOfType(runner));
+        return (int)failed > 0 ? 1 : 0;
     }
 
     static IEnumerable<GameObject> Active()

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Security.Cryptography;
 using EVTELIX.Network.Thrift;
 using EVTELIX.Network.Thrift.Model;
@@ -38,7 +39,11 @@ namespace EVTELIX.Network
 			KeepAliveInSeconds = 30;
 		}
 
-		// The server's key for the channel handshake; it is not part of the sources.
+		// The file under persistentDataPath that holds the server's public key (PEM); the key is not
+		// part of the sources.
+		public const string PublicKeyFile = "ServerPublicKey.pem";
+
+		// The server's key for the channel handshake, read from PublicKeyFile at start.
 		public RSA PublicKey { get; set; }
 
 		/// <summary>
@@ -52,6 +57,12 @@ namespace EVTELIX.Network
 			{
 				Host = hostAndPort[0];
 				Port = port;
+			}
+			var keyPath = Path.Combine(UnityEngine.Application.persistentDataPath, PublicKeyFile);
+			if (File.Exists(keyPath))
+			{
+				PublicKey = RSA.Create();
+				PublicKey.ImportFromPem(File.ReadAllText(keyPath));
 			}
 			eventDispatcher.OnUpdate += Update;
 		}

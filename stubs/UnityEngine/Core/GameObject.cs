@@ -28,12 +28,16 @@ namespace UnityEngine
             foreach (Type t in components) AddComponent(t);
         }
 
-        internal GameObject(string name, bool rect)
+        internal GameObject(string name, bool rect) : this(name, rect, false) { }
+
+        // asset: a prefab's object, kept out of the scene (no life cycle, not found, not destroyed on load)
+        internal GameObject(string name, bool rect, bool asset)
         {
             m_Name = name;
             m_Transform = rect ? new RectTransform() : new Transform();
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
+            if (asset) return;
             m_SceneHandle = SceneManager.ActiveHandle;
             EngineLoop.Register(this);
         }

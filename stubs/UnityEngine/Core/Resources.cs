@@ -31,8 +31,14 @@ namespace UnityEngine
 
         static Object LoadFile(string file, Type type)
         {
-            if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
             Object o;
+            if (file.EndsWith(".prefab"))
+            {
+                if (!s_Loaded.TryGetValue(file, out o) || o == null) s_Loaded[file] = o = PrefabFile.Build(file);
+                if (type.IsAssignableFrom(typeof(GameObject))) return o;
+                return typeof(Component).IsAssignableFrom(type) ? ((GameObject)o).GetComponent(type) : null;
+            }
+            if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
             if (!s_Loaded.TryGetValue(file, out o) || o == null)
             {
                 o = new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };

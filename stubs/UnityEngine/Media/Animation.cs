@@ -78,6 +78,18 @@ namespace UnityEngine
             get { return States.Exists(s => s.enabled); }
         }
 
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            States.RemoveAll(s => s.name == newName);
+            States.Add(new AnimationState(clip, newName));
+        }
+
+        public AnimationClip GetClip(string name)
+        {
+            var state = this[name];
+            return state != null ? state.clip : null;
+        }
+
         public bool IsPlaying(string name)
         {
             var state = this[name];

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's rendering holders: Rendering enums, ReflectionProbe, Graphics, GL, Gizmos, ScreenCapture; nothing drawn (the engine can't be had here).
+// Stand-in for UnityEngine's rendering holders: Rendering enums, ReflectionProbe, Graphics, GL, Gizmos, ScreenCapture; Blit copies pixels and GL.Clear fills the active render texture, nothing else is drawn (the engine can't be had here).
 using UnityEngine.Rendering;
 
 namespace UnityEngine.Rendering
@@ -49,14 +49,30 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void Blit(Texture source, RenderTexture dest)
+        {
+            if (dest != null && source != null)
+            {
+                dest.CopyFrom(source);
+            }
+        }
 
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1) { }
+        // The material's shader can't run here, so the source is copied as it is.
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1)
+        {
+            Blit(source, dest);
+        }
     }
 
     public static class GL
     {
-        public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor) { }
+        public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor)
+        {
+            if (clearColor && RenderTexture.active != null)
+            {
+                RenderTexture.active.Fill(backgroundColor);
+            }
+        }
     }
 
     public static class Gizmos

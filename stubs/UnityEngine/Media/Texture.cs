@@ -103,14 +103,15 @@ namespace UnityEngine
             encoded = null;
         }
 
-        // Render textures hold no drawn pixels here, so the read region comes back clear.
+        // Reads from the active render texture, which holds what was cleared or blitted into it.
         public void ReadPixels(Rect source, int destX, int destY)
         {
+            var active = RenderTexture.active;
             for (int y = 0; y < (int)source.height; y++)
             {
                 for (int x = 0; x < (int)source.width; x++)
                 {
-                    SetPixel(destX + x, destY + y, Color.clear);
+                    SetPixel(destX + x, destY + y, active != null ? active.GetPixel((int)source.x + x, (int)source.y + y) : Color.clear);
                 }
             }
         }
@@ -225,12 +226,51 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
+        private Color[] pixels;
+
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format = RenderTextureFormat.Default)
         {
             m_Width = width;
             m_Height = height;
             this.depth = depth;
             this.format = format;
+            pixels = new Color[Math.Max(0, width) * Math.Max(0, height)];
+        }
+
+        // What Graphics.Blit and GL.Clear leave in it, for Texture2D.ReadPixels (no shader runs here).
+        internal Color GetPixel(int x, int y)
+        {
+            return x >= 0 && y >= 0 && x < m_Width && y < m_Height ? pixels[y * m_Width + x] : Color.clear;
+        }
+
+        internal void Fill(Color color)
+        {
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                pixels[i] = color;
+            }
+        }
+
+        // Nearest-texel copy of the source, scaled to this texture's size.
+        internal void CopyFrom(Texture source)
+        {
+            var texture2D = source as Texture2D;
+            var renderTexture = source as RenderTexture;
+            if (texture2D == null && renderTexture == null)
+            {
+                return;
+            }
+            var copied = new Color[pixels.Length];
+            for (int y = 0; y < m_Height; y++)
+            {
+                for (int x = 0; x < m_Width; x++)
+                {
+                    int sx = x * source.width / m_Width;
+                    int sy = y * source.height / m_Height;
+                    copied[y * m_Width + x] = texture2D != null ? texture2D.GetPixel(sx, sy) : renderTexture.GetPixel(sx, sy);
+                }
+            }
+            pixels = copied;
         }
 
         public static RenderTexture active { get; set; }

@@ -17,6 +17,10 @@ namespace UnityEngine.UI
         [SerializeField]
         private RectTransform m_Viewport;
         [SerializeField]
+        private bool m_Horizontal = true;
+        [SerializeField]
+        private bool m_Vertical = true;
+        [SerializeField]
         private float m_ScrollSensitivity = 1f;
         [SerializeField]
         private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
@@ -33,6 +37,18 @@ namespace UnityEngine.UI
         {
             get { return m_Viewport; }
             set { m_Viewport = value; }
+        }
+
+        public bool horizontal
+        {
+            get { return m_Horizontal; }
+            set { m_Horizontal = value; }
+        }
+
+        public bool vertical
+        {
+            get { return m_Vertical; }
+            set { m_Vertical = value; }
         }
 
         public float scrollSensitivity

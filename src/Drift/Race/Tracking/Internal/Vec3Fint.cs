@@ -132,9 +132,9 @@ namespace Drift.Race.Tracking.Internal
         public Vector3Q ToVector3Q()
         {
             var result = new Vector3Q();
-            result.X = x.Raw;
-            result.Y = y.Raw;
-            result.Z = z.Raw;
+            result.X = (int) x.Raw;
+            result.Y = (int) y.Raw;
+            result.Z = (int) z.Raw;
             return result;
         }
     }

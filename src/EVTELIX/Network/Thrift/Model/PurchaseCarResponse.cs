@@ -12,6 +12,7 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private long _playerCarId;
     private CarUpgradeOffer _carUpgradeOffer;
+    private PlayerCars _playerCars;
 
     public PurchaseCarResponse() {
     }
@@ -26,12 +27,18 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.carUpgradeOffer = true; this._carUpgradeOffer = value; }
     }
 
+    public PlayerCars PlayerCars {
+      get { return _playerCars; }
+      set { __isset.playerCars = true; this._playerCars = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
       public bool playerCarId;
       public bool carUpgradeOffer;
+      public bool playerCars;
     }
 
     public void Read (TProtocol iprot)
@@ -56,6 +63,14 @@ namespace EVTELIX.Network.Thrift.Model
             if (field.Type == TType.Struct) {
               CarUpgradeOffer = new CarUpgradeOffer();
               CarUpgradeOffer.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Struct) {
+              PlayerCars = new PlayerCars();
+              PlayerCars.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -89,6 +104,14 @@ namespace EVTELIX.Network.Thrift.Model
         CarUpgradeOffer.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (PlayerCars != null && __isset.playerCars) {
+        field.Name = "playerCars";
+        field.Type = TType.Struct;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        PlayerCars.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -98,7 +121,8 @@ namespace EVTELIX.Network.Thrift.Model
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
       return ((__isset.playerCarId == other.__isset.playerCarId) && ((!__isset.playerCarId) || (System.Object.Equals(PlayerCarId, other.PlayerCarId))))
-        && ((__isset.carUpgradeOffer == other.__isset.carUpgradeOffer) && ((!__isset.carUpgradeOffer) || (System.Object.Equals(CarUpgradeOffer, other.CarUpgradeOffer))));
+        && ((__isset.carUpgradeOffer == other.__isset.carUpgradeOffer) && ((!__isset.carUpgradeOffer) || (System.Object.Equals(CarUpgradeOffer, other.CarUpgradeOffer))))
+        && ((__isset.playerCars == other.__isset.playerCars) && ((!__isset.playerCars) || (System.Object.Equals(PlayerCars, other.PlayerCars))));
     }
 
     public override int GetHashCode() {
@@ -106,6 +130,7 @@ namespace EVTELIX.Network.Thrift.Model
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.playerCarId ? 0 : PlayerCarId.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.carUpgradeOffer ? 0 : CarUpgradeOffer.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.playerCars ? 0 : PlayerCars.GetHashCode());
       }
       return hashcode;
     }
@@ -124,6 +149,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("CarUpgradeOffer: ");
         __sb.Append(CarUpgradeOffer== null ? "<null>" : CarUpgradeOffer.ToString());
+      }
+      if (PlayerCars != null && __isset.playerCars) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("PlayerCars: ");
+        __sb.Append(PlayerCars== null ? "<null>" : PlayerCars.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

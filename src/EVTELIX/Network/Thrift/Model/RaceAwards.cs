@@ -16,6 +16,14 @@ namespace EVTELIX.Network.Thrift.Model
     private Dictionary<Consumable, int> _consumables;
     private List<InventoryItem> _collectedInventoryItems;
     private Prize _undergroundChallengePrize;
+    private int _bonusFunds;
+    private int _bonusFundsSkills;
+    private int _bonusFundsTeam;
+    private int _bonusFundsManager;
+    private int _bonusFundsManagerInPercent;
+    private RealtimeBet _bet;
+    private RealtimeBet _betBankFee;
+    private Dictionary<Consumable, int> _consumablesOverflow;
 
     public RaceAwards() {
     }
@@ -50,6 +58,46 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.undergroundChallengePrize = true; this._undergroundChallengePrize = value; }
     }
 
+    public int BonusFunds {
+      get { return _bonusFunds; }
+      set { __isset.bonusFunds = true; this._bonusFunds = value; }
+    }
+
+    public int BonusFundsSkills {
+      get { return _bonusFundsSkills; }
+      set { __isset.bonusFundsSkills = true; this._bonusFundsSkills = value; }
+    }
+
+    public int BonusFundsTeam {
+      get { return _bonusFundsTeam; }
+      set { __isset.bonusFundsTeam = true; this._bonusFundsTeam = value; }
+    }
+
+    public int BonusFundsManager {
+      get { return _bonusFundsManager; }
+      set { __isset.bonusFundsManager = true; this._bonusFundsManager = value; }
+    }
+
+    public int BonusFundsManagerInPercent {
+      get { return _bonusFundsManagerInPercent; }
+      set { __isset.bonusFundsManagerInPercent = true; this._bonusFundsManagerInPercent = value; }
+    }
+
+    public RealtimeBet Bet {
+      get { return _bet; }
+      set { __isset.bet = true; this._bet = value; }
+    }
+
+    public RealtimeBet BetBankFee {
+      get { return _betBankFee; }
+      set { __isset.betBankFee = true; this._betBankFee = value; }
+    }
+
+    public Dictionary<Consumable, int> ConsumablesOverflow {
+      get { return _consumablesOverflow; }
+      set { __isset.consumablesOverflow = true; this._consumablesOverflow = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -60,6 +108,14 @@ namespace EVTELIX.Network.Thrift.Model
       public bool consumables;
       public bool collectedInventoryItems;
       public bool undergroundChallengePrize;
+      public bool bonusFunds;
+      public bool bonusFundsSkills;
+      public bool bonusFundsTeam;
+      public bool bonusFundsManager;
+      public bool bonusFundsManagerInPercent;
+      public bool bet;
+      public bool betBankFee;
+      public bool consumablesOverflow;
     }
 
     public void Read (TProtocol iprot)
@@ -132,6 +188,74 @@ namespace EVTELIX.Network.Thrift.Model
             if (field.Type == TType.Struct) {
               UndergroundChallengePrize = new Prize();
               UndergroundChallengePrize.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.I32) {
+              BonusFunds = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.I32) {
+              BonusFundsSkills = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 9:
+            if (field.Type == TType.I32) {
+              BonusFundsTeam = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 10:
+            if (field.Type == TType.I32) {
+              BonusFundsManager = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 11:
+            if (field.Type == TType.I32) {
+              BonusFundsManagerInPercent = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 12:
+            if (field.Type == TType.Struct) {
+              Bet = new RealtimeBet();
+              Bet.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 13:
+            if (field.Type == TType.Struct) {
+              BetBankFee = new RealtimeBet();
+              BetBankFee.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 14:
+            if (field.Type == TType.Map) {
+              ConsumablesOverflow = new Dictionary<Consumable, int>();
+              {
+                TMap _map10 = iprot.ReadMapBegin();
+                for(int _i11 = 0; _i11 < _map10.Count; ++_i11)
+                {
+                  Consumable _key12 = (Consumable)iprot.ReadI32();
+                  int _val13 = iprot.ReadI32();
+                  ConsumablesOverflow[_key12] = _val13;
+                }
+                iprot.ReadMapEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -212,6 +336,78 @@ namespace EVTELIX.Network.Thrift.Model
         UndergroundChallengePrize.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (__isset.bonusFunds) {
+        field.Name = "bonusFunds";
+        field.Type = TType.I32;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(BonusFunds);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.bonusFundsSkills) {
+        field.Name = "bonusFundsSkills";
+        field.Type = TType.I32;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(BonusFundsSkills);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.bonusFundsTeam) {
+        field.Name = "bonusFundsTeam";
+        field.Type = TType.I32;
+        field.ID = 9;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(BonusFundsTeam);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.bonusFundsManager) {
+        field.Name = "bonusFundsManager";
+        field.Type = TType.I32;
+        field.ID = 10;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(BonusFundsManager);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.bonusFundsManagerInPercent) {
+        field.Name = "bonusFundsManagerInPercent";
+        field.Type = TType.I32;
+        field.ID = 11;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(BonusFundsManagerInPercent);
+        oprot.WriteFieldEnd();
+      }
+      if (Bet != null && __isset.bet) {
+        field.Name = "bet";
+        field.Type = TType.Struct;
+        field.ID = 12;
+        oprot.WriteFieldBegin(field);
+        Bet.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (BetBankFee != null && __isset.betBankFee) {
+        field.Name = "betBankFee";
+        field.Type = TType.Struct;
+        field.ID = 13;
+        oprot.WriteFieldBegin(field);
+        BetBankFee.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (ConsumablesOverflow != null && __isset.consumablesOverflow) {
+        field.Name = "consumablesOverflow";
+        field.Type = TType.Map;
+        field.ID = 14;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteMapBegin(new TMap(TType.I32, TType.I32, ConsumablesOverflow.Count));
+          foreach (Consumable _iter14 in ConsumablesOverflow.Keys)
+          {
+            oprot.WriteI32((int)_iter14);
+            oprot.WriteI32(ConsumablesOverflow[_iter14]);
+          }
+          oprot.WriteMapEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -225,7 +421,15 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.clanPoints == other.__isset.clanPoints) && ((!__isset.clanPoints) || (System.Object.Equals(ClanPoints, other.ClanPoints))))
         && ((__isset.consumables == other.__isset.consumables) && ((!__isset.consumables) || (TCollections.Equals(Consumables, other.Consumables))))
         && ((__isset.collectedInventoryItems == other.__isset.collectedInventoryItems) && ((!__isset.collectedInventoryItems) || (TCollections.Equals(CollectedInventoryItems, other.CollectedInventoryItems))))
-        && ((__isset.undergroundChallengePrize == other.__isset.undergroundChallengePrize) && ((!__isset.undergroundChallengePrize) || (System.Object.Equals(UndergroundChallengePrize, other.UndergroundChallengePrize))));
+        && ((__isset.undergroundChallengePrize == other.__isset.undergroundChallengePrize) && ((!__isset.undergroundChallengePrize) || (System.Object.Equals(UndergroundChallengePrize, other.UndergroundChallengePrize))))
+        && ((__isset.bonusFunds == other.__isset.bonusFunds) && ((!__isset.bonusFunds) || (System.Object.Equals(BonusFunds, other.BonusFunds))))
+        && ((__isset.bonusFundsSkills == other.__isset.bonusFundsSkills) && ((!__isset.bonusFundsSkills) || (System.Object.Equals(BonusFundsSkills, other.BonusFundsSkills))))
+        && ((__isset.bonusFundsTeam == other.__isset.bonusFundsTeam) && ((!__isset.bonusFundsTeam) || (System.Object.Equals(BonusFundsTeam, other.BonusFundsTeam))))
+        && ((__isset.bonusFundsManager == other.__isset.bonusFundsManager) && ((!__isset.bonusFundsManager) || (System.Object.Equals(BonusFundsManager, other.BonusFundsManager))))
+        && ((__isset.bonusFundsManagerInPercent == other.__isset.bonusFundsManagerInPercent) && ((!__isset.bonusFundsManagerInPercent) || (System.Object.Equals(BonusFundsManagerInPercent, other.BonusFundsManagerInPercent))))
+        && ((__isset.bet == other.__isset.bet) && ((!__isset.bet) || (System.Object.Equals(Bet, other.Bet))))
+        && ((__isset.betBankFee == other.__isset.betBankFee) && ((!__isset.betBankFee) || (System.Object.Equals(BetBankFee, other.BetBankFee))))
+        && ((__isset.consumablesOverflow == other.__isset.consumablesOverflow) && ((!__isset.consumablesOverflow) || (TCollections.Equals(ConsumablesOverflow, other.ConsumablesOverflow))));
     }
 
     public override int GetHashCode() {
@@ -237,6 +441,14 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.consumables ? 0 : TCollections.GetHashCode(Consumables));
         hashcode = (hashcode * 397) ^ (!__isset.collectedInventoryItems ? 0 : TCollections.GetHashCode(CollectedInventoryItems));
         hashcode = (hashcode * 397) ^ (!__isset.undergroundChallengePrize ? 0 : UndergroundChallengePrize.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.bonusFunds ? 0 : BonusFunds.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.bonusFundsSkills ? 0 : BonusFundsSkills.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.bonusFundsTeam ? 0 : BonusFundsTeam.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.bonusFundsManager ? 0 : BonusFundsManager.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.bonusFundsManagerInPercent ? 0 : BonusFundsManagerInPercent.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.bet ? 0 : Bet.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.betBankFee ? 0 : BetBankFee.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.consumablesOverflow ? 0 : TCollections.GetHashCode(ConsumablesOverflow));
       }
       return hashcode;
     }
@@ -279,6 +491,54 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("UndergroundChallengePrize: ");
         __sb.Append(UndergroundChallengePrize== null ? "<null>" : UndergroundChallengePrize.ToString());
+      }
+      if (__isset.bonusFunds) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("BonusFunds: ");
+        __sb.Append(BonusFunds);
+      }
+      if (__isset.bonusFundsSkills) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("BonusFundsSkills: ");
+        __sb.Append(BonusFundsSkills);
+      }
+      if (__isset.bonusFundsTeam) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("BonusFundsTeam: ");
+        __sb.Append(BonusFundsTeam);
+      }
+      if (__isset.bonusFundsManager) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("BonusFundsManager: ");
+        __sb.Append(BonusFundsManager);
+      }
+      if (__isset.bonusFundsManagerInPercent) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("BonusFundsManagerInPercent: ");
+        __sb.Append(BonusFundsManagerInPercent);
+      }
+      if (Bet != null && __isset.bet) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Bet: ");
+        __sb.Append(Bet== null ? "<null>" : Bet.ToString());
+      }
+      if (BetBankFee != null && __isset.betBankFee) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("BetBankFee: ");
+        __sb.Append(BetBankFee== null ? "<null>" : BetBankFee.ToString());
+      }
+      if (ConsumablesOverflow != null && __isset.consumablesOverflow) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ConsumablesOverflow: ");
+        __sb.Append(ConsumablesOverflow);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -11,6 +11,8 @@ namespace EVTELIX.Network.Thrift.Model
   public partial class VideoOfferOrderConfirmResponse : TBase
   {
     private PrizeAwardResult _award;
+    private Profile _profile;
+    private PlayerCars _playerCars;
 
     public VideoOfferOrderConfirmResponse() {
     }
@@ -20,11 +22,23 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.award = true; this._award = value; }
     }
 
+    public Profile Profile {
+      get { return _profile; }
+      set { __isset.profile = true; this._profile = value; }
+    }
+
+    public PlayerCars PlayerCars {
+      get { return _playerCars; }
+      set { __isset.playerCars = true; this._playerCars = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
       public bool award;
+      public bool profile;
+      public bool playerCars;
     }
 
     public void Read (TProtocol iprot)
@@ -42,6 +56,22 @@ namespace EVTELIX.Network.Thrift.Model
             if (field.Type == TType.Struct) {
               Award = new PrizeAwardResult();
               Award.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.Struct) {
+              Profile = new Profile();
+              Profile.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Struct) {
+              PlayerCars = new PlayerCars();
+              PlayerCars.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -67,6 +97,22 @@ namespace EVTELIX.Network.Thrift.Model
         Award.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (Profile != null && __isset.profile) {
+        field.Name = "profile";
+        field.Type = TType.Struct;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        Profile.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (PlayerCars != null && __isset.playerCars) {
+        field.Name = "playerCars";
+        field.Type = TType.Struct;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        PlayerCars.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -75,13 +121,17 @@ namespace EVTELIX.Network.Thrift.Model
       var other = that as VideoOfferOrderConfirmResponse;
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
-      return ((__isset.award == other.__isset.award) && ((!__isset.award) || (System.Object.Equals(Award, other.Award))));
+      return ((__isset.award == other.__isset.award) && ((!__isset.award) || (System.Object.Equals(Award, other.Award))))
+        && ((__isset.profile == other.__isset.profile) && ((!__isset.profile) || (System.Object.Equals(Profile, other.Profile))))
+        && ((__isset.playerCars == other.__isset.playerCars) && ((!__isset.playerCars) || (System.Object.Equals(PlayerCars, other.PlayerCars))));
     }
 
     public override int GetHashCode() {
       int hashcode = 0;
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.award ? 0 : Award.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.profile ? 0 : Profile.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.playerCars ? 0 : PlayerCars.GetHashCode());
       }
       return hashcode;
     }
@@ -94,6 +144,18 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("Award: ");
         __sb.Append(Award== null ? "<null>" : Award.ToString());
+      }
+      if (Profile != null && __isset.profile) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Profile: ");
+        __sb.Append(Profile== null ? "<null>" : Profile.ToString());
+      }
+      if (PlayerCars != null && __isset.playerCars) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("PlayerCars: ");
+        __sb.Append(PlayerCars== null ? "<null>" : PlayerCars.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -1,0 +1,8 @@
+public enum CustomizationButton
+{
+    Rims,
+    Decals,
+    StockPaint,
+    CustomPaint,
+    CustomParts,
+}

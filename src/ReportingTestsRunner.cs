@@ -1,0 +1,6 @@
+/// <summary>
+/// The runner that unattended runs start from; it reports each test as TestsRunner does.
+/// </summary>
+public class ReportingTestsRunner : TestsRunner
+{
+}

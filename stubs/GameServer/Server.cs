@@ -1,0 +1,317 @@
+// Stand-in for the game's server (the server itself can't be had here): answers the operations of a First scene run.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Threading;
+using EVTELIX.Network.Thrift.Model;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Listens on this machine, speaks the client's secure transport with the compact protocol and
+    /// answers each request with the least that lets the game go on: a login opens or finds the account,
+    /// a sync sends what is newer than the versions the client holds, a car purchase answers with the
+    /// bought car. Other operations get an empty answer. Accounts live in memory for one run.
+    /// </summary>
+    public class Server : IDisposable
+    {
+        // The file under persistentDataPath that the client reads the server's public key from at start.
+        public const string PublicKeyFile = "ServerPublicKey.pem";
+
+        private const int CatalogueVersion = 1;
+        private const int ConfigVersion = 1;
+
+        private readonly RSA key = RSA.Create(2048);
+        private readonly TcpListener listener;
+        private readonly Dictionary<long, Account> accounts = new Dictionary<long, Account>();
+        private readonly List<Car> catalogue;
+        private Account lastLoggedIn;
+        private long nextAccountId;
+        private long nextPlayerCarId;
+
+        public Server(int port)
+        {
+            listener = new TcpListener(IPAddress.Loopback, port);
+            catalogue = AssetsConfig.STOCK_CARS_FOR_TESTING.Select((assetName, index) => StockCar(index + 1, assetName)).ToList();
+        }
+
+        public string PublicKeyPath
+        {
+            get { return Path.Combine(UnityEngine.Application.persistentDataPath, PublicKeyFile); }
+        }
+
+        /// <summary>
+        /// Writes the public half of the key made at start where the client reads it, then accepts
+        /// connections, each served on its own thread.
+        /// </summary>
+        public void Start()
+        {
+            File.WriteAllText(PublicKeyPath, key.ExportSubjectPublicKeyInfoPem());
+            listener.Start();
+            new Thread(Accept) { IsBackground = true }.Start();
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
+            key.Dispose();
+        }
+
+        private void Accept()
+        {
+            while (true)
+            {
+                TcpClient connection;
+                try
+                {
+                    connection = listener.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                new Thread(() => Serve(connection)) { IsBackground = true }.Start();
+            }
+        }
+
+        /// <summary>
+        /// A request is the operation's byte and the request struct; the answer is the response struct.
+        /// The connection ends when the client closes it or a frame fails.
+        /// </summary>
+        private void Serve(TcpClient connection)
+        {
+            Stream stream = connection.GetStream();
+            var transport = new ServerSecureTransport(new TStreamTransport(stream, stream), key);
+            var protocol = new TCompactProtocol(transport);
+            Account account = null;
+            try
+            {
+                while (true)
+                {
+                    var operation = (Operation)protocol.ReadByte();
+                    TBase response = Answer(operation, protocol, ref account);
+                    if (response != null)
+                    {
+                        response.Write(protocol);
+                    }
+                    else
+                    {
+                        protocol.WriteStructBegin(new TStruct("EmptyResponse"));
+                        protocol.WriteFieldStop();
+                        protocol.WriteStructEnd();
+                    }
+                    transport.Flush();
+                }
+            }
+            catch (TTransportException e)
+            {
+                if (e.Type != TTransportException.ExceptionType.EndOfFile)
+                {
+                    Console.WriteLine("connection closed: " + e.Message);
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("connection closed: " + e);
+            }
+            finally
+            {
+                connection.Close();
+            }
+        }
+
+        private TBase Answer(Operation operation, TProtocol protocol, ref Account account)
+        {
+            switch (operation)
+            {
+                case Operation.LOGIN:
+                    return Login(Read<LoginRequest>(protocol), ref account);
+                case Operation.SYNC:
+                    return Sync(Read<SyncRequest>(protocol), account ?? lastLoggedIn);
+                case Operation.PURCHASE_CAR:
+                    return PurchaseCar(Read<PurchaseCarRequest>(protocol), account ?? lastLoggedIn);
+                case Operation.LOBBY_SYNC:
+                    Read<LobbySyncRequest>(protocol);
+                    lock (accounts)
+                    {
+                        Console.WriteLine("LOBBY_SYNC");
+                        return new LobbySyncResponse { OnlinePlayersCount = accounts.Count };
+                    }
+                default:
+                    TProtocolUtil.Skip(protocol, TType.Struct);
+                    Console.WriteLine(operation + ": answered empty");
+                    return null;
+            }
+        }
+
+        private static T Read<T>(TProtocol protocol) where T : TBase, new()
+        {
+            var request = new T();
+            request.Read(protocol);
+            return request;
+        }
+
+        /// <summary>
+        /// A user id logs in to its account, made on first sight, whose password hash is the first one
+        /// it logged in with. A request with neither id nor user name registers a new account. The
+        /// stand-in knows no user names.
+        /// </summary>
+        private LoginResponse Login(LoginRequest request, ref Account account)
+        {
+            lock (accounts)
+            {
+                Account found;
+                if (request.__isset.userId)
+                {
+                    if (!accounts.TryGetValue(request.UserId, out found))
+                    {
+                        found = new Account(request.UserId) { PasswordHash = request.Password };
+                        accounts[found.Id] = found;
+                        nextAccountId = Math.Max(nextAccountId, found.Id);
+                    }
+                    else if (found.PasswordHash != null && (request.Password == null || !found.PasswordHash.SequenceEqual(request.Password)))
+                    {
+                        Console.WriteLine("LOGIN " + request.UserId + ": wrong password");
+                        return new LoginResponse { Error = ResponseError.AUTHENTICATION_ERROR };
+                    }
+                }
+                else if (request.__isset.usernameOrEmail)
+                {
+                    Console.WriteLine("LOGIN " + request.UsernameOrEmail + ": unknown user name");
+                    return new LoginResponse { Error = ResponseError.USERNAME_UNKNOWN };
+                }
+                else
+                {
+                    found = new Account(++nextAccountId) { PasswordHash = request.Password };
+                    accounts[found.Id] = found;
+                }
+                if (request.__isset.privacyPolicyTimestamp && request.PrivacyPolicyTimestamp != found.PrivacyPolicyTimestamp)
+                {
+                    found.PrivacyPolicyTimestamp = request.PrivacyPolicyTimestamp;
+                    found.Version++;
+                }
+                account = found;
+                lastLoggedIn = found;
+                Console.WriteLine("LOGIN " + found.Id + ": ok");
+                return new LoginResponse();
+            }
+        }
+
+        /// <summary>
+        /// Sends each part whose version is newer than the one in the request; a confirmation gets an
+        /// empty answer. The garage is sent whole, flushing the client's, when its version differs.
+        /// </summary>
+        private SyncResponse Sync(SyncRequest request, Account account)
+        {
+            var response = new SyncResponse();
+            if (request.SynchronizationConfirmation)
+            {
+                Console.WriteLine("SYNC confirmation");
+                return response;
+            }
+            if (request.CarVersion < CatalogueVersion)
+            {
+                response.Cars = new Cars { Items = catalogue };
+            }
+            if (request.ConfigVersion < ConfigVersion)
+            {
+                response.Config = new Config { Version = ConfigVersion };
+            }
+            if (account != null)
+            {
+                lock (accounts)
+                {
+                    if (request.ProfileVersion < account.Version)
+                    {
+                        response.Profile = Profile(account);
+                    }
+                    if (request.PlayerCarVersion != account.PlayerCarsVersion)
+                    {
+                        response.PlayerCars = new PlayerCars { Flush = true, Items = account.PlayerCars.ToList(), Version = account.PlayerCarsVersion };
+                    }
+                }
+            }
+            Console.WriteLine("SYNC " + (account == null ? "without login" : account.Id + ": " + account.PlayerCars.Count + " cars"));
+            return response;
+        }
+
+        /// <summary>
+        /// The bought car is a new player car of the stock car asked for, with the name and
+        /// customization the request gives; the answer carries it. Nothing is charged.
+        /// </summary>
+        private PurchaseCarResponse PurchaseCar(PurchaseCarRequest request, Account account)
+        {
+            Car stockCar = catalogue.FirstOrDefault(c => c.Id == request.CarId);
+            if (account == null || stockCar == null)
+            {
+                throw new InvalidOperationException("PURCHASE_CAR of car " + request.CarId + (account == null ? " without login" : ": no such car"));
+            }
+            var playerCar = new PlayerCar
+            {
+                Id = Interlocked.Increment(ref nextPlayerCarId),
+                CarId = stockCar.Id,
+                Name = request.__isset.name ? request.Name : stockCar.Model,
+                Version = 1,
+                TimeCreated = DateTimeOffset.UtcNow.ToUnixTimeSeconds()
+            };
+            if (request.__isset.customization)
+            {
+                playerCar.Customization = request.Customization;
+            }
+            lock (accounts)
+            {
+                account.PlayerCars.Add(playerCar);
+                account.PlayerCarsVersion++;
+                account.Version++;
+                Console.WriteLine("PURCHASE_CAR " + account.Id + ": " + stockCar.AssetName + " as player car " + playerCar.Id);
+                return new PurchaseCarResponse
+                {
+                    PlayerCarId = playerCar.Id,
+                    PlayerCars = new PlayerCars { Items = new List<PlayerCar> { playerCar }, Version = account.PlayerCarsVersion }
+                };
+            }
+        }
+
+        private static Profile Profile(Account account)
+        {
+            var profile = new Profile
+            {
+                Id = account.Id,
+                Version = account.Version,
+                Username = "Racer" + account.Id,
+                License = License.LICENSE_1,
+                PrivacyPolicyAgreementTimestamp = account.PrivacyPolicyTimestamp
+            };
+            if (account.PlayerCars.Count > 0)
+            {
+                profile.LastUsedPlayerCarId = account.PlayerCars[account.PlayerCars.Count - 1].Id;
+            }
+            return profile;
+        }
+
+        private static Car StockCar(int id, string assetName)
+        {
+            return new Car
+            {
+                Id = id,
+                Version = CatalogueVersion,
+                AssetName = assetName,
+                Model = assetName,
+                ModelShort = assetName,
+                BrandId = id,
+                Cls = CarClass.COMPACT_SPORTS,
+                Tier = Tier.STREET,
+                Active = true,
+                Price = new Price(),
+                Customizations = new Customizations { StockPaintVariants = new List<CustomizationVariant> { CustomizationVariant.S } },
+                ShopStats = new CarShopStats()
+            };
+        }
+    }
+}

@@ -1,0 +1,147 @@
+// Stand-in for the engine's prefab assets: builds a prefab from a placeholder file (JSON) under Resources.
+// A file holds one object: {"name", "rect", "active", "components": [{"type", "enabled", "fields": {…}}], "children": [objects]}.
+// A field's value is a number, string, bool, array or nested object; a reference to an object of the same prefab is
+// {"ref": "Child/Path", "type": "Component"} ("" is the root), a reference to another prefab is {"prefab": "Name", "type": "Component"}.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    static class PrefabFile
+    {
+        const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+
+        internal static GameObject Build(string file)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(System.IO.File.ReadAllText(file), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
+            {
+                var fields = new List<KeyValuePair<Component, JsonElement>>();
+                GameObject root = BuildObject(doc.RootElement, null, fields);
+                if (string.IsNullOrEmpty(root.m_Name)) root.m_Name = System.IO.Path.GetFileNameWithoutExtension(file);
+                foreach (KeyValuePair<Component, JsonElement> pair in fields)
+                    foreach (JsonProperty p in pair.Value.EnumerateObject())
+                    {
+                        FieldInfo f = FindField(pair.Key.GetType(), p.Name);
+                        if (f == null) throw new Exception(file + ": " + pair.Key.GetType().Name + " has no field " + p.Name);
+                        f.SetValue(pair.Key, Convert(p.Value, f.FieldType, root));
+                    }
+                return root;
+            }
+        }
+
+        static GameObject BuildObject(JsonElement e, Transform parent, List<KeyValuePair<Component, JsonElement>> fields)
+        {
+            JsonElement v;
+            string name = e.TryGetProperty("name", out v) ? v.GetString() : "";
+            GameObject go = new GameObject(name, e.TryGetProperty("rect", out v) && v.GetBoolean(), true);
+            go.m_ActiveSelf = !e.TryGetProperty("active", out v) || v.GetBoolean();
+            if (parent != null)
+            {
+                go.m_Transform.m_Parent = parent;
+                parent.m_Children.Add(go.m_Transform);
+            }
+            if (e.TryGetProperty("components", out v))
+                foreach (JsonElement c in v.EnumerateArray())
+                {
+                    Type type = FindType(c.GetProperty("type").GetString());
+                    if (type == typeof(RectTransform) || type == typeof(Transform)) continue;
+                    Component component = (Component)Activator.CreateInstance(type, true);
+                    component.m_GameObject = go;
+                    go.m_Components.Add(component);
+                    JsonElement x;
+                    if (component is Behaviour b && c.TryGetProperty("enabled", out x)) b.m_Enabled = x.GetBoolean();
+                    if (c.TryGetProperty("fields", out x)) fields.Add(new KeyValuePair<Component, JsonElement>(component, x));
+                }
+            if (e.TryGetProperty("children", out v))
+                foreach (JsonElement c in v.EnumerateArray()) BuildObject(c, go.m_Transform, fields);
+            return go;
+        }
+
+        internal static Type FindType(string name)
+        {
+            Type t;
+            if (s_Types.TryGetValue(name, out t)) return t;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                t = a.GetType(name);
+                if (t == null)
+                    foreach (Type x in SafeTypes(a))
+                        if (x.Name == name) { t = x; break; }
+                if (t != null) break;
+            }
+            if (t == null) throw new Exception("prefab: no type " + name);
+            return s_Types[name] = t;
+        }
+
+        static Type[] SafeTypes(Assembly a)
+        {
+            try { return a.GetTypes(); }
+            catch (ReflectionTypeLoadException ex) { return Array.FindAll(ex.Types, x => x != null); }
+        }
+
+        static FieldInfo FindField(Type type, string name)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, AllInstance);
+                if (f != null) return f;
+            }
+            return null;
+        }
+
+        static object Convert(JsonElement e, Type type, GameObject root)
+        {
+            if (e.ValueKind == JsonValueKind.Null) return null;
+            if (typeof(Object).IsAssignableFrom(type)) return Reference(e, type, root);
+            if (type.IsEnum) return e.ValueKind == JsonValueKind.String ? Enum.Parse(type, e.GetString()) : Enum.ToObject(type, e.GetInt64());
+            if (type == typeof(string)) return e.GetString();
+            if (type == typeof(bool)) return e.GetBoolean();
+            if (type.IsPrimitive) return System.Convert.ChangeType(e.GetDouble(), type);
+            if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
+            {
+                Type item = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
+                foreach (JsonElement x in e.EnumerateArray()) list.Add(Convert(x, item, root));
+                if (!type.IsArray) return list;
+                Array array = Array.CreateInstance(item, list.Count);
+                list.CopyTo(array, 0);
+                return array;
+            }
+            object o = Activator.CreateInstance(type, true);
+            foreach (JsonProperty p in e.EnumerateObject())
+            {
+                FieldInfo f = FindField(type, p.Name);
+                if (f == null) throw new Exception("prefab: " + type.Name + " has no field " + p.Name);
+                f.SetValue(o, Convert(p.Value, f.FieldType, root));
+            }
+            return o;
+        }
+
+        static Object Reference(JsonElement e, Type type, GameObject root)
+        {
+            JsonElement v;
+            GameObject go;
+            if (e.TryGetProperty("prefab", out v))
+            {
+                go = Resources.Load<GameObject>(v.GetString());
+                if (go == null) throw new Exception("prefab: no prefab " + v.GetString());
+            }
+            else
+            {
+                string path = e.GetProperty("ref").GetString();
+                Transform t = path.Length == 0 ? root.m_Transform : root.m_Transform.Find(path);
+                if (t == null) throw new Exception("prefab " + root.m_Name + ": no child " + path);
+                go = t.m_GameObject;
+            }
+            Type want = e.TryGetProperty("type", out v) ? FindType(v.GetString()) : type;
+            if (want == typeof(GameObject) || want == typeof(Object)) return go;
+            Component c = go.GetComponent(want);
+            if (c == null) throw new Exception("prefab " + root.m_Name + ": " + go.m_Name + " has no " + want.Name);
+            return c;
+        }
+    }
+}

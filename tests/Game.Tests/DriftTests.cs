@@ -1,0 +1,191 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Drift.Hud;
+using Drift.Race.Tracking.Internal;
+using EVTELIX;
+using EVTELIX.Client.Thrift.Model;
+using EVTELIX.Network.Thrift.Model;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class DriftTests
+{
+    [Fact]
+    public void DriftRaceStartsTheCarAtItsPointAndTheHudControlsDriveIt()
+    {
+        EngineLoop.Reset();
+        SceneInitializer.AppStartInitialized = false;
+        var start = new DriftRaceCarPoint { Id = (DriftRacePointId)1, Position = new Vector3(10f, 0f, 20f).ToVector3Q(), EulerAngles = Vector3.zero.ToVector3Q() };
+        var scene = new DriftScene
+        {
+            RaceTrack = RaceTrack.DockDay,
+            CarStartPoints = new List<DriftRaceCarPoint> { start },
+            CarRecoveryPoints = new List<DriftRaceCarPoint> { start },
+            BonusPoints = new List<DriftRaceBonusPoint>()
+        };
+
+        // What the track scene carries: its environment with the chase camera.
+        var env = new GameObject("Environment").AddComponent<DriftRaceEnvironment>();
+        env.mainCamera = new GameObject("Camera").AddComponent<Camera>();
+        env.mainCamera.transform.SetParent(env.transform);
+        Set(env, "cameraController", env.mainCamera.gameObject.AddComponent<DriftCameraController>());
+
+        // What the debug race's scene sets on it: the start point and the offline car.
+        var raceObject = new GameObject("DriftRaceDebug");
+        raceObject.SetActive(false);
+        var race = raceObject.AddComponent<DriftRaceDebug>();
+        Set(race, "carStartPointId", (DriftRacePointId)1);
+        Set(race, "offlineCar", new OfflineTestCarManager.TestPlayerCar { assetName = AssetsConfig.STOCK_CARS_FOR_TESTING[0] });
+        raceObject.SetActive(true);
+        // The drift config the server would send holds the track's scene.
+        DependencyInjector.Resolve<Settings>().DriftConfig.Scenes = new List<DriftScene> { scene };
+        DependencyInjector.Resolve<DriftControlManager>().ValidateConfigSetup();
+        DependencyInjector.Resolve<DriftControlManager>().SwapSteeringControl(DriftHudControl.LEFT_ARROW);
+        EngineLoop.Run(1f);
+
+        var car = Object.FindObjectOfType<CarDriftRace>();
+        Assert.Equal(new Vector3(10f, 0f, 20f), car.Position);
+        Assert.True(race.DriftHud.Shown);
+
+        Press(ControlOf(race.DriftHud, DriftHudControl.ACCELERATION_PEDAL), true);
+        EngineLoop.Run(2f);
+        Assert.True(car.SpeedKMH > 10f);
+        Assert.True(car.Position.z > 21f);
+
+        float heading = car.transform.eulerAngles.y;
+        Press(ControlOf(race.DriftHud, DriftHudControl.LEFT_ARROW), true);
+        EngineLoop.Run(0.5f);
+        // Steering left turns the heading anticlockwise seen from above.
+        Assert.True(Mathf.DeltaAngle(heading, car.transform.eulerAngles.y) < -1f);
+    }
+
+    [Fact]
+    public void InputCollectorAddsSteeringSourcesAndPedalsShareOneSlot()
+    {
+        EngineLoop.Reset();
+        var collector = new HudInputCollector();
+        collector.Reset();
+        AppearingTouchControl left = Control("left"), right = Control("right"), pedal = Control("pedal"), brake = Control("brake"), handbrake = Control("handbrake");
+        var slider = new GameObject("slider").AddComponent<Slider>();
+        collector.SetupAccelerationSlider(slider);
+        collector.SetupLeftArrow(left);
+        collector.SetupRightArrow(right);
+        collector.SetupAccelerationPedal(pedal);
+        collector.SetupBrakePedal(brake);
+        collector.SetupHandbrake(handbrake);
+
+        slider.normalizedValue = 0.4f;
+        Assert.Equal(0.4f, collector.Acceleration, 3);
+        Press(pedal, true);
+        Assert.Equal(1f, collector.Acceleration);
+        // The pedal took the one acceleration slot, so on release nothing accelerates.
+        Press(pedal, false);
+        Assert.Equal(0f, collector.Acceleration);
+
+        Press(left, true);
+        Assert.Equal(1f, collector.Steering);
+        Press(right, true);
+        Assert.Equal(0f, collector.Steering);
+        Press(left, false);
+        Assert.Equal(-1f, collector.Steering);
+        Press(right, false);
+        Assert.Equal(0f, collector.Steering);
+
+        Press(brake, true);
+        Press(handbrake, true);
+        Assert.Equal(1f, collector.Brake);
+        Assert.Equal(1f, collector.HandBrake);
+        Press(brake, false);
+        Assert.Equal(0f, collector.Brake);
+    }
+
+    [Fact]
+    public void ControlLayoutKeepsOneSchemeOfEachKindAndRestoresABadOne()
+    {
+        EngineLoop.Reset();
+        DependencyInjector.Resolve<OfflineModeManager>().EnableOfflineMode();
+        var settings = DependencyInjector.Resolve<Settings>();
+        var manager = DependencyInjector.Resolve<DriftControlManager>();
+
+        settings.Profile.DriftControlsConfig = null;
+        manager.ValidateConfigSetup();
+        Assert.True(manager.Contains(DriftHudControl.WHEEL) && manager.Contains(DriftHudControl.ACCELERATION_PEDAL));
+        Assert.True(manager.IsPlacementConfigValid());
+
+        manager.SwapSteeringControl(DriftHudControl.RIGHT_ARROW);
+        manager.SwapAccelerationControl(DriftHudControl.AUTO_ACCELERATION);
+        Assert.False(manager.Contains(DriftHudControl.WHEEL));
+        Assert.True(manager.Contains(DriftHudControl.LEFT_ARROW) && manager.Contains(DriftHudControl.RIGHT_ARROW));
+        Assert.False(manager.Contains(DriftHudControl.ACCELERATION_PEDAL));
+
+        // A control dragged onto another one makes the layout invalid; validation puts the
+        // placements back but keeps the chosen schemes.
+        DriftControlSetup brake = manager.DriftControlsConfig.Controls.Find(c => c.Control == DriftHudControl.BRAKE_PEDAL);
+        DriftControlSetup handbrake = manager.DriftControlsConfig.Controls.Find(c => c.Control == DriftHudControl.HANDBRAKE);
+        brake.Rect.Position.Copy(handbrake.Rect.Position);
+        Assert.False(manager.IsPlacementConfigValid());
+        manager.ValidateConfigSetup();
+        Assert.True(manager.IsPlacementConfigValid());
+        Assert.True(manager.Contains(DriftHudControl.LEFT_ARROW) && manager.Contains(DriftHudControl.AUTO_ACCELERATION));
+
+        // Two steering schemes at once are not a layout: the default one replaces it.
+        manager.DriftControlsConfig.Controls.Add(new DriftControlSetup { Control = DriftHudControl.WHEEL, Rect = brake.Rect });
+        manager.ValidateConfigSetup();
+        Assert.False(manager.Contains(DriftHudControl.LEFT_ARROW));
+        Assert.True(manager.Contains(DriftHudControl.WHEEL) && manager.Contains(DriftHudControl.ACCELERATION_PEDAL));
+    }
+
+    [Fact]
+    public void ReplayTakesTheLatestRecordedTickAtOrBeforeEachTick()
+    {
+        var model = new DriftTicksModel();
+        model.Init(new List<DriftTickData>
+        {
+            new DriftTickData { Tick = 2, Position = new Vector3(1f, 0f, -2.5f).ToVector3Q() },
+            new DriftTickData { Tick = 5, Position = new Vector3(3f, 0f, 4f).ToVector3Q() }
+        });
+
+        Assert.Null(model.GetTick(1));
+        Assert.Equal(2, model.GetTick(4).Tick);
+        Assert.Equal(new Vector3(1f, 0f, -2.5f), model.GetTick(3).Position.ToVector3());
+        Assert.Equal(5, model.GetTick(9).Tick);
+        // Going back in time finds the earlier tick again.
+        Assert.Equal(2, model.GetTick(2).Tick);
+    }
+
+    private static AppearingTouchControl Control(string name)
+    {
+        return new GameObject(name).AddComponent<AppearingTouchControl>();
+    }
+
+    private static AppearingTouchControl ControlOf(DriftHud hud, DriftHudControl control)
+    {
+        return hud.GetComponentInChildren<HudControlsBuilder>().transform.Find(control.ToString()).GetComponentInChildren<AppearingTouchControl>();
+    }
+
+    private static void Press(AppearingTouchControl control, bool down)
+    {
+        var data = new PointerEventData(EventSystem.current);
+        if (down)
+            ExecuteEvents.Execute(control.gameObject, data, ExecuteEvents.pointerDownHandler);
+        else
+            ExecuteEvents.Execute(control.gameObject, data, ExecuteEvents.pointerUpHandler);
+    }
+
+    // Stands for a value the scene sets on a serialized field.
+    private static void Set(object target, string field, object value)
+    {
+        for (var type = target.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (info != null)
+            {
+                info.SetValue(target, value);
+                return;
+            }
+        }
+        throw new System.MissingFieldException(target.GetType().Name, field);
+    }
+}

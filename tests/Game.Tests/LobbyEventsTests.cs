@@ -1,0 +1,346 @@
+using System.Collections.Generic;
+using System.Reflection;
+using EVTELIX.Network.Thrift.Model;
+using UnityEngine;
+using Xunit;
+
+public class LobbyEventsTests
+{
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform);
+        return go;
+    }
+
+    static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        return Child(parent, name).AddComponent<T>();
+    }
+
+    static WeeklyEventBriefingFinishedSubview FinishedSubview(out UILabel position, out GameObject inTop, out GameObject notInTop)
+    {
+        var root = new GameObject("Finished");
+        var view = root.AddComponent<WeeklyEventBriefingFinishedSubview>();
+        position = Child<UILabel>(root, "Label-Position");
+        inTop = Child(root, "InTop");
+        notInTop = Child(root, "NotInTop");
+        Set(view, "positionLabel", position);
+        Set(view, "inTopGO", inTop);
+        Set(view, "notInTopGO", notInTop);
+        Set(view, "prizesParent", Child(root, "Prizes").transform);
+        return view;
+    }
+
+    static void OfflineMode()
+    {
+        EngineLoop.Reset();
+        DependencyInjector.Resolve<OfflineModeManager>().EnableOfflineMode(AssetsConfig.STOCK_CARS_WHITELIST);
+    }
+
+    static T Field<T>(GameObject screen, object controller, string field) where T : Component
+    {
+        var component = Child<T>(screen, field);
+        Set(controller, field, component);
+        return component;
+    }
+
+    [Fact]
+    public void HolidayBriefingIsFilledFromTheCarsHolidayEvent()
+    {
+        OfflineMode();
+        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        var model = DependencyInjector.Resolve<GameEventManager>().GameEventsList.GetGameEventData(EventType.HOLIDAY);
+
+        var screen = new GameObject("Screen-EventBriefingHoliday");
+        screen.AddComponent<UIPanel>();
+        var briefing = screen.AddComponent<EventBriefingHolidayController>();
+        var baseType = typeof(EventBriefingBase);
+        foreach (string go in new[] { "loadingGO", "contentGO" })
+        {
+            baseType.GetField(go, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(briefing, Child(screen, go));
+        }
+        var name = Child<UILabel>(screen, "Label-Name");
+        baseType.GetField("eventNameLabel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(briefing, name);
+        var stage = Field<UILabel>(screen, briefing, "stageLabel");
+        var distance = Field<UISprite>(screen, briefing, "distanceSprite");
+        Field<UIWidget>(screen, briefing, "opponentRect");
+        var opponentName = Field<UILabel>(screen, briefing, "opponentNameLabel");
+        Field<UILabel>(screen, briefing, "opponentTeamLabel");
+        Field<UITexture>(screen, briefing, "opponentCarTexture");
+        Field<UILabel>(screen, briefing, "cooldownLabel");
+        var cooldown = Child(screen, "cooldown");
+        Set(briefing, "cooldownGO", cooldown);
+        Dictionary<string, Component> rewards;
+        var rewardsView = Rewards(out rewards);
+        rewardsView.transform.SetParent(screen.transform);
+        Set(briefing, "rewardsView", rewardsView);
+
+        EngineLoop.RunFrame();
+
+        Assert.Equal(model.EventName, name.text);
+        Assert.Equal((model.CurrentRace + 1) + "/" + model.TotalStages, stage.text);
+        Assert.Equal(model.Distance.GetSpriteName(), distance.spriteName);
+        Assert.Equal(model.SelectedOpponent.Name, opponentName.text);
+        Assert.False(cooldown.activeSelf);
+        Assert.Equal(model.SelectedOpponent.Awards != null && model.SelectedOpponent.Awards.RacePrize > 0, Shown(rewards, "racePrize"));
+    }
+
+    static GameShortTermEventModel FinishedEvent(int rank, params int[] places)
+    {
+        var prizes = new List<PlacePrize>();
+        foreach (int place in places)
+        {
+            prizes.Add(new PlacePrize { Place = place, Prize = new Prize() });
+        }
+        var stats = new ShortTermLeaderboardStats { EventId = 7, Rank = rank, PlacePrizes = prizes };
+        var model = new GameShortTermEventModel();
+        model.SetFakeData(stats);
+        return model;
+    }
+
+    [Fact]
+    public void FinishedWeeklyBriefingShowsTheFinalPlaceOfTheEvent()
+    {
+        OfflineMode();
+        UILabel position;
+        GameObject inTop, notInTop;
+        var view = FinishedSubview(out position, out inTop, out notInTop);
+
+        view.Init(FinishedEvent(4, 10, 3));
+
+        Assert.Equal("4", position.text);
+        Assert.True(inTop.activeSelf);
+        Assert.False(notInTop.activeSelf);
+    }
+
+    [Fact]
+    public void FinishedWeeklyBriefingIsOutOfThePrizesPastTheLastPlaceOrWithoutAPlace()
+    {
+        OfflineMode();
+        UILabel position;
+        GameObject inTop, notInTop;
+        var view = FinishedSubview(out position, out inTop, out notInTop);
+
+        view.Init(FinishedEvent(11, 3, 10));
+        Assert.Equal("11", position.text);
+        Assert.False(inTop.activeSelf);
+        Assert.True(notInTop.activeSelf);
+
+        view.Init(FinishedEvent(0, 3, 10));
+        Assert.Equal("labelNA".Localize(), position.text);
+        Assert.False(inTop.activeSelf);
+    }
+
+    static RewardsView Rewards(out Dictionary<string, Component> parts)
+    {
+        var root = new GameObject("Rewards");
+        var view = root.AddComponent<RewardsView>();
+        parts = new Dictionary<string, Component>();
+        foreach (string name in new[] { "racePrize", "teamPointsPrize", "couponsPrize", "consumablesPrize" })
+        {
+            var go = Child(root, name);
+            Set(view, name + "GO", go);
+            var label = Child<UILabel>(go, "Label");
+            Set(view, name + "Label", label);
+            parts[name] = label;
+        }
+        foreach (string name in new[] { "blueprintPrize", "wildcardPrize" })
+        {
+            var go = Child(root, name);
+            Set(view, name + "GO", go);
+            parts[name] = go.transform;
+        }
+        var sprite = Child<UISprite>(root, "Sprite-Consumable");
+        Set(view, "consumablesPrizeSprite", sprite);
+        parts["consumablesSprite"] = sprite;
+        return view;
+    }
+
+    static bool Shown(Dictionary<string, Component> parts, string name)
+    {
+        var component = parts[name];
+        return (component is UILabel ? component.transform.parent.gameObject : component.gameObject).activeSelf;
+    }
+
+    [Fact]
+    public void RewardsShowOnlyWhatTheRacePaysAndNothingWithoutAwards()
+    {
+        EngineLoop.Reset();
+        Dictionary<string, Component> parts;
+        var view = Rewards(out parts);
+
+        view.ApplyAwards(new RaceAwardsModel
+        {
+            RacePrize = 250,
+            HaveBlueprintPrize = true,
+            RewardConsumables = new Dictionary<Consumable, int> { { Consumable.ENGINE_UPGRADE_KIT, 2 }, { Consumable.TRANSMISSION_UPGRADE_KIT, 0 } },
+        });
+        Assert.True(Shown(parts, "racePrize"));
+        Assert.Equal("250", ((UILabel)parts["racePrize"]).text);
+        Assert.True(Shown(parts, "blueprintPrize"));
+        Assert.False(Shown(parts, "wildcardPrize"));
+        Assert.False(Shown(parts, "teamPointsPrize"));
+        Assert.False(Shown(parts, "couponsPrize"));
+        // A consumable with no amount does not count: the one left shows its own icon.
+        Assert.True(Shown(parts, "consumablesPrize"));
+        Assert.Equal("Consumable-" + Consumable.ENGINE_UPGRADE_KIT, ((UISprite)parts["consumablesSprite"]).spriteName);
+        Assert.Equal("x2", ((UILabel)parts["consumablesPrize"]).text);
+
+        view.ApplyAwards(new RaceAwardsModel
+        {
+            RewardConsumables = new Dictionary<Consumable, int> { { Consumable.ENGINE_UPGRADE_KIT, 2 }, { Consumable.TRANSMISSION_UPGRADE_KIT, 3 } },
+        });
+        Assert.False(Shown(parts, "racePrize"));
+        Assert.Equal("Consumable-Random", ((UISprite)parts["consumablesSprite"]).spriteName);
+        Assert.Equal("x5", ((UILabel)parts["consumablesPrize"]).text);
+
+        view.ApplyAwards(null);
+        foreach (string name in new[] { "racePrize", "blueprintPrize", "wildcardPrize", "teamPointsPrize", "couponsPrize", "consumablesPrize" })
+        {
+            Assert.False(Shown(parts, name));
+        }
+    }
+
+    [Fact]
+    public void RestrictionsShowOnlyThoseThatApplyWithWhetherTheCarPasses()
+    {
+        EngineLoop.Reset();
+        var root = new GameObject("Restricted");
+        var view = root.AddComponent<WeeklyEventBriefingRestrictionsSubview>();
+        var rows = new Dictionary<string, GameObject[]>();
+        foreach (string name in new[] { "classRestriction", "brandRestriction", "tuningAtelierRestriction", "modelRestriction",
+            "potentialRankRestriction", "powerRestriction", "engineRestriction", "weightRestriction" })
+        {
+            var container = Child(root, name);
+            var passed = Child(container, "Passed");
+            var nonPassed = Child(container, "NonPassed");
+            var label = Child<UILabel>(container, "Label");
+            var row = view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+            object value = row.GetValue(view);
+            foreach (var pair in new Dictionary<string, object> { { "container", container }, { "label", label }, { "passedGO", passed }, { "nonPassedGO", nonPassed } })
+            {
+                value.GetType().GetField(pair.Key).SetValue(value, pair.Value);
+            }
+            row.SetValue(view, value);
+            rows[name] = new[] { container, passed, nonPassed, label.gameObject };
+        }
+        var classSprites = new[] { Child<UISprite>(root, "Class1"), Child<UISprite>(root, "Class2") };
+        Set(view, "classSprites", classSprites);
+
+        var restrictions = new EventRestrictions
+        {
+            CarBrandRestricted = true,
+            CarBrandPassed = false,
+            CarBrandRestriction = "brand_3",
+            CarClassRestricted = true,
+            CarClassesRequired = new[] { new CarClassTier { CarClass = CarClass.COMPACT_SPORTS, Tier = Tier.STREET } },
+        };
+        view.Init(restrictions);
+
+        Assert.True(rows["brandRestriction"][0].activeSelf);
+        Assert.False(rows["brandRestriction"][1].activeSelf);
+        Assert.True(rows["brandRestriction"][2].activeSelf);
+        Assert.Equal("brand_3", rows["brandRestriction"][3].GetComponent<UILabel>().text);
+        Assert.True(rows["classRestriction"][0].activeSelf);
+        Assert.True(rows["classRestriction"][1].activeSelf);
+        Assert.False(rows["weightRestriction"][0].activeSelf);
+        Assert.False(rows["modelRestriction"][0].activeSelf);
+        // One class icon for the one class required; the other sprite is hidden.
+        Assert.True(classSprites[0].gameObject.activeSelf);
+        Assert.Equal(restrictions.CarClassesRequired[0].GetIconName(), classSprites[0].spriteName);
+        Assert.False(classSprites[1].gameObject.activeSelf);
+    }
+
+    static WeeklyEventsPrizesController PrizesPopup(out Dictionary<string, Component> parts)
+    {
+        var root = new GameObject("View-WeeklyEventsPrizes");
+        var popup = root.AddComponent<WeeklyEventsPrizesController>();
+        parts = new Dictionary<string, Component>();
+        foreach (string name in new[] { "headerLabel", "finalTopLabel", "hintTopLabel", "leagueLabel", "rulesLabel" })
+        {
+            parts[name] = Child<UILabel>(root, name);
+            Set(popup, name, parts[name]);
+        }
+        foreach (string name in new[] { "finalStatsGO", "leaguePromotionGO", "hintStatsGO", "switchLeftButton", "switchRightButton" })
+        {
+            parts[name] = Child(root, name).transform;
+            Set(popup, name, parts[name].gameObject);
+        }
+        var ranges = Child(root, "Sprite-Footer");
+        Child(Child(ranges, "Range"), "Sprite-Selection");
+        parts["ranges"] = ranges.transform;
+        Set(popup, "rangesParent", ranges.transform);
+        Set(popup, "prizesParent", Child(root, "Prizes").transform);
+        return popup;
+    }
+
+    static bool Selected(Dictionary<string, Component> parts, int range)
+    {
+        return parts["ranges"].transform.GetChild(range).Find("Sprite-Selection").gameObject.activeSelf;
+    }
+
+    [Fact]
+    public void PrizesHintPagesThroughThePrizePlacesFromTheBest()
+    {
+        EngineLoop.Reset();
+        Dictionary<string, Component> parts;
+        var popup = PrizesPopup(out parts);
+        var prizes = new List<PlacePrize>
+        {
+            new PlacePrize { Place = 10, Prize = new Prize() },
+            new PlacePrize { Place = 1, Prize = new Prize() },
+            new PlacePrize { Place = 3, Prize = new Prize() },
+        };
+
+        popup.InitHint(prizes);
+        var top = (UILabel)parts["hintTopLabel"];
+        Assert.Equal(3, parts["ranges"].transform.childCount);
+        Assert.Equal("1", top.text);
+        Assert.True(Selected(parts, 0));
+        Assert.False(Selected(parts, 1));
+        Assert.False(parts["switchLeftButton"].gameObject.activeSelf);
+        Assert.True(parts["switchRightButton"].gameObject.activeSelf);
+        Assert.False(parts["leagueLabel"].gameObject.activeSelf);
+
+        popup.OnSwitchRightPressed();
+        Assert.Equal("3", top.text);
+        Assert.True(Selected(parts, 1));
+        Assert.True(parts["switchLeftButton"].gameObject.activeSelf);
+
+        popup.OnSwitchRightPressed();
+        popup.OnSwitchRightPressed();
+        Assert.Equal("10", top.text);
+        Assert.True(Selected(parts, 2));
+        Assert.False(parts["switchRightButton"].gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void PrizesHintNamesTheLeagueGroupAndRulesOfEachLeague()
+    {
+        EngineLoop.Reset();
+        Dictionary<string, Component> parts;
+        var popup = PrizesPopup(out parts);
+        var prizes = new List<PlacePrize> { new PlacePrize { Place = 5, Prize = new Prize() } };
+        var league = (UILabel)parts["leagueLabel"];
+        var rules = (UILabel)parts["rulesLabel"];
+        string name = CountryGroup.A.Localize() + " " + LeaderboardEventLeague.BRONZE.Localize() + " " + "labelStWeeklyLeague".Localize();
+
+        popup.InitHint(new LeaderboardEventGroup { League = LeaderboardEventLeague.BRONZE, CountryGroup = CountryGroup.A, GroupNumber = 3 }, prizes);
+        Assert.Equal(name + " [FFB717]" + "labelStWeeklyGroup".Localize() + 3 + "[-]", league.text);
+        Assert.Equal("labelStWeeklyRules2".Localize(), rules.text);
+
+        // Gold has one group: its label carries no number. Silver has the first rules.
+        popup.InitHint(new LeaderboardEventGroup { League = LeaderboardEventLeague.GOLD, CountryGroup = CountryGroup.A, GroupNumber = 1 }, prizes);
+        Assert.EndsWith(" [FFB717]" + "labelStWeeklyGroupGold".Localize() + "[-]", league.text);
+        Assert.Equal("labelStWeeklyRules3".Localize(), rules.text);
+        popup.InitHint(new LeaderboardEventGroup { League = LeaderboardEventLeague.SILVER, CountryGroup = CountryGroup.A }, prizes);
+        Assert.EndsWith(" [FFB717][-]", league.text);
+        Assert.Equal("labelStWeeklyRules1".Localize(), rules.text);
+    }
+}
