@@ -22,9 +22,10 @@ public abstract class AbstractItemSubcontroller : MonoBehaviour
             }
         }
 
-        var prefab = Resources.Load<GameObject>(PREFAB_FOLDER + typeof(T).Name);
-        GameObject card = prefab != null ? Instantiate(prefab) : new GameObject(typeof(T).Name, typeof(RectTransform));
-        card.name = typeof(T).Name;
+        var prefabName = PrefabName(typeof(T));
+        var prefab = Resources.Load<GameObject>(PREFAB_FOLDER + prefabName);
+        GameObject card = prefab != null ? Instantiate(prefab) : new GameObject(prefabName, typeof(RectTransform));
+        card.name = prefabName;
         card.transform.SetParent(parent.transform, false);
         card.SetActive(true);
 
@@ -39,6 +40,17 @@ public abstract class AbstractItemSubcontroller : MonoBehaviour
 
         var controller = card.GetComponent<T>();
         return controller != null ? controller : card.AddComponent<T>();
+    }
+
+    /// <summary>
+    /// ItemSmallCouponSubcontroller is made from the prefab Element-NGUI-Item-Small-Coupon,
+    /// ItemBigBlueprintSubcontroller from Element-NGUI-Item-Big-Blueprint.
+    /// </summary>
+    private static string PrefabName(System.Type type)
+    {
+        var name = type.Name.Replace("Subcontroller", string.Empty);
+        var size = name.StartsWith("ItemSmall") ? "Small" : "Big";
+        return "Element-NGUI-Item-" + size + "-" + name.Substring(("Item" + size).Length);
     }
 
     /// <summary>

@@ -76,6 +76,11 @@ public static class DependencyInjector
 
     private static object Create(Type type)
     {
+        var implementation = Implementation(type);
+        if (implementation != type)
+        {
+            return components[type] = Resolve(implementation);
+        }
         if (typeof(Component).IsAssignableFrom(type))
         {
             var component = Object.FindObjectOfType(type);
@@ -91,6 +96,16 @@ public static class DependencyInjector
             return component;
         }
 
+        if (type == typeof(EVTELIX.Settings))
+        {
+            // Settings are read from their file by Settings.Load, or made anew when there is none.
+            var settings = EVTELIX.Settings.Load();
+            components[type] = settings;
+            Inject(settings);
+            PostConstruct(settings);
+            return settings;
+        }
+
         var constructor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
         if (constructor == null)
         {
@@ -103,6 +118,24 @@ public static class DependencyInjector
         Inject(instance);
         PostConstruct(instance);
         return instance;
+    }
+
+    // The store's purchase manager is the one of the platform the game runs on.
+    private static Type Implementation(Type type)
+    {
+        if (type != typeof(InAppPurchaseManager))
+        {
+            return type;
+        }
+        switch (Application.platform)
+        {
+            case RuntimePlatform.Android:
+                return typeof(GooglePlayPurchaseManager);
+            case RuntimePlatform.IPhonePlayer:
+                return typeof(EVTELIX.iOS.iOSPurchaseManager);
+            default:
+                return typeof(UWPPurchaseManager);
+        }
     }
 
     // A manager finishes its set-up in PostConstruct, once its dependencies are injected.

@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public class DriftControlManager
 {
-	// Reference resolution the default layout is laid out in.
+	// Resolution the default control sizes are given in.
 	private static readonly Vector2 DefaultResolution = new Vector2(1920, 1080);
 
 	private static readonly DriftHudControl[] SteeringControls =
@@ -156,7 +156,8 @@ public class DriftControlManager
 	}
 
 	/// <summary>
-	/// Default centre as a share of the reference resolution and size in reference units.
+	/// Default centre as a share of the reference resolution and size in units of the default
+	/// resolution.
 	/// </summary>
 	private DriftControlRect CreateDefaultRect(DriftHudControl control)
 	{
@@ -184,9 +185,11 @@ public class DriftControlManager
 				position = new Vector2(0.5f, 0.5f); size = new Vector2(100, 100); break;
 		}
 
+		Vector2 resolution = ReferenceResolution;
 		var rect = new DriftControlRect { Position = new Vector2F(), Size = new Vector2F() };
-		rect.Position.Copy(Vector2.Scale(position, ReferenceResolution));
-		rect.Size.Copy(size);
+		rect.Position.Copy(Vector2.Scale(position, resolution));
+		// The sizes are for the default resolution and scale with the reference one.
+		rect.Size.Copy(Vector2.Scale(size, new Vector2(resolution.x / DefaultResolution.x, resolution.y / DefaultResolution.y)));
 		return rect;
 	}
 

@@ -83,6 +83,19 @@ public class MechanicScreenCreateBlueprint : MonoBehaviour
     private void ShowStart()
     {
         wildCardMode = false;
+        // Nothing is picked yet, so picking any toggle again raises its change.
+        foreach (var toggle in wildCards)
+        {
+            toggle.isOn = false;
+        }
+        foreach (var category in categories)
+        {
+            category.Toggle.isOn = false;
+        }
+        foreach (var unit in units)
+        {
+            unit.Toggle.isOn = false;
+        }
         flipPage.Init(0);
         resultPage.SetActive(false);
         statusBar.Refresh("btnLabelMechanic".Localize(), "labelCrewMechanicStatusBarGenerateNewBp".Localize());

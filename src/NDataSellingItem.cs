@@ -29,7 +29,7 @@ public class NDataSellingItem : EZData.Context
 		InventoryItemID = item.Id;
 		PlayerCarUpgrade = null;
 		Unmarketable = item.Unmarketable;
-		UnmarketableItemMessage = item.Unmarketable ? "labelMarketItemUnmarketable".Localize() : string.Empty;
+		UnmarketableItemMessage = item.Unmarketable ? "labelMarketItemUnmarketable" : string.Empty;
 		SalePrice = new InventoryItemModel(item, false, false).GetSellPrice(settings);
 	}
 
@@ -75,6 +75,9 @@ public class NDataSellingItem : EZData.Context
 		}
 	}
 
+	/// <summary>
+	/// The localization key of what the market button says when the item may not go to the market.
+	/// </summary>
 	public Property<string> UnmarketableItemMessageProperty
 	{
 		get

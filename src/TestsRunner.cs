@@ -72,7 +72,7 @@ public class TestsRunner : MonoBehaviour
         {
             if (type == LogType.Exception && fixture != null)
             {
-                fixture.Fail(condition);
+                fixture.Fail(condition + FirstFrame(stackTrace));
             }
         };
         Application.logMessageReceived += onLog;
@@ -156,6 +156,15 @@ public class TestsRunner : MonoBehaviour
     private static string Describe(Exception e)
     {
         var inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
-        return inner.GetType().Name + ": " + inner.Message;
+        return inner.GetType().Name + ": " + inner.Message + FirstFrame(inner.StackTrace);
+    }
+
+    /// <summary>
+    /// Where an exception was thrown: the first line of its stack trace.
+    /// </summary>
+    private static string FirstFrame(string stackTrace)
+    {
+        var frame = (stackTrace ?? "").Trim().Split('\n')[0].Trim();
+        return frame.Length == 0 ? "" : " (" + frame + ")";
     }
 }

@@ -17,13 +17,11 @@ namespace GameServer
     /// Listens on this machine, speaks the client's secure transport with the compact protocol and
     /// answers each request with the least that lets the game go on: a login opens or finds the account,
     /// a sync sends what is newer than the versions the client holds, a car purchase answers with the
-    /// bought car. Other operations get an empty answer. Accounts live in memory for one run.
+    /// bought car, a lobby sync with the count of accounts online. Other operations get an empty
+    /// answer. Accounts live in memory for one run.
     /// </summary>
     public class Server : IDisposable
     {
-        // The file under persistentDataPath that the client reads the server's public key from at start.
-        public const string PublicKeyFile = "ServerPublicKey.pem";
-
         private const int CatalogueVersion = 1;
         private const int ConfigVersion = 1;
 
@@ -43,7 +41,7 @@ namespace GameServer
 
         public string PublicKeyPath
         {
-            get { return Path.Combine(UnityEngine.Application.persistentDataPath, PublicKeyFile); }
+            get { return Path.Combine(UnityEngine.Application.persistentDataPath, EVTELIX.Network.Client.PublicKeyFile); }
         }
 
         /// <summary>
@@ -126,6 +124,8 @@ namespace GameServer
             }
         }
 
+        // A connection opened again after the keep-alive brings no login: it acts for the account
+        // that logged in last.
         private TBase Answer(Operation operation, TProtocol protocol, ref Account account)
         {
             switch (operation)

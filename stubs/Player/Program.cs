@@ -11,49 +11,20 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    // scene name -> the game's component that the scene carries
-    static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
-    {
-        { "First", "FirstSceneInitializer" },
-        { "Lobby", "SceneInitializer" },
-        { "Garage", "SceneInitializer" },
-        { "Shop", "SceneInitializer" },
-        { "Customization", "SceneInitializer" },
-        { "UITests", "TestsRunner" },
-        { "PerformanceTests", "PerformanceTestsRunner" },
-        { "ValidatePhysics", "ValidatePhysicsRunner" },
-    };
-
     public static int Main(string[] args)
     {
-        if (args.Length < 1 || !Scenes.ContainsKey(args[0]))
+        SceneTable.Register(Assembly.Load("Game"));
+        if (args.Length < 1 || !SceneManager.SceneBuilders.ContainsKey(args[0]))
         {
-            Console.Error.WriteLine("usage: Player <scene>   scenes: " + string.Join(", ", Scenes.Keys));
+            Console.Error.WriteLine("usage: Player <scene>   scenes: " + string.Join(", ", SceneManager.SceneBuilders.Keys));
             return 2;
-        }
-        Assembly game = Assembly.Load("Game");
-        foreach (KeyValuePair<string, string> scene in Scenes)
-        {
-            Type type = game.GetType(scene.Value);
-            string name = scene.Key;
-            SceneManager.SceneBuilders[name] = () =>
-            {
-                if (type != null)
-                {
-                    new GameObject(name).AddComponent(type);
-                }
-            };
-        }
-        Type initializer = game.GetType(Scenes[args[0]]);
-        if (initializer == null)
-        {
-            Console.Error.WriteLine("scene " + args[0] + ": class " + Scenes[args[0]] + " is not in the build yet");
-            return 1;
         }
         SceneManager.LoadScene(args[0]);
         EngineLoop.RunFrame();
         Console.WriteLine("scene " + SceneManager.GetActiveScene().name + " loaded");
-        Type testsRunner = game.GetType("TestsRunner");
+        string[] scene;
+        Type initializer = SceneTable.Scenes.TryGetValue(args[0], out scene) ? SceneTable.GameType(scene[0]) : null;
+        Type testsRunner = SceneTable.GameType("TestsRunner");
         if (testsRunner != null && testsRunner.IsAssignableFrom(initializer))
         {
             return RunTests(initializer);

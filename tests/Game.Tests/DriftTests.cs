@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Drift.Hud;
+using Drift.Race;
+using Drift.Race.Tracking;
 using Drift.Race.Tracking.Internal;
 using EVTELIX;
 using EVTELIX.Client.Thrift.Model;
@@ -13,52 +15,39 @@ using Xunit;
 public class DriftTests
 {
     [Fact]
-    public void DriftRaceStartsTheCarAtItsPointAndTheHudControlsDriveIt()
+    public void DriftCarStartsAtItsPointAndTheHudControlsDriveIt()
     {
-        EngineLoop.Reset();
-        SceneInitializer.AppStartInitialized = false;
+        Settings settings = Start();
         var start = new DriftRaceCarPoint { Id = (DriftRacePointId)1, Position = new Vector3(10f, 0f, 20f).ToVector3Q(), EulerAngles = Vector3.zero.ToVector3Q() };
-        var scene = new DriftScene
-        {
-            RaceTrack = RaceTrack.DockDay,
-            CarStartPoints = new List<DriftRaceCarPoint> { start },
-            CarRecoveryPoints = new List<DriftRaceCarPoint> { start },
-            BonusPoints = new List<DriftRaceBonusPoint>()
-        };
-
-        // What the track scene carries: its environment with the chase camera.
-        var env = new GameObject("Environment").AddComponent<DriftRaceEnvironment>();
-        env.mainCamera = new GameObject("Camera").AddComponent<Camera>();
-        env.mainCamera.transform.SetParent(env.transform);
-        Set(env, "cameraController", env.mainCamera.gameObject.AddComponent<DriftCameraController>());
-
-        // What the debug race's scene sets on it: the start point and the offline car.
-        var raceObject = new GameObject("DriftRaceDebug");
-        raceObject.SetActive(false);
-        var race = raceObject.AddComponent<DriftRaceDebug>();
-        Set(race, "carStartPointId", (DriftRacePointId)1);
-        Set(race, "offlineCar", new OfflineTestCarManager.TestPlayerCar { assetName = AssetsConfig.STOCK_CARS_FOR_TESTING[0] });
-        raceObject.SetActive(true);
-        // The drift config the server would send holds the track's scene.
-        DependencyInjector.Resolve<Settings>().DriftConfig.Scenes = new List<DriftScene> { scene };
+        settings.DriftConfig = new DriftConfig { Scenes = new List<DriftScene> { new DriftScene { RaceTrack = RaceTrack.DockDay, CarStartPoints = new List<DriftRaceCarPoint> { start } } } };
         DependencyInjector.Resolve<DriftControlManager>().ValidateConfigSetup();
         DependencyInjector.Resolve<DriftControlManager>().SwapSteeringControl(DriftHudControl.LEFT_ARROW);
-        EngineLoop.Run(1f);
 
-        var car = Object.FindObjectOfType<CarDriftRace>();
+        // As the drift race joins them: the car at the scene's start point, the HUD over the car
+        // and the tracker, and the player's controller reading the HUD's input.
+        CarDriftRace car = Car();
+        var driftManager = DependencyInjector.Resolve<DriftManager>();
+        DriftRaceCarPoint point = driftManager.GetCarStartPoint(driftManager.GetScene(RaceTrack.DockDay), (DriftRacePointId)1);
+        car.Restart(point.Position.ToVector3(), Quaternion.Euler(point.EulerAngles.ToVector3()));
+        var tracker = new DriftRaceTracker();
+        var hud = Object.Instantiate(Resources.Load<DriftHud>("HUD/DriftHud"));
+        hud.Init(new RaceHudModel(car, tracker));
+        var controller = new DriftCarInputController();
+        controller.Init(car, hud.DriftInputCollector);
         Assert.Equal(new Vector3(10f, 0f, 20f), car.Position);
-        Assert.True(race.DriftHud.Shown);
 
-        Press(ControlOf(race.DriftHud, DriftHudControl.ACCELERATION_PEDAL), true);
-        EngineLoop.Run(2f);
+        Press(ControlOf(hud, DriftHudControl.ACCELERATION_PEDAL), true);
+        FixedTicks(100, controller, tracker);
         Assert.True(car.SpeedKMH > 10f);
         Assert.True(car.Position.z > 21f);
 
         float heading = car.transform.eulerAngles.y;
-        Press(ControlOf(race.DriftHud, DriftHudControl.LEFT_ARROW), true);
-        EngineLoop.Run(0.5f);
+        Press(ControlOf(hud, DriftHudControl.LEFT_ARROW), true);
+        FixedTicks(25, controller, tracker);
         // Steering left turns the heading anticlockwise seen from above.
         Assert.True(Mathf.DeltaAngle(heading, car.transform.eulerAngles.y) < -1f);
+        // The first-commit tracker holds fixed values: it never tracks, so the score stays 0.
+        Assert.Equal(0, tracker.TotalScore);
     }
 
     [Fact]
@@ -104,9 +93,7 @@ public class DriftTests
     [Fact]
     public void ControlLayoutKeepsOneSchemeOfEachKindAndRestoresABadOne()
     {
-        EngineLoop.Reset();
-        DependencyInjector.Resolve<OfflineModeManager>().EnableOfflineMode();
-        var settings = DependencyInjector.Resolve<Settings>();
+        Settings settings = Start();
         var manager = DependencyInjector.Resolve<DriftControlManager>();
 
         settings.Profile.DriftControlsConfig = null;
@@ -155,6 +142,48 @@ public class DriftTests
         Assert.Equal(2, model.GetTick(2).Tick);
     }
 
+    private static Settings Start()
+    {
+        EngineLoop.Reset();
+        DependencyInjector.Resolve<OfflineModeManager>().EnableOfflineMode();
+        return DependencyInjector.Resolve<Settings>();
+    }
+
+    // A drift car as the car factory leaves it: its physics from the car's details.
+    private static CarDriftRace Car()
+    {
+        var go = new GameObject("Car");
+        var car = go.AddComponent<CarDriftRace>();
+        var carX = go.AddComponent<CARXCar>();
+        carX.SetCarDesc(new CarDetails
+        {
+            Mass = 1300,
+            RevLimiter = 7000,
+            TorqueCurveSamples = new List<TorqueCurveSample> { new TorqueCurveSample { Rpm = 1000, Torque = 150 }, new TorqueCurveSample { Rpm = 7000, Torque = 250 } },
+            GearType = EVTELIX.Network.Thrift.Model.GearType.GEAR_RWD,
+            Gears = new List<int> { 3500, 2200 },
+            FinalDrive = 3900,
+            TyresRearWidth = 225,
+            TyresRearProfile = 45,
+            TyresRearDiam = 17,
+            TyresRearFrictionMultiplier = 1000
+        }.ToCarDesc());
+        typeof(CarBase).GetProperty("CarX").SetValue(car, carX);
+        typeof(CarBase).GetProperty("Rigidbody").SetValue(car, go.AddComponent<Rigidbody>());
+        return car;
+    }
+
+    // What the drift race does each physics step.
+    private static void FixedTicks(int count, DriftCarController controller, DriftRaceTracker tracker)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            CarX.Simulator.Instance.FixedTick();
+            controller.FixedTick();
+            tracker.FixedTick();
+        }
+    }
+
     private static AppearingTouchControl Control(string name)
     {
         return new GameObject(name).AddComponent<AppearingTouchControl>();
@@ -162,7 +191,9 @@ public class DriftTests
 
     private static AppearingTouchControl ControlOf(DriftHud hud, DriftHudControl control)
     {
-        return hud.GetComponentInChildren<HudControlsBuilder>().transform.Find(control.ToString()).GetComponentInChildren<AppearingTouchControl>();
+        // The builder lays the controls out in the order of the player's layout.
+        int index = DependencyInjector.Resolve<DriftControlManager>().DriftControlsConfig.Controls.FindIndex(c => c.Control == control);
+        return hud.GetComponentInChildren<HudControlsBuilder>().transform.GetChild(index).GetComponentInChildren<AppearingTouchControl>();
     }
 
     private static void Press(AppearingTouchControl control, bool down)

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using EVTELIX.Network.Thrift.Model;
+using Thrift.Protocol;
+using Thrift.Transport;
 using UnityEngine;
 using Xunit;
 
@@ -37,10 +40,65 @@ public class LobbyEventsTests
         return view;
     }
 
-    static void OfflineMode()
+    // The store manager is abstract: the game puts its offline stand-in in its place, as here.
+    static GameEventManager Events()
     {
         EngineLoop.Reset();
-        DependencyInjector.Resolve<OfflineModeManager>().EnableOfflineMode(AssetsConfig.STOCK_CARS_WHITELIST);
+        DependencyInjector.ClearCache();
+        DependencyInjector.ReplaceComponent<InAppPurchaseManager>(new OfflineInAppPurchaseManager());
+        return DependencyInjector.Resolve<GameEventManager>();
+    }
+
+    // The managers as the offline mode joins them, a profile whose current car holds the event with
+    // its race prepare, and the event list filled.
+    static GameEventManager Managers(Event thriftEvent, RacePrepareResponse prepare)
+    {
+        EngineLoop.Reset();
+        DependencyInjector.ClearCache();
+        DependencyInjector.ReplaceComponent<InAppPurchaseManager>(new OfflineInAppPurchaseManager());
+        var loaded = (EVTELIX.Settings)typeof(EVTELIX.Settings).GetMethod("Load", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        var settings = new OfflineSettings(loaded);
+        DependencyInjector.ReplaceComponent<EVTELIX.Settings>(settings);
+        settings.Cars.AddCar(new EVTELIX.Cars.Car(new Car { Id = 1, Model = "Model1" }));
+        settings.Profile = new EVTELIX.Profile(settings, 1);
+        var playerCar = new EVTELIX.PlayerCars.PlayerCar(settings.Cars, new PlayerCar { Id = 10, CarId = 1 });
+        settings.Profile.PlayerCars.Add(playerCar);
+        settings.Profile.PlayerCars.CurrentCar = playerCar;
+        playerCar.Update(new ChallengeEventSyncDetails { AllEvents = new List<Event> { thriftEvent } });
+        var gameEvent = playerCar.FindEventByType(thriftEvent.Type);
+        gameEvent.Name = thriftEvent.Type + " event";
+        gameEvent.RacePrepareResponse = prepare;
+        var gameEventManager = DependencyInjector.Resolve<GameEventManager>();
+        gameEventManager.GameEventsList.RefillEvents(gameEventManager);
+        return gameEventManager;
+    }
+
+    // A race prepare against each rival in turn over a quarter mile, those before the current race
+    // already beaten;
+    // the signed race cache pays each race's funds.
+    static RacePrepareResponse Rivals(int race, int funds, params string[] rivals)
+    {
+        var games = new List<ShortOpponentGame>();
+        var awards = new List<RaceCacheCostAndAward>();
+        foreach (string rival in rivals)
+        {
+            games.Add(new ShortOpponentGame
+            {
+                Opponent = new Opponent { Name = rival, TeamName = rival + " team" },
+                OpponentCar = new ShortOpponentCar { CarId = 1 },
+                Distance = Distance.DISTANCE_1_4,
+                Used = games.Count < race,
+                Win = true,
+            });
+            awards.Add(new RaceCacheCostAndAward { FundsAward = funds });
+        }
+        var cache = new MemoryStream();
+        new RaceCache { RaceAwards = awards }.Write(new TCompactProtocol(new TStreamTransport(null, cache)));
+        return new RacePrepareResponse
+        {
+            ShortOpponentGames = new ShortOpponentGames { TimeCreated = 1, Games = games },
+            RaceCacheSigned = new RaceCacheSigned { RaceCache = cache.ToArray() },
+        };
     }
 
     static T Field<T>(GameObject screen, object controller, string field) where T : Component
@@ -53,9 +111,8 @@ public class LobbyEventsTests
     [Fact]
     public void HolidayBriefingIsFilledFromTheCarsHolidayEvent()
     {
-        OfflineMode();
-        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
-        var model = DependencyInjector.Resolve<GameEventManager>().GameEventsList.GetGameEventData(EventType.HOLIDAY);
+        var holiday = new Event { Id = 5, Type = EventType.HOLIDAY, State = EventState.ASSIGNED, RaceCount = 3, Race = 1 };
+        var model = Managers(holiday, Rivals(1, 300, "Ann", "Bob", "Cid")).GameEventsList.GetGameEventData(EventType.HOLIDAY);
 
         var screen = new GameObject("Screen-EventBriefingHoliday");
         screen.AddComponent<UIPanel>();
@@ -83,12 +140,13 @@ public class LobbyEventsTests
 
         EngineLoop.RunFrame();
 
-        Assert.Equal(model.EventName, name.text);
-        Assert.Equal((model.CurrentRace + 1) + "/" + model.TotalStages, stage.text);
-        Assert.Equal(model.Distance.GetSpriteName(), distance.spriteName);
-        Assert.Equal(model.SelectedOpponent.Name, opponentName.text);
-        Assert.False(cooldown.activeSelf);
-        Assert.Equal(model.SelectedOpponent.Awards != null && model.SelectedOpponent.Awards.RacePrize > 0, Shown(rewards, "racePrize"));
+        Assert.Equal("HOLIDAY event", name.text);
+        Assert.Equal(Distance.DISTANCE_1_4.GetSpriteName(), distance.spriteName);
+        Assert.Equal("2/3", stage.text);
+        Assert.Equal("Bob", opponentName.text);
+        Assert.False(cooldown.activeSelf, "cooldown " + typeof(EventBriefingBase).GetField("NeedUpdateTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(briefing) + " " + model.RaceCooldownExpire + " " + ReferenceEquals(cooldown, typeof(EventBriefingHolidayController).GetField("cooldownGO", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(briefing)));
+        Assert.True(Shown(rewards, "racePrize"));
+        Assert.Equal("300", ((UILabel)rewards["racePrize"]).text);
     }
 
     static GameShortTermEventModel FinishedEvent(int rank, params int[] places)
@@ -99,20 +157,18 @@ public class LobbyEventsTests
             prizes.Add(new PlacePrize { Place = place, Prize = new Prize() });
         }
         var stats = new ShortTermLeaderboardStats { EventId = 7, Rank = rank, PlacePrizes = prizes };
-        var model = new GameShortTermEventModel();
-        model.SetFakeData(stats);
-        return model;
+        return (GameShortTermEventModel)Events().CreateFakeShortTermLeaderboardEvent(stats);
     }
 
     [Fact]
     public void FinishedWeeklyBriefingShowsTheFinalPlaceOfTheEvent()
     {
-        OfflineMode();
+        var model = FinishedEvent(4, 10, 3);
         UILabel position;
         GameObject inTop, notInTop;
         var view = FinishedSubview(out position, out inTop, out notInTop);
 
-        view.Init(FinishedEvent(4, 10, 3));
+        view.Init(model);
 
         Assert.Equal("4", position.text);
         Assert.True(inTop.activeSelf);
@@ -122,17 +178,19 @@ public class LobbyEventsTests
     [Fact]
     public void FinishedWeeklyBriefingIsOutOfThePrizesPastTheLastPlaceOrWithoutAPlace()
     {
-        OfflineMode();
+        var pastLastPlace = FinishedEvent(11, 3, 10);
+        var withoutPlace = (GameShortTermEventModel)DependencyInjector.Resolve<GameEventManager>()
+            .CreateFakeShortTermLeaderboardEvent(new ShortTermLeaderboardStats { EventId = 8, Rank = 0, PlacePrizes = pastLastPlace.PlacePrizes });
         UILabel position;
         GameObject inTop, notInTop;
         var view = FinishedSubview(out position, out inTop, out notInTop);
 
-        view.Init(FinishedEvent(11, 3, 10));
+        view.Init(pastLastPlace);
         Assert.Equal("11", position.text);
         Assert.False(inTop.activeSelf);
         Assert.True(notInTop.activeSelf);
 
-        view.Init(FinishedEvent(0, 3, 10));
+        view.Init(withoutPlace);
         Assert.Equal("labelNA".Localize(), position.text);
         Assert.False(inTop.activeSelf);
     }

@@ -259,7 +259,7 @@ public class RaceTests
     public void BetIsPaidOnEntryAndWonOnlyByTheFasterFinish()
     {
         EngineLoop.Reset();
-        DependencyInjector.Resolve<OfflineModeManager>().EnableOfflineMode(AssetsConfig.STOCK_CARS_WHITELIST);
+        DependencyInjector.Resolve<OfflineModeManager>().EnableOfflineMode();
         var settings = DependencyInjector.Resolve<Settings>();
         var manager = (OfflineDragRealtimeGameManager)DependencyInjector.Resolve<DragRealtimeGameManager>();
         manager.SetBetResponse(RealtimeBetState.PLAYER_TURN, null, null, null, null, null, null,

@@ -50,12 +50,23 @@ namespace UnityEngine
                     Type type = FindType(c.GetProperty("type").GetString());
                     if (type == typeof(RectTransform) || type == typeof(Transform)) continue;
                     Component component = (Component)Activator.CreateInstance(type, true);
+                    CreateSerializable(component);
                     component.m_GameObject = go;
                     go.m_Components.Add(component);
                     JsonElement x;
                     if (component is Behaviour b && c.TryGetProperty("enabled", out x)) b.m_Enabled = x.GetBoolean();
                     if (c.TryGetProperty("fields", out x)) fields.Add(new KeyValuePair<Component, JsonElement>(component, x));
                 }
+            // the editor adds what a component requires when it is added, so the saved prefab holds it
+            foreach (Component c in go.m_Components.ToArray())
+                foreach (RequireComponent rc in c.GetType().GetCustomAttributes(typeof(RequireComponent), true))
+                    foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                        if (req != null && !req.IsAbstract && req != typeof(RectTransform) && req != typeof(Transform) && go.GetComponent(req) == null)
+                        {
+                            Component added = (Component)Activator.CreateInstance(req, true);
+                            added.m_GameObject = go;
+                            go.m_Components.Add(added);
+                        }
             if (e.TryGetProperty("children", out v))
                 foreach (JsonElement c in v.EnumerateArray()) BuildObject(c, go.m_Transform, fields);
             return go;
@@ -81,6 +92,24 @@ namespace UnityEngine
         {
             try { return a.GetTypes(); }
             catch (ReflectionTypeLoadException ex) { return Array.FindAll(ex.Types, x => x != null); }
+        }
+
+        // the serializer gives each serialized field of a [Serializable] class an instance of its own
+        static void CreateSerializable(object target, int depth = 0)
+        {
+            for (Type t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(AllInstance))
+                {
+                    Type ft = f.FieldType;
+                    if (f.IsStatic || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))
+                        || !ft.IsClass || ft.IsAbstract || typeof(Object).IsAssignableFrom(ft) || ft == typeof(string) || ft.IsArray
+                        || !ft.IsDefined(typeof(SerializableAttribute), false) || ft.IsGenericType || f.GetValue(target) != null
+                        || ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+                        continue;
+                    object o = Activator.CreateInstance(ft, true);
+                    f.SetValue(target, o);
+                    if (depth < 7) CreateSerializable(o, depth + 1);
+                }
         }
 
         static FieldInfo FindField(Type type, string name)

@@ -234,17 +234,18 @@ namespace UnityEngine
             m_Height = height;
             this.depth = depth;
             this.format = format;
-            pixels = new Color[Math.Max(0, width) * Math.Max(0, height)];
         }
 
-        // What Graphics.Blit and GL.Clear leave in it, for Texture2D.ReadPixels (no shader runs here).
+        // What Graphics.Blit and GL.Clear leave in it, for Texture2D.ReadPixels (no shader runs here);
+        // clear until something is drawn.
         internal Color GetPixel(int x, int y)
         {
-            return x >= 0 && y >= 0 && x < m_Width && y < m_Height ? pixels[y * m_Width + x] : Color.clear;
+            return pixels != null && x >= 0 && y >= 0 && x < m_Width && y < m_Height ? pixels[y * m_Width + x] : Color.clear;
         }
 
         internal void Fill(Color color)
         {
+            pixels = new Color[Math.Max(0, m_Width) * Math.Max(0, m_Height)];
             for (int i = 0; i < pixels.Length; i++)
             {
                 pixels[i] = color;
@@ -260,7 +261,7 @@ namespace UnityEngine
             {
                 return;
             }
-            var copied = new Color[pixels.Length];
+            var copied = new Color[Math.Max(0, m_Width) * Math.Max(0, m_Height)];
             for (int y = 0; y < m_Height; y++)
             {
                 for (int x = 0; x < m_Width; x++)

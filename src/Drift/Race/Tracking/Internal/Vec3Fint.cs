@@ -24,7 +24,7 @@ namespace Drift.Race.Tracking.Internal
         /// Takes the wire components as raw Fint values; ToVector3Q writes Raw back, so the two
         /// round-trip.
         /// </summary>
-        public Vec3Fint(Vector3Q vec3Q) : this(new Fint(vec3Q.X), new Fint(vec3Q.Y), new Fint(vec3Q.Z))
+        public Vec3Fint(Vector3Q vec3Q) : this(new Fint((long) vec3Q.X), new Fint((long) vec3Q.Y), new Fint((long) vec3Q.Z))
         {
         }
 
