@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// One clip of a legacy Animation, played from its start to its end. While it plays, the clip's
 /// time moves on by each frame's time until it reaches the clip's length; the owner sets the
-/// animation at Awake.
+/// animation at Awake. A frame with no clip is empty: it ends as soon as it plays.
 /// </summary>
 [Serializable]
 public class AnimationFrame
@@ -24,6 +24,10 @@ public class AnimationFrame
 
     public void Play()
     {
+        if (clip == null)
+        {
+            return;
+        }
         GetState();
         animation.Play(clip.name);
         playing = true;
@@ -35,7 +39,6 @@ public class AnimationFrame
     public IEnumerator PlayWait()
     {
         Play();
-        var state = GetState();
         while (playing)
         {
             yield return null;
@@ -43,6 +46,7 @@ public class AnimationFrame
             {
                 break;
             }
+            var state = GetState();
             state.time = Mathf.Min(state.time + Time.deltaTime * state.speed, clip.length);
             animation.Sample();
             if (state.time >= clip.length)
@@ -60,13 +64,16 @@ public class AnimationFrame
 
     public void SampleEnd()
     {
-        Sample(clip.length);
+        Sample(clip == null ? 0f : clip.length);
     }
 
     public void Stop()
     {
         playing = false;
-        animation.Stop(clip.name);
+        if (clip != null)
+        {
+            animation.Stop(clip.name);
+        }
     }
 
     /// <summary>
@@ -90,6 +97,10 @@ public class AnimationFrame
 
     private void Sample(float time)
     {
+        if (clip == null)
+        {
+            return;
+        }
         var state = GetState();
         var wasEnabled = state.enabled;
         state.enabled = true;

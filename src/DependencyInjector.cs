@@ -62,16 +62,31 @@ public static class DependencyInjector
     {
         foreach (var key in components.Keys.Where(k => typeof(T).IsAssignableFrom(k)).ToList())
         {
+            Dispose(components[key], component);
             components.Remove(key);
         }
         components[typeof(T)] = component;
         notInjected.Add(component);
     }
 
+    // A manager dropped from the cache is disposed, so it stops listening to the events it subscribed to.
     public static void ClearCache()
     {
+        foreach (var component in components.Values.Distinct().ToList())
+        {
+            Dispose(component, null);
+        }
         components.Clear();
         notInjected.Clear();
+    }
+
+    private static void Dispose(object dropped, object kept)
+    {
+        var disposable = dropped as IDisposable;
+        if (disposable != null && dropped != kept && !notInjected.Contains(dropped) && !IsDestroyed(dropped))
+        {
+            disposable.Dispose();
+        }
     }
 
     private static object Create(Type type)

@@ -13,6 +13,10 @@ public class OfflineSettings : Settings
         VipConfig = settings.VipConfig;
         DriftConfig = settings.DriftConfig;
         CareerUnlocks = settings.CareerUnlocks;
+        // The car switches of the offline profile are kept by the settings that now stand.
+        var dispatcher = DependencyInjector.Resolve<ApplicationEventDispatcher>();
+        dispatcher.OnCarSwitched -= settings.OnCurrentProfileCarSwitched;
+        dispatcher.OnCarSwitched += OnCurrentProfileCarSwitched;
     }
 
     public void AddPrice(int id, Price price)

@@ -25,6 +25,10 @@ public class UIAssetManager
 	{
 		// instantiate prefab
 		T result = UnityEngine.Object.Instantiate(prefab) as T;
+		if (cloneSuffixReplacement != null)
+		{
+			result.name = result.name.Replace("(Clone)", cloneSuffixReplacement);
+		}
 
 		// activate it
 		result.gameObject.SetActive(true);

@@ -414,7 +414,7 @@ public class UIManager {
 
         // Tracks outside the enum range fall back to AmsterdamDay, and so do scenes missing from
         // the whitelist.
-        if (raceTrack < RaceTrack.AmsterdamDay || raceTrack > RaceTrack.New_YorkNight) {
+        if (raceTrack < RaceTrack.Dragstrip || raceTrack > RaceTrack.New_YorkNight) {
             raceTrack = RaceTrack.AmsterdamDay;
         }
         var sceneName = SceneExtensions.GetRaceSceneName(raceTrack);

@@ -42,7 +42,7 @@ namespace EVTELIX
         public int FreePromoterRacesLimit { get { return data.FreePromoterRacesLimit; } set { data.FreePromoterRacesLimit = value; } }
         public int InventorySlots { get { return data.InventorySlots; } set { data.InventorySlots = value; } }
         public int MarketSlots { get { return data.MarketSlots; } set { data.MarketSlots = value; } }
-        public int JoinTeamPopupPerRaceCount { get { return data.JoinTeamPopupPerRaceCount; } set { data.JoinTeamPopupPerRaceCount = value; } }
+        public int JoinTeamPopupPerRaceCount { get { return data.PromotionConfig.JoinTeamPopupPerRaceCount; } set { data.PromotionConfig.JoinTeamPopupPerRaceCount = value; } }
         public MarketConfig MarketConfig { get { return data.MarketConfig; } set { data.MarketConfig = value; } }
         public List<int> NewCars { get { return data.NewCars; } set { data.NewCars = value; } }
         public List<int> NewDecals { get { return data.NewDecals; } set { data.NewDecals = value; } }

@@ -358,7 +358,7 @@ namespace EVTELIX
         /// <summary>
         /// Assumes an active profile exists when a car switch is dispatched.
         /// </summary>
-        void OnCurrentProfileCarSwitched(PlayerCars.PlayerCar playerCar)
+        internal void OnCurrentProfileCarSwitched(PlayerCars.PlayerCar playerCar)
         {
             this.Profile.CrossSessionData.AddPlayerCarIdToSelectedList(playerCar.Id);
             this.Profile.CrossSessionData.UpdateMyCarsDesktopNewTileFromPlayerCars(this.Profile.PlayerCars);

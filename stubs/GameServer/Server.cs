@@ -25,6 +25,9 @@ namespace GameServer
         private const int CatalogueVersion = 1;
         private const int ConfigVersion = 1;
 
+        // The stock cars' upgrades are those the game's offline mode makes.
+        private static readonly OfflineModeManager OfflineData = new OfflineModeManager();
+
         private readonly RSA key = RSA.Create(2048);
         private readonly TcpListener listener;
         private readonly Dictionary<long, Account> accounts = new Dictionary<long, Account>();
@@ -309,8 +312,11 @@ namespace GameServer
                 Tier = Tier.STREET,
                 Active = true,
                 Price = new Price(),
-                Customizations = new Customizations { StockPaintVariants = new List<CustomizationVariant> { CustomizationVariant.S } },
-                ShopStats = new CarShopStats()
+                Upgrades = OfflineData.CreateUpgrades(),
+                Customizations = new Customizations { StockPaintVariants = new List<CustomizationVariant> { CustomizationVariant.S }, CustomParts = new Dictionary<CarPart, List<CustomizationVariant>>() },
+                ShopStats = new CarShopStats(),
+                // the car's physics description, as the offline mode reads it from the car's physics prefab
+                Details = CarDetailsExtension.ToCarDetails(((CarX.Car)UnityEngine.Resources.Load<UnityEngine.GameObject>("CarsPhysics/" + assetName).GetComponent<CARXCar>()).GetCarDesc())
             };
         }
     }

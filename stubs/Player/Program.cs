@@ -124,7 +124,8 @@ public static class Program
             Selectable selectable = c as Selectable;
             if (selectable != null ? selectable.IsInteractable() && (c is Button || c is Toggle)
                 : c is IPointerClickHandler || c is IPointerDownHandler || c is UIEventListener
-                  || (c is MonoBehaviour && c.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
+                  || (c is MonoBehaviour && (c.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null
+                      || c.GetType().GetMethod("OnPress", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(bool) }, null) != null)))
             {
                 return true;
             }

@@ -60,6 +60,8 @@ public static class SceneTable
             var env = new GameObject(environment);
             env.transform.SetParent(root.transform, false);
             Fill(env.AddComponent(GameType(environment)), 0);
+            // the drag strip's finish line is a trigger box that carries the photo finish tracker
+            if (environment == "DragRaceEnvironment") env.transform.Find("finishChecker").gameObject.AddComponent<BoxCollider>().gameObject.AddComponent(GameType("PhotoFinishTracker"));
         }
         if (initializer != null)
         {
@@ -103,7 +105,7 @@ public static class SceneTable
                 bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), true);
                 Type ft = f.FieldType;
                 if (!serialized || f.IsStatic || f.IsNotSerialized || f.GetValue(component) != null
-                    || !(ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Transform))))
+                    || !(ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)))
                 {
                     continue;
                 }
@@ -114,7 +116,7 @@ public static class SceneTable
                     f.SetValue(component, go);
                     continue;
                 }
-                Component child = go.AddComponent(ft);
+                Component child = ft == typeof(Transform) ? go.transform : go.AddComponent(ft);
                 f.SetValue(component, child);
                 if (depth < 2 && ft.Assembly == s_Game)
                 {

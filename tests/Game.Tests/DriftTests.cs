@@ -1,53 +1,55 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Drift.Hud;
-using Drift.Race;
-using Drift.Race.Tracking;
 using Drift.Race.Tracking.Internal;
 using EVTELIX;
 using EVTELIX.Client.Thrift.Model;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 public class DriftTests
 {
     [Fact]
-    public void DriftCarStartsAtItsPointAndTheHudControlsDriveIt()
+    public void DriftRaceStartsTheCarAtItsPointAndTheHudControlsDriveIt()
     {
-        Settings settings = Start();
+        EngineLoop.Reset();
+        SceneInitializer.AppStartInitialized = false;
+        SceneTable.Register(typeof(Race).Assembly);
+        SceneManager.LoadScene("Garage");
+        EngineLoop.RunFrame();
+        // The drift config the server would send holds the track's scene.
         var start = new DriftRaceCarPoint { Id = (DriftRacePointId)1, Position = new Vector3(10f, 0f, 20f).ToVector3Q(), EulerAngles = Vector3.zero.ToVector3Q() };
-        settings.DriftConfig = new DriftConfig { Scenes = new List<DriftScene> { new DriftScene { RaceTrack = RaceTrack.DockDay, CarStartPoints = new List<DriftRaceCarPoint> { start } } } };
+        DependencyInjector.Resolve<Settings>().DriftConfig.Scenes = new List<DriftScene>
+        {
+            new DriftScene { RaceTrack = RaceTrack.DockDay, CarStartPoints = new List<DriftRaceCarPoint> { start }, CarRecoveryPoints = new List<DriftRaceCarPoint> { start }, BonusPoints = new List<DriftRaceBonusPoint>() }
+        };
         DependencyInjector.Resolve<DriftControlManager>().ValidateConfigSetup();
         DependencyInjector.Resolve<DriftControlManager>().SwapSteeringControl(DriftHudControl.LEFT_ARROW);
 
-        // As the drift race joins them: the car at the scene's start point, the HUD over the car
-        // and the tracker, and the player's controller reading the HUD's input.
-        CarDriftRace car = Car();
-        var driftManager = DependencyInjector.Resolve<DriftManager>();
-        DriftRaceCarPoint point = driftManager.GetCarStartPoint(driftManager.GetScene(RaceTrack.DockDay), (DriftRacePointId)1);
-        car.Restart(point.Position.ToVector3(), Quaternion.Euler(point.EulerAngles.ToVector3()));
-        var tracker = new DriftRaceTracker();
-        var hud = Object.Instantiate(Resources.Load<DriftHud>("HUD/DriftHud"));
-        hud.Init(new RaceHudModel(car, tracker));
-        var controller = new DriftCarInputController();
-        controller.Init(car, hud.DriftInputCollector);
+        DependencyInjector.Resolve<UIManager>().LoadRace<DriftRaceDebug>(RaceTrack.DockDay);
+        DriftRaceDebug race = null;
+        for (int frame = 0; frame < 300 && (race == null || race.DriftHud == null || !race.DriftHud.Shown); frame++)
+        {
+            EngineLoop.RunFrame();
+            race = Object.FindObjectOfType<DriftRaceDebug>();
+        }
+        Assert.Equal("RaceDockDay", SceneManager.GetActiveScene().name);
+        var car = Object.FindObjectOfType<CarDriftRace>();
         Assert.Equal(new Vector3(10f, 0f, 20f), car.Position);
 
-        Press(ControlOf(hud, DriftHudControl.ACCELERATION_PEDAL), true);
-        FixedTicks(100, controller, tracker);
+        Press(ControlOf(race.DriftHud, DriftHudControl.ACCELERATION_PEDAL), true);
+        EngineLoop.Run(2f);
         Assert.True(car.SpeedKMH > 10f);
         Assert.True(car.Position.z > 21f);
 
         float heading = car.transform.eulerAngles.y;
-        Press(ControlOf(hud, DriftHudControl.LEFT_ARROW), true);
-        FixedTicks(25, controller, tracker);
+        Press(ControlOf(race.DriftHud, DriftHudControl.LEFT_ARROW), true);
+        EngineLoop.Run(0.5f);
         // Steering left turns the heading anticlockwise seen from above.
         Assert.True(Mathf.DeltaAngle(heading, car.transform.eulerAngles.y) < -1f);
-        // The first-commit tracker holds fixed values: it never tracks, so the score stays 0.
-        Assert.Equal(0, tracker.TotalScore);
     }
 
     [Fact]
@@ -125,6 +127,31 @@ public class DriftTests
     }
 
     [Fact]
+    public void ResultShowsDriftScoresAndTheGapOfALoss()
+    {
+        Settings settings = Start();
+        var screen = DependencyInjector.Resolve<UIManager>().InstantiateScreen<DriftRaceResultScreenController>();
+        var statistics = new GameObject("Statistics");
+        var player = statistics.AddComponent<FullPlayerStatistics>();
+        player.InitPlayer(null, null, settings.Profile);
+        player.Time = 1234.4f;
+        var opponent = statistics.AddComponent<FullStatistics>();
+        opponent.InitTestDrive(null, null, "Opponent");
+        opponent.Time = 2000f;
+
+        screen.Init(null, player, opponent, EventType.DRIFT_REALTIME, null);
+        // Drift events keep the score in Time: it shows as a whole number.
+        Assert.Equal("1234", Label(screen, "Result/Player/Result"));
+        Assert.Equal("2000", Label(screen, "Result/Opponent/Result"));
+        Assert.Equal("+766", Label(screen, "Result/Player/Note"));
+
+        // An opponent without a result is not shown as one.
+        opponent.DNF = true;
+        screen.Init(null, player, opponent, EventType.DRIFT_REALTIME, null);
+        Assert.Equal("-", Label(screen, "Result/Opponent/Result"));
+    }
+
+    [Fact]
     public void ReplayTakesTheLatestRecordedTickAtOrBeforeEachTick()
     {
         var model = new DriftTicksModel();
@@ -149,39 +176,9 @@ public class DriftTests
         return DependencyInjector.Resolve<Settings>();
     }
 
-    // A drift car as the car factory leaves it: its physics from the car's details.
-    private static CarDriftRace Car()
+    private static string Label(Component screen, string path)
     {
-        var go = new GameObject("Car");
-        var car = go.AddComponent<CarDriftRace>();
-        var carX = go.AddComponent<CARXCar>();
-        carX.SetCarDesc(new CarDetails
-        {
-            Mass = 1300,
-            RevLimiter = 7000,
-            TorqueCurveSamples = new List<TorqueCurveSample> { new TorqueCurveSample { Rpm = 1000, Torque = 150 }, new TorqueCurveSample { Rpm = 7000, Torque = 250 } },
-            GearType = EVTELIX.Network.Thrift.Model.GearType.GEAR_RWD,
-            Gears = new List<int> { 3500, 2200 },
-            FinalDrive = 3900,
-            TyresRearWidth = 225,
-            TyresRearProfile = 45,
-            TyresRearDiam = 17,
-            TyresRearFrictionMultiplier = 1000
-        }.ToCarDesc());
-        typeof(CarBase).GetProperty("CarX").SetValue(car, carX);
-        typeof(CarBase).GetProperty("Rigidbody").SetValue(car, go.AddComponent<Rigidbody>());
-        return car;
-    }
-
-    // What the drift race does each physics step.
-    private static void FixedTicks(int count, DriftCarController controller, DriftRaceTracker tracker)
-    {
-        for (int i = 0; i < count; i++)
-        {
-            CarX.Simulator.Instance.FixedTick();
-            controller.FixedTick();
-            tracker.FixedTick();
-        }
+        return screen.transform.Find(path).GetComponent<UILabel>().text;
     }
 
     private static AppearingTouchControl Control(string name)
@@ -203,20 +200,5 @@ public class DriftTests
             ExecuteEvents.Execute(control.gameObject, data, ExecuteEvents.pointerDownHandler);
         else
             ExecuteEvents.Execute(control.gameObject, data, ExecuteEvents.pointerUpHandler);
-    }
-
-    // Stands for a value the scene sets on a serialized field.
-    private static void Set(object target, string field, object value)
-    {
-        for (var type = target.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (info != null)
-            {
-                info.SetValue(target, value);
-                return;
-            }
-        }
-        throw new System.MissingFieldException(target.GetType().Name, field);
     }
 }

@@ -49,9 +49,9 @@ public class LobbyEventsTests
         return DependencyInjector.Resolve<GameEventManager>();
     }
 
-    // The managers as the offline mode joins them, a profile whose current car holds the event with
-    // its race prepare, and the event list filled.
-    static GameEventManager Managers(Event thriftEvent, RacePrepareResponse prepare)
+    // The settings as the game loads them, wrapped as the offline mode does, a profile whose current
+    // car holds the event with its race prepare, and the event list filled.
+    static GameEventManager Managers(Event thriftEvent = null, RacePrepareResponse prepare = null)
     {
         EngineLoop.Reset();
         DependencyInjector.ClearCache();
@@ -59,23 +59,25 @@ public class LobbyEventsTests
         var loaded = (EVTELIX.Settings)typeof(EVTELIX.Settings).GetMethod("Load", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
         var settings = new OfflineSettings(loaded);
         DependencyInjector.ReplaceComponent<EVTELIX.Settings>(settings);
-        settings.Cars.AddCar(new EVTELIX.Cars.Car(new Car { Id = 1, Model = "Model1" }));
+        settings.Cars.AddCar(new EVTELIX.Cars.Car(new Car { Id = 1, Model = "Model1", AssetName = "model1", Customizations = new Customizations() }));
         settings.Profile = new EVTELIX.Profile(settings, 1);
         var playerCar = new EVTELIX.PlayerCars.PlayerCar(settings.Cars, new PlayerCar { Id = 10, CarId = 1 });
         settings.Profile.PlayerCars.Add(playerCar);
         settings.Profile.PlayerCars.CurrentCar = playerCar;
-        playerCar.Update(new ChallengeEventSyncDetails { AllEvents = new List<Event> { thriftEvent } });
-        var gameEvent = playerCar.FindEventByType(thriftEvent.Type);
-        gameEvent.Name = thriftEvent.Type + " event";
-        gameEvent.RacePrepareResponse = prepare;
+        if (thriftEvent != null)
+        {
+            playerCar.Update(new ChallengeEventSyncDetails { AllEvents = new List<Event> { thriftEvent } });
+            var gameEvent = playerCar.FindEventByType(thriftEvent.Type);
+            gameEvent.Name = thriftEvent.Type + " event";
+            gameEvent.RacePrepareResponse = prepare;
+        }
         var gameEventManager = DependencyInjector.Resolve<GameEventManager>();
         gameEventManager.GameEventsList.RefillEvents(gameEventManager);
         return gameEventManager;
     }
 
     // A race prepare against each rival in turn over a quarter mile, those before the current race
-    // already beaten;
-    // the signed race cache pays each race's funds.
+    // already beaten; the signed race cache pays each race's funds.
     static RacePrepareResponse Rivals(int race, int funds, params string[] rivals)
     {
         var games = new List<ShortOpponentGame>();
@@ -112,7 +114,7 @@ public class LobbyEventsTests
     public void HolidayBriefingIsFilledFromTheCarsHolidayEvent()
     {
         var holiday = new Event { Id = 5, Type = EventType.HOLIDAY, State = EventState.ASSIGNED, RaceCount = 3, Race = 1 };
-        var model = Managers(holiday, Rivals(1, 300, "Ann", "Bob", "Cid")).GameEventsList.GetGameEventData(EventType.HOLIDAY);
+        Managers(holiday, Rivals(1, 300, "Ann", "Bob", "Cid"));
 
         var screen = new GameObject("Screen-EventBriefingHoliday");
         screen.AddComponent<UIPanel>();
@@ -144,9 +146,83 @@ public class LobbyEventsTests
         Assert.Equal(Distance.DISTANCE_1_4.GetSpriteName(), distance.spriteName);
         Assert.Equal("2/3", stage.text);
         Assert.Equal("Bob", opponentName.text);
-        Assert.False(cooldown.activeSelf, "cooldown " + typeof(EventBriefingBase).GetField("NeedUpdateTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(briefing) + " " + model.RaceCooldownExpire + " " + ReferenceEquals(cooldown, typeof(EventBriefingHolidayController).GetField("cooldownGO", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(briefing)));
         Assert.True(Shown(rewards, "racePrize"));
         Assert.Equal("300", ((UILabel)rewards["racePrize"]).text);
+        Assert.False(cooldown.activeSelf);
+    }
+
+    static RatingLadderOpponent LadderRival(string name, int rank, int playerRank)
+    {
+        return new RatingLadderOpponent
+        {
+            OpponentLeaderboardEntry = new LeaderboardEntry { Name = name, Rank = rank, TimeInMillis = 11500 },
+            PlayerLeaderboardEntry = new LeaderboardEntry { Rank = playerRank },
+        };
+    }
+
+    [Fact]
+    public void RatingLadderListsItsDistancesShortestFirstWithTheLastRacedOnePicked()
+    {
+        Managers();
+        var profile = DependencyInjector.Resolve<EVTELIX.Settings>().Profile;
+        profile.RatingLadder = new RatingLadder
+        {
+            Opponents = new Dictionary<Distance, RatingLadderOpponent>
+            {
+                { Distance.DISTANCE_1_2, LadderRival("Far", 5, 9) },
+                { Distance.DISTANCE_1_4, LadderRival("Near", 2, 3) },
+            },
+            Award = new Prize(),
+        };
+        profile.CrossSessionData.LastRatingLadderDistance = Distance.DISTANCE_1_2;
+
+        var screen = new GameObject("View-EventBriefingRatingLadder");
+        screen.AddComponent<UIPanel>();
+        var briefing = screen.AddComponent<EventBriefingRatingLadderController>();
+        var rowType = briefing.GetType().GetNestedType("DistanceRow", BindingFlags.NonPublic);
+        var rows = System.Array.CreateInstance(rowType, 3);
+        var names = new UILabel[3];
+        var playerPlaces = new UILabel[3];
+        var selected = new GameObject[3];
+        var containers = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            object row = System.Activator.CreateInstance(rowType);
+            containers[i] = Child(screen, "Row" + i);
+            selected[i] = Child(containers[i], "Selected");
+            names[i] = Child<UILabel>(containers[i], "Name");
+            playerPlaces[i] = Child<UILabel>(containers[i], "PlayerPosition");
+            var values = new Dictionary<string, object>
+            {
+                { "container", containers[i] }, { "distanceSprite", Child<UISprite>(containers[i], "Distance") },
+                { "opponentNameLabel", names[i] }, { "opponentPositionLabel", Child<UILabel>(containers[i], "Position") },
+                { "opponentTimeLabel", Child<UILabel>(containers[i], "Time") }, { "playerPositionLabel", playerPlaces[i] },
+                { "playerTimeLabel", Child<UILabel>(containers[i], "PlayerTime") }, { "selectedGO", selected[i] },
+            };
+            foreach (var pair in values)
+            {
+                rowType.GetField(pair.Key).SetValue(row, pair.Value);
+            }
+            rows.SetValue(row, i);
+        }
+        Set(briefing, "distanceRows", rows);
+        Set(briefing, "awardParent", Child(screen, "Award").transform);
+        Set(briefing, "buttonRace", Child<NoBindingButton>(screen, "Button-Race"));
+
+        EngineLoop.RunFrame();
+
+        Assert.Equal("Near", names[0].text);
+        Assert.Equal("3", playerPlaces[0].text);
+        Assert.Equal("Far", names[1].text);
+        Assert.False(containers[2].activeSelf);
+        Assert.Equal(Distance.DISTANCE_1_2, briefing.SelectedDistance);
+        Assert.False(selected[0].activeSelf);
+        Assert.True(selected[1].activeSelf);
+
+        briefing.SelectDistance(0);
+        Assert.Equal(Distance.DISTANCE_1_4, briefing.SelectedDistance);
+        Assert.True(selected[0].activeSelf);
+        Assert.False(selected[1].activeSelf);
     }
 
     static GameShortTermEventModel FinishedEvent(int rank, params int[] places)

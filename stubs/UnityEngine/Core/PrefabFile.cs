@@ -1,7 +1,10 @@
 // Stand-in for the engine's prefab assets: builds a prefab from a placeholder file (JSON) under Resources.
 // A file holds one object: {"name", "rect", "active", "components": [{"type", "enabled", "fields": {…}}], "children": [objects]}.
+// A "Transform" entry sets the object's own transform fields, e.g. {"type": "Transform", "fields": {"m_LocalPosition": {"x": 0, "y": 0, "z": 1}}}.
 // A field's value is a number, string, bool, array or nested object; a reference to an object of the same prefab is
 // {"ref": "Child/Path", "type": "Component"} ("" is the root), a reference to another prefab is {"prefab": "Name", "type": "Component"}.
+// {"clip": "Name"} is a blank animation clip of that name.
+// A material field may be {"material": "Name", "shader": "Shader name"}: a blank material of that name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -48,12 +51,17 @@ namespace UnityEngine
                 foreach (JsonElement c in v.EnumerateArray())
                 {
                     Type type = FindType(c.GetProperty("type").GetString());
-                    if (type == typeof(RectTransform) || type == typeof(Transform)) continue;
+                    JsonElement x;
+                    if (type == typeof(RectTransform) || type == typeof(Transform))
+                    {
+                        // the object's own transform: its fields (m_LocalPosition …) are set like a component's
+                        if (c.TryGetProperty("fields", out x)) fields.Add(new KeyValuePair<Component, JsonElement>(go.m_Transform, x));
+                        continue;
+                    }
                     Component component = (Component)Activator.CreateInstance(type, true);
                     CreateSerializable(component);
                     component.m_GameObject = go;
                     go.m_Components.Add(component);
-                    JsonElement x;
                     if (component is Behaviour b && c.TryGetProperty("enabled", out x)) b.m_Enabled = x.GetBoolean();
                     if (c.TryGetProperty("fields", out x)) fields.Add(new KeyValuePair<Component, JsonElement>(component, x));
                 }
@@ -76,14 +84,16 @@ namespace UnityEngine
         {
             Type t;
             if (s_Types.TryGetValue(name, out t)) return t;
+            // a full name first (a global type "Timer" before System.Threading.Timer), then a short name
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                t = a.GetType(name);
-                if (t == null)
+                if ((t = a.GetType(name)) != null) break;
+            if (t == null)
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
                     foreach (Type x in SafeTypes(a))
-                        if (x.Name == name) { t = x; break; }
-                if (t != null) break;
-            }
+                        if (x.Name == name && typeof(Object).IsAssignableFrom(x)) { t = x; break; }
+                    if (t != null) break;
+                }
             if (t == null) throw new Exception("prefab: no type " + name);
             return s_Types[name] = t;
         }
@@ -154,6 +164,14 @@ namespace UnityEngine
         {
             JsonElement v;
             GameObject go;
+            if (e.TryGetProperty("material", out v))
+            {
+                // a blank material that the code picks by name (a car's stock paint variant …): its shader's name, nothing drawn
+                JsonElement shader;
+                return new Material(Shader.Find(e.TryGetProperty("shader", out shader) ? shader.GetString() : "Standard")) { name = v.GetString() };
+            }
+            // a blank animation clip that the code picks by name (an Animation's state …)
+            if (e.TryGetProperty("clip", out v)) return new AnimationClip { name = v.GetString() };
             if (e.TryGetProperty("prefab", out v))
             {
                 go = Resources.Load<GameObject>(v.GetString());

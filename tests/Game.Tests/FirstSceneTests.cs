@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class FirstSceneTests : IDisposable
+{
+    readonly string dataPath = Path.Combine(Path.GetTempPath(), "FirstSceneTests-" + Guid.NewGuid().ToString("N"));
+    readonly string oldDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+    readonly GameServer.Server server;
+
+    // The server stand-in at the LOCAL host, which the First scene picks through the game's host setting.
+    public FirstSceneTests()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+        EngineLoop.Reset();
+        DependencyInjector.ClearCache();
+        SceneInitializer.AppStartInitialized = false;
+        Options.HostTag = "LOCAL";
+        server = new GameServer.Server(int.Parse(FirstSceneInitializer.Hosts["LOCAL"].Split(':')[1]));
+        server.Start();
+    }
+
+    public void Dispose()
+    {
+        server.Dispose();
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", oldDataPath);
+        EngineLoop.Reset();
+        DependencyInjector.ClearCache();
+        Directory.Delete(dataPath, true);
+    }
+
+    // A stored profile logs in and syncs; with no cars yet the game goes to the first-car garage,
+    // where choosing the car buys it through the server and goes on to the lobby.
+    [Fact]
+    public void StoredProfileLogsInAndBuysItsFirstCarThroughTheServer()
+    {
+        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        settings.Profile = new EVTELIX.Profile(settings, 7, new byte[] { 1, 2, 3 });
+        SceneTable.Register(typeof(FirstSceneInitializer).Assembly);
+        SceneManager.LoadScene("First");
+        FirstCarController firstCar = null;
+        RunUntil(() => (firstCar = UnityEngine.Object.FindObjectOfType<FirstCarController>()) != null);
+        Assert.Equal("Garage", SceneManager.GetActiveScene().name);
+        Assert.Equal(7, settings.Profile.Id);
+        Assert.Empty(settings.Profile.PlayerCars);
+
+        EngineLoop.RunFrame();
+        var chosen = firstCar.CurrentCar();
+        firstCar.Choose();
+        RunUntil(() => SceneManager.GetActiveScene().name == "Lobby");
+        Assert.Equal(chosen.Id, settings.Profile.PlayerCars.CurrentCar.StockCar.Id);
+    }
+
+    // Frames keep to the wall clock, as on a device, so the client's timeouts count real time.
+    static void RunUntil(Func<bool> done)
+    {
+        for (int frame = 0; frame < 1000 && !done(); frame++)
+        {
+            EngineLoop.RunFrame();
+            Thread.Sleep((int)(Time.unscaledDeltaTime * 1000));
+        }
+    }
+}

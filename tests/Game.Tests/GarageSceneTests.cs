@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class GarageSceneTests : IDisposable
+{
+    readonly string dataPath = Path.Combine(Path.GetTempPath(), "GarageSceneTests-" + Guid.NewGuid().ToString("N"));
+    readonly string oldDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+
+    public GarageSceneTests()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+        Reset();
+    }
+
+    static void Reset()
+    {
+        EngineLoop.Reset();
+        DependencyInjector.ClearCache();
+        SceneInitializer.AppStartInitialized = false;
+        typeof(EVTELIX.Settings).GetField("loader", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", oldDataPath);
+        Reset();
+        Directory.Delete(dataPath, true);
+    }
+
+    // The Garage played on its own shows the offline car; a car chosen in the car select list (its tile under the
+    // placeholder named after the car) becomes the current car and the garage shows it.
+    [Fact]
+    public void GarageOnItsOwnShowsTheOfflineCarAndACarChosenInCarSelectReplacesIt()
+    {
+        SceneTable.Register(typeof(SceneInitializer).Assembly);
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+
+        var uiManager = DependencyInjector.Resolve<UIManager>();
+        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        var environment = DependencyInjector.Resolve<EnvironmentManager>().GetGarageEnvironment<GarageEnvironment>();
+        var garage = Assert.IsType<GarageScreen>(uiManager.ActiveScreen);
+        Assert.Equal(SceneTable.OfflineCar, environment.CurrentPlayerCar.AssetName);
+        Assert.Equal(4, environment.CurrentCar.Geometry.Wheels.Count());
+
+        garage.SelectCar();
+        EngineLoop.Run(3f);
+        var tile = Object.FindObjectsOfType<CarSelectTile>().First(t => t.Content.PlayerCar != settings.Profile.PlayerCars.CurrentCar);
+        var chosen = tile.Content.PlayerCar;
+        Assert.Equal("Placeholder-" + chosen.Id, tile.transform.parent.name);
+        tile.transform.Find("actionButton").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(3f);
+
+        Assert.IsType<GarageScreen>(uiManager.ActiveScreen);
+        Assert.Same(chosen, settings.Profile.PlayerCars.CurrentCar);
+        Assert.Same(chosen, environment.CurrentPlayerCar);
+        Assert.Equal(chosen.AssetName, environment.CurrentCar.Geometry.name.Replace("(Clone)", ""));
+    }
+}
