@@ -73,6 +73,7 @@ public class DragPlayerController : MonoBehaviour {
 		OptimalLaunchRpm = revLimiter * OPTIMAL_LAUNCH_RATIO;
 		OptimalShiftRpm = revLimiter * OPTIMAL_SHIFT_RATIO;
 		if(dragHud != null) {
+			dragHud.GearsCount = car.CarX.NumGears;
 			dragHud.Distance = distance;
 			dragHud.Surface = surface;
 		}
@@ -207,11 +208,13 @@ public class DragPlayerController : MonoBehaviour {
 			FirstAccelCallback = null;
 			callback.Fire();
 		}
+		car.Accelerate = 1;
 		car.PressAccelerator(true);
 	}
 
 	private void AcceleratorUp() {
 		if(car != null) {
+			car.Accelerate = 0;
 			car.PressAccelerator(false);
 		}
 	}

@@ -54,6 +54,8 @@ public class RaceShopTestDrive : TwoCarRace {
         RaceCarOpponent = carOpponent;
         Env.PlayerCar = carPlayer;
         Env.OpponentCar = carOpponent;
+        carPlayer.StartEngine();
+        carOpponent.StartEngine();
         Env.ApplyLightprobes();
         Env.InitCameraControllerAnchors();
 

@@ -88,6 +88,7 @@ public abstract class TwoCarRace : DragRace {
 	}
 
 	protected virtual void StartUserInteraction() {
+		hud.Show();
 		InitFinish(RaceCar, RaceCarOpponent);
 		Env.PlayerController.InitController(RaceCar, PlayerCar.StockCar.Details.RevLimiter, RaceCarOpponent, GetDistance(), Surface);
 		InitAiController();

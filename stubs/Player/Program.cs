@@ -62,7 +62,12 @@ public static class Program
                         Console.WriteLine("wait <seconds>");
                         break;
                     }
-                    EngineLoop.Run(seconds);
+                    // frames keep to the wall clock, so that the game's network time-outs wait as long as a person would
+                    for (float end = Time.unscaledTime + seconds - 1e-4f; Time.unscaledTime < end; )
+                    {
+                        EngineLoop.RunFrame();
+                        System.Threading.Thread.Sleep((int)(EngineLoop.FrameStep * 1000));
+                    }
                     Console.WriteLine("t=" + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
                     break;
                 default:

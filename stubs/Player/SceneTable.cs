@@ -62,6 +62,13 @@ public static class SceneTable
             Fill(env.AddComponent(GameType(environment)), 0);
             // the drag strip's finish line is a trigger box that carries the photo finish tracker
             if (environment == "DragRaceEnvironment") env.transform.Find("finishChecker").gameObject.AddComponent<BoxCollider>().gameObject.AddComponent(GameType("PhotoFinishTracker"));
+            // the main camera fades the race in and out, and in the garages carries the lens flares
+            Transform camera = env.transform.Find("mainCamera");
+            if (camera != null)
+            {
+                camera.gameObject.AddComponent(GameType("ScreenFade"));
+                new GameObject("Flares", Type.GetType("ProFlareBatch, ProFlares")).transform.SetParent(camera, false);
+            }
         }
         if (initializer != null)
         {

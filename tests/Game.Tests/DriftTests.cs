@@ -169,6 +169,34 @@ public class DriftTests
         Assert.Equal(2, model.GetTick(2).Tick);
     }
 
+    [Fact]
+    public void OpponentCarFollowsTheTicksItSends()
+    {
+        EngineLoop.Reset();
+        var writer = new LiteNetLib.Utils.NetDataWriter();
+        DriftRTMTickDataSender.Write(writer, new DriftTickData
+        {
+            Tick = 1, Steering = 0.5, Position = new Vector3(4f, 0f, -7.25f).ToVector3Q(), EulerAngles = new Vector3(0f, 90f, 0f).ToVector3Q(), Score = 120, TotalScore = 900
+        });
+        DependencyInjector.Resolve<NetworkConnector>().ReceivedMessages.Enqueue(writer.Data);
+
+        var ticks = new DriftRTMTicksModel();
+        ticks.Init(60);
+        var go = new GameObject("Opponent");
+        var car = go.AddComponent<CarDriftRace>();
+        typeof(CarBase).GetProperty("CarX").SetValue(car, go.AddComponent<CARXCar>());
+        var controller = new DriftCarTickController();
+        controller.Init(car, ticks);
+        controller.FixedTick();
+
+        Assert.Equal(new Vector3(4f, 0f, -7.25f), car.Position);
+        Assert.Equal(90f, car.transform.eulerAngles.y, 3);
+        Assert.Equal(0.5f, car.Steer);
+        var hud = new RtmHudModel(new OpponentCar { Name = "Opponent" }, ticks);
+        Assert.Equal(120, hud.OpponentScore);
+        Assert.Equal(900, hud.OpponentTotalScore);
+    }
+
     private static Settings Start()
     {
         EngineLoop.Reset();

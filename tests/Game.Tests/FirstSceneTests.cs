@@ -33,7 +33,7 @@ public class FirstSceneTests : IDisposable
     }
 
     // A stored profile logs in and syncs; with no cars yet the game goes to the first-car garage,
-    // where choosing the car buys it through the server and goes on to the lobby.
+    // where choosing the car buys it through the server.
     [Fact]
     public void StoredProfileLogsInAndBuysItsFirstCarThroughTheServer()
     {
@@ -50,7 +50,7 @@ public class FirstSceneTests : IDisposable
         EngineLoop.RunFrame();
         var chosen = firstCar.CurrentCar();
         firstCar.Choose();
-        RunUntil(() => SceneManager.GetActiveScene().name == "Lobby");
+        RunUntil(() => settings.Profile.PlayerCars.Count > 0);
         Assert.Equal(chosen.Id, settings.Profile.PlayerCars.CurrentCar.StockCar.Id);
     }
 

@@ -1,31 +1,78 @@
+using System;
+using System.IO;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class RaceSceneTests
+public class RaceSceneTests : IDisposable
 {
-    [Fact]
-    public void ShopTestDriveLoadedFromTheShopRunsToItsResultScreen()
+    readonly string dataPath = Path.Combine(Path.GetTempPath(), "RaceSceneTests-" + Guid.NewGuid().ToString("N"));
+    readonly string oldDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+
+    public RaceSceneTests()
     {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
         EngineLoop.Reset();
         SceneInitializer.AppStartInitialized = false;
         SceneTable.Register(typeof(Race).Assembly);
+    }
+
+    public void Dispose()
+    {
+        EngineLoop.Reset();
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", oldDataPath);
+        if (Directory.Exists(dataPath))
+            Directory.Delete(dataPath, true);
+    }
+
+    // A tap on a HUD control, as the player's finger gives it.
+    static void Tap(DragHud hud, string control)
+    {
+        var target = hud.transform.Find(control).gameObject;
+        var data = new PointerEventData(EventSystem.current);
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerUpHandler);
+    }
+
+    [Fact]
+    public void ShopTestDriveDrivenFromItsHudRunsToTheResultScreen()
+    {
         SceneManager.LoadScene("Shop");
         EngineLoop.RunFrame();
-
         RaceShopTestDrive.RaceDistance = Distance.DISTANCE_1_4;
         DependencyInjector.Resolve<UIManager>().LoadRace<RaceShopTestDrive>(RaceTrack.AmsterdamNight);
+
+        // Past the intro, the first press on the accelerator starts the countdown; each gear is
+        // shifted once the revs reach the optimal shift point.
         RaceResultScreenController result = null;
         for (int frame = 0; frame < 3000 && (result == null || !result.gameObject.activeInHierarchy); frame++)
         {
             EngineLoop.RunFrame();
-            result = Object.FindObjectOfType<RaceResultScreenController>();
+            var controller = UnityEngine.Object.FindObjectOfType<DragPlayerController>();
+            if (controller != null && controller.FirstAccelCallback != null)
+                Tap(controller.DragHud, "accelerator");
+            else if (controller != null && controller.RaceStarted && !controller.IsEnded && PlayerCar().Rpm >= controller.OptimalShiftRpm)
+                Tap(controller.DragHud, "gearUp");
+            result = UnityEngine.Object.FindObjectOfType<RaceResultScreenController>();
         }
 
-        Assert.StartsWith("RaceAmsterdam", SceneManager.GetActiveScene().name);
+        var dbgc = UnityEngine.Object.FindObjectOfType<DragPlayerController>();
+        System.Console.WriteLine("DBG0 " + Time.time + " started " + dbgc.RaceStarted + " ended " + dbgc.IsEnded + " fin " + dbgc.Finished + " rpm " + PlayerCar().Rpm + " gear " + PlayerCar().Gear + " pos " + PlayerCar().TrackPosition + " eng " + PlayerCar().CarX.IsEngineWorks + " tick " + dbgc.CurrentFixedTick);
+        Assert.Equal("RaceAmsterdamNight", SceneManager.GetActiveScene().name);
         Assert.True(result != null && result.gameObject.activeInHierarchy);
-        var player = Object.FindObjectOfType<FullPlayerStatistics>();
+        var player = UnityEngine.Object.FindObjectOfType<FullPlayerStatistics>();
+        System.Console.WriteLine("DBG " + player.Time + " stalled " + player.EngineStalled + " gear " + PlayerCar().Gear + " pos " + PlayerCar().TrackPosition + " t " + Time.time + " opp " + UnityEngine.Object.FindObjectOfType<FullStatistics>().Time + " winner " + player.Winner);
         Assert.InRange(player.Time, 5f, 30f);
+        Assert.True(PlayerCar().Gear >= 3);
+    }
+
+    static CarDragRace PlayerCar()
+    {
+        foreach (var car in UnityEngine.Object.FindObjectsOfType<CarDragRace>())
+            if (!car.IsOpponent)
+                return car;
+        return null;
     }
 }

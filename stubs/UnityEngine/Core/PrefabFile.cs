@@ -3,7 +3,7 @@
 // A "Transform" entry sets the object's own transform fields, e.g. {"type": "Transform", "fields": {"m_LocalPosition": {"x": 0, "y": 0, "z": 1}}}.
 // A field's value is a number, string, bool, array or nested object; a reference to an object of the same prefab is
 // {"ref": "Child/Path", "type": "Component"} ("" is the root), a reference to another prefab is {"prefab": "Name", "type": "Component"}.
-// {"clip": "Name"} is a blank animation clip of that name.
+// {"clip": "Name"} is a blank animation clip of that name; {"sprite": "Name"} a blank sprite.
 // A material field may be {"material": "Name", "shader": "Shader name"}: a blank material of that name.
 using System;
 using System.Collections;
@@ -172,6 +172,13 @@ namespace UnityEngine
             }
             // a blank animation clip that the code picks by name (an Animation's state …)
             if (e.TryGetProperty("clip", out v)) return new AnimationClip { name = v.GetString() };
+            // a blank sprite where the code only asks whether one is set (a screen's top panel icon …)
+            if (e.TryGetProperty("sprite", out v))
+            {
+                Sprite sprite = Sprite.Create(null, new Rect(), Vector2.zero);
+                sprite.name = v.GetString();
+                return sprite;
+            }
             if (e.TryGetProperty("prefab", out v))
             {
                 go = Resources.Load<GameObject>(v.GetString());
