@@ -80,6 +80,13 @@ public class TestsRunner : MonoBehaviour
         {
             // Every test starts from the game's own offline start: a new profile and offline managers,
             // handed to everything alive; the scenes the test loads then find the app started.
+            // The UI root listens to the UI manager it was made with; the offline start makes a new one, so
+            // the root is made anew with it.
+            var uiRoot = GameObject.Find("/UI");
+            if (uiRoot != null)
+            {
+                DestroyImmediate(uiRoot);
+            }
             DependencyInjector.Resolve<OfflineModeManager>().EnableOfflineMode(AssetsConfig.STOCK_CARS_WHITELIST);
             foreach (var o in FindObjectsOfType(typeof(MonoBehaviour)))
             {

@@ -1,15 +1,48 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using CarX;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
-public class GarageCustomizationTests
+public class GarageCustomizationTests : IDisposable
 {
     const int Size = 32;
     const int ShapeId = 7;
     const int ImageId = 8;
+
+    readonly string dataPath = Path.Combine(Path.GetTempPath(), "GarageCustomizationTests-" + Guid.NewGuid().ToString("N"));
+    readonly string oldDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+
+    public GarageCustomizationTests()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+        Reset();
+    }
+
+    static void Reset()
+    {
+        EngineLoop.Reset();
+        DependencyInjector.ClearCache();
+        SceneInitializer.AppStartInitialized = false;
+        typeof(EVTELIX.Settings).GetField("loader", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", oldDataPath);
+        Reset();
+        if (Directory.Exists(dataPath))
+        {
+            Directory.Delete(dataPath, true);
+        }
+    }
 
     class TestDecalLibrary : DecalLibrary
     {
@@ -137,5 +170,59 @@ public class GarageCustomizationTests
         desc.ApplyTuningParam(SuspensionTuningParameter.FRONT_CAMBER, stored);
         Assert.Equal(-2.5f, desc.frontAxle.camber, 3);
         Assert.Equal(-2.5f, SuspensionTuningParameter.FRONT_CAMBER.FormatFloat(stored), 3);
+    }
+
+    // The Shop played on its own (offline mode): the alfa_8c is given a price, since the offline cars are free and the
+    // shop hides the buy buttons of a free car. Its tile chosen, the soft price button opens the car naming screen.
+    static RenameCarController OpenNamingForPricedCar(out EVTELIX.Settings settings, out EVTELIX.Cars.Car car)
+    {
+        SceneTable.Register(typeof(SceneInitializer).Assembly);
+        SceneManager.LoadScene("Shop");
+        EngineLoop.Run(1f);
+
+        settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        Assert.IsType<CarShopScreen>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+        var shopCar = car = settings.Cars.First(c => c.AssetName == "alfa_8c");
+        shopCar.PurchasePrice = new Price { Amount = 1000 };
+        settings.Profile.Funds = 1500;
+        Object.FindObjectsOfType<CarTileShop>().First(t => t.transform.Find("carModel").GetComponent<Text>().text == shopCar.ModelName)
+            .Toggle.isOn = true;
+        GameObject.Find("softRoot").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(1f);
+        return Assert.IsType<RenameCarController>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+    }
+
+    // Buying offline: the car named as offered (its model name) joins the player's cars as the current car, its price
+    // comes off the funds, and the garage opens with it.
+    [Fact]
+    public void BuyingACarInOfflineModeAddsItToThePlayersCarsAndChargesItsPrice()
+    {
+        var naming = OpenNamingForPricedCar(out var settings, out var car);
+        var carsBefore = settings.Profile.PlayerCars.Count;
+
+        naming.transform.Find("okButton").GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(3f);
+
+        var bought = settings.Profile.PlayerCars.CurrentCar;
+        Assert.Equal(carsBefore + 1, settings.Profile.PlayerCars.Count);
+        Assert.Same(car, bought.StockCar);
+        Assert.Equal(car.ModelName, bought.Name);
+        Assert.Equal(500, settings.Profile.Funds);
+        Assert.IsType<GarageScreen>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+        Assert.Same(bought, DependencyInjector.Resolve<EnvironmentManager>().GetGarageEnvironment<GarageEnvironment>().CurrentPlayerCar);
+    }
+
+    // The name typed on the naming screen, trimmed, becomes the bought car's name.
+    [Fact]
+    public void NameTypedWhenBuyingReachesTheCarsName()
+    {
+        var naming = OpenNamingForPricedCar(out var settings, out _);
+
+        naming.transform.Find("nameInput").GetComponent<UIInput>().value = "  Red Arrow ";
+        naming.transform.Find("okButton").GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(3f);
+
+        Assert.Equal("Red Arrow", settings.Profile.PlayerCars.CurrentCar.Name);
+        Assert.Equal("Red Arrow", settings.Profile.PlayerCars.CurrentCar.VisualName);
     }
 }

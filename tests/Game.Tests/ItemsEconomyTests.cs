@@ -32,7 +32,7 @@ public class ItemsEconomyTests
         EngineLoop.Reset();
         DependencyInjector.ClearCache();
         DependencyInjector.ReplaceComponent<InAppPurchaseManager>(new OfflineInAppPurchaseManager());
-        var loaded = (Settings)typeof(Settings).GetMethod("Load", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        var loaded = DependencyInjector.Resolve<Settings>();
         var settings = new OfflineSettings(loaded);
         DependencyInjector.ReplaceComponent<Settings>(settings);
         settings.Profile = new EVTELIX.Profile(settings, 1);

@@ -56,7 +56,7 @@ public class LobbyEventsTests
         EngineLoop.Reset();
         DependencyInjector.ClearCache();
         DependencyInjector.ReplaceComponent<InAppPurchaseManager>(new OfflineInAppPurchaseManager());
-        var loaded = (EVTELIX.Settings)typeof(EVTELIX.Settings).GetMethod("Load", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        var loaded = DependencyInjector.Resolve<EVTELIX.Settings>();
         var settings = new OfflineSettings(loaded);
         DependencyInjector.ReplaceComponent<EVTELIX.Settings>(settings);
         settings.Cars.AddCar(new EVTELIX.Cars.Car(new Car { Id = 1, Model = "Model1", AssetName = "model1", Customizations = new Customizations() }));

@@ -58,12 +58,9 @@ public class RaceSceneTests : IDisposable
             result = UnityEngine.Object.FindObjectOfType<RaceResultScreenController>();
         }
 
-        var dbgc = UnityEngine.Object.FindObjectOfType<DragPlayerController>();
-        System.Console.WriteLine("DBG0 " + Time.time + " started " + dbgc.RaceStarted + " ended " + dbgc.IsEnded + " fin " + dbgc.Finished + " rpm " + PlayerCar().Rpm + " gear " + PlayerCar().Gear + " pos " + PlayerCar().TrackPosition + " eng " + PlayerCar().CarX.IsEngineWorks + " tick " + dbgc.CurrentFixedTick);
         Assert.Equal("RaceAmsterdamNight", SceneManager.GetActiveScene().name);
         Assert.True(result != null && result.gameObject.activeInHierarchy);
         var player = UnityEngine.Object.FindObjectOfType<FullPlayerStatistics>();
-        System.Console.WriteLine("DBG " + player.Time + " stalled " + player.EngineStalled + " gear " + PlayerCar().Gear + " pos " + PlayerCar().TrackPosition + " t " + Time.time + " opp " + UnityEngine.Object.FindObjectOfType<FullStatistics>().Time + " winner " + player.Winner);
         Assert.InRange(player.Time, 5f, 30f);
         Assert.True(PlayerCar().Gear >= 3);
     }
