@@ -5,31 +5,22 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class FirstSceneTests : IDisposable
+public class FirstSceneTests : OfflineSceneTest
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "FirstSceneTests-" + Guid.NewGuid().ToString("N"));
-    readonly string oldDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
     readonly GameServer.Server server;
 
     // The server stand-in at the LOCAL host, which the First scene picks through the game's host setting.
     public FirstSceneTests()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
-        EngineLoop.Reset();
-        DependencyInjector.ClearCache();
-        SceneInitializer.AppStartInitialized = false;
         Options.HostTag = "LOCAL";
         server = new GameServer.Server(int.Parse(FirstSceneInitializer.Hosts["LOCAL"].Split(':')[1]));
         server.Start();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         server.Dispose();
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", oldDataPath);
-        EngineLoop.Reset();
-        DependencyInjector.ClearCache();
-        Directory.Delete(dataPath, true);
+        base.Dispose();
     }
 
     // A stored profile logs in and syncs; with no cars yet the game goes to the first-car garage,

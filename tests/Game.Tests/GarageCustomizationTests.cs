@@ -11,38 +11,11 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class GarageCustomizationTests : IDisposable
+public class GarageCustomizationTests : OfflineSceneTest
 {
     const int Size = 32;
     const int ShapeId = 7;
     const int ImageId = 8;
-
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "GarageCustomizationTests-" + Guid.NewGuid().ToString("N"));
-    readonly string oldDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-
-    public GarageCustomizationTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
-        Reset();
-    }
-
-    static void Reset()
-    {
-        EngineLoop.Reset();
-        DependencyInjector.ClearCache();
-        SceneInitializer.AppStartInitialized = false;
-        typeof(EVTELIX.Settings).GetField("loader", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-    }
-
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", oldDataPath);
-        Reset();
-        if (Directory.Exists(dataPath))
-        {
-            Directory.Delete(dataPath, true);
-        }
-    }
 
     class TestDecalLibrary : DecalLibrary
     {

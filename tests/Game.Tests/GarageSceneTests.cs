@@ -8,38 +8,13 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class GarageSceneTests : IDisposable
+public class GarageSceneTests : OfflineSceneTest
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "GarageSceneTests-" + Guid.NewGuid().ToString("N"));
-    readonly string oldDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-
-    public GarageSceneTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
-        Reset();
-    }
-
-    static void Reset()
-    {
-        EngineLoop.Reset();
-        DependencyInjector.ClearCache();
-        SceneInitializer.AppStartInitialized = false;
-        typeof(EVTELIX.Settings).GetField("loader", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-    }
-
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", oldDataPath);
-        Reset();
-        Directory.Delete(dataPath, true);
-    }
-
     // The Garage played on its own shows the offline car; a car chosen in the car select list (its tile under the
     // placeholder named after the car) becomes the current car and the garage shows it.
     [Fact]
     public void GarageOnItsOwnShowsTheOfflineCarAndACarChosenInCarSelectReplacesIt()
     {
-        SceneTable.Register(typeof(SceneInitializer).Assembly);
         SceneManager.LoadScene("Garage");
         EngineLoop.Run(1f);
 

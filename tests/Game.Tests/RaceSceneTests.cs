@@ -6,27 +6,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class RaceSceneTests : IDisposable
+public class RaceSceneTests : OfflineSceneTest
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "RaceSceneTests-" + Guid.NewGuid().ToString("N"));
-    readonly string oldDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-
-    public RaceSceneTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
-        EngineLoop.Reset();
-        SceneInitializer.AppStartInitialized = false;
-        SceneTable.Register(typeof(Race).Assembly);
-    }
-
-    public void Dispose()
-    {
-        EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", oldDataPath);
-        if (Directory.Exists(dataPath))
-            Directory.Delete(dataPath, true);
-    }
-
     // A tap on a HUD control, as the player's finger gives it.
     static void Tap(DragHud hud, string control)
     {
