@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A tutorial message over the drag HUD. It closes on the HUD action it teaches (the accelerator
-/// or the gear), which is passed on to the race, and the race's time and sound come back.
+/// A tutorial message over the drag HUD, which it shows. It closes on the HUD action it teaches (the
+/// accelerator or the gear), which is passed on to the race, and the race's time and sound come back.
 /// </summary>
 public class TutorialMessageScreen : ScreenController
 {
@@ -15,6 +15,7 @@ public class TutorialMessageScreen : ScreenController
     public void Init(string messageId, DragHud hud)
     {
         this.hud = hud;
+        hud.Show();
         messageText.text = messageId.Localize();
         hud.OnAcceleratorDown += OnHudAction;
         hud.OnGear += OnHudAction;

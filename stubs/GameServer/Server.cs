@@ -202,7 +202,7 @@ namespace GameServer
                 account = found;
                 lastLoggedIn = found;
                 Console.WriteLine("LOGIN " + found.Id + ": ok");
-                return new LoginResponse();
+                return new LoginResponse { UserId = found.Id };
             }
         }
 

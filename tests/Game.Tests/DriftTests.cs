@@ -13,19 +13,15 @@ using Xunit;
 public class DriftTests
 {
     [Fact]
-    public void DriftRaceStartsTheCarAtItsPointAndTheHudControlsDriveIt()
+    public void OfflineDriftRaceLoadedByTheUIStartsAtTheTracksPointAndTheHudControlsDriveIt()
     {
         EngineLoop.Reset();
         SceneInitializer.AppStartInitialized = false;
         SceneTable.Register(typeof(Race).Assembly);
+        // A scene played on its own runs in the offline mode, whose drift config holds the track.
         SceneManager.LoadScene("Garage");
         EngineLoop.RunFrame();
-        // The drift config the server would send holds the track's scene.
-        var start = new DriftRaceCarPoint { Id = (DriftRacePointId)1, Position = new Vector3(10f, 0f, 20f).ToVector3Q(), EulerAngles = Vector3.zero.ToVector3Q() };
-        DependencyInjector.Resolve<Settings>().DriftConfig.Scenes = new List<DriftScene>
-        {
-            new DriftScene { RaceTrack = RaceTrack.DockDay, CarStartPoints = new List<DriftRaceCarPoint> { start }, CarRecoveryPoints = new List<DriftRaceCarPoint> { start }, BonusPoints = new List<DriftRaceBonusPoint>() }
-        };
+        DriftRaceCarPoint start = DependencyInjector.Resolve<DriftManager>().GetScene(RaceTrack.DockDay).CarStartPoints[0];
         DependencyInjector.Resolve<DriftControlManager>().ValidateConfigSetup();
         DependencyInjector.Resolve<DriftControlManager>().SwapSteeringControl(DriftHudControl.LEFT_ARROW);
 
@@ -38,12 +34,12 @@ public class DriftTests
         }
         Assert.Equal("RaceDockDay", SceneManager.GetActiveScene().name);
         var car = Object.FindObjectOfType<CarDriftRace>();
-        Assert.Equal(new Vector3(10f, 0f, 20f), car.Position);
+        Assert.Equal(start.Position.ToVector3(), car.Position);
 
         Press(ControlOf(race.DriftHud, DriftHudControl.ACCELERATION_PEDAL), true);
         EngineLoop.Run(2f);
         Assert.True(car.SpeedKMH > 10f);
-        Assert.True(car.Position.z > 21f);
+        Assert.True(car.Position.z > start.Position.ToVector3().z + 1f);
 
         float heading = car.transform.eulerAngles.y;
         Press(ControlOf(race.DriftHud, DriftHudControl.LEFT_ARROW), true);

@@ -45,6 +45,27 @@ public class FirstSceneTests : OfflineSceneTest
         Assert.Equal(chosen.Id, settings.Profile.PlayerCars.CurrentCar.StockCar.Id);
     }
 
+    // A new player goes to the race tutorial; after it, the welcome screen's new player registers an
+    // account, whose id the server gives, as the stored profile, and reaches the first-car garage.
+    [Fact]
+    public void NewPlayerRegistersAfterTheTutorialAndReachesTheFirstCarGarage()
+    {
+        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        SceneTable.Register(typeof(FirstSceneInitializer).Assembly);
+        SceneManager.LoadScene("First");
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<RaceTutorial>() != null);
+        Assert.Null(settings.Profile);
+
+        WelcomeScreen welcome = null;
+        DependencyInjector.Resolve<UIManager>().LoadScene<WelcomeScreen>(SceneName.Garage, screen => welcome = screen);
+        RunUntil(() => welcome != null && welcome.Shown);
+        welcome.NewPlayer();
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<FirstCarController>() != null);
+        Assert.Equal(1, settings.Profile.Id);
+        Assert.Same(settings.Profile, settings.GetProfile(1));
+        Assert.NotNull(settings.Profile.PasswordHash);
+    }
+
     // Frames keep to the wall clock, as on a device, so the client's timeouts count real time.
     static void RunUntil(Func<bool> done)
     {

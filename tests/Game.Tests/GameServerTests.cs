@@ -63,6 +63,7 @@ public class GameServerTests : IDisposable
         var protocol = Connect();
         var login = Call<LoginResponse>(protocol, Operation.LOGIN, new LoginRequest { UserId = 7, Password = new byte[] { 1, 2 }, PrivacyPolicyTimestamp = 0 });
         Assert.False(login.__isset.error);
+        Assert.Equal(7, login.UserId);
 
         var sync = Call<SyncResponse>(protocol, Operation.SYNC, new SyncRequest());
         Assert.Equal(7, sync.Profile.Id);

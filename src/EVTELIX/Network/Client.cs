@@ -28,6 +28,9 @@ namespace EVTELIX.Network
 		[Inject]
 		private ApplicationEventDispatcher eventDispatcher;
 
+		[Inject]
+		private Settings settings;
+
 		private Context context;
 		private long userId;
 
@@ -116,9 +119,10 @@ namespace EVTELIX.Network
 		}
 
 		/// <summary>
-		/// On success passes the user id and password hash the request was made with, whether it
-		/// asked for a new profile (no user id) and its version. A refused privacy policy goes to
-		/// onPrivacyPolicyError with the same request and callbacks, for a retry after consent.
+		/// On success passes the user id the server answered, the password hash the request was made
+		/// with, whether it asked for a new profile (no user id) and its version. A request that names
+		/// no account registers one, whose profile becomes the active one. A refused privacy policy goes
+		/// to onPrivacyPolicyError with the same request and callbacks, for a retry after consent.
 		/// </summary>
 		public void Login(LoginRequest request, Action<long, byte[], bool, string> onSuccess, Action<Exception> onFailure,
 			Action<LoginRequest, Action<long, byte[], bool, string>, Action<Exception>> onPrivacyPolicyError)
@@ -144,10 +148,15 @@ namespace EVTELIX.Network
 				{
 					return;
 				}
-				userId = request.UserId;
+				userId = response.UserId;
+				if (!request.__isset.userId && !request.__isset.usernameOrEmail && !request.__isset.facebookAccessToken
+					&& !request.__isset.googleIdToken && !request.__isset.gameCenterIdentityVerification)
+				{
+					settings.Profile = new Profile(settings, response.UserId, request.Password);
+				}
 				if (onSuccess != null)
 				{
-					onSuccess(request.UserId, request.Password, !request.__isset.userId, request.Version);
+					onSuccess(response.UserId, request.Password, !request.__isset.userId, request.Version);
 				}
 			}, fail);
 		}

@@ -12,6 +12,7 @@ namespace EVTELIX.Network.Thrift.Model
   {
     private ResponseError _error;
     private PrivacyPolicy _privacyPolicy;
+    private long _userId;
 
     public LoginResponse() {
     }
@@ -26,12 +27,18 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.privacyPolicy = true; this._privacyPolicy = value; }
     }
 
+    public long UserId {
+      get { return _userId; }
+      set { __isset.userId = true; this._userId = value; }
+    }
+
 
     public Isset __isset;
     [Serializable]
     public struct Isset {
       public bool error;
       public bool privacyPolicy;
+      public bool userId;
     }
 
     public void Read (TProtocol iprot)
@@ -56,6 +63,13 @@ namespace EVTELIX.Network.Thrift.Model
             if (field.Type == TType.Struct) {
               PrivacyPolicy = new PrivacyPolicy();
               PrivacyPolicy.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I64) {
+              UserId = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -89,6 +103,14 @@ namespace EVTELIX.Network.Thrift.Model
         PrivacyPolicy.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (__isset.userId) {
+        field.Name = "userId";
+        field.Type = TType.I64;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(UserId);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -98,7 +120,8 @@ namespace EVTELIX.Network.Thrift.Model
       if (other == null) return false;
       if (ReferenceEquals(this, other)) return true;
       return ((__isset.error == other.__isset.error) && ((!__isset.error) || (System.Object.Equals(Error, other.Error))))
-        && ((__isset.privacyPolicy == other.__isset.privacyPolicy) && ((!__isset.privacyPolicy) || (System.Object.Equals(PrivacyPolicy, other.PrivacyPolicy))));
+        && ((__isset.privacyPolicy == other.__isset.privacyPolicy) && ((!__isset.privacyPolicy) || (System.Object.Equals(PrivacyPolicy, other.PrivacyPolicy))))
+        && ((__isset.userId == other.__isset.userId) && ((!__isset.userId) || (System.Object.Equals(UserId, other.UserId))));
     }
 
     public override int GetHashCode() {
@@ -106,6 +129,7 @@ namespace EVTELIX.Network.Thrift.Model
       unchecked {
         hashcode = (hashcode * 397) ^ (!__isset.error ? 0 : Error.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.privacyPolicy ? 0 : PrivacyPolicy.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.userId ? 0 : UserId.GetHashCode());
       }
       return hashcode;
     }
@@ -124,6 +148,12 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("PrivacyPolicy: ");
         __sb.Append(PrivacyPolicy== null ? "<null>" : PrivacyPolicy.ToString());
+      }
+      if (__isset.userId) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("UserId: ");
+        __sb.Append(UserId);
       }
       __sb.Append(")");
       return __sb.ToString();
