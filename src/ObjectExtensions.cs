@@ -19,9 +19,12 @@ public static class ObjectExtensions
         return gameObject == null || !gameObject.activeInHierarchy;
     }
 
-    // A copy of the original placed under the parent, keeping its local position, rotation and scale.
+    // A copy of the original placed under the parent, keeping its local position, rotation and scale,
+    // and its name (the UI tests find screens by their prefab's name).
     public static T Instantiate<T>(this T original, Transform parent) where T : Object
     {
-        return Object.Instantiate(original, parent, false);
+        var copy = Object.Instantiate(original, parent, false);
+        copy.name = original.name;
+        return copy;
     }
 }

@@ -38,6 +38,18 @@ namespace UnityEngine
                 if (type.IsAssignableFrom(typeof(GameObject))) return o;
                 return typeof(Component).IsAssignableFrom(type) ? ((GameObject)o).GetComponent(type) : null;
             }
+            if (file.EndsWith(".png"))
+            {
+                // a texture (a blank placeholder where the art isn't here)
+                if (!type.IsAssignableFrom(typeof(Texture2D))) return null;
+                if (!s_Loaded.TryGetValue(file, out o) || o == null)
+                {
+                    Texture2D texture = new Texture2D(0, 0) { name = Path.GetFileNameWithoutExtension(file) };
+                    texture.LoadImage(File.ReadAllBytes(file));
+                    s_Loaded[file] = o = texture;
+                }
+                return o;
+            }
             if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
             if (!s_Loaded.TryGetValue(file, out o) || o == null)
             {
