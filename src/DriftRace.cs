@@ -152,6 +152,7 @@ public abstract class DriftRace : Race
         car.Restart(pos, Quaternion.Euler(rot));
 
         InitBonusPoints(scene, bonusPoints);
+        raceTracker.Start(car, timeInSeconds);
 
         lateFixedUpdateCoroutine = StartCoroutine(LateFixedUpdate());
         // The camera and HUD are enabled only once the loading screen has finished hiding.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Drift.Hud;
+using Drift.Race.Tracking;
 using Drift.Race.Tracking.Internal;
 using EVTELIX;
 using EVTELIX.Client.Thrift.Model;
@@ -13,7 +14,7 @@ using Xunit;
 public class DriftTests
 {
     [Fact]
-    public void OfflineDriftRaceLoadedByTheUIStartsAtTheTracksPointAndTheHudControlsDriveIt()
+    public void OfflineDriftRaceLoadedByTheUIIsDrivenByItsHudScoresTheDriftAndEndsAtItsTime()
     {
         EngineLoop.Reset();
         SceneInitializer.AppStartInitialized = false;
@@ -46,6 +47,108 @@ public class DriftTests
         EngineLoop.Run(0.5f);
         // Steering left turns the heading anticlockwise seen from above.
         Assert.True(Mathf.DeltaAngle(heading, car.transform.eulerAngles.y) < -1f);
+
+        // Held on full lock the car slides: the drift scores, and once it is over its points go to
+        // the total.
+        EngineLoop.Run(0.2f);
+        Assert.True(int.Parse(HudText(race, "Score")) > 0);
+        Press(ControlOf(race.DriftHud, DriftHudControl.LEFT_ARROW), false);
+        EngineLoop.Run(3f);
+        int total = int.Parse(HudText(race, "TotalScore"));
+        Assert.True(total > 0);
+
+        // At the race's time the race ends and the result screen shows the total.
+        EngineLoop.Run(60f);
+        Assert.False(race.DriftHud.Shown);
+        var result = Object.FindObjectOfType<DriftRaceResultScreenController>();
+        Assert.True(result.gameObject.activeInHierarchy);
+        Assert.Equal(HudText(race, "TotalScore"), Label(result, "Result/Player/Result"));
+    }
+
+    private static string HudText(DriftRaceDebug race, string path)
+    {
+        return race.DriftHud.transform.Find(path).GetComponent<Text>().text;
+    }
+
+    [Fact]
+    public void TrackerScoresSidewaysMetresRaisesTheMultiplierAndAddsTheDriftAfterItsCooldown()
+    {
+        CarDriftRace car = TrackedCar();
+        var tracker = new DriftRaceTracker();
+        var events = new List<DriftRaceTracker.ScoringProgress>();
+        tracker.Scoring += events.Add;
+        tracker.Start(car, 60);
+        Assert.Equal(3000, tracker.MaxFixedTicksCount);
+
+        // Straight on, too slow, or sliding past square to the heading is no drift.
+        Tick(tracker, car, new Vector3(0f, 0f, 10f), 10);
+        Tick(tracker, car, new Vector3(2f, 0f, 2f), 10);
+        Tick(tracker, car, new Vector3(10f, 0f, -1f), 10);
+        Assert.Empty(events);
+        Assert.Equal(0, tracker.Score);
+
+        // At 45 degrees and 10 m/s the car goes 7.07 m/s sideways: 1.41 points a tick, and after
+        // 100 ticks the multiplier is 1.5.
+        Tick(tracker, car, new Vector3(7.071f, 0f, 7.071f), 150);
+        Assert.Equal(new[] { DriftRaceTracker.ScoringProgress.AnyStarting }, events);
+        Assert.Equal(1.5f, tracker.ScoreMultiplier);
+        Assert.Equal(0.5f, tracker.DriftScoreMultiplierProgress, 3);
+        Assert.InRange(tracker.Score, 245, 249);
+
+        int score = tracker.Score;
+        Tick(tracker, car, new Vector3(0f, 0f, 10f), 74);
+        Assert.Equal(score, tracker.Score);
+        Assert.Equal(0, tracker.TotalScore);
+        Tick(tracker, car, new Vector3(0f, 0f, 10f), 1);
+        Assert.Equal(score, tracker.TotalScore);
+        Assert.Equal(0, tracker.Score);
+        Assert.Equal(1f, tracker.ScoreMultiplier);
+        Assert.Equal(DriftRaceTracker.ScoringProgress.TotalScoreAccumulated, events[1]);
+        Assert.Equal(255, tracker.GetTrackingPoints().Count);
+    }
+
+    [Fact]
+    public void TrackerLosesTheDriftOnACrashAndAtTheRaceTimeFinishesAddingTheLastDrift()
+    {
+        CarDriftRace car = TrackedCar();
+        var tracker = new DriftRaceTracker();
+        var events = new List<DriftRaceTracker.ScoringProgress>();
+        tracker.Scoring += events.Add;
+        tracker.Start(car, 5);
+
+        Tick(tracker, car, new Vector3(7f, 0f, 7f), 10);
+        car.transform.rotation = Quaternion.Euler(0f, 0f, 180f);
+        Tick(tracker, car, Vector3.zero, 1);
+        Assert.Equal(DriftRaceTracker.CarCrashType.Overturn, tracker.CarCrash);
+        Assert.Equal(DriftRaceTracker.ScoringProgress.AllLost, events[1]);
+        Assert.Equal(0, tracker.Score);
+
+        // The recovery's jump to another point is not taken for a drift.
+        car.transform.rotation = Quaternion.identity;
+        car.transform.position += new Vector3(50f, 0f, 50f);
+        Tick(tracker, car, Vector3.zero, 1);
+        Assert.Equal(DriftRaceTracker.CarCrashType.None, tracker.CarCrash);
+        Assert.Equal(0, tracker.Score);
+
+        car.transform.position = new Vector3(0f, -6f, 0f);
+        Tick(tracker, car, Vector3.zero, 1);
+        Assert.Equal(DriftRaceTracker.CarCrashType.Sunken, tracker.CarCrash);
+        car.transform.position = Vector3.zero;
+        car.Accelerate = 1;
+        Tick(tracker, car, Vector3.zero, 149);
+        Assert.Equal(DriftRaceTracker.CarCrashType.None, tracker.CarCrash);
+        Tick(tracker, car, Vector3.zero, 1);
+        Assert.Equal(DriftRaceTracker.CarCrashType.Stuck, tracker.CarCrash);
+
+        Tick(tracker, car, new Vector3(7f, 0f, 7f), 86);
+        Assert.True(tracker.IsTracking);
+        Assert.Equal(0, tracker.TotalScore);
+        Tick(tracker, car, new Vector3(7f, 0f, 7f), 1);
+        Assert.True(tracker.IsFinished);
+        Assert.False(tracker.IsTracking);
+        Assert.True(tracker.TotalScore > 0);
+        Assert.Equal(DriftRaceTracker.ScoringProgress.TotalScoreAccumulated, events[events.Count - 1]);
+        Assert.Equal(250, tracker.GetTrackingPoints().Count);
     }
 
     [Fact]
@@ -198,6 +301,26 @@ public class DriftTests
         EngineLoop.Reset();
         DependencyInjector.Resolve<OfflineModeManager>().EnableOfflineMode();
         return DependencyInjector.Resolve<Settings>();
+    }
+
+    private static CarDriftRace TrackedCar()
+    {
+        EngineLoop.Reset();
+        var go = new GameObject("Car");
+        var car = go.AddComponent<CarDriftRace>();
+        typeof(CarBase).GetProperty("CarX").SetValue(car, go.AddComponent<CARXCar>());
+        return car;
+    }
+
+    // Ticks the tracker around a physics step that moves the car at the velocity given.
+    private static void Tick(DriftRaceTracker tracker, CarDriftRace car, Vector3 velocity, int ticks)
+    {
+        for (int i = 0; i < ticks; i++)
+        {
+            tracker.FixedTick();
+            car.transform.position += velocity * Time.fixedDeltaTime;
+            tracker.LateFixedTick();
+        }
     }
 
     private static string Label(Component screen, string path)
