@@ -29,7 +29,10 @@ public class DriftRTMTickDataSender
         tick = 0;
     }
 
-    public void FixedTick()
+    /// <summary>
+    /// Returns the tick sent, which the race keeps for its replay.
+    /// </summary>
+    public DriftTickData FixedTick()
     {
         tick++;
         DriftTickData data = new DriftTickData
@@ -48,6 +51,7 @@ public class DriftRTMTickDataSender
         dataWriter.Reset();
         Write(dataWriter, data);
         networkConnector.Send(dataWriter, SendOptions.ReliableOrdered);
+        return data;
     }
 
     public static void Write(NetDataWriter writer, DriftTickData data)

@@ -175,7 +175,7 @@ public class RealtimeDriftRace : TwoCarDriftRace
             if (!opponentDisconnected)
             {
                 opponentController.FixedTick();
-                driftRtmTickDataSender.FixedTick();
+                playerTicksData.Add(driftRtmTickDataSender.FixedTick());
             }
         }
     }
