@@ -38,4 +38,29 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.Same(chosen, environment.CurrentPlayerCar);
         Assert.Equal(chosen.AssetName, environment.CurrentCar.Geometry.name.Replace("(Clone)", ""));
     }
+
+    class SuspensionTestDriveOnly : SystemTools
+    {
+        public override string GetUITestFilter()
+        {
+            return "UITestSuspensionTuning.Testdrive";
+        }
+    }
+
+    // The game's own UI test goes from the lobby's garage through the upgrades to the suspension tuning
+    // (the offline suspension manager gives its ranges) and its test drive, a drift race with the tuned car.
+    [Fact]
+    public void SuspensionTuningTestDriveFromTheLobbyGarageLoadsADriftRaceWithTheTunedCar()
+    {
+        DependencyInjector.ReplaceComponent<SystemTools>(new SuspensionTestDriveOnly());
+        SceneManager.LoadScene("UITests");
+        var runner = Object.FindObjectOfType<TestsRunner>();
+        for (int frame = 0; frame < 3000 && runner.Passed + runner.Failed == 0; frame++)
+        {
+            EngineLoop.RunFrame();
+        }
+
+        Assert.Equal(1, runner.Passed);
+        Assert.NotNull(Object.FindObjectOfType<DriftRaceTuning>());
+    }
 }
