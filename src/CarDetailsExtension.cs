@@ -39,6 +39,15 @@ public static class CarDetailsExtension
         desc.brakes.frontPercent = details.BrakesFrontPercent;
         SetTyres(desc.frontAxle, details.TyresFrontWidth, details.TyresFrontProfile, details.TyresFrontDiam, details.TyresFrontType, details.TyresFrontFrictionMultiplier);
         SetTyres(desc.rearAxle, details.TyresRearWidth, details.TyresRearProfile, details.TyresRearDiam, details.TyresRearType, details.TyresRearFrictionMultiplier);
+        desc.frontAxle.lockAngle = details.FrontLockAngle / Fixed;
+        desc.frontAxle.camber = details.FrontCamber / Fixed;
+        desc.rearAxle.camber = details.RearCamber / Fixed;
+        desc.frontAxle.springLength = details.FrontSpringLength / Fixed;
+        desc.frontAxle.stiffness = details.FrontStiffness / Fixed;
+        desc.rearAxle.springLength = details.RearSpringLength / Fixed;
+        desc.rearAxle.stiffness = details.RearStiffness / Fixed;
+        desc.frontAxle.stabilizer = details.FrontStabilizer / Fixed;
+        desc.rearAxle.stabilizer = details.RearStabilizer / Fixed;
         return desc;
     }
 
@@ -72,6 +81,15 @@ public static class CarDetailsExtension
         details.TyresRearDiam = Mathf.RoundToInt(desc.rearAxle.tyreDiam);
         details.TyresRearType = desc.rearAxle.tyreType;
         details.TyresRearFrictionMultiplier = Mathf.RoundToInt(desc.rearAxle.frictionMultiplier * Fixed);
+        details.FrontLockAngle = Mathf.RoundToInt(desc.frontAxle.lockAngle * Fixed);
+        details.FrontCamber = Mathf.RoundToInt(desc.frontAxle.camber * Fixed);
+        details.RearCamber = Mathf.RoundToInt(desc.rearAxle.camber * Fixed);
+        details.FrontSpringLength = Mathf.RoundToInt(desc.frontAxle.springLength * Fixed);
+        details.FrontStiffness = Mathf.RoundToInt(desc.frontAxle.stiffness * Fixed);
+        details.RearSpringLength = Mathf.RoundToInt(desc.rearAxle.springLength * Fixed);
+        details.RearStiffness = Mathf.RoundToInt(desc.rearAxle.stiffness * Fixed);
+        details.FrontStabilizer = Mathf.RoundToInt(desc.frontAxle.stabilizer * Fixed);
+        details.RearStabilizer = Mathf.RoundToInt(desc.rearAxle.stabilizer * Fixed);
         return details;
     }
 

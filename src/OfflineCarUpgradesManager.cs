@@ -1,15 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
 // Upgrades are paid from the profile's funds; a used blueprint or suspension upgrade leaves the
-// inventory, and gearbox presets are kept on the current car.
+// inventory, and gearbox presets are kept on the current car. An installed suspension upgrade is
+// announced as a profile update, as the server's answer would be.
 public class OfflineCarUpgradesManager : CarUpgradesManager
 {
     [Inject]
     private Settings settings;
+    [Inject]
+    private ApplicationEventDispatcher appEventDispatcher;
 
     public override void Upgrade(PlayerCar playerCar, UpgradeCategory category, UpgradeUnit? unit, Price price, UpgradeItemDataModel model,
         Action onSuccess, Action onFailure)
@@ -81,6 +85,16 @@ public class OfflineCarUpgradesManager : CarUpgradesManager
     {
         Pay(price);
         settings.Profile.InventoryItems.RemoveAll(i => i.Id == item.Id);
+        // The installed upgrade replaces the car's one of the same type.
+        var car = settings.Profile.PlayerCars.CurrentCar;
+        var upgrades = car.SuspensionActiveUpgrades ?? new Dictionary<int, SuspensionTuningUpgrade>();
+        foreach (var installed in upgrades.Where(u => u.Value.Type == item.SuspensionTuningUpgrade.Type).ToList())
+        {
+            upgrades.Remove(installed.Key);
+        }
+        upgrades[item.Id] = item.SuspensionTuningUpgrade;
+        car.SuspensionActiveUpgrades = upgrades;
+        appEventDispatcher.FireOnProfileUpdate(settings.Profile);
         onSuccess.Fire();
     }
 

@@ -39,28 +39,29 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.Equal(chosen.AssetName, environment.CurrentCar.Geometry.name.Replace("(Clone)", ""));
     }
 
-    class SuspensionTestDriveOnly : SystemTools
+    class TuneAndTestDriveOnly : SystemTools
     {
         public override string GetUITestFilter()
         {
-            return "UITestSuspensionTuning.Testdrive";
+            return "UITestSuspensionTuning.T";
         }
     }
 
-    // The game's own UI test goes from the lobby's garage through the upgrades to the suspension tuning
-    // (the offline suspension manager gives its ranges) and its test drive, a drift race with the tuned car.
+    // The game's own UI tests go from the lobby's garage through the upgrades to the suspension tuning (the
+    // offline suspension manager gives its ranges around the stock car's values): its sliders change the car
+    // and are saved, and its test drive is a drift race with the tuned car.
     [Fact]
-    public void SuspensionTuningTestDriveFromTheLobbyGarageLoadsADriftRaceWithTheTunedCar()
+    public void SuspensionTuningFromTheLobbyGarageTunesTheCarAndItsTestDriveLoadsADriftRace()
     {
-        DependencyInjector.ReplaceComponent<SystemTools>(new SuspensionTestDriveOnly());
+        DependencyInjector.ReplaceComponent<SystemTools>(new TuneAndTestDriveOnly());
         SceneManager.LoadScene("UITests");
         var runner = Object.FindObjectOfType<TestsRunner>();
-        for (int frame = 0; frame < 3000 && runner.Passed + runner.Failed == 0; frame++)
+        for (int frame = 0; frame < 6000 && runner.Passed + runner.Failed < 2; frame++)
         {
             EngineLoop.RunFrame();
         }
 
-        Assert.Equal(1, runner.Passed);
+        Assert.Equal(2, runner.Passed);
         Assert.NotNull(Object.FindObjectOfType<DriftRaceTuning>());
     }
 }

@@ -95,6 +95,30 @@ public class ItemsEconomyTests
     }
 
     [Fact]
+    public void ASuspensionUpgradeReplacesTheCarsOneOfItsTypeAndIsNoLongerPending()
+    {
+        var settings = Start(funds: 1000);
+        var playerCar = OwnCar(settings);
+        var basic = new InventoryItem { Id = 31, SuspensionTuningUpgrade = new SuspensionTuningUpgrade { CarId = StockCarId, Type = SuspensionTuningType.LOCK_KIT, Level = SuspensionTuningLevel.BASIC } };
+        var full = new InventoryItem { Id = 32, SuspensionTuningUpgrade = new SuspensionTuningUpgrade { CarId = StockCarId, Type = SuspensionTuningType.LOCK_KIT, Level = SuspensionTuningLevel.FULL } };
+        var rear = new SuspensionTuningUpgrade { CarId = StockCarId, Type = SuspensionTuningType.REAR_COILOVERS, Level = SuspensionTuningLevel.MEDIUM };
+        playerCar.SuspensionActiveUpgrades = new Dictionary<int, SuspensionTuningUpgrade> { { 30, basic.SuspensionTuningUpgrade }, { 29, rear } };
+        settings.Profile.InventoryItems.Add(full);
+        var suspension = DependencyInjector.Resolve<SuspensionManager>();
+        suspension.UpdateInventory();
+        Assert.True(suspension.HasPendingUpgrade(SuspensionTuningType.LOCK_KIT));
+
+        DependencyInjector.ReplaceComponent<CarUpgradesManager>(new OfflineCarUpgradesManager());
+        DependencyInjector.Resolve<CarUpgradesManager>().UpgradeSuspension(full, new Price { Amount = 250 }, () => { }, () => { });
+
+        Assert.Equal(SuspensionTuningLevel.FULL, suspension.GetActiveLevel(SuspensionTuningType.LOCK_KIT));
+        Assert.Equal(new[] { 29, 32 }, playerCar.SuspensionActiveUpgrades.Keys.OrderBy(k => k));
+        Assert.Equal(750, settings.Profile.Funds);
+        // The profile update rebuilt the manager's list: nothing of the type is left to install.
+        Assert.False(suspension.HasPendingUpgrade(SuspensionTuningType.LOCK_KIT));
+    }
+
+    [Fact]
     public void ASecondPartTakesANewIdAndAReinstalledSparePartKeepsItsOwn()
     {
         var settings = Start();

@@ -37,6 +37,15 @@ namespace EVTELIX.Network.Thrift.Model
     private int _tyresRearWidth;
     private int _tyresRearType;
     private int _tyresRearFrictionMultiplier;
+    private int _frontLockAngle;
+    private int _frontCamber;
+    private int _rearCamber;
+    private int _frontSpringLength;
+    private int _frontStiffness;
+    private int _rearSpringLength;
+    private int _rearStiffness;
+    private int _frontStabilizer;
+    private int _rearStabilizer;
     private List<Vector3Q> _wheels;
     private int _height;
 
@@ -178,6 +187,51 @@ namespace EVTELIX.Network.Thrift.Model
       set { __isset.tyresRearFrictionMultiplier = true; this._tyresRearFrictionMultiplier = value; }
     }
 
+    public int FrontLockAngle {
+      get { return _frontLockAngle; }
+      set { __isset.frontLockAngle = true; this._frontLockAngle = value; }
+    }
+
+    public int FrontCamber {
+      get { return _frontCamber; }
+      set { __isset.frontCamber = true; this._frontCamber = value; }
+    }
+
+    public int RearCamber {
+      get { return _rearCamber; }
+      set { __isset.rearCamber = true; this._rearCamber = value; }
+    }
+
+    public int FrontSpringLength {
+      get { return _frontSpringLength; }
+      set { __isset.frontSpringLength = true; this._frontSpringLength = value; }
+    }
+
+    public int FrontStiffness {
+      get { return _frontStiffness; }
+      set { __isset.frontStiffness = true; this._frontStiffness = value; }
+    }
+
+    public int RearSpringLength {
+      get { return _rearSpringLength; }
+      set { __isset.rearSpringLength = true; this._rearSpringLength = value; }
+    }
+
+    public int RearStiffness {
+      get { return _rearStiffness; }
+      set { __isset.rearStiffness = true; this._rearStiffness = value; }
+    }
+
+    public int FrontStabilizer {
+      get { return _frontStabilizer; }
+      set { __isset.frontStabilizer = true; this._frontStabilizer = value; }
+    }
+
+    public int RearStabilizer {
+      get { return _rearStabilizer; }
+      set { __isset.rearStabilizer = true; this._rearStabilizer = value; }
+    }
+
     public List<Vector3Q> Wheels {
       get { return _wheels; }
       set { __isset.wheels = true; this._wheels = value; }
@@ -219,6 +273,15 @@ namespace EVTELIX.Network.Thrift.Model
       public bool tyresRearWidth;
       public bool tyresRearType;
       public bool tyresRearFrictionMultiplier;
+      public bool frontLockAngle;
+      public bool frontCamber;
+      public bool rearCamber;
+      public bool frontSpringLength;
+      public bool frontStiffness;
+      public bool rearSpringLength;
+      public bool rearStiffness;
+      public bool frontStabilizer;
+      public bool rearStabilizer;
       public bool wheels;
       public bool height;
     }
@@ -438,6 +501,69 @@ namespace EVTELIX.Network.Thrift.Model
           case 27:
             if (field.Type == TType.I32) {
               TyresRearFrictionMultiplier = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 30:
+            if (field.Type == TType.I32) {
+              FrontLockAngle = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 31:
+            if (field.Type == TType.I32) {
+              FrontCamber = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 32:
+            if (field.Type == TType.I32) {
+              RearCamber = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 33:
+            if (field.Type == TType.I32) {
+              FrontSpringLength = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 34:
+            if (field.Type == TType.I32) {
+              FrontStiffness = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 35:
+            if (field.Type == TType.I32) {
+              RearSpringLength = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 36:
+            if (field.Type == TType.I32) {
+              RearStiffness = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 37:
+            if (field.Type == TType.I32) {
+              FrontStabilizer = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 38:
+            if (field.Type == TType.I32) {
+              RearStabilizer = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -709,6 +835,78 @@ namespace EVTELIX.Network.Thrift.Model
         oprot.WriteI32(TyresRearFrictionMultiplier);
         oprot.WriteFieldEnd();
       }
+      if (__isset.frontLockAngle) {
+        field.Name = "frontLockAngle";
+        field.Type = TType.I32;
+        field.ID = 30;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(FrontLockAngle);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.frontCamber) {
+        field.Name = "frontCamber";
+        field.Type = TType.I32;
+        field.ID = 31;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(FrontCamber);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.rearCamber) {
+        field.Name = "rearCamber";
+        field.Type = TType.I32;
+        field.ID = 32;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(RearCamber);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.frontSpringLength) {
+        field.Name = "frontSpringLength";
+        field.Type = TType.I32;
+        field.ID = 33;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(FrontSpringLength);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.frontStiffness) {
+        field.Name = "frontStiffness";
+        field.Type = TType.I32;
+        field.ID = 34;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(FrontStiffness);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.rearSpringLength) {
+        field.Name = "rearSpringLength";
+        field.Type = TType.I32;
+        field.ID = 35;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(RearSpringLength);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.rearStiffness) {
+        field.Name = "rearStiffness";
+        field.Type = TType.I32;
+        field.ID = 36;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(RearStiffness);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.frontStabilizer) {
+        field.Name = "frontStabilizer";
+        field.Type = TType.I32;
+        field.ID = 37;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(FrontStabilizer);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.rearStabilizer) {
+        field.Name = "rearStabilizer";
+        field.Type = TType.I32;
+        field.ID = 38;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(RearStabilizer);
+        oprot.WriteFieldEnd();
+      }
       if (Wheels != null && __isset.wheels) {
         field.Name = "wheels";
         field.Type = TType.List;
@@ -767,6 +965,15 @@ namespace EVTELIX.Network.Thrift.Model
         && ((__isset.tyresRearWidth == other.__isset.tyresRearWidth) && ((!__isset.tyresRearWidth) || (System.Object.Equals(TyresRearWidth, other.TyresRearWidth))))
         && ((__isset.tyresRearType == other.__isset.tyresRearType) && ((!__isset.tyresRearType) || (System.Object.Equals(TyresRearType, other.TyresRearType))))
         && ((__isset.tyresRearFrictionMultiplier == other.__isset.tyresRearFrictionMultiplier) && ((!__isset.tyresRearFrictionMultiplier) || (System.Object.Equals(TyresRearFrictionMultiplier, other.TyresRearFrictionMultiplier))))
+        && ((__isset.frontLockAngle == other.__isset.frontLockAngle) && ((!__isset.frontLockAngle) || (System.Object.Equals(FrontLockAngle, other.FrontLockAngle))))
+        && ((__isset.frontCamber == other.__isset.frontCamber) && ((!__isset.frontCamber) || (System.Object.Equals(FrontCamber, other.FrontCamber))))
+        && ((__isset.rearCamber == other.__isset.rearCamber) && ((!__isset.rearCamber) || (System.Object.Equals(RearCamber, other.RearCamber))))
+        && ((__isset.frontSpringLength == other.__isset.frontSpringLength) && ((!__isset.frontSpringLength) || (System.Object.Equals(FrontSpringLength, other.FrontSpringLength))))
+        && ((__isset.frontStiffness == other.__isset.frontStiffness) && ((!__isset.frontStiffness) || (System.Object.Equals(FrontStiffness, other.FrontStiffness))))
+        && ((__isset.rearSpringLength == other.__isset.rearSpringLength) && ((!__isset.rearSpringLength) || (System.Object.Equals(RearSpringLength, other.RearSpringLength))))
+        && ((__isset.rearStiffness == other.__isset.rearStiffness) && ((!__isset.rearStiffness) || (System.Object.Equals(RearStiffness, other.RearStiffness))))
+        && ((__isset.frontStabilizer == other.__isset.frontStabilizer) && ((!__isset.frontStabilizer) || (System.Object.Equals(FrontStabilizer, other.FrontStabilizer))))
+        && ((__isset.rearStabilizer == other.__isset.rearStabilizer) && ((!__isset.rearStabilizer) || (System.Object.Equals(RearStabilizer, other.RearStabilizer))))
         && ((__isset.wheels == other.__isset.wheels) && ((!__isset.wheels) || (TCollections.Equals(Wheels, other.Wheels))))
         && ((__isset.height == other.__isset.height) && ((!__isset.height) || (System.Object.Equals(Height, other.Height))));
     }
@@ -801,6 +1008,15 @@ namespace EVTELIX.Network.Thrift.Model
         hashcode = (hashcode * 397) ^ (!__isset.tyresRearWidth ? 0 : TyresRearWidth.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.tyresRearType ? 0 : TyresRearType.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.tyresRearFrictionMultiplier ? 0 : TyresRearFrictionMultiplier.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.frontLockAngle ? 0 : FrontLockAngle.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.frontCamber ? 0 : FrontCamber.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.rearCamber ? 0 : RearCamber.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.frontSpringLength ? 0 : FrontSpringLength.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.frontStiffness ? 0 : FrontStiffness.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.rearSpringLength ? 0 : RearSpringLength.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.rearStiffness ? 0 : RearStiffness.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.frontStabilizer ? 0 : FrontStabilizer.GetHashCode());
+        hashcode = (hashcode * 397) ^ (!__isset.rearStabilizer ? 0 : RearStabilizer.GetHashCode());
         hashcode = (hashcode * 397) ^ (!__isset.wheels ? 0 : TCollections.GetHashCode(Wheels));
         hashcode = (hashcode * 397) ^ (!__isset.height ? 0 : Height.GetHashCode());
       }
@@ -971,6 +1187,60 @@ namespace EVTELIX.Network.Thrift.Model
         __first = false;
         __sb.Append("TyresRearFrictionMultiplier: ");
         __sb.Append(TyresRearFrictionMultiplier);
+      }
+      if (__isset.frontLockAngle) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("FrontLockAngle: ");
+        __sb.Append(FrontLockAngle);
+      }
+      if (__isset.frontCamber) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("FrontCamber: ");
+        __sb.Append(FrontCamber);
+      }
+      if (__isset.rearCamber) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("RearCamber: ");
+        __sb.Append(RearCamber);
+      }
+      if (__isset.frontSpringLength) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("FrontSpringLength: ");
+        __sb.Append(FrontSpringLength);
+      }
+      if (__isset.frontStiffness) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("FrontStiffness: ");
+        __sb.Append(FrontStiffness);
+      }
+      if (__isset.rearSpringLength) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("RearSpringLength: ");
+        __sb.Append(RearSpringLength);
+      }
+      if (__isset.rearStiffness) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("RearStiffness: ");
+        __sb.Append(RearStiffness);
+      }
+      if (__isset.frontStabilizer) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("FrontStabilizer: ");
+        __sb.Append(FrontStabilizer);
+      }
+      if (__isset.rearStabilizer) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("RearStabilizer: ");
+        __sb.Append(RearStabilizer);
       }
       if (Wheels != null && __isset.wheels) {
         if(!__first) { __sb.Append(", "); }
