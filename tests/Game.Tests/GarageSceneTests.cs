@@ -64,4 +64,32 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.Equal(2, runner.Passed);
         Assert.NotNull(Object.FindObjectOfType<DriftRaceTuning>());
     }
+
+    // The inventory opened from the garage shows the market's offers for the car on its market tab, the first
+    // one selected; Buy pays for it and puts it in the player's storage.
+    [Fact]
+    public void TheInventorysMarketListsTheCarsOffersAndBuyingOnePutsItInStorage()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        // A full storage takes a slot bought with the item; this one has room.
+        settings.Profile.InventoryItems.Clear();
+        DependencyInjector.Resolve<MarketManager>().RefreshProfileItems();
+        var inventory = DependencyInjector.Resolve<UIManager>().Open<VMInventory>();
+        EngineLoop.Run(1f);
+
+        Assert.True(inventory.transform.Find("list/Element-0000").gameObject.activeInHierarchy);
+        var buy = inventory.transform.Find("infoMarketGO/Button-Buy");
+        Assert.True(buy.gameObject.activeInHierarchy);
+        var price = ((InventoryItemModel) inventory.transform.Find("list").GetComponent<UniversalList>().SelectedItem.CustomData).MarketItem.Price;
+        long funds = settings.Profile.Funds, premium = settings.Profile.PremiumFunds;
+
+        buy.GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(1f);
+
+        Assert.Single(settings.Profile.InventoryItems);
+        Assert.Equal(funds - price.Amount, settings.Profile.Funds);
+        Assert.Equal(premium - price.PremiumAmount, settings.Profile.PremiumFunds);
+    }
 }
