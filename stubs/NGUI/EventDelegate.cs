@@ -11,7 +11,31 @@ public class EventDelegate
     public bool oneShot;
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
+    [SerializeField] Parameter[] mParameters;
     Callback mCallback;
+
+    // an argument of the target's method: the object itself, or the value of its field or property by name
+    [System.Serializable]
+    public class Parameter
+    {
+        public Object obj;
+        public string field;
+
+        public object Value(System.Type expectedType)
+        {
+            if (obj == null || string.IsNullOrEmpty(field))
+            {
+                if (expectedType == typeof(GameObject) && obj is Component) return ((Component)obj).gameObject;
+                if (typeof(Component).IsAssignableFrom(expectedType) && obj is GameObject) return ((GameObject)obj).GetComponent(expectedType);
+                return obj;
+            }
+            var t = obj.GetType();
+            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f != null) return f.GetValue(obj);
+            var p = t.GetProperty(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return p != null ? p.GetValue(obj, null) : null;
+        }
+    }
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { mCallback = call; }
@@ -24,6 +48,19 @@ public class EventDelegate
 
     public bool Execute()
     {
+        if (mCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName) && mParameters != null && mParameters.Length > 0)
+        {
+            foreach (var method in mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                var ps = method.GetParameters();
+                if (method.Name != mMethodName || ps.Length != mParameters.Length) continue;
+                var args = new object[ps.Length];
+                for (int i = 0; i < ps.Length; ++i) args[i] = mParameters[i].Value(ps[i].ParameterType);
+                method.Invoke(mTarget, args);
+                return true;
+            }
+            return false;
+        }
         if (mCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
         {
             var m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);

@@ -69,7 +69,7 @@ namespace UnityEngine
         {
             get
             {
-                if (s_TemporaryCachePath == null) s_TemporaryCachePath = Path.Combine(Path.GetTempPath(), "Game", "Cache");
+                if (s_TemporaryCachePath == null) s_TemporaryCachePath = Path.Combine(persistentDataPath, "Cache");
                 Directory.CreateDirectory(s_TemporaryCachePath);
                 return s_TemporaryCachePath;
             }
@@ -78,6 +78,7 @@ namespace UnityEngine
         internal static void ResetState()
         {
             s_PersistentDataPath = null;
+            s_TemporaryCachePath = null;
             logMessageReceived = null;
             quitting = null;
             isQuitting = false;

@@ -24,6 +24,19 @@ namespace UnityEngine.Events
         {
             [SerializeField] public Object m_Target;
             [SerializeField] public string m_MethodName;
+            // EventDefined (0) passes the event's arguments; Void (1) none; Object, Int, Float, String, Bool (2…6) the argument set with the call
+            [SerializeField] public int m_Mode;
+            [SerializeField] public ArgumentCache m_Arguments = new ArgumentCache();
+        }
+
+        [Serializable]
+        private class ArgumentCache
+        {
+            [SerializeField] public Object m_ObjectArgument;
+            [SerializeField] public int m_IntArgument;
+            [SerializeField] public float m_FloatArgument;
+            [SerializeField] public string m_StringArgument;
+            [SerializeField] public bool m_BoolArgument;
         }
 
         protected void InvokePersistent(params object[] args)
@@ -31,12 +44,18 @@ namespace UnityEngine.Events
             foreach (PersistentCall call in m_PersistentCalls.ToArray())
             {
                 if (call.m_Target == null) continue;
+                object[] given = args;
+                ArgumentCache a = call.m_Arguments;
+                if (call.m_Mode == 1) given = new object[0];
+                else if (call.m_Mode >= 2) given = new object[] { call.m_Mode == 2 ? a.m_ObjectArgument : call.m_Mode == 3 ? a.m_IntArgument : call.m_Mode == 4 ? a.m_FloatArgument : call.m_Mode == 5 ? (object)a.m_StringArgument : a.m_BoolArgument };
                 foreach (MethodInfo m in call.m_Target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
                 {
-                    int n = m.GetParameters().Length;
-                    if (m.Name == call.m_MethodName && (n == 0 || n == args.Length))
+                    ParameterInfo[] ps = m.GetParameters();
+                    if (m.Name == call.m_MethodName && (ps.Length == 0 || ps.Length == given.Length))
                     {
-                        m.Invoke(call.m_Target, n == 0 ? null : args);
+                        // an int argument reaches a method that takes an enum as that enum's value
+                        if (ps.Length == 1 && ps[0].ParameterType.IsEnum && given[0] is int) given = new object[] { Enum.ToObject(ps[0].ParameterType, given[0]) };
+                        m.Invoke(call.m_Target, ps.Length == 0 ? null : given);
                         break;
                     }
                 }
