@@ -6,8 +6,8 @@ using EVTELIX.Network.Thrift.Model;
 using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 
 // Upgrades are paid from the profile's funds; a used blueprint or suspension upgrade leaves the
-// inventory, and gearbox presets are kept on the current car. An installed suspension upgrade is
-// announced as a profile update, as the server's answer would be.
+// inventory, and gearbox presets are kept on the current car. An installed part sets the car's rank;
+// an upgrade is announced as a profile update, as the server's answer would be.
 public class OfflineCarUpgradesManager : CarUpgradesManager
 {
     [Inject]
@@ -26,7 +26,9 @@ public class OfflineCarUpgradesManager : CarUpgradesManager
         if (unit.HasValue)
         {
             Install(playerCar, category, unit.Value, model);
+            playerCar.CarRank = EVTELIX.Upgrade.GetPotentialRank(playerCar.StockCar, playerCar.GetActiveUpgradesResult());
         }
+        appEventDispatcher.FireOnProfileUpdate(settings.Profile);
         onSuccess.Invoke();
     }
 

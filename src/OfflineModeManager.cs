@@ -1017,6 +1017,9 @@ public class OfflineModeManager
         // The refresh cooldown is five minutes.
         settings.Config.MarketConfig.RefreshCooldownInSeconds = 5 * 60;
         settings.Config.MarketSlots = 3;
+        (settings as OfflineSettings).AddPrice(network_commonConstants.INVENTORY_ADDITIONAL_SLOT_PRICE_ID, new Price());
+        (settings as OfflineSettings).AddPrice(network_commonConstants.MARKET_RECALL_PRICE_ID, new Price());
+        settings.Config.NewCars = new List<int>();
 
         settings.Config.Notification = new NotificationConfig();
         settings.Config.Notification.ServerNotifications = new List<ServerNotification>();

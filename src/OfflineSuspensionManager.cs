@@ -19,6 +19,7 @@ public class OfflineSuspensionManager : SuspensionManager
         if (CreateSuspensionInventory && !Settings.Profile.InventoryItems.Any(i => i.__isset.suspensionTuningUpgrade && i.SuspensionTuningUpgrade.CarId == car.StockCar.Id))
         {
             Settings.Profile.InventoryItems.AddRange(offlineModeManager.CreateInventoryItems(car).Where(i => i.__isset.suspensionTuningUpgrade));
+            UpdateInventory();
         }
         if (Settings.Config.SuspensionTuningConfig == null)
         {

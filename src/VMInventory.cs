@@ -1264,8 +1264,8 @@ public class VMInventory : DeprecatedViewModelAbstract
 					{
 						var blueprint = item.GetBlueprint();
 
-						var matchByCategory = !marketManager.FilterMarketBlueprints.HaveCategoryFilters()
-												|| marketManager.FilterMarketBlueprints.IsFilterByCategory(blueprint.Category);
+						var matchByCategory = !marketManager.FilterMarketBlueprints.IsSuspensionFilter() && (!marketManager.FilterMarketBlueprints.HaveCategoryFilters()
+												|| marketManager.FilterMarketBlueprints.IsFilterByCategory(blueprint.Category));
 
 						var matchByStar = !marketManager.FilterMarketBlueprints.HaveStarFilters()
 												|| marketManager.FilterMarketBlueprints.IsFilterByStars(blueprint.PlusPoints);
