@@ -183,25 +183,40 @@ public class CarAssetManager
 		{
 			return texture;
 		}
-		var path = ThumbnailPath(name);
+		texture = LoadRawTexture(ThumbnailPath(name), WIDTH, HEIGHT);
+		if (texture != null)
+		{
+			thumbnails[name] = texture;
+		}
+		return texture;
+	}
+
+	// The garage button's background: the current car as the garage renders it, 512 pixels square.
+	public Sprite GetGarageBackground()
+	{
+		var texture = LoadRawTexture(AppPortretsPath() + "/garageButton" + settings.Profile.Id + settings.Profile.PlayerCars.CurrentCar.Id + ".bytes", 512, 512);
+		return texture == null ? null : Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+	}
+
+	private static Texture2D LoadRawTexture(string path, int width, int height)
+	{
 		if (!File.Exists(path))
 		{
 			return null;
 		}
 		var bytes = File.ReadAllBytes(path);
-		if (bytes.Length != WIDTH * HEIGHT * 4)
+		if (bytes.Length != width * height * 4)
 		{
 			return null;
 		}
-		var pixels = new Color[WIDTH * HEIGHT];
+		var pixels = new Color[width * height];
 		for (int i = 0; i < pixels.Length; i++)
 		{
 			pixels[i] = new Color32(bytes[i * 4 + 1], bytes[i * 4 + 2], bytes[i * 4 + 3], bytes[i * 4]);
 		}
-		texture = new Texture2D(WIDTH, HEIGHT, TextureFormat.ARGB32, false);
+		var texture = new Texture2D(width, height, TextureFormat.ARGB32, false);
 		texture.SetPixels(pixels);
 		texture.Apply();
-		thumbnails[name] = texture;
 		return texture;
 	}
 }

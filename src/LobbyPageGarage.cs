@@ -1,19 +1,20 @@
 using EVTELIX;
 
 /// <summary>
-/// Garage page of the lobby: tiles that take the current car to the garage's upgrades, to the
-/// customization and to the car shop, each in its own scene.
+/// Garage page of the lobby: tiles that take the current car to the garage's upgrades (on the car's
+/// picture that the garage renders), to the customization and to the car shop, each in its own scene.
 /// </summary>
 public class LobbyPageGarage : LobbyPage
 {
     [Inject] UIManager uiManager;
     [Inject] ShopFilter shopFilter;
+    [Inject] CarAssetManager carAssetManager;
 
     protected override void InitPageInternal()
     {
         DependencyInjector.Inject(this);
 
-        CreateLobbyDesktopTile(tilePrefab, LobbyTile.LobbyTileType.Big, tilesLayoutTransform, false, false, null,
+        CreateLobbyDesktopTile(tilePrefab, LobbyTile.LobbyTileType.Big, tilesLayoutTransform, false, false, carAssetManager.GetGarageBackground(),
             "labelUpgrades".Localize(), () => uiManager.LoadScene<VMUpgradeCategories>(SceneName.Garage), null, "Tile-Upgrades");
         CreateLobbyDesktopTile(tilePrefab, LobbyTile.LobbyTileType.SmallHorizontal, tilesLayoutTransform, false, false, null,
             "labelCustomization".Localize(), () => uiManager.LoadScene<VMCustomizationMain>(SceneName.Customization), null, "Tile-Customization");
@@ -21,7 +22,7 @@ public class LobbyPageGarage : LobbyPage
             "labelCarShop".Localize(), () => {
                 shopFilter.Reset();
                 uiManager.LoadScene(SceneName.Shop);
-            }, null, "Tile-CarShop");
+            }, null, "Tile-CarsDealer");
     }
 
     protected override void UpdatePageInternal(System.Action callback = null)

@@ -106,6 +106,6 @@ public class PriceManager
     {
         string code = inAppPurchaseManager.ISOCurrencyCode;
         string amount = price.ToString("0.00");
-        return string.IsNullOrEmpty(code) ? amount : amount + " " + code;
+        return string.IsNullOrEmpty(code) ? amount : code + " " + amount;
     }
 }
