@@ -45,6 +45,14 @@ public class UpgradeItemSubcontroller : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A press chooses this item in the list that holds it.
+	/// </summary>
+	public void OnPressed()
+	{
+		GetComponentInParent<UpgradesListSubcontroller>().SelectElement(this);
+	}
+
 	public void Init(int index, UpgradeItemDataModel dataModel, bool selected)
 	{
 		Index = index;

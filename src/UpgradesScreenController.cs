@@ -103,6 +103,16 @@ public class UpgradesScreenController : NguiScreenController
 	}
 
 	/// <summary>
+	/// The market button opens the inventory on the market's blueprints.
+	/// </summary>
+	public void OnMarketPressed()
+	{
+		var inventory = uiManager.Open<VMInventory>();
+		inventory.StartTabOverride = VMInventory.MarketTab.Market;
+		inventory.StartSectionOverride = VMInventory.MarketSection.Blueprints;
+	}
+
+	/// <summary>
 	/// Back is ignored during the tutorial; otherwise it returns to the categories.
 	/// </summary>
 	public override void OnBackPressed()
