@@ -1016,6 +1016,10 @@ public class OfflineModeManager
         settings.Config.MarketConfig = new MarketConfig();
         // The refresh cooldown is five minutes.
         settings.Config.MarketConfig.RefreshCooldownInSeconds = 5 * 60;
+        settings.Config.MarketConfig.BlueprintMarketPrice = MarketPrices<UpgradeBlueprintType>();
+        settings.Config.MarketConfig.ImproverMarketPrice = MarketPrices<UpgradeBlueprintImproverType>();
+        settings.Config.MarketConfig.SuspensionUpgradeMarketPrice = MarketPrices<SuspensionTuningLevel>();
+        (settings as OfflineSettings).AddPrice(network_commonConstants.MARKET_ADDITIONAL_SLOT_PRICE_ID, new Price());
         settings.Config.MarketSlots = 3;
         (settings as OfflineSettings).AddPrice(network_commonConstants.INVENTORY_ADDITIONAL_SLOT_PRICE_ID, new Price());
         (settings as OfflineSettings).AddPrice(network_commonConstants.MARKET_RECALL_PRICE_ID, new Price());
@@ -1034,6 +1038,21 @@ public class OfflineModeManager
         settings.Config.RumbleConfig.StatusRefreshIntervalInMillis = 3000;
 
         settings.Config.SeasonConfig = offlineSeasonManager.CreateSeasonConfig();
+    }
+
+    // Every class and tier sells each kind of item for a minimum and a maximum price of 0.
+    private static Dictionary<CarClassTier, Dictionary<T, Dictionary<MarketPriceType, Price>>> MarketPrices<T>()
+    {
+        var prices = new Dictionary<CarClassTier, Dictionary<T, Dictionary<MarketPriceType, Price>>>();
+        foreach (CarClass carClass in Enum.GetValues(typeof(CarClass)))
+        {
+            foreach (Tier tier in Enum.GetValues(typeof(Tier)))
+            {
+                prices[new CarClassTier { CarClass = carClass, Tier = tier }] = Enum.GetValues(typeof(T)).Cast<T>().ToDictionary(t => t,
+                    t => new Dictionary<MarketPriceType, Price> { { MarketPriceType.MIN, new Price() }, { MarketPriceType.MAX, new Price() } });
+            }
+        }
+        return prices;
     }
 
     public void InitCrewMemberRacer()

@@ -43,6 +43,16 @@ public class UIButtonEVTELIX : NguiBinding
     {
         var context = GetContext(Path);
         command = context != null ? context.FindCommand(Path, this) : null;
+        if (command == null)
+        {
+            // A view model with no data context answers the commands it declares by name.
+            var viewModel = GetComponentInParent<DeprecatedViewModelAbstract>();
+            var method = viewModel != null ? viewModel.FindCommand(Path) : null;
+            if (method != null)
+            {
+                command = Delegate.CreateDelegate(typeof(Action), viewModel, method);
+            }
+        }
     }
 
     protected override void Unbind()
