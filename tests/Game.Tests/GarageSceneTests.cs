@@ -92,4 +92,211 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.Equal(funds - price.Amount, settings.Profile.Funds);
         Assert.Equal(premium - price.PremiumAmount, settings.Profile.PremiumFunds);
     }
+
+    static T Open<T>(float seconds = 1f) where T : ScreenController
+    {
+        var screen = DependencyInjector.Resolve<UIManager>().Open<T>();
+        EngineLoop.Run(seconds);
+        return screen;
+    }
+
+    static void Press(Component screen, string path)
+    {
+        screen.transform.Find(path).GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(1f);
+    }
+
+    // An upgrade chosen in the list by a press is the one installed: the car's rank rises to what the list
+    // promised, the top panel shows it, and the list's gains count from the new rank.
+    [Fact]
+    public void AnUpgradeChosenInTheListIsInstalledAndTheCarsRankRisesByItsGain()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var car = DependencyInjector.Resolve<EVTELIX.Settings>().Profile.PlayerCars.CurrentCar;
+        var upgrades = Open<UpgradesScreenController>();
+        upgrades.Init(EVTELIX.Network.Thrift.Model.UpgradeCategory.ENGINE, 0, false);
+        EngineLoop.Run(1f);
+        var third = upgrades.transform.Find("upgradesList/Element-0002").GetComponent<UpgradeItemSubcontroller>();
+        int gain = third.DataModel.CarRankAffect;
+        var unit = third.DataModel.Unit;
+
+        Press(upgrades, "upgradesList/Element-0002");
+        Press(upgrades, "installButton");
+
+        Assert.True(gain > 0);
+        Assert.Equal(gain, car.CarRank);
+        Assert.True(car.ActiveUpgrades[EVTELIX.Network.Thrift.Model.UpgradeCategory.ENGINE].ContainsKey(unit));
+        Assert.Equal("^" + gain, GameObject.Find("UI/Canvas/TopPanel/carRankLabel").GetComponent<Text>().text);
+        var next = upgrades.transform.Find("upgradesList/Element-0000").GetComponent<UpgradeItemSubcontroller>();
+        Assert.True(next.DataModel.CarRankAffect < gain);
+    }
+
+    // A storage item put on the market leaves the storage for the items on sale, and recalling it brings it
+    // back; with the storage full, buying asks for a slot and buys the item with it.
+    [Fact]
+    public void AnItemPutOnSaleIsRecalledAndAFullStorageBuysWithASlot()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var profile = DependencyInjector.Resolve<EVTELIX.Settings>().Profile;
+        var inventory = Open<VMInventory>();
+        var stored = profile.InventoryItems.Count;
+        Assert.True(DependencyInjector.Resolve<MarketManager>().StorageEmptySlotsCount <= 0);
+
+        Press(inventory, "infoMarketGO/Button-Buy");
+        Press(Object.FindObjectOfType<BuySlotPopupController>(), "Button-Ok");
+        Assert.Equal(stored + 1, profile.InventoryItems.Count);
+
+        inventory.transform.Find("tabsButtons/Button-Storage").GetComponent<UIButtonEVTELIX>().SimulatePress(false);
+        EngineLoop.Run(1f);
+        inventory.transform.Find("infoStorageGO/ButtonSellGO").GetComponent<UIButtonEVTELIX>().SimulatePress(false);
+        EngineLoop.Run(1f);
+        Press(Object.FindObjectOfType<VMStorageSell>(), "Button-Market");
+        Press(Object.FindObjectOfType<VMAuctionSell>(), "Button-Create");
+        var onSale = Assert.Single(profile.MarketItemsOnSale);
+        Assert.DoesNotContain(onSale.InventoryItem, profile.InventoryItems);
+
+        inventory.SaleCancelAuction();
+        EngineLoop.Run(1f);
+        Assert.Empty(profile.MarketItemsOnSale);
+        Assert.Contains(onSale.InventoryItem, profile.InventoryItems);
+    }
+
+    // The car select's rename renames the chosen car through the rename screen; an empty name keeps the
+    // name the car had.
+    [Fact]
+    public void TheCarSelectRenamesTheChosenCarAndAnEmptyNameKeepsItsName()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var car = DependencyInjector.Resolve<EVTELIX.Settings>().Profile.PlayerCars.CurrentCar;
+        var carSelect = Open<CarSelectScreen>(3f);
+        var info = carSelect.transform.Find("carInfo");
+
+        foreach (var name in new[] { "My car", "  " })
+        {
+            info.Find("Button-Rename").GetComponent<Button>().onClick.Invoke();
+            EngineLoop.Run(1f);
+            var rename = Object.FindObjectOfType<RenameCarController>();
+            rename.transform.Find("nameInput").GetComponent<UIInput>().value = name;
+            Press(rename, "okButton");
+
+            Assert.Equal("My car", car.Name);
+            Assert.Equal("My car", info.Find("carName").GetComponent<Text>().text);
+        }
+    }
+
+    // The mechanic's cooldown reset frees the mechanic, who then makes a random blueprint for the car, and
+    // trading a car takes it from the garage.
+    [Fact]
+    public void TheMechanicsResetFreesItForABlueprintAndATradeTakesTheCar()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var profile = DependencyInjector.Resolve<EVTELIX.Settings>().Profile;
+        GameObject.Find("UI/Canvas/Screens/Screen-Garage/Button-Mechanic").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(2f);
+        var mechanic = Object.FindObjectOfType<MechanicScreen>();
+        mechanic.transform.Find("welcomeState/cooldownBtn").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(2f);
+        Assert.False(DependencyInjector.Resolve<EVTELIX.MechanicManager>().InCooldown);
+        var items = profile.InventoryItems.Count;
+
+        mechanic.transform.Find("welcomeState/createNewBtn").GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerClick(null);
+        EngineLoop.Run(2f);
+        mechanic.transform.Find("controlPanelRoot/controlPanelPrefab(Clone)/createRandom").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(10f);
+        var created = profile.InventoryItems[items];
+        Assert.Equal(profile.PlayerCars.CurrentCar.StockCar.Id, created.UpgradeBlueprint.CarId);
+        Assert.Equal(created.UpgradeBlueprint.Category.GetUpgradeUnitName(created.UpgradeBlueprint.Unit, true),
+            mechanic.transform.Find("controlPanelRoot/controlPanelPrefab(Clone)/newSlotRoot/Element-BlueprintBig(Clone)/Unit/Text-Unit").GetComponent<Text>().text);
+
+        mechanic.transform.Find("createBlueprintRoot/createPrefab(Clone)/claimButton").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(2f);
+        mechanic.transform.Find("welcomeState/cooldownBtn").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(2f);
+        mechanic.transform.Find("welcomeState/tradeCarBtn").GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerClick(null);
+        EngineLoop.Run(2f);
+        var content = mechanic.transform.Find("tradeCarRoot/tradeCarPrefab(Clone)/snapList/scroll/viewport/content");
+        var cars = profile.PlayerCars.Count;
+        content.GetChild(0).GetComponent<Toggle>().isOn = true;
+        mechanic.transform.Find("tradeCarRoot/tradeCarPrefab(Clone)/tradeButton").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(1f);
+        GameObject.Find("UI/Canvas/Alert/Background/Buttons/Button-OK").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(1f);
+        Assert.Equal(cars - 1, profile.PlayerCars.Count);
+    }
+
+    // The shop opens with the offline config's new cars, and the top panel's custom button opens its filters.
+    [Fact]
+    public void TheShopOpensAndItsTopPanelButtonOpensTheFilters()
+    {
+        SceneManager.LoadScene("Shop");
+        EngineLoop.Run(2f);
+        var shop = Assert.IsType<CarShopScreen>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+
+        shop.topPanelCustomButtonEvent.Invoke();
+        EngineLoop.Run(2f);
+
+        Assert.IsType<VMFilterScreen>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+    }
+
+    // The gearbox tuning opens on its graphs, drawn from the car's gearbox, and its presets.
+    [Fact]
+    public void GearboxTuningOpensWithItsGraphsAndPresets()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var tuning = DependencyInjector.Resolve<UIManager>().Open<TuningScreen>();
+        tuning.OpenMain();
+        EngineLoop.Run(2f);
+        Assert.True(Object.FindObjectOfType<TuningGraphs>().transform.Find("RpmSpeedGraph/yAxis").childCount > 0);
+
+        tuning.OnPresets();
+        EngineLoop.Run(1f);
+        Assert.NotNull(Object.FindObjectOfType<TuningPresets>());
+    }
+
+    // Leaving the garage renders the car's picture for the garage button, and the lobby's garage page shows
+    // it behind its upgrades tile.
+    [Fact]
+    public void TheLobbysGarageTileShowsTheCarThatTheGarageRendered()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        DependencyInjector.Resolve<UIManager>().ActiveScreen.OnBackPressed();
+        EngineLoop.Run(4f);
+
+        var tile = GameObject.Find("LobbyPage-Garage/Tiles/Tile-Upgrades");
+        Assert.NotNull(tile.transform.Find("Background").GetComponent<Image>().sprite);
+    }
+
+    class OneUITest : SystemTools
+    {
+        public string Name;
+
+        public override string GetUITestFilter()
+        {
+            return Name;
+        }
+    }
+
+    // The game's own UI tests: the shop opens on the career offer with its prices and bonus, and an item
+    // bought through the suspension popup's market shortcut comes back to the popup to be installed.
+    [Theory]
+    [InlineData("UITestCareerOffer.CheckOfferUI")]
+    [InlineData("UITestSuspensionTuning.MarketShortcut")]
+    public void TheCareerOfferAndSuspensionMarketShortcutUITestsPass(string test)
+    {
+        DependencyInjector.ReplaceComponent<SystemTools>(new OneUITest { Name = test });
+        SceneManager.LoadScene("UITests");
+        var runner = Object.FindObjectOfType<TestsRunner>();
+        for (int frame = 0; frame < 6000 && runner.Passed + runner.Failed < 1; frame++)
+        {
+            EngineLoop.RunFrame();
+        }
+
+        Assert.Equal(1, runner.Passed);
+    }
 }
