@@ -228,18 +228,28 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.Equal(cars - 1, profile.PlayerCars.Count);
     }
 
-    // The shop opens with the offline config's new cars, and the top panel's custom button opens its filters.
+    // The shop opens with the offline config's new cars; the top panel's custom button opens its filters,
+    // where a class picked from the list filters the shop to it and returns there.
     [Fact]
-    public void TheShopOpensAndItsTopPanelButtonOpensTheFilters()
+    public void TheShopsFiltersPickAClassAndTheShopShowsIt()
     {
         SceneManager.LoadScene("Shop");
         EngineLoop.Run(2f);
-        var shop = Assert.IsType<CarShopScreen>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+        var uiManager = DependencyInjector.Resolve<UIManager>();
+        var shop = Assert.IsType<CarShopScreen>(uiManager.ActiveScreen);
 
         shop.topPanelCustomButtonEvent.Invoke();
         EngineLoop.Run(2f);
+        var filters = Assert.IsType<VMFilterScreen>(uiManager.ActiveScreen);
+        Press(filters, "Button-Class");
+        var element = filters.transform.Find("List/Element-0001");
+        Assert.True(element.gameObject.activeSelf);
+        Assert.False(filters.transform.Find("List/Element-0040").gameObject.activeSelf);
+        UICamera.Tap(element.gameObject);
+        EngineLoop.Run(2f);
 
-        Assert.IsType<VMFilterScreen>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+        Assert.IsType<CarShopScreen>(uiManager.ActiveScreen);
+        Assert.True(DependencyInjector.Resolve<ShopFilter>().ClassTiersFiltered);
     }
 
     // The gearbox tuning opens on its graphs, drawn from the car's gearbox, and its presets.

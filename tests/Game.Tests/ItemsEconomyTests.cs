@@ -50,7 +50,12 @@ public class ItemsEconomyTests
 
     static PlayerCar OwnCar(Settings settings)
     {
-        StockCar(settings, StockCarId, 3, "Model");
+        // The offline mode's stock car: its upgrades and physics give the car's rank.
+        var offline = new OfflineModeManager();
+        DependencyInjector.Inject(offline);
+        var stock = offline.CreateStockCar("bmw_m6", "Model");
+        ((EVTELIX.Network.Thrift.Model.Car)typeof(Car).GetField("car_", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(stock)).Id = StockCarId;
+        settings.Cars.AddCar(stock);
         var playerCar = new PlayerCar(settings.Cars, new EVTELIX.Network.Thrift.Model.PlayerCar { Id = 5, CarId = StockCarId });
         settings.Profile.PlayerCars.Add(playerCar);
         settings.Profile.PlayerCars.CurrentCar = playerCar;

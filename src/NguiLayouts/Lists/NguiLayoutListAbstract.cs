@@ -20,6 +20,7 @@ namespace NguiLayouts.Lists
         private bool allowSelectWhenAnimate = false;
 
         private INguiLayoutListDataProvider dataProvider;
+        private bool updating;
 
         public ListOrientationValue Orientation
         {
@@ -59,13 +60,24 @@ namespace NguiLayouts.Lists
         /// </summary>
         public virtual void SetElementsDataInvalidAndUpdate()
         {
-            var provider = DataProvider;
-            foreach (var element in GetComponentsInChildren<NguiLayoutListsElement>(true))
+            // An element given its index asks for this update again; the update in progress covers it.
+            if (updating)
             {
+                return;
+            }
+            updating = true;
+            var provider = DataProvider;
+            var elements = GetComponentsInChildren<NguiLayoutListsElement>(true);
+            for (int i = 0; i < elements.Length; i++)
+            {
+                // The elements stand for the data in their order under the list.
+                var element = elements[i];
+                element.Index = i;
                 bool shown = provider != null && provider.Ready && element.Index < provider.Count
                     && provider.SetUpElement(element);
                 element.gameObject.SetActive(shown);
             }
+            updating = false;
         }
 
         public void SetElementAnimating()
