@@ -135,9 +135,14 @@ public static class DependencyInjector
         return instance;
     }
 
-    // The store's purchase manager is the one of the platform the game runs on.
+    // The store's purchase manager is the one of the platform the game runs on; Facebook is reached
+    // through its SDK.
     private static Type Implementation(Type type)
     {
+        if (type == typeof(FacebookClient))
+        {
+            return typeof(FacebookClientNative);
+        }
         if (type != typeof(InAppPurchaseManager))
         {
             return type;

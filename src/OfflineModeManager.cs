@@ -250,8 +250,8 @@ public class OfflineModeManager
 
         profile.AllAchievements = CreateAchievements();
 
-        // This counts whole seconds since a fixed reference date, truncated to int.
-        profile.TimeCreated = (int)DateTime.UtcNow.Subtract(new DateTime(2015, 1, 1)).TotalSeconds;
+        // This counts whole seconds since the Unix epoch, truncated to int.
+        profile.TimeCreated = (int)DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1)).TotalSeconds;
 
         profile.CarWinRatio = ratioMap;
 
