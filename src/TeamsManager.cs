@@ -415,7 +415,7 @@ public class TeamsManager : IDisposable
 		onSuccess.Fire();
 	}
 
-	public void TeamActivateBooster(int bonusId, Action<Team> onSuccess, Action<Exception> onFailure)
+	public virtual void TeamActivateBooster(int bonusId, Action<Team> onSuccess, Action<Exception> onFailure)
 	{
 		TeamBonusRequest teamBonusRequest = new TeamBonusRequest
 		{
@@ -472,7 +472,7 @@ public class TeamsManager : IDisposable
 		}, false);
 	}
 
-	public void TeamSaveSettings(EVTELIX.Profile profile, string description, TeamType type, TeamStyle style, TeamMemberRestriction restriction, Action<Team> onSuccess, Action<Exception> failureHandler)
+	public virtual void TeamSaveSettings(EVTELIX.Profile profile, string description, TeamType type, TeamStyle style, TeamMemberRestriction restriction, Action<Team> onSuccess, Action<Exception> failureHandler)
 	{
 		TeamEditRequest teamEditRequest = new TeamEditRequest
 		{
@@ -491,7 +491,7 @@ public class TeamsManager : IDisposable
 	/// <summary>
 	/// A rejected join request uses the same operation as expelling a member.
 	/// </summary>
-	public void TeamJoinRequestAction(bool accepted, EVTELIX.Profile profile, long userId, Action<Team> onSuccess, Func<Exception, bool> onFailure)
+	public virtual void TeamJoinRequestAction(bool accepted, EVTELIX.Profile profile, long userId, Action<Team> onSuccess, Func<Exception, bool> onFailure)
 	{
 		if (accepted)
 		{
@@ -519,7 +519,7 @@ public class TeamsManager : IDisposable
 		}
 	}
 
-	public void TeamEventsRegister(EVTELIX.Profile profile, EVTELIX.PlayerCars.PlayerCar playerCar, int? eventId, Action<TeamEventRegisterResponse> onSuccess, Action<Exception> onFailure, Action<TeamEventRegisterResponse> onServerInProgress)
+	public virtual void TeamEventsRegister(EVTELIX.Profile profile, EVTELIX.PlayerCars.PlayerCar playerCar, int? eventId, Action<TeamEventRegisterResponse> onSuccess, Action<Exception> onFailure, Action<TeamEventRegisterResponse> onServerInProgress)
 	{
 		TeamEventRegisterRequest teamEventRegisterRequest = new TeamEventRegisterRequest();
 		if (eventId.HasValue)
