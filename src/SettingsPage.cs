@@ -186,6 +186,10 @@ public class SettingsPage : MonoBehaviour {
         }
     }
 
+    public void OnDeleteDataPressed() {
+        uiManager.Open<DeleteDataConfirmScreen>();
+    }
+
     public void OnUnitsChange() {
         Options.IsMetric = unitsDropDown.value == 0;
         UpdateSettingsUnits();
