@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -41,5 +42,68 @@ public class SceneTests : OfflineSceneTest
             shop.transform.Find("goldPage").GetComponentsInChildren<ProductTileCurrency>(true).Length);
         Assert.Equal(DependencyInjector.Resolve<EVTELIX.Settings>().Profile.PurchaseProducts.PrizeBoxes.Count,
             shop.transform.Find("prizeBoxPage").GetComponentsInChildren<ProductTilePrizebox>(true).Length);
+    }
+
+    const string TeamTile = "UI/Canvas/Screens/Screen-Lobby/ScrollView/Content/LobbyPage-Home/Tiles/Tile-Team";
+
+    // Typed into the team create view as a person types: an empty name gets the game's length notice, a name and a
+    // description create the team, which the player leads.
+    [Fact]
+    public void ATeamNameTypedInTheLobbyReachesTheGamesCheckAndCreatesTheTeam()
+    {
+        SceneManager.LoadScene("Lobby");
+        EngineLoop.Run(1f);
+        Program.Execute("tap " + TeamTile);
+        EngineLoop.Run(1f);
+        Program.Execute("tap UI/NGUI/View-SearchTeam/Button-CreateTeam");
+        EngineLoop.Run(1f);
+
+        Program.Execute("tap UI/NGUI/View-TeamCreate/Button-Create");
+        Assert.Equal("labelTeamCreateLimit", GameObject.Find("UI/Canvas/Ticker/BG-Ticker/Text").GetComponent<Text>().text);
+
+        Program.Execute("type UI/NGUI/View-TeamCreate/Input-TeamName Night Riders");
+        Program.Execute("type UI/NGUI/View-TeamCreate/Input-TeamDescription Racing at night");
+        Program.Execute("tap UI/NGUI/View-TeamCreate/Button-Create");
+        EngineLoop.Run(1f);
+
+        Assert.NotEqual(0, DependencyInjector.Resolve<EVTELIX.Settings>().Profile.TeamId);
+        Assert.Null(Object.FindObjectOfType<TeamCreateController>());
+    }
+
+    // A quality picked in the settings is the game's quality; at quit the engine saves PlayerPrefs that nothing saved.
+    [Fact]
+    public void AQualityPickedInTheSettingsIsKeptByTheSavingAtQuit()
+    {
+        SceneManager.LoadScene("Lobby");
+        EngineLoop.Run(1f);
+        Program.Execute("tap UI/Canvas/Screens/Screen-Lobby/ScrollView/Content/LobbyPage-Home/Tiles/Tile-Settings");
+        EngineLoop.Run(1f);
+
+        Program.Execute("pick UI/Canvas/Screens/Screen-Profile/Pages/Page-Settings/qualityDropdown 0");
+        Assert.Equal(0, Options.QualityLevelIndex);
+        Assert.False(Program.Execute("quit"));
+        EngineLoop.Quit();
+
+        string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
+        Assert.Contains(System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("QualityLevelIndex")), saved);
+    }
+
+    // While the game locks its input a tap reaches nothing; once unlocked the same tap opens the team search.
+    [Fact]
+    public void NothingIsTappedWhileTheGameLocksItsInput()
+    {
+        SceneManager.LoadScene("Lobby");
+        EngineLoop.Run(1f);
+        var uiManager = DependencyInjector.Resolve<UIManager>();
+        var inputLock = uiManager.LockInput();
+
+        Program.Execute("tap " + TeamTile);
+        EngineLoop.Run(1f);
+        Assert.IsType<LobbyScreen>(uiManager.ActiveScreen);
+
+        inputLock.Unlock();
+        Program.Execute("tap " + TeamTile);
+        EngineLoop.Run(1f);
+        Assert.IsNotType<LobbyScreen>(uiManager.ActiveScreen);
     }
 }

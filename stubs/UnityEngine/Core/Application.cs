@@ -88,8 +88,16 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            isQuitting = true;
             Debug.Log("Application.Quit");
+            End();
+        }
+
+        // as the engine ends: OnApplicationQuit to the objects that have it, PlayerPrefs saved, then quitting
+        internal static void End()
+        {
+            if (isQuitting) return;
+            isQuitting = true;
+            foreach (GameObject go in EngineLoop.LiveObjects()) EngineLoop.SendMessage(go, "OnApplicationQuit", null);
             PlayerPrefs.Save();
             quitting?.Invoke();
         }

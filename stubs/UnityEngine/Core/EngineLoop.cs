@@ -88,6 +88,9 @@ namespace UnityEngine
             while (s_UnscaledTime < end) RunFrame();
         }
 
+        // the player quits, or its input ends
+        public static void Quit() { Application.End(); }
+
         public static IList<GameObject> RootObjects()
         {
             List<GameObject> list = new List<GameObject>();
