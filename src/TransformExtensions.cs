@@ -5,11 +5,14 @@ using Object = UnityEngine.Object;
 
 public static class TransformExtensions
 {
-    // The children go at the end of the frame, as Destroy does.
+    // The children leave the transform at once, so that what the caller builds in their place is laid out and counted
+    // alone in the same frame; they go at the end of the frame, as Destroy does.
     public static void DestroyChildren(this Transform transform)
     {
-        foreach (Transform child in transform)
+        for (int i = transform.childCount - 1; i >= 0; i--)
         {
+            var child = transform.GetChild(i);
+            child.SetParent(null, false);
             Object.Destroy(child.gameObject);
         }
     }

@@ -99,7 +99,7 @@ public static class Program
                 if (Touch(target))
                 {
                     dropdown.value = index;
-                    Done("picked " + dropdown.options[index].text + " at " + Path(target));
+                    Done("picked " + index + (dropdown.options[index].text == null ? "" : " \"" + dropdown.options[index].text + "\"") + " at " + Path(target));
                 }
                 break;
             case "slide":

@@ -27,7 +27,7 @@ public class GarageSceneTests : OfflineSceneTest
 
         garage.SelectCar();
         EngineLoop.Run(3f);
-        var tile = Object.FindObjectsOfType<CarSelectTile>().First(t => t.Content.PlayerCar != settings.Profile.PlayerCars.CurrentCar);
+        var tile = Object.FindObjectsOfType<CarSelectTile>().First(t => t.Content != null && t.Content.PlayerCar != settings.Profile.PlayerCars.CurrentCar);
         var chosen = tile.Content.PlayerCar;
         Assert.Equal("Placeholder-" + chosen.Id, tile.transform.parent.name);
         tile.transform.Find("actionButton").GetComponent<Button>().onClick.Invoke();

@@ -106,4 +106,27 @@ public class SceneTests : OfflineSceneTest
         EngineLoop.Run(1f);
         Assert.IsNotType<LobbyScreen>(uiManager.ActiveScreen);
     }
+
+    // The car select list hands tiles only to the places in its view; switching the filter to classes lists the class
+    // groups, their cars on the tiles in view and the rest of the tiles kept in the pool.
+    [Fact]
+    public void SwitchingTheCarSelectFilterListsTheClassGroupsOnTheTilesInView()
+    {
+        const string screen = "UI/Canvas/Screens/Screen-CarSelect";
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        Program.Execute("tap UI/Canvas/Screens/Screen-Garage/Button-SelectCar");
+        EngineLoop.Run(2f);
+        Options.CarSelectFilter = CarSelectScreen.FilterMode.Brand;
+        Program.Execute("tap " + screen + "/filter");
+        EngineLoop.Run(1f);
+
+        var listRoot = GameObject.Find(screen + "/carListManager/listRoot").transform;
+        var classes = DependencyInjector.Resolve<EVTELIX.Settings>().Profile.PlayerCars.Select(c => "Element-Category-" + c.CarClassTierCode).Distinct();
+        Assert.Equal(new[] { "Element-Category-Favourite" }.Concat(classes.OrderBy(c => c)), listRoot.Cast<Transform>().Select(t => t.name).OrderBy(n => n != "Element-Category-Favourite").ThenBy(n => n));
+        var shown = listRoot.GetComponentsInChildren<CarSelectTile>();
+        Assert.NotEmpty(shown);
+        Assert.All(shown, tile => Assert.NotNull(tile.Content.PlayerCar));
+        Assert.NotEqual(0, GameObject.Find(screen + "/carListManager/poolRoot").transform.childCount);
+    }
 }

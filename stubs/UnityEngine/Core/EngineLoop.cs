@@ -79,6 +79,7 @@ namespace UnityEngine
             CallAll(m => m.LateUpdate);
             ResumeCoroutines(3);
             ProcessDestroys();
+            UI.LayoutGroup.UpdateLayouts();
             Sweep();
         }
 
