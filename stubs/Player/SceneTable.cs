@@ -59,7 +59,10 @@ public static class SceneTable
         {
             var env = new GameObject(environment);
             env.transform.SetParent(root.transform, false);
-            Fill(env.AddComponent(GameType(environment)), 0);
+            Component envComponent = env.AddComponent(GameType(environment));
+            // the shop's screenshot rig is a prefab of the scene's
+            if (environment == "ShopEnvironment") Set(envComponent, "screenshotPrefab", Resources.Load("ScreenshotRoot", GameType("ScreenshotRoot")));
+            Fill(envComponent, 0);
             // the drag strip's finish line is a trigger box that carries the photo finish tracker
             if (environment == "DragRaceEnvironment") env.transform.Find("finishChecker").gameObject.AddComponent<BoxCollider>().gameObject.AddComponent(GameType("PhotoFinishTracker"));
             // the main camera fades the race in and out, and in the garages carries the lens flares

@@ -129,4 +129,24 @@ public class SceneTests : OfflineSceneTest
         Assert.All(shown, tile => Assert.NotNull(tile.Content.PlayerCar));
         Assert.NotEqual(0, GameObject.Find(screen + "/carListManager/poolRoot").transform.childCount);
     }
+
+    // A car bought in the shop and shared: the shop's screenshot rig shows the car's overview, its shot is shared from
+    // the temporary cache, and the bought car is the player's.
+    [Fact]
+    public void ACarBoughtAndSharedInTheShopIsShotFromTheOverview()
+    {
+        SceneManager.LoadScene("Shop");
+        EngineLoop.Run(2f);
+        var shop = Assert.IsType<CarShopScreen>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+        var cars = DependencyInjector.Resolve<EVTELIX.Settings>().Profile.PlayerCars;
+        int count = cars.Count;
+        shop.BuyCar();
+        EngineLoop.Run(1f);
+        Program.Execute("type UI/NGUI/View-RenameCar/nameInput Night Rider");
+        Program.Execute("tap UI/NGUI/View-RenameCar/shareButton");
+        EngineLoop.Run(1f);
+
+        Assert.Equal(count + 1, cars.Count);
+        Assert.True(File.Exists(Path.Combine(Application.temporaryCachePath, "Screenshots", "Shot.png")));
+    }
 }
