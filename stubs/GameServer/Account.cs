@@ -1,4 +1,4 @@
-// Stand-in for the game's server: one player's account as the server stand-in keeps it, in memory only.
+// Stand-in for the game's server: one player's account as the server stand-in keeps it.
 using System.Collections.Generic;
 using EVTELIX.Network.Thrift.Model;
 

@@ -18,7 +18,8 @@ namespace GameServer
     /// answers each request with the least that lets the game go on: a login opens or finds the account,
     /// a sync sends what is newer than the versions the client holds, a car purchase answers with the
     /// bought car, a lobby sync with the count of accounts online. Other operations get an empty
-    /// answer. Accounts live in memory for one run.
+    /// answer. Accounts and their cars are kept in a file under the game's data path, so a returning
+    /// player finds them after a restart.
     /// </summary>
     public class Server : IDisposable
     {
@@ -40,6 +41,12 @@ namespace GameServer
         {
             listener = new TcpListener(IPAddress.Loopback, port);
             catalogue = AssetsConfig.STOCK_CARS_FOR_TESTING.Select((assetName, index) => StockCar(index + 1, assetName)).ToList();
+            Load();
+        }
+
+        public string AccountsPath
+        {
+            get { return Path.Combine(UnityEngine.Application.persistentDataPath, "ServerAccounts.bin"); }
         }
 
         public string PublicKeyPath
@@ -177,6 +184,7 @@ namespace GameServer
                         found = new Account(request.UserId) { PasswordHash = request.Password };
                         accounts[found.Id] = found;
                         nextAccountId = Math.Max(nextAccountId, found.Id);
+                        Save();
                     }
                     else if (found.PasswordHash != null && (request.Password == null || !found.PasswordHash.SequenceEqual(request.Password)))
                     {
@@ -193,11 +201,13 @@ namespace GameServer
                 {
                     found = new Account(++nextAccountId) { PasswordHash = request.Password };
                     accounts[found.Id] = found;
+                    Save();
                 }
                 if (request.__isset.privacyPolicyTimestamp && request.PrivacyPolicyTimestamp != found.PrivacyPolicyTimestamp)
                 {
                     found.PrivacyPolicyTimestamp = request.PrivacyPolicyTimestamp;
                     found.Version++;
+                    Save();
                 }
                 account = found;
                 lastLoggedIn = found;
@@ -272,12 +282,64 @@ namespace GameServer
                 account.PlayerCars.Add(playerCar);
                 account.PlayerCarsVersion++;
                 account.Version++;
+                Save();
                 Console.WriteLine("PURCHASE_CAR " + account.Id + ": " + stockCar.AssetName + " as player car " + playerCar.Id);
                 return new PurchaseCarResponse
                 {
                     PlayerCarId = playerCar.Id,
                     PlayerCars = new PlayerCars { Items = new List<PlayerCar> { playerCar }, Version = account.PlayerCarsVersion }
                 };
+            }
+        }
+
+        // Each account: its id, password hash, privacy policy time, versions and cars, in the compact protocol.
+        private void Save()
+        {
+            using (var file = File.Create(AccountsPath))
+            {
+                var protocol = new TCompactProtocol(new TStreamTransport(null, file));
+                protocol.WriteI32(accounts.Count);
+                foreach (Account account in accounts.Values)
+                {
+                    protocol.WriteI64(account.Id);
+                    protocol.WriteBinary(account.PasswordHash ?? new byte[0]);
+                    protocol.WriteI32(account.PrivacyPolicyTimestamp);
+                    protocol.WriteI32(account.Version);
+                    protocol.WriteI64(account.PlayerCarsVersion);
+                    protocol.WriteI32(account.PlayerCars.Count);
+                    foreach (PlayerCar playerCar in account.PlayerCars)
+                    {
+                        playerCar.Write(protocol);
+                    }
+                }
+            }
+        }
+
+        private void Load()
+        {
+            if (!File.Exists(AccountsPath))
+            {
+                return;
+            }
+            using (var file = File.OpenRead(AccountsPath))
+            {
+                var protocol = new TCompactProtocol(new TStreamTransport(file, null));
+                for (int count = protocol.ReadI32(); count > 0; count--)
+                {
+                    var account = new Account(protocol.ReadI64());
+                    byte[] passwordHash = protocol.ReadBinary();
+                    account.PasswordHash = passwordHash.Length == 0 ? null : passwordHash;
+                    account.PrivacyPolicyTimestamp = protocol.ReadI32();
+                    account.Version = protocol.ReadI32();
+                    account.PlayerCarsVersion = protocol.ReadI64();
+                    for (int cars = protocol.ReadI32(); cars > 0; cars--)
+                    {
+                        account.PlayerCars.Add(Read<PlayerCar>(protocol));
+                    }
+                    accounts[account.Id] = account;
+                    nextAccountId = Math.Max(nextAccountId, account.Id);
+                    nextPlayerCarId = Math.Max(nextPlayerCarId, account.PlayerCars.Select(c => c.Id).DefaultIfEmpty(0).Max());
+                }
             }
         }
 
