@@ -149,4 +149,20 @@ public class SceneTests : OfflineSceneTest
         Assert.Equal(count + 1, cars.Count);
         Assert.True(File.Exists(Path.Combine(Application.temporaryCachePath, "Screenshots", "Shot.png")));
     }
+
+    // The custom paint's hue bar slid by the player paints the car in that hue.
+    [Fact]
+    public void TheCustomPaintsHueBarSlidPaintsTheCarInThatHue()
+    {
+        SceneManager.LoadScene("Customization");
+        EngineLoop.Run(1f);
+        Program.Execute("tap UI/NGUI/View-CustomizationMain/Button-02-CustomPaint");
+        EngineLoop.Run(1f);
+
+        Program.Execute("slide UI/NGUI/View-CustomPaint/ColorPicker/Bar-Hue 0.3");
+
+        float hue, saturation, brightness;
+        Color.RGBToHSV(DependencyInjector.Resolve<CustomizationManager>().GetCurrentPaint(EVTELIX.Network.Thrift.Model.CarPart.ALL).Color.Value, out hue, out saturation, out brightness);
+        Assert.Equal(0.3f, hue, 3);
+    }
 }
