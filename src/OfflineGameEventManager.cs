@@ -163,6 +163,10 @@ public class OfflineGameEventManager : GameEventManager
 
         var gameEvent = Settings.Profile.PlayerCars.CurrentCar.FindEventByType(gameEventModel.EventType);
         gameEvent.RealtimeStatusResponse = response;
+        // The event's model reads the opponents and restriction of a prepare reply once the status
+        // counts as prepared; the bet race has none of either.
+        if (gameEvent.RacePrepareResponse == null)
+            gameEvent.RacePrepareResponse = new RacePrepareResponse();
 
         gameEventModel.UpdateData(gameEvent);
 

@@ -2,9 +2,14 @@ using EVTELIX.Network.Thrift.Model;
 
 public static class VariantExtensions
 {
-    // The server sends "fallback text,localization key"; the key wins when the client knows it.
+    // The server sends "fallback text,localization key"; the key wins when the client knows it. A
+    // value the server did not send (the offline car series sets have none) reads as empty.
     public static string ParseServerLocalization(this Variant variant)
     {
+        if (variant == null)
+        {
+            return string.Empty;
+        }
         var value = variant.Value_string;
         if (value == null)
         {

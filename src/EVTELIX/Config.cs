@@ -44,7 +44,6 @@ namespace EVTELIX
         public int MarketSlots { get { return data.MarketSlots; } set { data.MarketSlots = value; } }
         public int JoinTeamPopupPerRaceCount { get { return data.PromotionConfig.JoinTeamPopupPerRaceCount; } set { data.PromotionConfig.JoinTeamPopupPerRaceCount = value; } }
         public MarketConfig MarketConfig { get { return data.MarketConfig; } set { data.MarketConfig = value; } }
-        public List<int> NewCars { get { return data.NewCars; } set { data.NewCars = value; } }
         public List<int> NewDecals { get { return data.NewDecals; } set { data.NewDecals = value; } }
         public List<int> NewRims { get { return data.NewRims; } set { data.NewRims = value; } }
         public NotificationConfig Notification { get { return data.Notification; } set { data.Notification = value; } }
@@ -58,7 +57,13 @@ namespace EVTELIX
         public int TeamTournamentWinsCountThreshold { get { return data.TeamTournamentWinsCountThreshold; } set { data.TeamTournamentWinsCountThreshold = value; } }
         public VideoOfferConfig VideoOfferConfig { get { return data.VideoOfferConfig; } set { data.VideoOfferConfig = value; } }
 
-        // An unsynced config has no notifications and supports no event types, rather than null.
+        // An unsynced config has no notifications, no new cars and supports no event types, rather than null.
+        public List<int> NewCars
+        {
+            get { return data.NewCars ?? (data.NewCars = new List<int>()); }
+            set { data.NewCars = value; }
+        }
+
         public List<ServerNotification> ServerNotification
         {
             get { return data.ServerNotification ?? (data.ServerNotification = new List<ServerNotification>()); }

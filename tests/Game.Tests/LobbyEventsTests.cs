@@ -478,3 +478,79 @@ public class LobbyEventsTests
         Assert.Equal("labelStWeeklyRules1".Localize(), rules.text);
     }
 }
+
+// The Lobby scene played on its own, in the offline mode, as a person taps it.
+public class LobbyEventsSceneTests : OfflineSceneTest
+{
+    static UIManager LoadLobby()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
+        EngineLoop.Run(1f);
+        return DependencyInjector.Resolve<UIManager>();
+    }
+
+    static void Tap(string path)
+    {
+        GameObject.Find(path).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Run(0.5f);
+    }
+
+    // Each navigation button scrolls to its page; the last, the live race page, holds a tile for each
+    // event kind of the offline mode that the career page leaves out.
+    [Fact]
+    public void EachNavigationButtonGoesToItsPageAndTheLiveRacePageHoldsTheOtherEvents()
+    {
+        LoadLobby();
+        var snap = Object.FindObjectOfType<ScrollSnapRect>();
+        for (int page = LobbyPage.LiveRace; page >= LobbyPage.Garage; page--)
+        {
+            Tap("NavigationButtons/Button-" + page);
+            Assert.Equal(page, snap.CurrentPage);
+        }
+
+        var kinds = new HashSet<EventType>();
+        foreach (var tile in GameObject.Find("LobbyPage-LiveRace").GetComponentsInChildren<EventTile>())
+        {
+            kinds.Add(tile.EventType);
+        }
+        foreach (var tile in GameObject.Find("LobbyPage-Career").GetComponentsInChildren<EventTile>())
+        {
+            Assert.DoesNotContain(tile.EventType, kinds);
+            kinds.Add(tile.EventType);
+        }
+        Assert.Subset(kinds, new HashSet<EventType> { EventType.REALTIME_BET, EventType.RUMBLE, EventType.CAR_INTRODUCTION, EventType.CAR_SERIES,
+            EventType.SEASON, EventType.DRIFT_SEASON, EventType.LEAGUE_LEADERBOARD, EventType.SHORT_TERM_LEADERBOARD, EventType.TRAINING, EventType.HOLIDAY });
+        Assert.NotNull(GameObject.Find("EventTile-RUMBLE2"));
+    }
+
+    // With no pass bought the home page's special offer tile shows the monthly pass, and a tap offers the passes.
+    [Fact]
+    public void TheHomePagesSpecialOfferShowsTheMonthlyPassAndOffersThePasses()
+    {
+        var uiManager = LoadLobby();
+        Assert.NotNull(GameObject.Find("SpecialOffer/MonthlyPass"));
+
+        Tap("LobbyPage-Home/Tiles/SpecialOffer");
+
+        Assert.IsType<ProductListPopupScreen>(uiManager.ActiveScreen);
+    }
+
+    // The top panel's car name opens the car select; its rank shows the rank's tooltip for a while.
+    [Fact]
+    public void TheTopPanelsCarNameOpensTheCarSelectAndItsRankTheTooltip()
+    {
+        var uiManager = LoadLobby();
+        var panel = uiManager.TopPanel.transform;
+        var tooltip = panel.Find("carRankTooltipCanvasGroup").gameObject;
+
+        panel.Find("carRankLabel").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Run(0.5f);
+        Assert.True(tooltip.activeSelf);
+        EngineLoop.Run(3f);
+        Assert.False(tooltip.activeSelf);
+
+        panel.Find("carNameLabel").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Run(0.5f);
+        Assert.IsType<CarSelectScreen>(uiManager.ActiveScreen);
+    }
+}
