@@ -7,7 +7,9 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 // One instance of each manager: found in the scene (components) or created, then its [Inject]
-// fields are filled. A replaced instance is injected when it is first resolved.
+// fields are filled. A replaced instance gets at once the managers already there, so its caller can
+// use it straight away, and is injected in full (and set up) when it is first resolved, once the
+// managers replaced after it are in place too.
 public static class DependencyInjector
 {
     private const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -16,6 +18,11 @@ public static class DependencyInjector
     private static readonly HashSet<object> notInjected = new HashSet<object>();
 
     public static void Inject(object target)
+    {
+        Inject(target, false);
+    }
+
+    private static void Inject(object target, bool onlyExisting)
     {
         if (target == null)
         {
@@ -27,10 +34,20 @@ public static class DependencyInjector
             {
                 if (field.IsDefined(typeof(InjectAttribute), false))
                 {
-                    field.SetValue(target, Resolve(field.FieldType));
+                    field.SetValue(target, onlyExisting ? Existing(field.FieldType) : Resolve(field.FieldType));
                 }
             }
         }
+    }
+
+    private static object Existing(Type type)
+    {
+        object component;
+        if (components.TryGetValue(type, out component) && !IsDestroyed(component))
+        {
+            return component;
+        }
+        return components.Values.FirstOrDefault(c => type.IsInstanceOfType(c) && !IsDestroyed(c));
     }
 
     public static T Resolve<T>()
@@ -67,6 +84,7 @@ public static class DependencyInjector
         }
         components[typeof(T)] = component;
         notInjected.Add(component);
+        Inject(component, true);
     }
 
     // A manager dropped from the cache is disposed, so it stops listening to the events it subscribed to.

@@ -16,17 +16,28 @@ public class HolidayManager
 
     private readonly HashSet<string> shownNodes = new HashSet<string>();
 
-    // The holiday whose quest the profile holds; null when none runs.
+    // The holiday whose quest the profile holds; without one, the latest holiday while the current car
+    // has a holiday event (the offline profile's case, whose quest the offline manager makes); null
+    // when none runs.
     public SpecialAppearance? CurrentHoliday
     {
         get
         {
             var quests = Settings.Profile == null ? null : Settings.Profile.HolidayQuests;
-            if (quests == null || quests.Quest == null || quests.Quest.Count == 0)
+            if (quests == null || quests.Quest == null)
             {
                 return null;
             }
-            return quests.Quest.Keys.Max();
+            if (quests.Quest.Count > 0)
+            {
+                return quests.Quest.Keys.Max();
+            }
+            var car = Settings.Profile.PlayerCars == null ? null : Settings.Profile.PlayerCars.CurrentCar;
+            if (car == null || car.FindEventByType(EventType.HOLIDAY) == null)
+            {
+                return null;
+            }
+            return Enum.GetValues(typeof(SpecialAppearance)).Cast<SpecialAppearance>().Max();
         }
     }
 

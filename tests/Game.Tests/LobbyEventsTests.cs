@@ -553,4 +553,21 @@ public class LobbyEventsSceneTests : OfflineSceneTest
         EngineLoop.Run(0.5f);
         Assert.IsType<CarSelectScreen>(uiManager.ActiveScreen);
     }
+
+    // The offline profile's car has a holiday event: the lobby starts the holiday's quest from the
+    // bundled nodes, and finding the crew racer's hidden node counts one of them.
+    [Fact]
+    public void TheOfflineHolidayStartsItsQuestAndAFoundNodeCounts()
+    {
+        LoadLobby();
+        var holidayManager = DependencyInjector.Resolve<HolidayManager>();
+        Assert.True(holidayManager.IsHolidayActive);
+        Assert.Equal(2, holidayManager.TotalNodes);
+        Assert.Equal(0, holidayManager.FinishedNodes);
+
+        Tap("Crew-Racer/HolidayQuestNode/Element-HolidayHiddenButton(Clone)");
+
+        Assert.Equal(1, holidayManager.FinishedNodes);
+        Assert.False(holidayManager.CanShowNode("lobby-crew-racer"));
+    }
 }
