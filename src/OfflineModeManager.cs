@@ -76,6 +76,9 @@ public class OfflineModeManager
         // last so that gameEventManager and offlineSeasonManager, used further down, resolve to
         // the newly registered instances.
         DependencyInjector.ClearCache();
+        // One offline mode manager for the whole start: what is injected after this draws its ids
+        // from the same counter.
+        DependencyInjector.ReplaceComponent(this);
 
         ReplaceComponents();
         InitOfflineSettings();

@@ -30,8 +30,10 @@ public class RaceResultScreenController : NguiScreenController {
 		this.eventType = eventType;
 		SetStatistics(playerName, playerTime, playerStatistics);
 		SetStatistics(opponentName, opponentTime, opponentStatistics);
+		// Next goes on to the rewards, or without them to what the race does after it (a test
+		// drive back to the shop).
 		if(nextRaceBtn != null) {
-			nextRaceBtn.SetActive(showNextRaceButtonAlways || rewardsScreen != null);
+			nextRaceBtn.SetActive(true);
 		}
 		if(tuningBtn != null && !isTuningModeScreen) {
 			tuningBtn.SetActive(false);

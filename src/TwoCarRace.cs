@@ -254,6 +254,16 @@ public abstract class TwoCarRace : DragRace {
 		this.WaitDelay(RACE_END_DELAY, ShowWinAnimation);
 	}
 
+	/// <summary>
+	/// A race against an opponent goes on from its result to its rewards, a won one through the win
+	/// animation.
+	/// </summary>
+	protected override void InstantiateRaceResultScreens() {
+		CreateResultScreen();
+		CreateRewardsScreen();
+		CreateWinScreen();
+	}
+
 	protected void CreateWinScreen() {
 		var prefab = Resources.Load<GameObject>("HUD/WinAnimation");
 		if(prefab != null) {

@@ -33,9 +33,9 @@ public class RaceSceneTests : OfflineSceneTest
             EngineLoop.RunFrame();
             var controller = UnityEngine.Object.FindObjectOfType<DragPlayerController>();
             if (controller != null && controller.FirstAccelCallback != null)
-                Tap(controller.DragHud, "accelerator");
+                Tap(controller.DragHud, "Canvas/Hud/Button-Accelerator");
             else if (controller != null && controller.RaceStarted && !controller.IsEnded && PlayerCar().Rpm >= controller.OptimalShiftRpm)
-                Tap(controller.DragHud, "gearUp");
+                Tap(controller.DragHud, "Canvas/Hud/Button-Gear");
             result = UnityEngine.Object.FindObjectOfType<RaceResultScreenController>();
         }
 
