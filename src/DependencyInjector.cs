@@ -34,7 +34,12 @@ public static class DependencyInjector
             {
                 if (field.IsDefined(typeof(InjectAttribute), false))
                 {
-                    field.SetValue(target, onlyExisting ? Existing(field.FieldType) : Resolve(field.FieldType));
+                    // a replaced instance keeps what it holds where no manager is there yet
+                    object value = onlyExisting ? Existing(field.FieldType) : Resolve(field.FieldType);
+                    if (value != null || !onlyExisting)
+                    {
+                        field.SetValue(target, value);
+                    }
                 }
             }
         }
