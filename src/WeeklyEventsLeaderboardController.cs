@@ -174,9 +174,10 @@ public class WeeklyEventsLeaderboardController : NguiScreenController
 		boardList.Clear();
 		playerEntryParentTransform.gameObject.SetActive(false);
 		// A separate copy of the row prefab is built as the pinned player row, shown only while
-		// the player's list row is scrolled out of view.
+		// the player's list row is scrolled out of view; it starts hidden, so it is found among
+		// inactive objects.
 		boardList.Prefab.Instantiate(playerEntryParentTransform);
-		playerEntrySubcontroller = playerEntryParentTransform.GetComponentInChildren<WeeklyEventsLeaderboardEntrySubcontroller>();
+		playerEntrySubcontroller = playerEntryParentTransform.GetComponentInChildren<WeeklyEventsLeaderboardEntrySubcontroller>(true);
 		playerEntrySubcontrollerRect = playerEntrySubcontroller.GetComponent<UIRect>();
 		playerEntrySubcontrollerRect.SetAnchor(playerEntryParentTransform);
 		timeLeftLabel.text = "labelTimeLeft".Localize();
