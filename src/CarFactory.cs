@@ -102,6 +102,8 @@ public class CarFactory
 		{
 			var physics = factory.carAssetManager.LoadPhysicsPrefab(stockCar);
 			var carObject = Object.Instantiate(factory.carAssetManager.LoadCarPrefab(stockCar.AssetName));
+			// Named as its asset: the car's parts load their variants from the folder of that name.
+			carObject.name = stockCar.AssetName;
 			carObject.SetActive(true);
 			var car = carObject.AddComponent<T>();
 			car.IsOpponent = opponent;

@@ -4,7 +4,8 @@
 // A field's value is a number, string, bool, array or nested object; a reference to an object of the same prefab is
 // {"ref": "Child/Path", "type": "Component"} ("" is the root), a reference to another prefab is {"prefab": "Name", "type": "Component"}.
 // {"clip": "Name"} is a blank animation clip of that name; {"sprite": "Name"} a blank sprite.
-// A material field may be {"material": "Name", "shader": "Shader name"}: a blank material of that name.
+// A material field may be {"material": "Name", "shader": "Shader name"}: a blank material asset of that name, the same
+// object wherever that name and shader are given (a car's part material on its renderer and in its part list).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,6 +18,7 @@ namespace UnityEngine
     {
         const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+        static readonly Dictionary<string, Material> s_Materials = new Dictionary<string, Material>();
 
         internal static GameObject Build(string file)
         {
@@ -150,7 +152,9 @@ namespace UnityEngine
                 list.CopyTo(array, 0);
                 return array;
             }
-            object o = Activator.CreateInstance(type, true);
+            // the serializer fills a [Serializable] class without calling a constructor when it has none without parameters
+            object o = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             foreach (JsonProperty p in e.EnumerateObject())
             {
                 FieldInfo f = FindField(type, p.Name);
@@ -168,7 +172,14 @@ namespace UnityEngine
             {
                 // a blank material that the code picks by name (a car's stock paint variant …): its shader's name, nothing drawn
                 JsonElement shader;
-                return new Material(Shader.Find(e.TryGetProperty("shader", out shader) ? shader.GetString() : "Standard")) { name = v.GetString() };
+                string shaderName = e.TryGetProperty("shader", out shader) ? shader.GetString() : "Standard";
+                lock (s_Materials)
+                {
+                    Material m;
+                    if (!s_Materials.TryGetValue(shaderName + "/" + v.GetString(), out m))
+                        s_Materials[shaderName + "/" + v.GetString()] = m = new Material(Shader.Find(shaderName)) { name = v.GetString() };
+                    return m;
+                }
             }
             // a blank animation clip that the code picks by name (an Animation's state …)
             if (e.TryGetProperty("clip", out v)) return new AnimationClip { name = v.GetString() };

@@ -50,6 +50,14 @@ namespace UnityEngine
                 }
                 return o;
             }
+            if (file.EndsWith(".mat"))
+            {
+                // a blank material (the art isn't here): the file's text is its shader's name
+                if (!type.IsAssignableFrom(typeof(Material))) return null;
+                if (!s_Loaded.TryGetValue(file, out o) || o == null)
+                    s_Loaded[file] = o = new Material(Shader.Find(File.ReadAllText(file).Trim())) { name = Path.GetFileNameWithoutExtension(file) };
+                return o;
+            }
             if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
             if (!s_Loaded.TryGetValue(file, out o) || o == null)
             {
