@@ -76,6 +76,9 @@ public class OfflineModeManager
         // last so that gameEventManager and offlineSeasonManager, used further down, resolve to
         // the newly registered instances.
         DependencyInjector.ClearCache();
+        // One offline mode manager for the whole start: what is injected after this draws its ids
+        // from the same counter.
+        DependencyInjector.ReplaceComponent(this);
 
         ReplaceComponents();
         InitOfflineSettings();
@@ -250,8 +253,8 @@ public class OfflineModeManager
 
         profile.AllAchievements = CreateAchievements();
 
-        // This counts whole seconds since a fixed reference date, truncated to int.
-        profile.TimeCreated = (int)DateTime.UtcNow.Subtract(new DateTime(2015, 1, 1)).TotalSeconds;
+        // This counts whole seconds since the Unix epoch, truncated to int.
+        profile.TimeCreated = (int)DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1)).TotalSeconds;
 
         profile.CarWinRatio = ratioMap;
 
@@ -1017,6 +1020,9 @@ public class OfflineModeManager
         // The refresh cooldown is five minutes.
         settings.Config.MarketConfig.RefreshCooldownInSeconds = 5 * 60;
         settings.Config.MarketSlots = 3;
+        (settings as OfflineSettings).AddPrice(network_commonConstants.INVENTORY_ADDITIONAL_SLOT_PRICE_ID, new Price());
+        (settings as OfflineSettings).AddPrice(network_commonConstants.MARKET_RECALL_PRICE_ID, new Price());
+        settings.Config.NewCars = new List<int>();
 
         settings.Config.Notification = new NotificationConfig();
         settings.Config.Notification.ServerNotifications = new List<ServerNotification>();
