@@ -80,6 +80,15 @@ public class OfflineInAppPurchaseManager : InAppPurchaseManager, IStoreListener
     }
 
     /// <summary>
+    /// Offline there is no server to notify: the purchase goes straight to the store, input locked
+    /// until it answers.
+    /// </summary>
+    public override void Purchase(PurchaseSource source, InAppProductInfo product, Action onSuccess, Action onFailure = null)
+    {
+        StartPurchase(source, product, uiManager.LockInput(), onSuccess, onFailure);
+    }
+
+    /// <summary>
     /// FailPurchase makes the purchase fail at once; otherwise the store is asked to take the
     /// payment for the product.
     /// </summary>

@@ -114,9 +114,12 @@ public class VipManager
         return !product.VipOnly || HasBonus(VipBonusType.IN_APP_ACCESS);
     }
 
+    // A coupon is worth its pricelist price, plus the VIP level's coupon bonus.
     public Price GetCustomizationCouponPrice()
     {
-        return new Price { PremiumAmount = GetBonus(VipBonusType.CUSTOMIZATION_COUPON) };
+        var price = settings.GetPrice(network_commonConstants.COUPON_PRICELIST[Coupon.CUSTOMIZATION]) ?? new Price();
+        price.PremiumAmount += GetBonus(VipBonusType.CUSTOMIZATION_COUPON);
+        return price;
     }
 
     public int GetAdditionalConsumablesSlots()
