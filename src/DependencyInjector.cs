@@ -32,7 +32,8 @@ public static class DependencyInjector
         {
             foreach (var field in type.GetFields(FieldFlags))
             {
-                if (field.IsDefined(typeof(InjectAttribute), false))
+                // Only from what is there: a field keeps its manager where none is there yet.
+                if (field.IsDefined(typeof(InjectAttribute), false) && (!onlyExisting || Existing(field.FieldType) != null))
                 {
                     field.SetValue(target, onlyExisting ? Existing(field.FieldType) : Resolve(field.FieldType));
                 }
