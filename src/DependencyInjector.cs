@@ -32,8 +32,7 @@ public static class DependencyInjector
         {
             foreach (var field in type.GetFields(FieldFlags))
             {
-                // Only from what is there: a field keeps its manager where none is there yet.
-                if (field.IsDefined(typeof(InjectAttribute), false) && (!onlyExisting || Existing(field.FieldType) != null))
+                if (field.IsDefined(typeof(InjectAttribute), false))
                 {
                     // a replaced instance keeps what it holds where no manager is there yet
                     object value = onlyExisting ? Existing(field.FieldType) : Resolve(field.FieldType);

@@ -956,8 +956,6 @@ public class OfflineModeManager
 
         settings.Config.InventorySlots = 10;
         // End Clans
-        // No car is new offline; the shop and the offers read the list.
-        settings.Config.NewCars = new List<int>();
         TeamConfig teamConfig = new TeamConfig();
         Dictionary<TeamLeague, Dictionary<TeamLeagueLevel, TeamLeagueLevelConfig>> entries =
             new Dictionary<TeamLeague, Dictionary<TeamLeagueLevel, TeamLeagueLevelConfig>>();
