@@ -4,7 +4,8 @@ using EVTELIX.Network.Thrift.Model;
 
 // Offline the teams are four generated ones, each led by a bot with a few bot members, and those the
 // player creates: they are kept here, searches find them and the player joins and leaves them, chats,
-// leads, sets boosters and registers for the tournament as on the server. Team events answer empty.
+// leads, sets boosters and registers for the tournament as on the server. Event leaderboards answer
+// empty.
 public class OfflineTeamsManager : TeamsManager
 {
 	[Inject]
