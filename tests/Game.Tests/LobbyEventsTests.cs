@@ -570,4 +570,86 @@ public class LobbyEventsSceneTests : OfflineSceneTest
         Assert.Equal(1, holidayManager.FinishedNodes);
         Assert.False(holidayManager.CanShowNode("lobby-crew-racer"));
     }
+
+    static EventTile Tile(EventType type)
+    {
+        foreach (var tile in Object.FindObjectsOfType<EventTile>())
+        {
+            if (tile.EventType == type)
+            {
+                return tile;
+            }
+        }
+        return null;
+    }
+
+    // Each event tile of the offline mode opens its own briefing (or screen) on a fresh lobby.
+    [Fact]
+    public void EachEventTileOpensItsBriefing()
+    {
+        var screens = new Dictionary<EventType, System.Type>
+        {
+            { EventType.TRAINING, typeof(EventBriefingTrainingController) }, { EventType.HOLIDAY, typeof(EventBriefingHolidayController) },
+            { EventType.CAR_INTRODUCTION, typeof(EventBriefingCarIntroductionController) }, { EventType.CLAN_TOURNAMENT, typeof(EventBriefingClanTournamentController) },
+            { EventType.RATING_LADDER, typeof(EventBriefingRatingLadderController) }, { EventType.UNDERGROUND_CHALLENGE, typeof(EventBriefingUndergroundChallengeController) },
+            { EventType.LEAGUE_LEADERBOARD, typeof(EventBriefingLeagueLeaderboardController) }, { EventType.SHORT_TERM_LEADERBOARD, typeof(EventBriefingShortTermLeaderboardController) },
+            { EventType.SEASON, typeof(LeagueTournamentScreen) }, { EventType.CAR_SERIES, typeof(CarSeriesScreen) }, { EventType.RUMBLE, typeof(RandomRumbleScreen) },
+        };
+        LoadLobby();
+        // The weekly events' presentations, shown once over their briefings, are taken as seen.
+        var seen = DependencyInjector.Resolve<EVTELIX.Settings>().Profile.CrossSessionData;
+        seen.LeagueLeaderboardPresentationPopupShown = seen.ShortTermPresentationPopupShown = true;
+        foreach (var pair in screens)
+        {
+            Tile(pair.Key).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            EngineLoop.Run(1f);
+
+            var screen = (ScreenController)Object.FindObjectOfType(pair.Value);
+            Assert.True(screen != null, pair.Key + " opens no " + pair.Value);
+            screen.CloseScreen();
+            EngineLoop.Run(1f);
+        }
+    }
+
+    // A briefing's race button loads the event's race.
+    [Fact]
+    public void TheTrainingBriefingsRaceButtonLoadsTheRace()
+    {
+        LoadLobby();
+        Tap("EventTile-TRAINING");
+        EngineLoop.Run(1f);
+
+        GameObject.Find("View-EventBriefingTraining/Content/Button-Race").GetComponent<NoBindingButton>().onAfterAnimationClick[0].Execute();
+        EngineLoop.Run(2f);
+
+        Assert.StartsWith("Race", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    // The weekly league's leaderboard pins the player's own row, which starts hidden.
+    [Fact]
+    public void TheLeagueLeaderboardPinsThePlayersRow()
+    {
+        var uiManager = LoadLobby();
+        uiManager.Open<WeeklyEventsLeaderboardController>().Init(shortTermLeaderboard: false);
+        EngineLoop.Run(2f);
+
+        var pinned = GameObject.Find("View-WeeklyEventsLeaderboard/Board/PlayerEntry").GetComponentInChildren<WeeklyEventsLeaderboardEntrySubcontroller>(true);
+        Assert.NotNull(pinned);
+        Assert.NotEqual("", pinned.transform.Find("Label-Rank").GetComponent<UILabel>().text);
+    }
+
+    // A manager handed to the injector in place of another is usable at once: its own managers are there.
+    [Fact]
+    public void AReplacedManagerIsUsableAtOnce()
+    {
+        LoadLobby();
+        var manager = new OfflineGameEventManager();
+        DependencyInjector.ReplaceComponent<GameEventManager>(manager);
+
+        bool reloaded = false;
+        manager.ForceReloadEventsForCurrentCar(() => reloaded = true);
+
+        Assert.True(reloaded);
+        Assert.Same(manager, DependencyInjector.Resolve<GameEventManager>());
+    }
 }
