@@ -34,7 +34,12 @@ public static class DependencyInjector
             {
                 if (field.IsDefined(typeof(InjectAttribute), false))
                 {
-                    field.SetValue(target, onlyExisting ? Existing(field.FieldType) : Resolve(field.FieldType));
+                    // a replaced instance keeps what it holds where no manager is there yet
+                    object value = onlyExisting ? Existing(field.FieldType) : Resolve(field.FieldType);
+                    if (value != null || !onlyExisting)
+                    {
+                        field.SetValue(target, value);
+                    }
                 }
             }
         }
@@ -153,9 +158,14 @@ public static class DependencyInjector
         return instance;
     }
 
-    // The store's purchase manager is the one of the platform the game runs on.
+    // The store's purchase manager is the one of the platform the game runs on; Facebook is reached
+    // through its SDK.
     private static Type Implementation(Type type)
     {
+        if (type == typeof(FacebookClient))
+        {
+            return typeof(FacebookClientNative);
+        }
         if (type != typeof(InAppPurchaseManager))
         {
             return type;

@@ -76,6 +76,9 @@ public class OfflineModeManager
         // last so that gameEventManager and offlineSeasonManager, used further down, resolve to
         // the newly registered instances.
         DependencyInjector.ClearCache();
+        // One offline mode manager for the whole start: what is injected after this draws its ids
+        // from the same counter.
+        DependencyInjector.ReplaceComponent(this);
 
         ReplaceComponents();
         InitOfflineSettings();
@@ -250,8 +253,8 @@ public class OfflineModeManager
 
         profile.AllAchievements = CreateAchievements();
 
-        // This counts whole seconds since a fixed reference date, truncated to int.
-        profile.TimeCreated = (int)DateTime.UtcNow.Subtract(new DateTime(2015, 1, 1)).TotalSeconds;
+        // This counts whole seconds since the Unix epoch, truncated to int.
+        profile.TimeCreated = (int)DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1)).TotalSeconds;
 
         profile.CarWinRatio = ratioMap;
 
@@ -1016,7 +1019,14 @@ public class OfflineModeManager
         settings.Config.MarketConfig = new MarketConfig();
         // The refresh cooldown is five minutes.
         settings.Config.MarketConfig.RefreshCooldownInSeconds = 5 * 60;
+        settings.Config.MarketConfig.BlueprintMarketPrice = MarketPrices<UpgradeBlueprintType>();
+        settings.Config.MarketConfig.ImproverMarketPrice = MarketPrices<UpgradeBlueprintImproverType>();
+        settings.Config.MarketConfig.SuspensionUpgradeMarketPrice = MarketPrices<SuspensionTuningLevel>();
+        (settings as OfflineSettings).AddPrice(network_commonConstants.MARKET_ADDITIONAL_SLOT_PRICE_ID, new Price());
         settings.Config.MarketSlots = 3;
+        (settings as OfflineSettings).AddPrice(network_commonConstants.INVENTORY_ADDITIONAL_SLOT_PRICE_ID, new Price());
+        (settings as OfflineSettings).AddPrice(network_commonConstants.MARKET_RECALL_PRICE_ID, new Price());
+        settings.Config.NewCars = new List<int>();
 
         settings.Config.Notification = new NotificationConfig();
         settings.Config.Notification.ServerNotifications = new List<ServerNotification>();
@@ -1031,6 +1041,21 @@ public class OfflineModeManager
         settings.Config.RumbleConfig.StatusRefreshIntervalInMillis = 3000;
 
         settings.Config.SeasonConfig = offlineSeasonManager.CreateSeasonConfig();
+    }
+
+    // Every class and tier sells each kind of item for a minimum and a maximum price of 0.
+    private static Dictionary<CarClassTier, Dictionary<T, Dictionary<MarketPriceType, Price>>> MarketPrices<T>()
+    {
+        var prices = new Dictionary<CarClassTier, Dictionary<T, Dictionary<MarketPriceType, Price>>>();
+        foreach (CarClass carClass in Enum.GetValues(typeof(CarClass)))
+        {
+            foreach (Tier tier in Enum.GetValues(typeof(Tier)))
+            {
+                prices[new CarClassTier { CarClass = carClass, Tier = tier }] = Enum.GetValues(typeof(T)).Cast<T>().ToDictionary(t => t,
+                    t => new Dictionary<MarketPriceType, Price> { { MarketPriceType.MIN, new Price() }, { MarketPriceType.MAX, new Price() } });
+            }
+        }
+        return prices;
     }
 
     public void InitCrewMemberRacer()
