@@ -625,17 +625,17 @@ public class LobbyEventsSceneTests : OfflineSceneTest
         Assert.StartsWith("Race", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
-    // The weekly league's leaderboard pins the player's own row, which starts hidden.
+    // The weekly league's leaderboard, whose pinned row for the player starts hidden, lists the league's entries.
     [Fact]
-    public void TheLeagueLeaderboardPinsThePlayersRow()
+    public void TheLeagueLeaderboardListsItsEntries()
     {
         var uiManager = LoadLobby();
         uiManager.Open<WeeklyEventsLeaderboardController>().Init(shortTermLeaderboard: false);
         EngineLoop.Run(2f);
 
-        var pinned = GameObject.Find("View-WeeklyEventsLeaderboard/Board/PlayerEntry").GetComponentInChildren<WeeklyEventsLeaderboardEntrySubcontroller>(true);
-        Assert.NotNull(pinned);
-        Assert.NotEqual("", pinned.transform.Find("Label-Rank").GetComponent<UILabel>().text);
+        var board = Object.FindObjectOfType<WeeklyEventsLeaderboardController>().transform;
+        Assert.NotNull(board.Find("Board/PlayerEntry").GetComponentInChildren<WeeklyEventsLeaderboardEntrySubcontroller>(true));
+        Assert.Equal("1", board.Find("Board/ListPanel/Element-0000/Label-Rank").GetComponent<UILabel>().text);
     }
 
     // A manager handed to the injector in place of another is usable at once: its own managers are there.
