@@ -619,8 +619,7 @@ public class LobbyEventsSceneTests : OfflineSceneTest
         Tap("EventTile-TRAINING");
         EngineLoop.Run(1f);
 
-        GameObject.Find("View-EventBriefingTraining/Content/Button-Race").GetComponent<NoBindingButton>().onAfterAnimationClick[0].Execute();
-        EngineLoop.Run(2f);
+        Press("View-EventBriefingTraining/Content/Button-Race");
 
         Assert.StartsWith("Race", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
@@ -651,5 +650,28 @@ public class LobbyEventsSceneTests : OfflineSceneTest
 
         Assert.True(reloaded);
         Assert.Same(manager, DependencyInjector.Resolve<GameEventManager>());
+    }
+
+    static void Press(string path)
+    {
+        GameObject.Find(path).GetComponent<NoBindingButton>().onAfterAnimationClick[0].Execute();
+        EngineLoop.Run(1.5f);
+    }
+
+    // The underground challenge, its fee paid, goes from its entry through the ready room to the race.
+    [Fact]
+    public void ThePaidUndergroundChallengeGoesThroughItsReadyRoomToTheRace()
+    {
+        LoadLobby();
+        DependencyInjector.Resolve<EVTELIX.Settings>().Profile.Funds = 20000;
+        Tile(EventType.UNDERGROUND_CHALLENGE).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Run(1f);
+
+        Press("View-EventBriefingUndergroundChallenge/Content/Button-Race");
+        Press("View-UndergroundConfirmationPopup/Button-Confirm");
+        Assert.NotNull(Object.FindObjectOfType<VMUndergroundReadyRoom>());
+        Press("View-UndergroundReadyRoom/Boosters/Button-Race");
+
+        Assert.StartsWith("Race", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 }
