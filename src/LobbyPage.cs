@@ -39,7 +39,7 @@ public abstract class LobbyPage : MonoBehaviour
                 return;
 
             pageButtonNewMarkGO.SetActive(value);
-            pageButtonNewMarkGO.GetComponentInChildren<Text>().text = "!";
+            pageButtonNewMarkGO.GetComponentInChildren<Text>(true).text = "!";
         }
     }
 

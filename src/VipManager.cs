@@ -188,12 +188,13 @@ public class VipManager
     }
 
     // Shows the levels reached since the last time, one by one; onDone runs when it closes, or at
-    // once when there is nothing new.
+    // once when there is nothing new. While the top screen is not shown yet (one opening or
+    // animating), nothing opens over it: the levels wait for a later call.
     public void ShowVipProgressPopup(Action onDone = null)
     {
         string key = "VipLevelShown_" + settings.Profile.Id;
         int shown = PlayerPrefs.GetInt(key, 0);
-        if (!IsVipConfigActive() || vipLevel <= shown) {
+        if (!IsVipConfigActive() || vipLevel <= shown || (uiManager.ActiveScreen != null && !uiManager.ActiveScreen.Shown)) {
             onDone.Fire();
             return;
         }
