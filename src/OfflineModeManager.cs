@@ -442,7 +442,7 @@ public class OfflineModeManager
                 BonusAmount = pack.Value[1],
                 TotalAmount = pack.Value[0] + pack.Value[1],
                 PriceInDollars = pack.Value[2],
-                CurrencyType = pack.Key.StartsWith("nno.pack.") ? CurrencyType.GOLD : CurrencyType.FUNDS,
+                CurrencyType = pack.Key.StartsWith("nno.pack.") ? CurrencyType.GOLD : CurrencyType.CASH,
             });
             if (pack.Value.Length > 2 && pack.Value[2] != 0)
             {
