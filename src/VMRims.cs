@@ -3,12 +3,15 @@ using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 
 /// <summary>
-/// Rims of one pack: a chosen rim is installed on the car with the current rim colour and profile.
+/// Rims of one pack, one list element each: a chosen rim is installed on the car with the current rim
+/// colour and profile.
 /// </summary>
 public class VMRims : VMCustomizationBase
 {
     [SerializeField]
     private GameObject tecLogo;
+    [SerializeField]
+    private UniversalList list;
 
     public bool TECRims;
 
@@ -18,6 +21,14 @@ public class VMRims : VMCustomizationBase
     {
         base.Initialize();
         tecLogo.SetActive(TECRims);
+        // One element for each rim of the pack, named after it; a click installs that rim.
+        list.Clear();
+        foreach (var rim in Rims)
+        {
+            var name = CustomizationManager.GetRimsName(rim);
+            list.AddElement(true, rim, item => item.ItemBehaviour.GetComponentInChildren<UILabel>().text = name);
+        }
+        list.OnItemClick += item => SelectRim(item.Index);
     }
 
     public override void OnBackPressed()
