@@ -2,11 +2,18 @@ using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 
 /// <summary>
-/// Decal editor: decals are added to one side of the car at a time, and the selected one is moved,
-/// scaled, turned or removed; each change is drawn on the car at once.
+/// Decal editor: decals of the car's packs, listed one element each, are added to one side of the car
+/// at a time, and the selected one is moved, scaled, turned or removed; each change is drawn on the
+/// car at once.
 /// </summary>
 public class VMDecalsEditor : VMCustomizationBase
 {
+    [Inject]
+    private DecalLibrary decalLibrary;
+
+    [SerializeField]
+    private UniversalList decalsList;
+
     private DecalView side = DecalView.LEFT;
     private DecalLayer selected;
 
@@ -14,6 +21,19 @@ public class VMDecalsEditor : VMCustomizationBase
     {
         base.Initialize();
         CustomizationManager.BeginDecalEdit();
+        // One element for each decal of the car's packs, named "Pack/Decal"; a click adds it to the
+        // side shown.
+        decalsList.Clear();
+        foreach (var pack in decalLibrary.GetDecalPacks(settings.Profile.PlayerCars.CurrentCar))
+        {
+            foreach (var info in pack.info)
+            {
+                var name = pack.name + "/" + info.name;
+                decalsList.AddElement(true, CustomizationManager.GetDecalAsset(info.id),
+                    item => item.ItemBehaviour.GetComponentInChildren<UILabel>().text = name);
+            }
+        }
+        decalsList.OnItemClick += item => AddDecal((CustomizationAsset) item.CustomData);
     }
 
     public override void OnBackPressed()
