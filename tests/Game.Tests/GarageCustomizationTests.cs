@@ -198,4 +198,121 @@ public class GarageCustomizationTests : OfflineSceneTest
         Assert.Equal("Red Arrow", settings.Profile.PlayerCars.CurrentCar.Name);
         Assert.Equal("Red Arrow", settings.Profile.PlayerCars.CurrentCar.VisualName);
     }
+
+    // The Customization scene played on its own (offline mode), on its main view.
+    static CustomizationManager LoadCustomization(out EVTELIX.Settings settings)
+    {
+        SceneTable.Register(typeof(SceneInitializer).Assembly);
+        SceneManager.LoadScene("Customization");
+        EngineLoop.Run(1f);
+        settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        return DependencyInjector.Resolve<CustomizationManager>();
+    }
+
+    // A tap as a person gives it: a uGUI button's click, or NGUI's press and click.
+    static void Tap(string path)
+    {
+        var go = GameObject.Find(path);
+        var button = go.GetComponent<Button>();
+        if (button != null)
+            button.onClick.Invoke();
+        else
+            UICamera.Tap(go);
+        EngineLoop.Run(0.5f);
+    }
+
+    static List<ActionType> Actions(CustomizationManager manager)
+    {
+        return Enumerable.Range(0, manager.ActionsCount).Select(i => manager.GetAction(i).ActionType).ToList();
+    }
+
+    // Custom paint on the doors and then the hood: each part keeps its own colour and action, the cart totals both,
+    // a coupon takes its pricelist worth off, and buying pays from the premium funds, which the top panel then shows.
+    [Fact]
+    public void CustomPaintOnTwoPartsReachesTheCartWithItsTotalAndBuyingPays()
+    {
+        var manager = LoadCustomization(out var settings);
+        foreach (var prices in settings.Profile.PlayerCars.CurrentCar.StockCar.Customizations.CustomPaints.Values)
+            foreach (var price in prices.Values)
+                price.PremiumAmount = 10;
+        ((OfflineSettings) settings).AddPrice(network_commonConstants.COUPON_PRICELIST[Coupon.CUSTOMIZATION], new Price { PremiumAmount = 5 });
+        settings.Profile.PremiumFunds = 100;
+        settings.Profile.CustomizationCouponsCount = 1;
+
+        Tap("View-CustomizationMain/Button-02-CustomPaint");
+        var hue = GameObject.Find("View-CustomPaint/ColorPicker/Bar-Hue").GetComponent<UISlider>();
+        foreach (var (part, value) in new[] { ("Button-02-Doors", 0.3f), ("Button-03-Hood", 0.6f) })
+        {
+            Tap("View-CustomPaint/DetailsPanel/Grid/" + part);
+            hue.value = value;
+            EventDelegate.Execute(hue.onChangeByUser);
+        }
+        Assert.Equal(new[] { ActionType.CustomPaint, ActionType.CustomPaint }, Actions(manager));
+        var car = DependencyInjector.Resolve<EnvironmentManager>().GetGarageEnvironment<CustomizationEnvironment>().CurrentCar;
+        Assert.NotEqual(car.transform.Find("body/doors").GetComponent<MeshRenderer>().sharedMaterial.GetColor("_Color"),
+            car.transform.Find("body/hood").GetComponent<MeshRenderer>().sharedMaterial.GetColor("_Color"));
+
+        DependencyInjector.Resolve<UIManager>().ActiveScreen.OnBackPressed();
+        EngineLoop.Run(1f);
+        Tap("UI/Canvas/TopPanel/Button-Custom");
+        Assert.Equal("20", GameObject.Find("View-CustomizationCart/Buttons/Button-Buy/Content/02-Label-TotalPrice").GetComponent<UILabel>().text);
+        Tap("View-CustomizationCart/Buttons/Button-UseCoupon");
+        Assert.Equal("15", GameObject.Find("View-CustomizationCart/Buttons/Button-Buy/Content/02-Label-TotalPrice").GetComponent<UILabel>().text);
+
+        Tap("View-CustomizationCart/Buttons/Button-Buy");
+        Assert.Equal(85, settings.Profile.PremiumFunds);
+        Assert.Equal(0, settings.Profile.CustomizationCouponsCount);
+        Assert.Equal("№85", GameObject.Find("UI/Canvas/TopPanel/premiumFundsLabel").GetComponent<Text>().text);
+    }
+
+    // Stock paint, a rim of the first pack and a decal each reach the cart as their own action.
+    [Fact]
+    public void StockPaintRimsAndDecalsReachTheCart()
+    {
+        var manager = LoadCustomization(out _);
+        void Back()
+        {
+            DependencyInjector.Resolve<UIManager>().ActiveScreen.OnBackPressed();
+            EngineLoop.Run(1f);
+        }
+
+        Tap("View-CustomizationMain/stockPaintButton");
+        Tap("View-StockPaint/list/Element-0000");
+        Back();
+        Tap("View-CustomizationMain/rimsButton");
+        Tap("View-RimPacks/Button-Pack1");
+        Assert.Equal("labelalurad3", GameObject.Find("View-Rims/list/Element-0002/name").GetComponent<UILabel>().text);
+        Tap("View-Rims/list/Element-0002");
+        Back();
+        Back();
+        Tap("View-CustomizationMain/decalsButton");
+        Tap("View-DecalsEditor/Sides/Button-Right");
+        Tap("View-DecalsEditor/Decals/Element-0002");
+        Back();
+
+        Assert.Equal(new[] { ActionType.StockPaint, ActionType.Rims, ActionType.Decals }, Actions(manager));
+        Assert.Single(manager.GetSideDecals(DecalView.RIGHT));
+    }
+
+    // The offline car's spoiler comes in two variants; where the stock car offers both, the custom parts view
+    // installs the other one on the car and the cart holds it.
+    [Fact]
+    public void CustomPartVariantIsInstalledOnTheCarAndReachesTheCart()
+    {
+        var manager = LoadCustomization(out var settings);
+        settings.Profile.PlayerCars.CurrentCar.StockCar.Customizations.CustomParts[CarPart.SPOILER] =
+            new List<CustomizationVariant> { CustomizationVariant.S, CustomizationVariant.R };
+        var geometry = DependencyInjector.Resolve<EnvironmentManager>().GetGarageEnvironment<CustomizationEnvironment>().CurrentCar.Geometry;
+        Assert.True(manager.HasCustomParts(geometry));
+
+        // The main view locked its button on the offline data, which offers one variant; its handler opens the view.
+        Object.FindObjectOfType<VMCustomizationMain>().GoToCustomParts();
+        EngineLoop.Run(1f);
+        Tap("View-CustomParts/Parts/Button-Spoiler");
+        Tap("View-CustomParts/Variants/Button-R");
+
+        Assert.Equal(CustomizationVariant.R, geometry.GetPart(CarPart.SPOILER).CurrentVariant);
+        Assert.Equal(new[] { ActionType.CustomParts }, Actions(manager));
+        Assert.True(geometry.IsPaintablePart(CarPart.SPOILER));
+    }
 }
