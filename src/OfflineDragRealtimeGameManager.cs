@@ -11,7 +11,8 @@ public class OfflineDragRealtimeGameManager : DragRealtimeGameManager
     [Inject]
     private OfflineModeManager offlineModeManager;
 
-    private RealtimeBet entryFee = new RealtimeBet { Cash = 100, Gold = 0 };
+    // Offline prices are 0, so is the entry fee until a test sets one.
+    private RealtimeBet entryFee = new RealtimeBet { Cash = 0, Gold = 0 };
     private RealtimeBet prizeWon;
 
     public void SetBetResponse(RealtimeBetState state, RealtimeBetRaiseState? cashRaiseState, RealtimeBetRaiseState? goldRaiseState,
