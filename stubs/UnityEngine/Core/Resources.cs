@@ -50,6 +50,14 @@ namespace UnityEngine
                 }
                 return o;
             }
+            if (file.EndsWith(".mat"))
+            {
+                // a material: a blank one of that name, nothing is drawn
+                if (!type.IsAssignableFrom(typeof(Material))) return null;
+                if (!s_Loaded.TryGetValue(file, out o) || o == null)
+                    s_Loaded[file] = o = new Material((Shader)null) { name = Path.GetFileNameWithoutExtension(file) };
+                return o;
+            }
             if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
             if (!s_Loaded.TryGetValue(file, out o) || o == null)
             {
