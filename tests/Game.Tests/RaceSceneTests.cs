@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -18,32 +19,159 @@ public class RaceSceneTests : OfflineSceneTest
     }
 
     [Fact]
-    public void ShopTestDriveDrivenFromItsHudRunsToTheResultScreen()
+    public void ShopTestDriveDrivenFromItsHudRunsToTheResultScreenAndBackToTheShop()
     {
         SceneManager.LoadScene("Shop");
         EngineLoop.RunFrame();
         RaceShopTestDrive.RaceDistance = Distance.DISTANCE_1_4;
         DependencyInjector.Resolve<UIManager>().LoadRace<RaceShopTestDrive>(RaceTrack.AmsterdamNight);
 
-        // Past the intro, the first press on the accelerator starts the countdown; each gear is
-        // shifted once the revs reach the optimal shift point.
+        DriveToResult();
+
+        Assert.Equal("RaceAmsterdamNight", SceneManager.GetActiveScene().name);
+        var player = UnityEngine.Object.FindObjectOfType<FullPlayerStatistics>();
+        Assert.InRange(player.Time, 5f, 30f);
+        Assert.True(PlayerCar().Gear >= 3);
+
+        // Without rewards, next goes back to the shop.
+        Press("View-RaceResultScreen/Label-BtnContinue");
+        RunUntil(() => SceneManager.GetActiveScene().name == "Shop");
+    }
+
+    // A tap as a person gives it: pointer down, up and click, and NGUI's press and click.
+    static void Press(string path)
+    {
+        GameObject target = null;
+        RunUntil(() => (target = GameObject.Find(path)) != null && target.activeInHierarchy);
+        var data = new PointerEventData(EventSystem.current);
+        ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler);
+        ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
+        UICamera.Tap(target);
+        EngineLoop.RunFrame();
+    }
+
+    static void RunUntil(Func<bool> condition, int frames = 3000)
+    {
+        for (int frame = 0; frame < frames && !condition(); frame++)
+            EngineLoop.RunFrame();
+        Assert.True(condition());
+    }
+
+    // A screen once its show is over, as a person can use it.
+    static T Shown<T>() where T : ScreenController
+    {
+        var screen = UnityEngine.Object.FindObjectOfType<T>();
+        return screen != null && screen.gameObject.activeInHierarchy && screen.Shown ? screen : null;
+    }
+
+    // Past the intro, the first press on the accelerator starts the countdown; each gear is shifted
+    // once the revs reach the optimal shift point. Driven so, a drag race runs to its result screen.
+    static RaceResultScreenController DriveToResult()
+    {
         RaceResultScreenController result = null;
-        for (int frame = 0; frame < 3000 && (result == null || !result.gameObject.activeInHierarchy); frame++)
+        for (int frame = 0; frame < 4000 && result == null; frame++)
         {
             EngineLoop.RunFrame();
             var controller = UnityEngine.Object.FindObjectOfType<DragPlayerController>();
             if (controller != null && controller.FirstAccelCallback != null)
                 Tap(controller.DragHud, "Canvas/Hud/Button-Accelerator");
-            else if (controller != null && controller.RaceStarted && !controller.IsEnded && PlayerCar().Rpm >= controller.OptimalShiftRpm)
+            else if (controller != null && controller.RaceStarted && !controller.IsEnded && PlayerCar() != null && PlayerCar().Rpm >= controller.OptimalShiftRpm)
                 Tap(controller.DragHud, "Canvas/Hud/Button-Gear");
-            result = UnityEngine.Object.FindObjectOfType<RaceResultScreenController>();
+            result = Shown<RaceResultScreenController>();
         }
+        Assert.NotNull(result);
+        return result;
+    }
 
-        Assert.Equal("RaceAmsterdamNight", SceneManager.GetActiveScene().name);
-        Assert.True(result != null && result.gameObject.activeInHierarchy);
-        var player = UnityEngine.Object.FindObjectOfType<FullPlayerStatistics>();
-        Assert.InRange(player.Time, 5f, 30f);
-        Assert.True(PlayerCar().Gear >= 3);
+    static void LoadLobby()
+    {
+        SceneManager.LoadScene("Lobby");
+        RunUntil(() => Shown<LobbyScreen>() != null);
+    }
+
+    [Fact]
+    public void CareerRaceFromTheLobbyGoesFromItsResultToItsRewardsAndBackToTheCareerWithItsProgressMoved()
+    {
+        LoadLobby();
+        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        // One offline mode manager for the whole start: the stock cars keep their own ids, so the
+        // only class D car is still there and fits stage 1.
+        Assert.Same(DependencyInjector.Resolve<OfflineModeManager>(), UnityEngine.Object.FindObjectOfType<SceneInitializer>().GetType()
+            .GetField("offlineModeManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UnityEngine.Object.FindObjectOfType<SceneInitializer>()));
+        var fitting = settings.Profile.PlayerCars.FirstOrDefault(c => c.StockCar.ModelName == "alfa_gt_v6");
+        Assert.NotNull(fitting);
+        settings.Profile.PlayerCars.CurrentCar = fitting;
+
+        Press("EventTile-CAREER");
+        RunUntil(() => GameObject.Find("Element-Career-StageTile-0") != null);
+        Press("Element-Career-StageTile-0");
+        RunUntil(() => GameObject.Find("Element-Career-RaceTile-0-0/RaceContent") != null);
+        Press("Element-Career-RaceTile-0-0/RaceContent");
+        DriveToResult();
+
+        Press("View-RaceResultScreen/Label-BtnContinue");
+        RunUntil(() => Shown<RaceRewardsScreenController>() != null);
+        Press("CommonButtons/Label-BtnContinue");
+
+        // Back on the career's race list, the first race done and the second one next.
+        RunUntil(() => GameObject.Find("Element-Career-RaceTile-0-1/RaceContent") != null);
+        Assert.Equal(1, settings.Profile.Career.CurrentRaceNr);
+        Press("Element-Career-RaceTile-0-1/RaceContent");
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<RaceCareer>() != null && Shown<CareerScreen>() == null && UnityEngine.Object.FindObjectOfType<DragHud>() != null);
+    }
+
+    [Fact]
+    public void EventRaceFromItsBriefingGoesFromItsResultToItsRewardsAndToTheLobby()
+    {
+        LoadLobby();
+        Press("EventTile-SPECIAL_RACE_SET");
+        RunUntil(() => GameObject.Find("View-EventBriefingSpecialRaceSet/Content/Button-Race") != null);
+        Press("View-EventBriefingSpecialRaceSet/Content/Button-Race");
+        DriveToResult();
+
+        Press("View-RaceResultScreen/Label-BtnContinue");
+        RunUntil(() => Shown<RaceRewardsScreenController>() != null);
+        Press("CommonButtons/Label-BtnContinue");
+        RunUntil(() => SceneManager.GetActiveScene().name == "Lobby" && Shown<LobbyScreen>() != null);
+    }
+
+    [Fact]
+    public void LiveRaceTileLeadsThroughTheOpponentSearchToARaceAgainstTheOfflineBot()
+    {
+        LoadLobby();
+        Press("EventTile-REALTIME_BET");
+        RunUntil(() => Shown<RTMSelectScreen>() != null);
+        Press("DragRacing/Button");
+        RunUntil(() => GameObject.Find("LowMenu/BTN-Call&Race") != null);
+        Assert.Equal("Opponent Racer", GameObject.Find("Screen-SearchOpponent/Content/Opponent/PlayerName").GetComponent<UnityEngine.UI.Text>().text);
+        Press("LowMenu/BTN-Call&Race");
+
+        var race = (RaceRealTime)null;
+        RunUntil(() => (race = UnityEngine.Object.FindObjectOfType<RaceRealTime>()) != null);
+        DriveToResult();
+        // Both cars carried their smiles.
+        Assert.NotNull(GameObject.Find("RealTimeSmiles(Clone)/EnemySmile"));
+        Press("View-RaceResultScreen/Label-BtnContinue");
+        RunUntil(() => Shown<RaceRewardsScreenController>() != null);
+    }
+
+    [Fact]
+    public void DriftRaceResultRestartsTheRaceOrReturnsToTheLobby()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.RunFrame();
+        DependencyInjector.Resolve<UIManager>().LoadRace<DriftRaceDebug>(RaceTrack.DockDay);
+        RunUntil(() => Shown<DriftRaceResultScreenController>() != null, 4000);
+        var first = UnityEngine.Object.FindObjectOfType<DriftRaceDebug>();
+
+        Press("View-DriftRaceResultScreen/Restart");
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<DriftRaceDebug>() != null && UnityEngine.Object.FindObjectOfType<DriftRaceDebug>() != first
+            && Shown<DriftRaceResultScreenController>() != null, 4000);
+        Assert.Equal("RaceDockDay", SceneManager.GetActiveScene().name);
+
+        Press("View-DriftRaceResultScreen/Lobby");
+        RunUntil(() => SceneManager.GetActiveScene().name == "Lobby" && Shown<LobbyScreen>() != null);
     }
 
     static CarDragRace PlayerCar()
