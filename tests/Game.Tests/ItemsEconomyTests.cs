@@ -50,7 +50,9 @@ public class ItemsEconomyTests
 
     static PlayerCar OwnCar(Settings settings)
     {
-        StockCar(settings, StockCarId, 3, "Model");
+        // a stock car with a torque curve and upgrades, as the game's data has them, so that its rank is computed
+        var curve = new List<TorqueCurveSample> { new TorqueCurveSample { Rpm = 1000, Torque = 150 }, new TorqueCurveSample { Rpm = 4000, Torque = 280 }, new TorqueCurveSample { Rpm = 7000, Torque = 210 } };
+        settings.Cars.AddCar(new Car(new EVTELIX.Network.Thrift.Model.Car { Id = StockCarId, BrandId = 3, Model = "Model", Upgrades = new EVTELIX.Network.Thrift.Model.Upgrades(), Details = new CarDetails { RevLimiter = 7000, TorqueCurveSamples = curve } }));
         var playerCar = new PlayerCar(settings.Cars, new EVTELIX.Network.Thrift.Model.PlayerCar { Id = 5, CarId = StockCarId });
         settings.Profile.PlayerCars.Add(playerCar);
         settings.Profile.PlayerCars.CurrentCar = playerCar;
