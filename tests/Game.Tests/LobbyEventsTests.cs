@@ -521,6 +521,10 @@ public class LobbyEventsSceneTests : OfflineSceneTest
         Assert.Subset(kinds, new HashSet<EventType> { EventType.REALTIME_BET, EventType.RUMBLE, EventType.CAR_INTRODUCTION, EventType.CAR_SERIES,
             EventType.SEASON, EventType.DRIFT_SEASON, EventType.LEAGUE_LEADERBOARD, EventType.SHORT_TERM_LEADERBOARD, EventType.TRAINING, EventType.HOLIDAY });
         Assert.NotNull(GameObject.Find("EventTile-RUMBLE2"));
+        // The real-time bet's status stands as its prepare: the tile is open with the racers online.
+        var bet = GameObject.Find("EventTile-REALTIME_BET").GetComponent<LobbyTile>();
+        Assert.False(bet.IsLocked);
+        Assert.False(bet.IsLoading);
     }
 
     // With no pass bought the home page's special offer tile shows the monthly pass, and a tap offers the passes.
@@ -569,6 +573,18 @@ public class LobbyEventsSceneTests : OfflineSceneTest
 
         Assert.Equal(1, holidayManager.FinishedNodes);
         Assert.False(holidayManager.CanShowNode("lobby-crew-racer"));
+    }
+
+    // Without a quest from the server and with no holiday event on the current car (here no event at all), no holiday runs.
+    [Fact]
+    public void NoHolidayRunsWithoutAQuestOrAHolidayEvent()
+    {
+        LoadLobby();
+        var profile = DependencyInjector.Resolve<EVTELIX.Settings>().Profile;
+        profile.HolidayQuests.Quest.Clear();
+        profile.PlayerCars.CurrentCar.Update(new ChallengeEventSyncDetails { AllEvents = new List<Event>() });
+
+        Assert.False(DependencyInjector.Resolve<HolidayManager>().IsHolidayActive);
     }
 
     static EventTile Tile(EventType type)
