@@ -559,9 +559,9 @@ public class LobbyEventsSceneTests : OfflineSceneTest
     }
 
     // The offline profile's car has a holiday event: the lobby starts the holiday's quest from the
-    // bundled nodes, and finding the crew racer's hidden node counts one of them.
+    // bundled nodes; the crew racer's hidden node counts one, the mechanic's, the last, earns the award.
     [Fact]
-    public void TheOfflineHolidayStartsItsQuestAndAFoundNodeCounts()
+    public void TheOfflineHolidayStartsItsQuestAndItsFoundNodesEarnTheAward()
     {
         LoadLobby();
         var holidayManager = DependencyInjector.Resolve<HolidayManager>();
@@ -573,6 +573,14 @@ public class LobbyEventsSceneTests : OfflineSceneTest
 
         Assert.Equal(1, holidayManager.FinishedNodes);
         Assert.False(holidayManager.CanShowNode("lobby-crew-racer"));
+
+        // The mechanic's node is the last: finding it earns the holiday's award.
+        DependencyInjector.Resolve<UIManager>().Open<MechanicScreen>();
+        EngineLoop.Run(1f);
+        Tap("Screen-Mechanic/HolidayQuestNode/Element-HolidayHiddenButton(Clone)");
+
+        Assert.Equal(2, holidayManager.FinishedNodes);
+        Assert.Equal(1, DependencyInjector.Resolve<EVTELIX.Settings>().Profile.SpecialEventsAwards[holidayManager.CurrentHoliday.Value].PremiumAmount);
     }
 
     // Without a quest from the server and with no holiday event on the current car (here no event at all), no holiday runs.
