@@ -1036,6 +1036,14 @@ public class OfflineModeManager
         settings.Config.CrewRacerConfig.WorksConfig = new Dictionary<CrewRacerWorkType, CrewRacerWorkConfig>();
         settings.Config.CrewRacerConfig.WorksConfig[CrewRacerWorkType.RACE_ONE] = new CrewRacerWorkConfig();
         settings.Config.CrewRacerConfig.WorksConfig[CrewRacerWorkType.RACE_TWO] = new CrewRacerWorkConfig();
+        // The crew's prices (the works' speed-up, manager and promoter race packs, waking each member), free as the other offline prices are.
+        foreach (int priceId in new[] { settings.Config.CrewRacerConfig.WorksConfig[CrewRacerWorkType.RACE_ONE].SpeedUpPriceId,
+                     network_crewConstants.CREW_MANAGER_10_RACES_PRICE_ID, network_crewConstants.CREW_MANAGER_50_RACES_PRICE_ID, network_crewConstants.CREW_MANAGER_200_RACES_PRICE_ID,
+                     network_crewConstants.CREW_PROMOTER_10_RACES_PRICE_ID, network_crewConstants.CREW_PROMOTER_50_RACES_PRICE_ID, network_crewConstants.CREW_PROMOTER_200_RACES_PRICE_ID }
+                     .Concat(network_crewConstants.CREW_AWAKE_PRICELIST.Values))
+        {
+            (settings as OfflineSettings).AddPrice(priceId, new Price());
+        }
 
         settings.Config.RumbleConfig = new RumbleConfig();
         settings.Config.RumbleConfig.StatusRefreshIntervalInMillis = 3000;
