@@ -128,6 +128,7 @@ public class OfflineModeManager
         DependencyInjector.ReplaceComponent<SeasonManager>(new OfflineSeasonManager());
         DependencyInjector.ReplaceComponent<SuspensionManager>(new OfflineSuspensionManager());
         DependencyInjector.ReplaceComponent<DriftManager>(new OfflineDriftManager());
+        DependencyInjector.ReplaceComponent<PrizeBoxManager>(new OfflinePrizeBoxManager());
     }
 
 

@@ -28,7 +28,7 @@ public class PrizeBoxManager
         { PrizeBoxType.ELITE,   "labelCrateNameElite" }
     };
 
-    public void PurchasePrizeBox(PurchasePrizeBox prizeBox, PurchaseSource source, Action onSuccess, Action<Exception> onFailure = null) {
+    public virtual void PurchasePrizeBox(PurchasePrizeBox prizeBox, PurchaseSource source, Action onSuccess, Action<Exception> onFailure = null) {
        var request = new PurchasePrizeBoxRequest {
            PrizeBox = prizeBox,
            Source = source
@@ -40,7 +40,7 @@ public class PrizeBoxManager
        }, onFailure);
     }
 
-    public void GetPrizeBox(
+    public virtual void GetPrizeBox(
         int prizeBoxId, PrizeBoxType boxType,
         int specialPrizeBoxSlotIdx, bool isSpecialPrize,
         Action<int, PrizeBoxType, PrizeBoxResponse> onSuccess,

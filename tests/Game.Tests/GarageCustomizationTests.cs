@@ -315,4 +315,92 @@ public class GarageCustomizationTests : OfflineSceneTest
         Assert.Equal(new[] { ActionType.CustomParts }, Actions(manager));
         Assert.True(geometry.IsPaintablePart(CarPart.SPOILER));
     }
+
+    // The premium shop opened from the top panel of the Lobby played on its own.
+    static UIManager OpenPremiumShop(out EVTELIX.Settings settings)
+    {
+        SceneTable.Register(typeof(SceneInitializer).Assembly);
+        SceneManager.LoadScene("Lobby");
+        EngineLoop.Run(2f);
+        settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        var uiManager = DependencyInjector.Resolve<UIManager>();
+        uiManager.TopPanel.OpenPremiumShop();
+        EngineLoop.Run(2f);
+        Assert.IsType<PremiumScreen>(uiManager.ActiveScreen);
+        return uiManager;
+    }
+
+    // A prize box tile opens its popup; buying pays its price, and the box opens in the reward view, which closes
+    // once the box is open and leaves no closed box behind.
+    [Fact]
+    public void PrizeBoxOpensItsPopupAndIsBoughtAndOpenedInTheRewardView()
+    {
+        var uiManager = OpenPremiumShop(out var settings);
+        settings.Profile.PremiumFunds = 100;
+        Tap("Screen-Premium/prizeBoxPage/Element-ProductTile-Prizebox-1/button");
+        var popup = Assert.IsType<ChestPopupScreen>(uiManager.ActiveScreen);
+        Assert.Equal("50", popup.chestPrice.text);
+
+        Tap("Screen-ChestPopup/Button-Buy");
+        Assert.Equal(50, settings.Profile.PremiumFunds);
+        Assert.IsType<BoxRewardController>(uiManager.ActiveScreen);
+        Assert.Equal(PrizeBoxType.PRO, settings.Profile.PrizeBoxes.Single().Type);
+
+        EngineLoop.Run(4f);
+        Assert.False(uiManager.DoesScreenExist<BoxRewardController>());
+        Assert.Empty(settings.Profile.PrizeBoxes);
+    }
+
+    // An offline store purchase goes to the platform's store, which answers unpaid: the game's failure message shows
+    // and input is free again. The coin packs are on the cash page.
+    [Fact]
+    public void StorePurchaseEndsUnpaidWithTheGamesMessage()
+    {
+        var uiManager = OpenPremiumShop(out var settings);
+        var funds = settings.Profile.Funds;
+        Tap("Screen-Premium/cashPage/Element-ProductTile-Currency-CASH-0/button");
+        EngineLoop.Run(1f);
+
+        Assert.True(uiManager.Alert.Shown);
+        Assert.Equal("errorPurchaseFailed", GameObject.Find("UI/Canvas/Alert/Background/Text-Message").GetComponent<Text>().text);
+        Assert.True(uiManager.IsInputEnabled);
+        Assert.Equal(funds, settings.Profile.Funds);
+    }
+
+    // The VIP progress popup waits while the top screen is still on its way in, so it can't keep that screen from
+    // showing; over a shown screen it opens.
+    [Fact]
+    public void VipProgressPopupOpensOnlyOverAShownScreen()
+    {
+        var uiManager = OpenPremiumShop(out _);
+        var vip = DependencyInjector.Resolve<OfflineVipManager>();
+        vip.SetCurrentVipLevelAndPoints(2, 300, false, false);
+
+        uiManager.Open<SpecialTilePopupScreen>();
+        var done = false;
+        vip.ShowVipProgressPopup(() => done = true);
+        Assert.True(done);
+        EngineLoop.Run(1f);
+        Assert.IsType<SpecialTilePopupScreen>(uiManager.ActiveScreen);
+
+        vip.ShowVipProgressPopup();
+        EngineLoop.Run(1f);
+        Assert.IsType<VipStatusPopupScreen>(uiManager.ActiveScreen);
+    }
+
+    // A like offline marks the page liked and pays its reward through a profile update.
+    [Fact]
+    public void PageLikeMarksThePageLikedAndUpdatesTheProfile()
+    {
+        OpenPremiumShop(out var settings);
+        ((OfflineSettings) settings).AddPrice(network_commonConstants.FACEBOOK_LIKE_PRICE_ID, new Price { PremiumAmount = 5 });
+        var updates = 0;
+        DependencyInjector.Resolve<ApplicationEventDispatcher>().OnProfileUpdate += p => updates++;
+
+        DependencyInjector.Resolve<PlayerManager>().SavePageLike(SocialNetwork.FACEBOOK, null);
+
+        Assert.True(settings.Profile.IsSubscribed(SocialNetwork.FACEBOOK));
+        Assert.Equal(5, settings.Profile.PremiumFunds);
+        Assert.Equal(1, updates);
+    }
 }

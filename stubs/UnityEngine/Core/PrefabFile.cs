@@ -3,7 +3,8 @@
 // A "Transform" entry sets the object's own transform fields, e.g. {"type": "Transform", "fields": {"m_LocalPosition": {"x": 0, "y": 0, "z": 1}}}.
 // A field's value is a number, string, bool, array or nested object; a reference to an object of the same prefab is
 // {"ref": "Child/Path", "type": "Component"} ("" is the root), a reference to another prefab is {"prefab": "Name", "type": "Component"}.
-// {"clip": "Name"} is a blank animation clip of that name; {"sprite": "Name"} a blank sprite.
+// {"clip": "Name"} is a blank animation clip of that name ("length" in seconds and "events": [{"time", "functionName"}] may
+// follow); {"sprite": "Name"} a blank sprite.
 // A material field may be {"material": "Name", "shader": "Shader name"}: a blank material asset of that name, the same
 // object wherever that name and shader are given (a car's part material on its renderer and in its part list).
 using System;
@@ -182,7 +183,16 @@ namespace UnityEngine
                 }
             }
             // a blank animation clip that the code picks by name (an Animation's state …)
-            if (e.TryGetProperty("clip", out v)) return new AnimationClip { name = v.GetString() };
+            if (e.TryGetProperty("clip", out v))
+            {
+                var clip = new AnimationClip { name = v.GetString() };
+                JsonElement x;
+                if (e.TryGetProperty("length", out x)) typeof(AnimationClip).GetField("m_Length", AllInstance).SetValue(clip, x.GetSingle());
+                if (e.TryGetProperty("events", out x))
+                    foreach (JsonElement evt in x.EnumerateArray())
+                        clip.AddEvent(new AnimationEvent { time = evt.GetProperty("time").GetSingle(), functionName = evt.GetProperty("functionName").GetString() });
+                return clip;
+            }
             // a blank sprite where the code only asks whether one is set (a screen's top panel icon …)
             if (e.TryGetProperty("sprite", out v))
             {

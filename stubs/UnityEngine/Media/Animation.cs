@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine's legacy Animation, AnimationClip, AnimationState and Animator: clips, states and parameters kept, nothing animated (the engine can't be had here).
+// Stand-in for UnityEngine's legacy Animation, AnimationClip, AnimationState and Animator: clips, states and parameters kept, nothing animated;
+// a clip's events are sent to the animation's object as a sample passes their time (the engine can't be had here).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,6 +16,21 @@ namespace UnityEngine
         public float frameRate { get { return m_FrameRate; } set { m_FrameRate = value; } }
 
         public WrapMode wrapMode { get; set; }
+
+        private List<AnimationEvent> m_Events = new List<AnimationEvent>();
+
+        public AnimationEvent[] events { get { return m_Events.ToArray(); } set { m_Events = new List<AnimationEvent>(value ?? new AnimationEvent[0]); } }
+
+        public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
+    }
+
+    public sealed class AnimationEvent
+    {
+        public string functionName { get; set; }
+
+        public float time { get; set; }
+
+        public string stringParameter { get; set; }
     }
 
     public sealed class AnimationState
@@ -36,6 +52,9 @@ namespace UnityEngine
         public float time { get; set; }
 
         public float weight { get; set; }
+
+        // the time of the last sample, so that each event is sent once as a sample passes it
+        internal float sampledTime = -1f;
     }
 
     public sealed class Animation : Behaviour
@@ -114,6 +133,7 @@ namespace UnityEngine
             }
             state.time = 0f;
             state.weight = 1f;
+            state.sampledTime = -1f;
             return true;
         }
 
@@ -136,7 +156,26 @@ namespace UnityEngine
             }
         }
 
-        public void Sample() { }
+        public void Sample()
+        {
+            foreach (var state in States.ToArray())
+            {
+                if (!state.enabled || state.clip == null)
+                {
+                    continue;
+                }
+                // a sample back to the start (a new play) sends the events again
+                var from = state.time < state.sampledTime ? -1f : state.sampledTime;
+                state.sampledTime = state.time;
+                foreach (var evt in state.clip.events)
+                {
+                    if (evt.time > from && evt.time <= state.time)
+                    {
+                        gameObject.SendMessage(evt.functionName, SendMessageOptions.DontRequireReceiver);
+                    }
+                }
+            }
+        }
     }
 
     public class RuntimeAnimatorController : Object
