@@ -76,6 +76,9 @@ public class OfflineModeManager
         // last so that gameEventManager and offlineSeasonManager, used further down, resolve to
         // the newly registered instances.
         DependencyInjector.ClearCache();
+        // One offline mode manager for the whole start: what is injected after this draws its ids
+        // from the same counter.
+        DependencyInjector.ReplaceComponent(this);
 
         ReplaceComponents();
         InitOfflineSettings();
@@ -125,6 +128,7 @@ public class OfflineModeManager
         DependencyInjector.ReplaceComponent<SeasonManager>(new OfflineSeasonManager());
         DependencyInjector.ReplaceComponent<SuspensionManager>(new OfflineSuspensionManager());
         DependencyInjector.ReplaceComponent<DriftManager>(new OfflineDriftManager());
+        DependencyInjector.ReplaceComponent<PrizeBoxManager>(new OfflinePrizeBoxManager());
     }
 
 
@@ -250,8 +254,8 @@ public class OfflineModeManager
 
         profile.AllAchievements = CreateAchievements();
 
-        // This counts whole seconds since a fixed reference date, truncated to int.
-        profile.TimeCreated = (int)DateTime.UtcNow.Subtract(new DateTime(2015, 1, 1)).TotalSeconds;
+        // This counts whole seconds since the Unix epoch, truncated to int.
+        profile.TimeCreated = (int)DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1)).TotalSeconds;
 
         profile.CarWinRatio = ratioMap;
 
@@ -439,7 +443,7 @@ public class OfflineModeManager
                 BonusAmount = pack.Value[1],
                 TotalAmount = pack.Value[0] + pack.Value[1],
                 PriceInDollars = pack.Value[2],
-                CurrencyType = pack.Key.StartsWith("nno.pack.") ? CurrencyType.GOLD : CurrencyType.FUNDS,
+                CurrencyType = pack.Key.StartsWith("nno.pack.") ? CurrencyType.GOLD : CurrencyType.CASH,
             });
             if (pack.Value.Length > 2 && pack.Value[2] != 0)
             {
@@ -1033,6 +1037,14 @@ public class OfflineModeManager
         settings.Config.CrewRacerConfig.WorksConfig = new Dictionary<CrewRacerWorkType, CrewRacerWorkConfig>();
         settings.Config.CrewRacerConfig.WorksConfig[CrewRacerWorkType.RACE_ONE] = new CrewRacerWorkConfig();
         settings.Config.CrewRacerConfig.WorksConfig[CrewRacerWorkType.RACE_TWO] = new CrewRacerWorkConfig();
+        // The crew's prices (the works' speed-up, manager and promoter race packs, waking each member), free as the other offline prices are.
+        foreach (int priceId in new[] { settings.Config.CrewRacerConfig.WorksConfig[CrewRacerWorkType.RACE_ONE].SpeedUpPriceId,
+                     network_crewConstants.CREW_MANAGER_10_RACES_PRICE_ID, network_crewConstants.CREW_MANAGER_50_RACES_PRICE_ID, network_crewConstants.CREW_MANAGER_200_RACES_PRICE_ID,
+                     network_crewConstants.CREW_PROMOTER_10_RACES_PRICE_ID, network_crewConstants.CREW_PROMOTER_50_RACES_PRICE_ID, network_crewConstants.CREW_PROMOTER_200_RACES_PRICE_ID }
+                     .Concat(network_crewConstants.CREW_AWAKE_PRICELIST.Values))
+        {
+            (settings as OfflineSettings).AddPrice(priceId, new Price());
+        }
 
         settings.Config.RumbleConfig = new RumbleConfig();
         settings.Config.RumbleConfig.StatusRefreshIntervalInMillis = 3000;

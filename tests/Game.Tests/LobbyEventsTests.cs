@@ -478,3 +478,224 @@ public class LobbyEventsTests
         Assert.Equal("labelStWeeklyRules1".Localize(), rules.text);
     }
 }
+
+// The Lobby scene played on its own, in the offline mode, as a person taps it.
+public class LobbyEventsSceneTests : OfflineSceneTest
+{
+    static UIManager LoadLobby()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
+        EngineLoop.Run(1f);
+        return DependencyInjector.Resolve<UIManager>();
+    }
+
+    static void Tap(string path)
+    {
+        GameObject.Find(path).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Run(0.5f);
+    }
+
+    // Each navigation button scrolls to its page; the last, the live race page, holds a tile for each
+    // event kind of the offline mode that the career page leaves out.
+    [Fact]
+    public void EachNavigationButtonGoesToItsPageAndTheLiveRacePageHoldsTheOtherEvents()
+    {
+        LoadLobby();
+        var snap = Object.FindObjectOfType<ScrollSnapRect>();
+        for (int page = LobbyPage.LiveRace; page >= LobbyPage.Garage; page--)
+        {
+            Tap("NavigationButtons/Button-" + page);
+            Assert.Equal(page, snap.CurrentPage);
+        }
+
+        var kinds = new HashSet<EventType>();
+        foreach (var tile in GameObject.Find("LobbyPage-LiveRace").GetComponentsInChildren<EventTile>())
+        {
+            kinds.Add(tile.EventType);
+        }
+        foreach (var tile in GameObject.Find("LobbyPage-Career").GetComponentsInChildren<EventTile>())
+        {
+            Assert.DoesNotContain(tile.EventType, kinds);
+            kinds.Add(tile.EventType);
+        }
+        Assert.Subset(kinds, new HashSet<EventType> { EventType.REALTIME_BET, EventType.RUMBLE, EventType.CAR_INTRODUCTION, EventType.CAR_SERIES,
+            EventType.SEASON, EventType.DRIFT_SEASON, EventType.LEAGUE_LEADERBOARD, EventType.SHORT_TERM_LEADERBOARD, EventType.TRAINING, EventType.HOLIDAY });
+        Assert.NotNull(GameObject.Find("EventTile-RUMBLE2"));
+        // The real-time bet's status stands as its prepare: the tile is open with the racers online.
+        var bet = GameObject.Find("EventTile-REALTIME_BET").GetComponent<LobbyTile>();
+        Assert.False(bet.IsLocked);
+        Assert.False(bet.IsLoading);
+    }
+
+    // With no pass bought the home page's special offer tile shows the monthly pass, and a tap offers the passes.
+    [Fact]
+    public void TheHomePagesSpecialOfferShowsTheMonthlyPassAndOffersThePasses()
+    {
+        var uiManager = LoadLobby();
+        Assert.NotNull(GameObject.Find("SpecialOffer/MonthlyPass"));
+
+        Tap("LobbyPage-Home/Tiles/SpecialOffer");
+
+        Assert.IsType<ProductListPopupScreen>(uiManager.ActiveScreen);
+    }
+
+    // The top panel's car name opens the car select; its rank shows the rank's tooltip for a while.
+    [Fact]
+    public void TheTopPanelsCarNameOpensTheCarSelectAndItsRankTheTooltip()
+    {
+        var uiManager = LoadLobby();
+        var panel = uiManager.TopPanel.transform;
+        var tooltip = panel.Find("carRankTooltipCanvasGroup").gameObject;
+
+        panel.Find("carRankLabel").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Run(0.5f);
+        Assert.True(tooltip.activeSelf);
+        EngineLoop.Run(3f);
+        Assert.False(tooltip.activeSelf);
+
+        panel.Find("carNameLabel").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Run(0.5f);
+        Assert.IsType<CarSelectScreen>(uiManager.ActiveScreen);
+    }
+
+    // The offline profile's car has a holiday event: the lobby starts the holiday's quest from the
+    // bundled nodes; the crew racer's hidden node counts one, the mechanic's, the last, earns the award.
+    [Fact]
+    public void TheOfflineHolidayStartsItsQuestAndItsFoundNodesEarnTheAward()
+    {
+        LoadLobby();
+        var holidayManager = DependencyInjector.Resolve<HolidayManager>();
+        Assert.True(holidayManager.IsHolidayActive);
+        Assert.Equal(2, holidayManager.TotalNodes);
+        Assert.Equal(0, holidayManager.FinishedNodes);
+
+        Tap("Crew-Racer/HolidayQuestNode/Element-HolidayHiddenButton(Clone)");
+
+        Assert.Equal(1, holidayManager.FinishedNodes);
+        Assert.False(holidayManager.CanShowNode("lobby-crew-racer"));
+
+        // The mechanic's node is the last: finding it earns the holiday's award.
+        DependencyInjector.Resolve<UIManager>().Open<MechanicScreen>();
+        EngineLoop.Run(1f);
+        Tap("Screen-Mechanic/HolidayQuestNode/Element-HolidayHiddenButton(Clone)");
+
+        Assert.Equal(2, holidayManager.FinishedNodes);
+        Assert.Equal(1, DependencyInjector.Resolve<EVTELIX.Settings>().Profile.SpecialEventsAwards[holidayManager.CurrentHoliday.Value].PremiumAmount);
+    }
+
+    // Without a quest from the server and with no holiday event on the current car (here no event at all), no holiday runs.
+    [Fact]
+    public void NoHolidayRunsWithoutAQuestOrAHolidayEvent()
+    {
+        LoadLobby();
+        var profile = DependencyInjector.Resolve<EVTELIX.Settings>().Profile;
+        profile.HolidayQuests.Quest.Clear();
+        profile.PlayerCars.CurrentCar.Update(new ChallengeEventSyncDetails { AllEvents = new List<Event>() });
+
+        Assert.False(DependencyInjector.Resolve<HolidayManager>().IsHolidayActive);
+    }
+
+    static EventTile Tile(EventType type)
+    {
+        foreach (var tile in Object.FindObjectsOfType<EventTile>())
+        {
+            if (tile.EventType == type)
+            {
+                return tile;
+            }
+        }
+        return null;
+    }
+
+    // Each event tile of the offline mode opens its own briefing (or screen) on a fresh lobby.
+    [Fact]
+    public void EachEventTileOpensItsBriefing()
+    {
+        var screens = new Dictionary<EventType, System.Type>
+        {
+            { EventType.TRAINING, typeof(EventBriefingTrainingController) }, { EventType.HOLIDAY, typeof(EventBriefingHolidayController) },
+            { EventType.CAR_INTRODUCTION, typeof(EventBriefingCarIntroductionController) }, { EventType.CLAN_TOURNAMENT, typeof(EventBriefingClanTournamentController) },
+            { EventType.RATING_LADDER, typeof(EventBriefingRatingLadderController) }, { EventType.UNDERGROUND_CHALLENGE, typeof(EventBriefingUndergroundChallengeController) },
+            { EventType.LEAGUE_LEADERBOARD, typeof(EventBriefingLeagueLeaderboardController) }, { EventType.SHORT_TERM_LEADERBOARD, typeof(EventBriefingShortTermLeaderboardController) },
+            { EventType.SEASON, typeof(LeagueTournamentScreen) }, { EventType.CAR_SERIES, typeof(CarSeriesScreen) }, { EventType.RUMBLE, typeof(RandomRumbleScreen) },
+        };
+        LoadLobby();
+        // The weekly events' presentations, shown once over their briefings, are taken as seen.
+        var seen = DependencyInjector.Resolve<EVTELIX.Settings>().Profile.CrossSessionData;
+        seen.LeagueLeaderboardPresentationPopupShown = seen.ShortTermPresentationPopupShown = true;
+        foreach (var pair in screens)
+        {
+            Tile(pair.Key).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            EngineLoop.Run(1f);
+
+            var screen = (ScreenController)Object.FindObjectOfType(pair.Value);
+            Assert.True(screen != null, pair.Key + " opens no " + pair.Value);
+            screen.CloseScreen();
+            EngineLoop.Run(1f);
+        }
+    }
+
+    // A briefing's race button loads the event's race.
+    [Fact]
+    public void TheTrainingBriefingsRaceButtonLoadsTheRace()
+    {
+        LoadLobby();
+        Tap("EventTile-TRAINING");
+        EngineLoop.Run(1f);
+
+        Press("View-EventBriefingTraining/Content/Button-Race");
+
+        Assert.StartsWith("Race", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    // The weekly league's leaderboard, whose pinned row for the player starts hidden, lists the league's entries.
+    [Fact]
+    public void TheLeagueLeaderboardListsItsEntries()
+    {
+        var uiManager = LoadLobby();
+        uiManager.Open<WeeklyEventsLeaderboardController>().Init(shortTermLeaderboard: false);
+        EngineLoop.Run(2f);
+
+        var board = Object.FindObjectOfType<WeeklyEventsLeaderboardController>().transform;
+        Assert.NotNull(board.Find("Board/PlayerEntry").GetComponentInChildren<WeeklyEventsLeaderboardEntrySubcontroller>(true));
+        Assert.Equal("1", board.Find("Board/ListPanel/Element-0000/Label-Rank").GetComponent<UILabel>().text);
+    }
+
+    // A manager handed to the injector in place of another is usable at once: its own managers are there.
+    [Fact]
+    public void AReplacedManagerIsUsableAtOnce()
+    {
+        LoadLobby();
+        var manager = new OfflineGameEventManager();
+        DependencyInjector.ReplaceComponent<GameEventManager>(manager);
+
+        bool reloaded = false;
+        manager.ForceReloadEventsForCurrentCar(() => reloaded = true);
+
+        Assert.True(reloaded);
+        Assert.Same(manager, DependencyInjector.Resolve<GameEventManager>());
+    }
+
+    static void Press(string path)
+    {
+        GameObject.Find(path).GetComponent<NoBindingButton>().onAfterAnimationClick[0].Execute();
+        EngineLoop.Run(1.5f);
+    }
+
+    // The underground challenge, its fee paid, goes from its entry through the ready room to the race.
+    [Fact]
+    public void ThePaidUndergroundChallengeGoesThroughItsReadyRoomToTheRace()
+    {
+        LoadLobby();
+        DependencyInjector.Resolve<EVTELIX.Settings>().Profile.Funds = 20000;
+        Tile(EventType.UNDERGROUND_CHALLENGE).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Run(1f);
+
+        Press("View-EventBriefingUndergroundChallenge/Content/Button-Race");
+        Press("View-UndergroundConfirmationPopup/Button-Confirm");
+        Assert.NotNull(Object.FindObjectOfType<VMUndergroundReadyRoom>());
+        Press("View-UndergroundReadyRoom/Boosters/Button-Race");
+
+        Assert.StartsWith("Race", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+}

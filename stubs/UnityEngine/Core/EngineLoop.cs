@@ -79,6 +79,7 @@ namespace UnityEngine
             CallAll(m => m.LateUpdate);
             ResumeCoroutines(3);
             ProcessDestroys();
+            UI.LayoutGroup.UpdateLayouts();
             Sweep();
         }
 
@@ -87,6 +88,9 @@ namespace UnityEngine
             double end = s_UnscaledTime + seconds - 1e-6;
             while (s_UnscaledTime < end) RunFrame();
         }
+
+        // the player quits, or its input ends
+        public static void Quit() { Application.End(); }
 
         public static IList<GameObject> RootObjects()
         {

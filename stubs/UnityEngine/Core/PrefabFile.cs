@@ -3,8 +3,10 @@
 // A "Transform" entry sets the object's own transform fields, e.g. {"type": "Transform", "fields": {"m_LocalPosition": {"x": 0, "y": 0, "z": 1}}}.
 // A field's value is a number, string, bool, array or nested object; a reference to an object of the same prefab is
 // {"ref": "Child/Path", "type": "Component"} ("" is the root), a reference to another prefab is {"prefab": "Name", "type": "Component"}.
-// {"clip": "Name"} is a blank animation clip of that name; {"sprite": "Name"} a blank sprite.
-// A material field may be {"material": "Name", "shader": "Shader name"}: a blank material of that name.
+// {"clip": "Name"} is a blank animation clip of that name ("length" in seconds and "events": [{"time", "functionName"}] may
+// follow); {"sprite": "Name"} a blank sprite.
+// A material field may be {"material": "Name", "shader": "Shader name"}: a blank material asset of that name, the same
+// object wherever that name and shader are given (a car's part material on its renderer and in its part list).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,6 +19,7 @@ namespace UnityEngine
     {
         const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+        static readonly Dictionary<string, Material> s_Materials = new Dictionary<string, Material>();
 
         internal static GameObject Build(string file)
         {
@@ -150,7 +153,9 @@ namespace UnityEngine
                 list.CopyTo(array, 0);
                 return array;
             }
-            object o = Activator.CreateInstance(type, true);
+            // the serializer fills a [Serializable] class without calling a constructor when it has none without parameters
+            object o = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             foreach (JsonProperty p in e.EnumerateObject())
             {
                 FieldInfo f = FindField(type, p.Name);
@@ -168,10 +173,26 @@ namespace UnityEngine
             {
                 // a blank material that the code picks by name (a car's stock paint variant …): its shader's name, nothing drawn
                 JsonElement shader;
-                return new Material(Shader.Find(e.TryGetProperty("shader", out shader) ? shader.GetString() : "Standard")) { name = v.GetString() };
+                string shaderName = e.TryGetProperty("shader", out shader) ? shader.GetString() : "Standard";
+                lock (s_Materials)
+                {
+                    Material m;
+                    if (!s_Materials.TryGetValue(shaderName + "/" + v.GetString(), out m))
+                        s_Materials[shaderName + "/" + v.GetString()] = m = new Material(Shader.Find(shaderName)) { name = v.GetString() };
+                    return m;
+                }
             }
             // a blank animation clip that the code picks by name (an Animation's state …)
-            if (e.TryGetProperty("clip", out v)) return new AnimationClip { name = v.GetString() };
+            if (e.TryGetProperty("clip", out v))
+            {
+                var clip = new AnimationClip { name = v.GetString() };
+                JsonElement x;
+                if (e.TryGetProperty("length", out x)) typeof(AnimationClip).GetField("m_Length", AllInstance).SetValue(clip, x.GetSingle());
+                if (e.TryGetProperty("events", out x))
+                    foreach (JsonElement evt in x.EnumerateArray())
+                        clip.AddEvent(new AnimationEvent { time = evt.GetProperty("time").GetSingle(), functionName = evt.GetProperty("functionName").GetString() });
+                return clip;
+            }
             // a blank sprite where the code only asks whether one is set (a screen's top panel icon …)
             if (e.TryGetProperty("sprite", out v))
             {
