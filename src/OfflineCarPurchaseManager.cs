@@ -5,10 +5,13 @@ using PlayerCar = EVTELIX.PlayerCars.PlayerCar;
 using Profile = EVTELIX.Profile;
 
 // Bought cars are built by the offline mode and put in the garage; prices come off the profile's funds.
+// A renamed car is announced as a profile update, as the server's answer would be.
 public class OfflineCarPurchaseManager : CarPurchaseManager
 {
     [Inject]
     private OfflineModeManager offlineModeManager;
+    [Inject]
+    private ApplicationEventDispatcher appEventDispatcher;
 
     protected override void SendPurchaseReq(Price price, string specialOfferId, int carId, string newCarName,
         string customBuildCarId, Customization customization, Action<PurchaseCarResponse> onSuccess,
@@ -29,6 +32,7 @@ public class OfflineCarPurchaseManager : CarPurchaseManager
         if (!name.IsEmpty())
         {
             playerCar.Name = name;
+            appEventDispatcher.FireOnProfileUpdate(settings.Profile);
             onSuccess.Fire();
         }
     }

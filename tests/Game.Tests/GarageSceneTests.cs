@@ -163,8 +163,8 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.Contains(onSale.InventoryItem, profile.InventoryItems);
     }
 
-    // The car select's rename renames the chosen car through the rename screen; an empty name keeps the
-    // name the car had.
+    // The car select's rename renames the chosen car through the rename screen, and the top panel follows;
+    // an empty name keeps the name the car had.
     [Fact]
     public void TheCarSelectRenamesTheChosenCarAndAnEmptyNameKeepsItsName()
     {
@@ -184,6 +184,7 @@ public class GarageSceneTests : OfflineSceneTest
 
             Assert.Equal("My car", car.Name);
             Assert.Equal("My car", info.Find("carName").GetComponent<Text>().text);
+            Assert.Equal("My car", GameObject.Find("UI/Canvas/TopPanel/carNameLabel").GetComponent<Text>().text);
         }
     }
 
