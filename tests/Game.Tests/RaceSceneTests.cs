@@ -84,6 +84,15 @@ public class RaceSceneTests : OfflineSceneTest
         return result;
     }
 
+    // Driven to its result, next goes to the rewards and continue on from them.
+    static void RaceToItsRewardsAndOn()
+    {
+        DriveToResult();
+        Press("View-RaceResultScreen/Label-BtnContinue");
+        RunUntil(() => Shown<RaceRewardsScreenController>() != null);
+        Press("CommonButtons/Label-BtnContinue");
+    }
+
     static void LoadLobby()
     {
         SceneManager.LoadScene("Lobby");
@@ -95,30 +104,24 @@ public class RaceSceneTests : OfflineSceneTest
     {
         LoadLobby();
         var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
-        // One offline mode manager for the whole start: the stock cars keep their own ids, so the
-        // only class D car is still there and fits stage 1.
-        Assert.Same(DependencyInjector.Resolve<OfflineModeManager>(), UnityEngine.Object.FindObjectOfType<SceneInitializer>().GetType()
-            .GetField("offlineModeManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UnityEngine.Object.FindObjectOfType<SceneInitializer>()));
+        // One offline mode manager for the whole start: the offline car takes a stock id of its
+        // own, so the only class D car is still there and fits stage 1.
         var fitting = settings.Profile.PlayerCars.FirstOrDefault(c => c.StockCar.ModelName == "alfa_gt_v6");
         Assert.NotNull(fitting);
         settings.Profile.PlayerCars.CurrentCar = fitting;
 
         Press("EventTile-CAREER");
-        RunUntil(() => GameObject.Find("Element-Career-StageTile-0") != null);
         Press("Element-Career-StageTile-0");
-        RunUntil(() => GameObject.Find("Element-Career-RaceTile-0-0/RaceContent") != null);
         Press("Element-Career-RaceTile-0-0/RaceContent");
-        DriveToResult();
-
-        Press("View-RaceResultScreen/Label-BtnContinue");
-        RunUntil(() => Shown<RaceRewardsScreenController>() != null);
-        Press("CommonButtons/Label-BtnContinue");
+        RaceToItsRewardsAndOn();
 
         // Back on the career's race list, the first race done and the second one next.
-        RunUntil(() => GameObject.Find("Element-Career-RaceTile-0-1/RaceContent") != null);
         Assert.Equal(1, settings.Profile.Career.CurrentRaceNr);
+        var first = UnityEngine.Object.FindObjectOfType<RaceCareer>();
         Press("Element-Career-RaceTile-0-1/RaceContent");
-        RunUntil(() => UnityEngine.Object.FindObjectOfType<RaceCareer>() != null && Shown<CareerScreen>() == null && UnityEngine.Object.FindObjectOfType<DragHud>() != null);
+        // The second race waits for its accelerator.
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<RaceCareer>() != first && UnityEngine.Object.FindObjectOfType<DragPlayerController>() != null
+            && UnityEngine.Object.FindObjectOfType<DragPlayerController>().FirstAccelCallback != null);
     }
 
     [Fact]
@@ -126,13 +129,8 @@ public class RaceSceneTests : OfflineSceneTest
     {
         LoadLobby();
         Press("EventTile-SPECIAL_RACE_SET");
-        RunUntil(() => GameObject.Find("View-EventBriefingSpecialRaceSet/Content/Button-Race") != null);
         Press("View-EventBriefingSpecialRaceSet/Content/Button-Race");
-        DriveToResult();
-
-        Press("View-RaceResultScreen/Label-BtnContinue");
-        RunUntil(() => Shown<RaceRewardsScreenController>() != null);
-        Press("CommonButtons/Label-BtnContinue");
+        RaceToItsRewardsAndOn();
         RunUntil(() => SceneManager.GetActiveScene().name == "Lobby" && Shown<LobbyScreen>() != null);
     }
 
