@@ -114,9 +114,12 @@ public class VipManager
         return !product.VipOnly || HasBonus(VipBonusType.IN_APP_ACCESS);
     }
 
+    // A coupon is worth its pricelist price, plus the VIP level's coupon bonus.
     public Price GetCustomizationCouponPrice()
     {
-        return new Price { PremiumAmount = GetBonus(VipBonusType.CUSTOMIZATION_COUPON) };
+        var price = settings.GetPrice(network_commonConstants.COUPON_PRICELIST[Coupon.CUSTOMIZATION]) ?? new Price();
+        price.PremiumAmount += GetBonus(VipBonusType.CUSTOMIZATION_COUPON);
+        return price;
     }
 
     public int GetAdditionalConsumablesSlots()
@@ -185,12 +188,13 @@ public class VipManager
     }
 
     // Shows the levels reached since the last time, one by one; onDone runs when it closes, or at
-    // once when there is nothing new.
+    // once when there is nothing new. While the top screen is not shown yet (one opening or
+    // animating), nothing opens over it: the levels wait for a later call.
     public void ShowVipProgressPopup(Action onDone = null)
     {
         string key = "VipLevelShown_" + settings.Profile.Id;
         int shown = PlayerPrefs.GetInt(key, 0);
-        if (!IsVipConfigActive() || vipLevel <= shown) {
+        if (!IsVipConfigActive() || vipLevel <= shown || (uiManager.ActiveScreen != null && !uiManager.ActiveScreen.Shown)) {
             onDone.Fire();
             return;
         }

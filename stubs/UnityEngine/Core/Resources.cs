@@ -52,10 +52,10 @@ namespace UnityEngine
             }
             if (file.EndsWith(".mat"))
             {
-                // a material: a blank one of that name, nothing is drawn
+                // a blank material (the art isn't here): the file's text is its shader's name
                 if (!type.IsAssignableFrom(typeof(Material))) return null;
                 if (!s_Loaded.TryGetValue(file, out o) || o == null)
-                    s_Loaded[file] = o = new Material((Shader)null) { name = Path.GetFileNameWithoutExtension(file) };
+                    s_Loaded[file] = o = new Material(Shader.Find(File.ReadAllText(file).Trim())) { name = Path.GetFileNameWithoutExtension(file) };
                 return o;
             }
             if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
