@@ -91,6 +91,8 @@ public class FullPlayerStatistics : FullStatistics {
 			foreach(var item in Awards.CollectedInventoryItems) {
 				if(item.__isset.carBooster) {
 					Add(rewards, item.CarBooster, item.Amount);
+				} else if(item.IsBlueprint() || item.IsRedrawer() || item.IsUpgrader() || item.IsWildCard()) {
+					rewards[new RewardPrize { InventoryItem = item }] = 1;
 				}
 			}
 		}

@@ -66,7 +66,8 @@ public class RaceSceneTests : OfflineSceneTest
     }
 
     // Past the intro, the first press on the accelerator starts the countdown; each gear is shifted
-    // once the revs reach the optimal shift point. Driven so, a drag race runs to its result screen.
+    // once the revs reach the optimal shift point. Driven so, a drag race runs to its result screen,
+    // past the boxes of the prizes it won.
     static RaceResultScreenController DriveToResult()
     {
         RaceResultScreenController result = null;
@@ -78,6 +79,9 @@ public class RaceSceneTests : OfflineSceneTest
                 Tap(controller.DragHud, "Canvas/Hud/Button-Accelerator");
             else if (controller != null && controller.RaceStarted && !controller.IsEnded && PlayerCar() != null && PlayerCar().Rpm >= controller.OptimalShiftRpm)
                 Tap(controller.DragHud, "Canvas/Hud/Button-Gear");
+            // Each prize the race won shows in a box of its own before the result.
+            if (Shown<SuperBoxController>() != null)
+                Press("View-SuperBox/Content");
             result = Shown<RaceResultScreenController>();
         }
         Assert.NotNull(result);

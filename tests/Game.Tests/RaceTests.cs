@@ -184,7 +184,7 @@ public class RaceTests
         Assert.Equal(3, rewards[CarBooster.NITRO_BOOST]);
         Assert.Equal(500, rewards.Single(r => r.Key is SpecialFundsReward).Value);
 
-        // Without the newer award result, the boosters come from the items the race collected.
+        // Without the newer award result, the boosters and items come from what the race collected.
         stats.AwardResult = null;
         stats.Awards = new RaceAwards
         {
@@ -193,11 +193,14 @@ public class RaceTests
             {
                 new InventoryItem { CarBooster = CarBooster.GRIP_BOOST, Amount = 2 },
                 new InventoryItem { Consumable = Consumable.ENGINE_UPGRADE_KIT, Amount = 5 },
+                new InventoryItem { Id = 7, UpgradeBlueprint = new UpgradeBlueprint() },
             },
         };
         rewards = stats.GetAllRewards();
-        Assert.Single(rewards);
+        // A won item (a blueprint here) gets a box of its own; consumables show on the rewards screen.
+        Assert.Equal(2, rewards.Count);
         Assert.Equal(2, rewards[CarBooster.GRIP_BOOST]);
+        Assert.Equal(7, rewards.Keys.OfType<RewardPrize>().Single().InventoryItem.Id);
 
         stats.Awards = null;
         Assert.Empty(stats.GetAllRewards());
