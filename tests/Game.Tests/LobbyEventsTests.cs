@@ -521,6 +521,10 @@ public class LobbyEventsSceneTests : OfflineSceneTest
         Assert.Subset(kinds, new HashSet<EventType> { EventType.REALTIME_BET, EventType.RUMBLE, EventType.CAR_INTRODUCTION, EventType.CAR_SERIES,
             EventType.SEASON, EventType.DRIFT_SEASON, EventType.LEAGUE_LEADERBOARD, EventType.SHORT_TERM_LEADERBOARD, EventType.TRAINING, EventType.HOLIDAY });
         Assert.NotNull(GameObject.Find("EventTile-RUMBLE2"));
+        // The real-time bet's status stands as its prepare: the tile is open with the racers online.
+        var bet = GameObject.Find("EventTile-REALTIME_BET").GetComponent<LobbyTile>();
+        Assert.False(bet.IsLocked);
+        Assert.False(bet.IsLoading);
     }
 
     // With no pass bought the home page's special offer tile shows the monthly pass, and a tap offers the passes.
@@ -555,9 +559,9 @@ public class LobbyEventsSceneTests : OfflineSceneTest
     }
 
     // The offline profile's car has a holiday event: the lobby starts the holiday's quest from the
-    // bundled nodes, and finding the crew racer's hidden node counts one of them.
+    // bundled nodes; the crew racer's hidden node counts one, the mechanic's, the last, earns the award.
     [Fact]
-    public void TheOfflineHolidayStartsItsQuestAndAFoundNodeCounts()
+    public void TheOfflineHolidayStartsItsQuestAndItsFoundNodesEarnTheAward()
     {
         LoadLobby();
         var holidayManager = DependencyInjector.Resolve<HolidayManager>();
@@ -569,6 +573,26 @@ public class LobbyEventsSceneTests : OfflineSceneTest
 
         Assert.Equal(1, holidayManager.FinishedNodes);
         Assert.False(holidayManager.CanShowNode("lobby-crew-racer"));
+
+        // The mechanic's node is the last: finding it earns the holiday's award.
+        DependencyInjector.Resolve<UIManager>().Open<MechanicScreen>();
+        EngineLoop.Run(1f);
+        Tap("Screen-Mechanic/HolidayQuestNode/Element-HolidayHiddenButton(Clone)");
+
+        Assert.Equal(2, holidayManager.FinishedNodes);
+        Assert.Equal(1, DependencyInjector.Resolve<EVTELIX.Settings>().Profile.SpecialEventsAwards[holidayManager.CurrentHoliday.Value].PremiumAmount);
+    }
+
+    // Without a quest from the server and with no holiday event on the current car (here no event at all), no holiday runs.
+    [Fact]
+    public void NoHolidayRunsWithoutAQuestOrAHolidayEvent()
+    {
+        LoadLobby();
+        var profile = DependencyInjector.Resolve<EVTELIX.Settings>().Profile;
+        profile.HolidayQuests.Quest.Clear();
+        profile.PlayerCars.CurrentCar.Update(new ChallengeEventSyncDetails { AllEvents = new List<Event>() });
+
+        Assert.False(DependencyInjector.Resolve<HolidayManager>().IsHolidayActive);
     }
 
     static EventTile Tile(EventType type)
