@@ -26,6 +26,11 @@ public class DragRealtimeGameManager : AbstractRealtimeGameManager
         UIManager.LoadRace<RaceRealTime>(searchResponse.Race.RaceTrack);
     }
 
+    public override void SendBetRequest(RealtimeBetRequestType type, Action<RealtimeBetResponse> onSuccess, Action onFailure)
+    {
+        SendBet(Operation.REALTIME_BET, type, onSuccess, onFailure);
+    }
+
     public virtual void SendRealtimeStatusRequest(Action<SimpleRealtimeStatusResponse> onSuccess, Action onFailure)
     {
         Client.Send(Operation.REALTIME_SIMPLE_STATUS, new SimpleRealtimeStatusRequest(), onSuccess, e => onFailure.Fire());

@@ -25,6 +25,11 @@ public class DriftRealtimeGameManager : AbstractRealtimeGameManager
         UIManager.LoadRace<RealtimeDriftRace>(searchResponse.Race.RaceTrack);
     }
 
+    public override void SendBetRequest(RealtimeBetRequestType type, Action<RealtimeBetResponse> onSuccess, Action onFailure)
+    {
+        SendBet(Operation.DRIFT_REALTIME_BET, type, onSuccess, onFailure);
+    }
+
     public virtual void SendStartRequest(Action<DriftRealtimeRaceStartResponse> onSuccess, Action onFailure)
     {
         RealtimeRaceStartRequest request = new RealtimeRaceStartRequest { Token = Token };
