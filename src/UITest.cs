@@ -450,8 +450,9 @@ public class UITest : MonoBehaviour
     }
 
     /// <summary>
-    /// The object to press is there and a touch would reach it: active, interactable where it is a
-    /// selectable, and no canvas group above it blocking touches.
+    /// The object to press is there and a touch would reach it: active, and no canvas group above it
+    /// blocking touches. A selectable that is not interactable still takes the touch, as the bet
+    /// tests press locked buttons for the ticker that tells why.
     /// </summary>
     class ObjectAccessible : Condition
     {
@@ -470,11 +471,6 @@ public class UITest : MonoBehaviour
         {
             Found = path != null ? GameObject.Find(path) : target;
             if (Found == null || !Found.activeInHierarchy)
-            {
-                return false;
-            }
-            var selectable = Found.GetComponent<Selectable>();
-            if (selectable != null && !selectable.IsInteractable())
             {
                 return false;
             }
