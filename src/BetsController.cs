@@ -71,6 +71,8 @@ public class BetsController : MonoBehaviour
     private RealtimeBetResponse response;
     private bool roundOver;
     private float turnTimeLeft;
+    private RealtimeBetState turnState;
+    private RealtimeBet turnBank;
 
     private bool IsPlayerTurn
     {
@@ -112,9 +114,12 @@ public class BetsController : MonoBehaviour
             return;
         }
         // A new turn, or a new bet in it, restarts the timer.
-        if (response == null || response.State != newResponse.State || !Equals(response.Bank, newResponse.Bank))
+        var bankNow = newResponse.Bank ?? new RealtimeBet();
+        if (response == null || turnState != newResponse.State || turnBank.Cash != bankNow.Cash || turnBank.Gold != bankNow.Gold)
         {
             turnTimeLeft = betStatus.TimeoutDuration;
+            turnState = newResponse.State;
+            turnBank = new RealtimeBet { Cash = bankNow.Cash, Gold = bankNow.Gold };
         }
         response = newResponse;
         switch (response.State)

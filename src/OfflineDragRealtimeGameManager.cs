@@ -9,8 +9,6 @@ public class OfflineDragRealtimeGameManager : DragRealtimeGameManager
     [Inject]
     private Settings settings;
     [Inject]
-    private OfflineModeManager offlineModeManager;
-    [Inject]
     private ApplicationEventDispatcher appEventDispatcher;
 
     // Offline prices are 0, so is the entry fee until a test sets one.
@@ -171,14 +169,20 @@ public class OfflineDragRealtimeGameManager : DragRealtimeGameManager
 
     private SimpleRealtimeResult CreateResult(RaceDetails details, bool win)
     {
+        // The bet race pays the bank won; the next search costs the entry fee of the realtime
+        // status kept on the car's bet event.
         var playerCar = settings.Profile.PlayerCars.CurrentCar;
-        var awards = win ? offlineModeManager.CreateRaceAwards(playerCar) : new RaceAwards();
+        var awards = new RaceAwards();
         if (win && prizeWon != null)
         {
             awards.TotalFunds = prizeWon.Cash;
+            awards.Bet = prizeWon;
+            settings.Profile.PremiumFunds += prizeWon.Gold;
         }
         settings.Profile.Funds += awards.TotalFunds;
         var result = new SimpleRealtimeResult { Win = win, Awards = awards, OpponentRaceDetails = SearchResponse.Race.Opponent.RaceDetails };
+        var betEvent = playerCar.FindEventByType(EventType.REALTIME_BET);
+        result.BetNewEntryFee = betEvent != null && betEvent.RealtimeStatusResponse != null ? betEvent.RealtimeStatusResponse.BetEntryFee : entryFee;
         if (details != null)
         {
             result.RaceDetails = details;

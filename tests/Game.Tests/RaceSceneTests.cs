@@ -139,15 +139,41 @@ public class RaceSceneTests : OfflineSceneTest
     }
 
     [Fact]
+    public void BetRoundRaiseIsAnsweredByTheBotAndAFoldEndsTheRoundInItsResultPopup()
+    {
+        LoadLobby();
+        Press("EventTile-REALTIME_BET");
+        RunUntil(() => Shown<RTMSelectScreen>() != null);
+        Press("DragRacing/Button");
+        RunUntil(() => GameObject.Find("LowMenu/BTN-Race") != null);
+        Assert.Null(GameObject.Find("LowMenu/BTN-Fold"));
+        Press("LowMenu/BTN-RaiseCash");
+
+        // The bot raises back: now the player calls, raises again or folds.
+        RunUntil(() => GameObject.Find("LowMenu/BTN-Call&Race") != null);
+        Assert.Null(GameObject.Find("LowMenu/BTN-Race"));
+        Assert.Equal("labelProRTMStatusBetFull", Label("Content/Info/HelpTips/Text-Help"));
+        Press("LowMenu/BTN-Fold");
+        Assert.Equal("labelProRTMLeaveBody1A", Label("BetResultPopup/Text"));
+        Press("BetResultPopup/Buttons/Button-ExitLobby");
+        RunUntil(() => Shown<SearchOpponentScreen>() == null && UnityEngine.Object.FindObjectOfType<BetResultController>() == null);
+    }
+
+    static string Label(string path)
+    {
+        return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+    }
+
+    [Fact]
     public void LiveRaceTileLeadsThroughTheOpponentSearchToARaceAgainstTheOfflineBot()
     {
         LoadLobby();
         Press("EventTile-REALTIME_BET");
         RunUntil(() => Shown<RTMSelectScreen>() != null);
         Press("DragRacing/Button");
-        RunUntil(() => GameObject.Find("LowMenu/BTN-Call&Race") != null);
+        RunUntil(() => GameObject.Find("LowMenu/BTN-Race") != null);
         Assert.Equal("Opponent Racer", GameObject.Find("Screen-SearchOpponent/Content/Opponent/PlayerName").GetComponent<UnityEngine.UI.Text>().text);
-        Press("LowMenu/BTN-Call&Race");
+        Press("LowMenu/BTN-Race");
 
         var race = (RaceRealTime)null;
         RunUntil(() => (race = UnityEngine.Object.FindObjectOfType<RaceRealTime>()) != null);
