@@ -65,6 +65,13 @@ public static class SceneTable
             Fill(envComponent, 0);
             // the drag strip's finish line is a trigger box that carries the photo finish tracker
             if (environment == "DragRaceEnvironment") env.transform.Find("finishChecker").gameObject.AddComponent<BoxCollider>().gameObject.AddComponent(GameType("PhotoFinishTracker"));
+            // the garages play their music, which the car preview mutes while the engine runs
+            if (GameType("AbstractGarageEnvironment").IsAssignableFrom(GameType(environment)))
+            {
+                var music = new GameObject("Music");
+                music.transform.SetParent(root.transform, false);
+                Fill(music.AddComponent(GameType("MusicController")), 0);
+            }
             // the main camera fades the race in and out, and in the garages carries the lens flares
             Transform camera = env.transform.Find("mainCamera");
             if (camera != null)

@@ -283,6 +283,24 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.NotNull(tile.transform.Find("Background").GetComponent<Image>().sprite);
     }
 
+    // The first-car garage's preview starts the car's engine, muting the garage's music, and then gives the
+    // accelerator.
+    [Fact]
+    public void TheFirstCarsPreviewStartsTheEngineAndMutesTheGaragesMusic()
+    {
+        Options.IsSoundEnabled = true;
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        Press(Open<FirstCarController>(2f), "Button-Preview");
+        var preview = Assert.IsType<CarPreviewController>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+
+        preview.transform.Find("Button-StartEngine").GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(4f);
+
+        Assert.True(Object.FindObjectOfType<MusicController>().GetComponentInChildren<AudioSource>().mute);
+        Assert.True(preview.transform.Find("Button-Accel").gameObject.activeSelf);
+    }
+
     class OneUITest : SystemTools
     {
         public string Name;
