@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -204,7 +205,7 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.False(DependencyInjector.Resolve<EVTELIX.MechanicManager>().InCooldown);
         var items = profile.InventoryItems.Count;
 
-        mechanic.transform.Find("welcomeState/createNewBtn").GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerClick(null);
+        mechanic.transform.Find("welcomeState/createNewBtn").GetComponent<EventTrigger>().OnPointerClick(null);
         EngineLoop.Run(2f);
         mechanic.transform.Find("controlPanelRoot/controlPanelPrefab(Clone)/createRandom").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Run(10f);
@@ -217,7 +218,7 @@ public class GarageSceneTests : OfflineSceneTest
         EngineLoop.Run(2f);
         mechanic.transform.Find("welcomeState/cooldownBtn").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Run(2f);
-        mechanic.transform.Find("welcomeState/tradeCarBtn").GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerClick(null);
+        mechanic.transform.Find("welcomeState/tradeCarBtn").GetComponent<EventTrigger>().OnPointerClick(null);
         EngineLoop.Run(2f);
         var content = mechanic.transform.Find("tradeCarRoot/tradeCarPrefab(Clone)/snapList/scroll/viewport/content");
         var cars = profile.PlayerCars.Count;
@@ -267,6 +268,45 @@ public class GarageSceneTests : OfflineSceneTest
         tuning.OnPresets();
         EngineLoop.Run(1f);
         Assert.NotNull(Object.FindObjectOfType<TuningPresets>());
+    }
+
+    // The tuning's test drive is a race of the car alone, driven from its HUD to the result, whose next goes
+    // back to the garage's tuning with the race's stats.
+    [Fact]
+    public void TheTuningsTestDriveRunsFromItsHudToTheResultAndBackToTheTuningStats()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var tuning = DependencyInjector.Resolve<UIManager>().Open<TuningScreen>();
+        tuning.OpenMain();
+        EngineLoop.Run(2f);
+        tuning.OnTestdrive();
+        EngineLoop.Run(2f);
+        Object.FindObjectOfType<TuningTestdrive>().transform.Find("Distances/Button-EighthMile").GetComponent<Button>().onClick.Invoke();
+
+        RaceResultScreenController result = null;
+        for (int frame = 0; frame < 4000 && result == null; frame++)
+        {
+            EngineLoop.RunFrame();
+            var controller = Object.FindObjectOfType<DragPlayerController>();
+            if (controller != null && controller.DragHud.gameObject.activeInHierarchy && (controller.FirstAccelCallback != null || frame % 120 == 0))
+                Tap(controller.DragHud.transform.Find(controller.FirstAccelCallback != null ? "Canvas/Hud/Button-Accelerator" : "Canvas/Hud/Button-Gear").gameObject);
+            result = Object.FindObjectOfType<RaceResultScreenController>();
+        }
+        Assert.NotNull(result);
+        EngineLoop.Run(1f);
+        result.transform.Find("Label-BtnContinue").GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(4f);
+
+        Assert.Equal("Garage", SceneManager.GetActiveScene().name);
+        Assert.NotNull(Object.FindObjectOfType<TuningStats>());
+    }
+
+    static void Tap(GameObject target)
+    {
+        var data = new PointerEventData(EventSystem.current);
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerUpHandler);
     }
 
     // Leaving the garage renders the car's picture for the garage button, and the lobby's garage page shows
