@@ -309,6 +309,23 @@ public class GarageSceneTests : OfflineSceneTest
         ExecuteEvents.Execute(target, data, ExecuteEvents.pointerUpHandler);
     }
 
+    // A rim chosen from a pack in the customization is put on each wheel of the car.
+    [Fact]
+    public void ARimChosenInTheCustomizationIsPutOnEachWheel()
+    {
+        SceneManager.LoadScene("Customization");
+        EngineLoop.Run(1f);
+        UICamera.Tap(GameObject.Find("View-CustomizationMain/rimsButton"));
+        EngineLoop.Run(0.5f);
+        UICamera.Tap(GameObject.Find("View-RimPacks/Button-Pack1"));
+        EngineLoop.Run(0.5f);
+        UICamera.Tap(GameObject.Find("View-Rims/list/Element-0002"));
+        EngineLoop.Run(1f);
+
+        var car = DependencyInjector.Resolve<EnvironmentManager>().GetAbstractGarageEnvironment().CurrentCar;
+        Assert.All(car.Geometry.Wheels, w => Assert.Equal("alurad3", w.RimParent.GetChild(0).name));
+    }
+
     // Leaving the garage renders the car's picture for the garage button, and the lobby's garage page shows
     // it behind its upgrades tile.
     [Fact]
