@@ -230,6 +230,34 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.Equal(cars - 1, profile.PlayerCars.Count);
     }
 
+    // With an upgrader for one of the car's blueprints (the offline data holds none, so the test gives one), the
+    // mechanic's manage list selects that blueprint and its upgrade raises the blueprint's plus points with it.
+    [Fact]
+    public void TheMechanicsManageStateUpgradesTheChosenBlueprintWithItsUpgrader()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var profile = DependencyInjector.Resolve<EVTELIX.Settings>().Profile;
+        var blueprint = profile.InventoryItems.First(i => i.__isset.upgradeBlueprint && i.UpgradeBlueprint.GetBpUpgradeType() != null);
+        int plusPoints = blueprint.UpgradeBlueprint.PlusPoints;
+        profile.InventoryItems.Add(DependencyInjector.Resolve<OfflineModeManager>().CreateImproverUpgradeForBlueprint(blueprint.UpgradeBlueprint));
+        GameObject.Find("UI/Canvas/Screens/Screen-Garage/Button-Mechanic").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(2f);
+        var mechanic = Object.FindObjectOfType<MechanicScreen>();
+        mechanic.transform.Find("welcomeState/cooldownBtn").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(2f);
+        mechanic.transform.Find("welcomeState/manageBtn").GetComponent<EventTrigger>().OnPointerClick(null);
+        EngineLoop.Run(4f);
+
+        var manage = mechanic.transform.Find("manageBlueprintRoot/managePrefab(Clone)");
+        Assert.Same(blueprint, manage.GetComponentInChildren<MechanicScreenManageList>().SelectedModel);
+        manage.Find("Button-Upgrade").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(6f);
+
+        Assert.Equal(plusPoints + 1, blueprint.UpgradeBlueprint.PlusPoints);
+        Assert.DoesNotContain(profile.InventoryItems, i => i.__isset.upgradeBlueprintImprover);
+    }
+
     // The shop opens with the offline config's new cars; the top panel's custom button opens its filters,
     // where a class picked from the list filters the shop to it and returns there.
     [Fact]
