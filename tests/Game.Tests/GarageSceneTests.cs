@@ -312,29 +312,19 @@ public class GarageSceneTests : OfflineSceneTest
         EngineLoop.Run(2f);
         Object.FindObjectOfType<TuningTestdrive>().transform.Find("Distances/Button-EighthMile").GetComponent<Button>().onClick.Invoke();
 
-        RaceResultScreenController result = null;
-        for (int frame = 0; frame < 4000 && result == null; frame++)
+        DragPlayerController controller = null;
+        for (int frame = 0; frame < 600 && (controller == null || controller.FirstAccelCallback == null); frame++)
         {
             EngineLoop.RunFrame();
-            var controller = Object.FindObjectOfType<DragPlayerController>();
-            if (controller != null && controller.DragHud.gameObject.activeInHierarchy && (controller.FirstAccelCallback != null || frame % 120 == 0))
-                Tap(controller.DragHud.transform.Find(controller.FirstAccelCallback != null ? "Canvas/Hud/Button-Accelerator" : "Canvas/Hud/Button-Gear").gameObject);
-            result = Object.FindObjectOfType<RaceResultScreenController>();
+            controller = Object.FindObjectOfType<DragPlayerController>();
         }
-        Assert.NotNull(result);
-        EngineLoop.Run(1f);
+        Assert.True(controller.DragHud.gameObject.activeInHierarchy);
+        var result = RaceSceneTests.DriveToResult();
         result.transform.Find("Label-BtnContinue").GetComponent<NoBindingButton>().SimulatePress();
         EngineLoop.Run(4f);
 
         Assert.Equal("Garage", SceneManager.GetActiveScene().name);
         Assert.NotNull(Object.FindObjectOfType<TuningStats>());
-    }
-
-    static void Tap(GameObject target)
-    {
-        var data = new PointerEventData(EventSystem.current);
-        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerDownHandler);
-        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerUpHandler);
     }
 
     // A rim chosen from a pack in the customization is put on each wheel of the car.

@@ -67,7 +67,7 @@ public class RaceSceneTests : OfflineSceneTest
 
     // Past the intro, the first press on the accelerator starts the countdown; each gear is shifted
     // once the revs reach the optimal shift point. Driven so, a drag race runs to its result screen.
-    static RaceResultScreenController DriveToResult()
+    internal static RaceResultScreenController DriveToResult()
     {
         RaceResultScreenController result = null;
         for (int frame = 0; frame < 4000 && result == null; frame++)
