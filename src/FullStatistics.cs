@@ -95,13 +95,15 @@ public class FullStatistics : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called each physics tick after the start with the distance covered and the grade of the last shift.
+	/// Called each physics tick after the start with the distance covered and the grade of the last shift;
+	/// until the finish the race time is the time so far, which a race that records the finish replaces.
 	/// </summary>
 	public virtual void UpdateStatistics(float position, Grade shiftGrade, int ticks, bool finished) {
 		if(!started || finished || ticks <= 0 || Car == null) {
 			return;
 		}
 		float time = ticks * UnityEngine.Time.fixedDeltaTime;
+		Time = time;
 		float kmh = Car.SpeedKMH;
 		float speed = Options.IsMetric ? kmh : (float)(kmh / CarCalculator.MPHtoKMH(1));
 		if(speed > TopSpeed) {

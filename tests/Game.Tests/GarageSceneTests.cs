@@ -298,10 +298,10 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.NotNull(Object.FindObjectOfType<TuningPresets>());
     }
 
-    // The tuning's test drive is a race of the car alone, driven from its HUD to the result, whose next goes
-    // back to the garage's tuning with the race's stats.
+    // The tuning's test drive is a race of the car alone, driven from its HUD to the result; restarted, it races
+    // that run, and next goes back to the garage's tuning with the race's stats.
     [Fact]
-    public void TheTuningsTestDriveRunsFromItsHudToTheResultAndBackToTheTuningStats()
+    public void TheTuningsTestDriveRunsFromItsHudToTheResultRacesItsBestRunAndGoesBackToTheTuningStats()
     {
         SceneManager.LoadScene("Garage");
         EngineLoop.Run(1f);
@@ -320,6 +320,12 @@ public class GarageSceneTests : OfflineSceneTest
         }
         Assert.True(controller.DragHud.gameObject.activeInHierarchy);
         var result = RaceSceneTests.DriveToResult();
+        // Restarted, it races the run just made, and the result shows both times.
+        result.transform.Find("Label-BtnRestart").GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(1f);
+        result = RaceSceneTests.DriveToResult();
+        Assert.IsType<RaceTuning>(Object.FindObjectOfType<Race>());
+        Assert.All(new[] { "playerTime", "opponentTime" }, label => Assert.InRange(float.Parse(result.transform.Find(label).GetComponent<UILabel>().text), 3f, 30f));
         result.transform.Find("Label-BtnContinue").GetComponent<NoBindingButton>().SimulatePress();
         EngineLoop.Run(4f);
 
