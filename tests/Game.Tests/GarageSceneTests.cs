@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -204,7 +205,7 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.False(DependencyInjector.Resolve<EVTELIX.MechanicManager>().InCooldown);
         var items = profile.InventoryItems.Count;
 
-        mechanic.transform.Find("welcomeState/createNewBtn").GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerClick(null);
+        mechanic.transform.Find("welcomeState/createNewBtn").GetComponent<EventTrigger>().OnPointerClick(null);
         EngineLoop.Run(2f);
         mechanic.transform.Find("controlPanelRoot/controlPanelPrefab(Clone)/createRandom").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Run(10f);
@@ -217,7 +218,7 @@ public class GarageSceneTests : OfflineSceneTest
         EngineLoop.Run(2f);
         mechanic.transform.Find("welcomeState/cooldownBtn").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Run(2f);
-        mechanic.transform.Find("welcomeState/tradeCarBtn").GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerClick(null);
+        mechanic.transform.Find("welcomeState/tradeCarBtn").GetComponent<EventTrigger>().OnPointerClick(null);
         EngineLoop.Run(2f);
         var content = mechanic.transform.Find("tradeCarRoot/tradeCarPrefab(Clone)/snapList/scroll/viewport/content");
         var cars = profile.PlayerCars.Count;
@@ -227,6 +228,34 @@ public class GarageSceneTests : OfflineSceneTest
         GameObject.Find("UI/Canvas/Alert/Background/Buttons/Button-OK").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Run(1f);
         Assert.Equal(cars - 1, profile.PlayerCars.Count);
+    }
+
+    // With an upgrader for one of the car's blueprints (the offline data holds none, so the test gives one), the
+    // mechanic's manage list selects that blueprint and its upgrade raises the blueprint's plus points with it.
+    [Fact]
+    public void TheMechanicsManageStateUpgradesTheChosenBlueprintWithItsUpgrader()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var profile = DependencyInjector.Resolve<EVTELIX.Settings>().Profile;
+        var blueprint = profile.InventoryItems.First(i => i.__isset.upgradeBlueprint && i.UpgradeBlueprint.GetBpUpgradeType() != null);
+        int plusPoints = blueprint.UpgradeBlueprint.PlusPoints;
+        profile.InventoryItems.Add(DependencyInjector.Resolve<OfflineModeManager>().CreateImproverUpgradeForBlueprint(blueprint.UpgradeBlueprint));
+        GameObject.Find("UI/Canvas/Screens/Screen-Garage/Button-Mechanic").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(2f);
+        var mechanic = Object.FindObjectOfType<MechanicScreen>();
+        mechanic.transform.Find("welcomeState/cooldownBtn").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(2f);
+        mechanic.transform.Find("welcomeState/manageBtn").GetComponent<EventTrigger>().OnPointerClick(null);
+        EngineLoop.Run(4f);
+
+        var manage = mechanic.transform.Find("manageBlueprintRoot/managePrefab(Clone)");
+        Assert.Same(blueprint, manage.GetComponentInChildren<MechanicScreenManageList>().SelectedModel);
+        manage.Find("Button-Upgrade").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(6f);
+
+        Assert.Equal(plusPoints + 1, blueprint.UpgradeBlueprint.PlusPoints);
+        Assert.DoesNotContain(profile.InventoryItems, i => i.__isset.upgradeBlueprintImprover);
     }
 
     // The shop opens with the offline config's new cars; the top panel's custom button opens its filters,
@@ -269,6 +298,58 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.NotNull(Object.FindObjectOfType<TuningPresets>());
     }
 
+    // The tuning's test drive is a race of the car alone, driven from its HUD to the result; restarted, it races
+    // that run, and next goes back to the garage's tuning with the race's stats.
+    [Fact]
+    public void TheTuningsTestDriveRunsFromItsHudToTheResultRacesItsBestRunAndGoesBackToTheTuningStats()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var tuning = DependencyInjector.Resolve<UIManager>().Open<TuningScreen>();
+        tuning.OpenMain();
+        EngineLoop.Run(2f);
+        tuning.OnTestdrive();
+        EngineLoop.Run(2f);
+        Object.FindObjectOfType<TuningTestdrive>().transform.Find("Distances/Button-EighthMile").GetComponent<Button>().onClick.Invoke();
+
+        DragPlayerController controller = null;
+        for (int frame = 0; frame < 600 && (controller == null || controller.FirstAccelCallback == null); frame++)
+        {
+            EngineLoop.RunFrame();
+            controller = Object.FindObjectOfType<DragPlayerController>();
+        }
+        Assert.True(controller.DragHud.gameObject.activeInHierarchy);
+        var result = RaceSceneTests.DriveToResult();
+        // Restarted, it races the run just made, and the result shows both times.
+        result.transform.Find("Label-BtnRestart").GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(1f);
+        result = RaceSceneTests.DriveToResult();
+        Assert.IsType<RaceTuning>(Object.FindObjectOfType<Race>());
+        Assert.All(new[] { "playerTime", "opponentTime" }, label => Assert.InRange(float.Parse(result.transform.Find(label).GetComponent<UILabel>().text), 3f, 30f));
+        result.transform.Find("Label-BtnContinue").GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(4f);
+
+        Assert.Equal("Garage", SceneManager.GetActiveScene().name);
+        Assert.NotNull(Object.FindObjectOfType<TuningStats>());
+    }
+
+    // A rim chosen from a pack in the customization is put on each wheel of the car.
+    [Fact]
+    public void ARimChosenInTheCustomizationIsPutOnEachWheel()
+    {
+        SceneManager.LoadScene("Customization");
+        EngineLoop.Run(1f);
+        UICamera.Tap(GameObject.Find("View-CustomizationMain/rimsButton"));
+        EngineLoop.Run(0.5f);
+        UICamera.Tap(GameObject.Find("View-RimPacks/Button-Pack1"));
+        EngineLoop.Run(0.5f);
+        UICamera.Tap(GameObject.Find("View-Rims/list/Element-0002"));
+        EngineLoop.Run(1f);
+
+        var car = DependencyInjector.Resolve<EnvironmentManager>().GetAbstractGarageEnvironment().CurrentCar;
+        Assert.All(car.Geometry.Wheels, w => Assert.Equal("alurad3", w.RimParent.GetChild(0).name));
+    }
+
     // Leaving the garage renders the car's picture for the garage button, and the lobby's garage page shows
     // it behind its upgrades tile.
     [Fact]
@@ -281,6 +362,24 @@ public class GarageSceneTests : OfflineSceneTest
 
         var tile = GameObject.Find("LobbyPage-Garage/Tiles/Tile-Upgrades");
         Assert.NotNull(tile.transform.Find("Background").GetComponent<Image>().sprite);
+    }
+
+    // The first-car garage's preview starts the car's engine, muting the garage's music, and then gives the
+    // accelerator.
+    [Fact]
+    public void TheFirstCarsPreviewStartsTheEngineAndMutesTheGaragesMusic()
+    {
+        Options.IsSoundEnabled = true;
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        Press(Open<FirstCarController>(2f), "Button-Preview");
+        var preview = Assert.IsType<CarPreviewController>(DependencyInjector.Resolve<UIManager>().ActiveScreen);
+
+        preview.transform.Find("Button-StartEngine").GetComponent<NoBindingButton>().SimulatePress();
+        EngineLoop.Run(4f);
+
+        Assert.True(Object.FindObjectOfType<MusicController>().GetComponentInChildren<AudioSource>().mute);
+        Assert.True(preview.transform.Find("Button-Accel").gameObject.activeSelf);
     }
 
     class OneUITest : SystemTools
