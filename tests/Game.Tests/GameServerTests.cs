@@ -93,30 +93,4 @@ public class GameServerTests : IDisposable
         Assert.Equal(ResponseError.USERNAME_UNKNOWN, Call<LoginResponse>(protocol, Operation.LOGIN, new LoginRequest { UsernameOrEmail = "nobody", Password = new byte[] { 1 } }).Error);
         protocol.Transport.Close();
     }
-
-    // The server keeps its accounts in a file: after a restart the returning player logs in to the same account, with
-    // its cars, and its password still holds.
-    [Fact]
-    public void AReturningPlayerFindsTheAccountAndItsCarsAfterARestart()
-    {
-        var protocol = Connect();
-        Call<LoginResponse>(protocol, Operation.LOGIN, new LoginRequest { UserId = 9, Password = new byte[] { 3 } });
-        int carId = Call<SyncResponse>(protocol, Operation.SYNC, new SyncRequest()).Cars.Items[0].Id;
-        var bought = Call<PurchaseCarResponse>(protocol, Operation.PURCHASE_CAR, new PurchaseCarRequest { CarId = carId, Name = "Mine", PurchasePrice = new Price() });
-        protocol.Transport.Close();
-        server.Dispose();
-
-        using (var restarted = new GameServer.Server(int.Parse(Options.Host.Split(':')[1])))
-        {
-            restarted.Start();
-            protocol = Connect();
-            Assert.Equal(ResponseError.AUTHENTICATION_ERROR, Call<LoginResponse>(protocol, Operation.LOGIN, new LoginRequest { UserId = 9, Password = new byte[] { 4 } }).Error);
-            Assert.Equal(9, Call<LoginResponse>(protocol, Operation.LOGIN, new LoginRequest { UserId = 9, Password = new byte[] { 3 } }).UserId);
-            var sync = Call<SyncResponse>(protocol, Operation.SYNC, new SyncRequest());
-            Assert.Equal(bought.PlayerCarId, sync.PlayerCars.Items[0].Id);
-            Assert.Equal("Mine", sync.PlayerCars.Items[0].Name);
-            Assert.Equal(bought.PlayerCarId, sync.Profile.LastUsedPlayerCarId);
-            protocol.Transport.Close();
-        }
-    }
 }

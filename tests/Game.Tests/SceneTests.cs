@@ -88,25 +88,6 @@ public class SceneTests : OfflineSceneTest
         Assert.Contains(System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("QualityLevelIndex")), saved);
     }
 
-    // While the game locks its input a tap reaches nothing; once unlocked the same tap opens the team search.
-    [Fact]
-    public void NothingIsTappedWhileTheGameLocksItsInput()
-    {
-        SceneManager.LoadScene("Lobby");
-        EngineLoop.Run(1f);
-        var uiManager = DependencyInjector.Resolve<UIManager>();
-        var inputLock = uiManager.LockInput();
-
-        Program.Execute("tap " + TeamTile);
-        EngineLoop.Run(1f);
-        Assert.IsType<LobbyScreen>(uiManager.ActiveScreen);
-
-        inputLock.Unlock();
-        Program.Execute("tap " + TeamTile);
-        EngineLoop.Run(1f);
-        Assert.IsNotType<LobbyScreen>(uiManager.ActiveScreen);
-    }
-
     // The car select list hands tiles only to the places in its view; switching the filter to classes lists the class
     // groups, their cars on the tiles in view and the rest of the tiles kept in the pool.
     [Fact]

@@ -29,8 +29,6 @@ namespace UnityEngine
         public string functionName { get; set; }
 
         public float time { get; set; }
-
-        public string stringParameter { get; set; }
     }
 
     public sealed class AnimationState
