@@ -298,6 +298,30 @@ public class GarageSceneTests : OfflineSceneTest
         Assert.NotNull(Object.FindObjectOfType<TuningPresets>());
     }
 
+    // Back first leaves the slider's own input for the footer's menu, then the gearbox tuning; after a change it
+    // asks to apply it, and No leaves for the upgrade categories.
+    [Fact]
+    public void BackLeavesTheTuningAndAChangeAsksToBeApplied()
+    {
+        SceneManager.LoadScene("Garage");
+        EngineLoop.Run(1f);
+        var uiManager = DependencyInjector.Resolve<UIManager>();
+        uiManager.Open<TuningScreen>().OpenMain();
+        EngineLoop.Run(2f);
+        GameObject.Find("UI/Canvas/Screens/Screen-Tuning/Skeleton-TuningScreen(Clone)/TuningPanelRoot/Element-TuningGearboxPanel(Clone)/SnapList/Scroll/Viewport/Content/SliderFinalDrive/Slider").GetComponent<Slider>().value += 100;
+        var topPanel = Object.FindObjectOfType<TopPanel>();
+        topPanel.Back();
+        EngineLoop.Run(1f);
+        Assert.False(uiManager.Alert.Shown);
+        topPanel.Back();
+        EngineLoop.Run(1f);
+        Assert.True(uiManager.Alert.Shown);
+
+        GameObject.Find("UI/Canvas/Alert/Background/Buttons/Button-Cancel").GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Run(2f);
+        Assert.IsType<VMUpgradeCategories>(uiManager.ActiveScreen);
+    }
+
     // The tuning's test drive is a race of the car alone, driven from its HUD to the result; restarted, it races
     // that run, and next goes back to the garage's tuning with the race's stats.
     [Fact]
