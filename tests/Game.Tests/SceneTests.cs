@@ -46,8 +46,8 @@ public class SceneTests : OfflineSceneTest
 
     const string TeamTile = "UI/Canvas/Screens/Screen-Lobby/ScrollView/Content/LobbyPage-Home/Tiles/Tile-Team";
 
-    // Typed into the team create view as a person types: an empty name gets the game's length notice, a name and a
-    // description create the team, which the player leads.
+    // Typed into the team create view as a person types: an empty name gets the game's length notice (still on its
+    // ticker a second later), a name and a description create the team, which the player leads.
     [Fact]
     public void ATeamNameTypedInTheLobbyReachesTheGamesCheckAndCreatesTheTeam()
     {
@@ -60,6 +60,8 @@ public class SceneTests : OfflineSceneTest
 
         Program.Execute("tap UI/NGUI/View-TeamCreate/Button-Create");
         Assert.Equal("labelTeamCreateLimit", GameObject.Find("UI/Canvas/Ticker/BG-Ticker/Text").GetComponent<Text>().text);
+        EngineLoop.Run(1f);
+        Assert.True(GameObject.Find("UI/Canvas/Ticker").activeSelf);
 
         Program.Execute("type UI/NGUI/View-TeamCreate/Input-TeamName Night Riders");
         Program.Execute("type UI/NGUI/View-TeamCreate/Input-TeamDescription Racing at night");
