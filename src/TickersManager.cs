@@ -63,6 +63,11 @@ public class TickersManager
 
     private void Enqueue(string icon, string text)
     {
+        // A ticker destroyed with its scene while showing never reports closing: its message is over.
+        if (ticker == null)
+        {
+            shownText = null;
+        }
         if (string.IsNullOrEmpty(text) || text == shownText)
         {
             return;
