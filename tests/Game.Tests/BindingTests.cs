@@ -81,3 +81,23 @@ public class BindingTests
         Assert.True(no.activeSelf);
     }
 }
+
+// The Lobby scene played offline: the crew manager opened from the crew panel shows, through its labels'
+// bindings, the races left and prices its view sets (a price set as the game's UI tests set one).
+public class BindingSceneTests : OfflineSceneTest
+{
+    [Fact]
+    public void TheCrewManagerShowsItsRacesLeftAndPricesOnItsLabels()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
+        EngineLoop.Run(1f);
+        var settings = (OfflineSettings)DependencyInjector.Resolve<EVTELIX.Settings>();
+        settings.AddPrice(EVTELIX.Network.Thrift.Model.network_crewConstants.CREW_MANAGER_50_RACES_PRICE_ID, new EVTELIX.Network.Thrift.Model.Price { PremiumAmount = 40 });
+        GameObject.Find("CrewPanel/Crew-Manager").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Run(1f);
+
+        var manager = Assert.IsType<VMCrewManager>(DependencyInjector.Resolve<UIManager>().ActiveScreen).transform;
+        Assert.Equal("labelManagerRacesLeft".Localize(settings.Profile.ManagerRacesCount), manager.Find("Label-RacesLeft").GetComponent<UILabel>().text);
+        Assert.Equal("40", manager.Find("Variants/Button-50/Label-Price").GetComponent<UILabel>().text);
+    }
+}
