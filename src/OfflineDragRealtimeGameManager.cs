@@ -11,8 +11,8 @@ public class OfflineDragRealtimeGameManager : DragRealtimeGameManager
     [Inject]
     private ApplicationEventDispatcher appEventDispatcher;
 
-    // Offline prices are 0, so is the entry fee until a test sets one.
-    private RealtimeBet entryFee = new RealtimeBet { Cash = 0, Gold = 0 };
+    // The entry fee of a test's bet response; else the realtime status's.
+    private RealtimeBet entryFee;
     private RealtimeBet prizeWon;
     private RealtimeBetResponse betResponse;
     private RealtimeBetResponse botRound;
@@ -48,7 +48,7 @@ public class OfflineDragRealtimeGameManager : DragRealtimeGameManager
         {
             botRoundToken = Token;
             botRaised = false;
-            var fee = entryFee ?? new RealtimeBet();
+            var fee = EntryFee;
             botRound = new RealtimeBetResponse
             {
                 State = RealtimeBetState.PLAYER_TURN,
@@ -135,23 +135,26 @@ public class OfflineDragRealtimeGameManager : DragRealtimeGameManager
         sum.Gold += bet.Gold;
     }
 
+    // The realtime status is the one the offline game event manager keeps on the car's bet event.
+    private SimpleRealtimeStatusResponse Status
+    {
+        get { return settings.Profile.PlayerCars.CurrentCar.FindEventByType(EventType.REALTIME_BET).RealtimeStatusResponse; }
+    }
+
+    private RealtimeBet EntryFee
+    {
+        get { return entryFee ?? Status.BetEntryFee; }
+    }
+
     public override void SendRealtimeStatusRequest(Action<SimpleRealtimeStatusResponse> onSuccess, Action onFailure)
     {
-        var response = new SimpleRealtimeStatusResponse { Distance = Distance.DISTANCE_1_4, PlayersOnline = 1 };
-        if (entryFee != null)
-        {
-            response.BetEntryFee = entryFee;
-        }
-        onSuccess.Fire(response);
+        onSuccess.Fire(Status);
     }
 
     public override void SendStartRequest(Action<SimpleRealtimeRaceStartResponse> onSuccess, Action onFailure)
     {
-        if (entryFee != null)
-        {
-            settings.Profile.Funds -= entryFee.Cash;
-            settings.Profile.PremiumFunds -= entryFee.Gold;
-        }
+        settings.Profile.Funds -= EntryFee.Cash;
+        settings.Profile.PremiumFunds -= EntryFee.Gold;
         onSuccess.Fire(new SimpleRealtimeRaceStartResponse());
     }
 

@@ -280,6 +280,12 @@ public class RaceRealTime : TwoCarRace {
     protected override void ReportFinish(CarBase finishCar, float time) {
         base.ReportFinish(finishCar, time);
 
+        // The bot's finish goes on the race details it drove from, which the end request's answer
+        // reports as the opponent's.
+        if (finishCar.IsOpponent && realtimeManager.BotRace) {
+            realtimeManager.SearchResponse.Race.Opponent.RaceDetails.RaceTime = Mathf.FloorToInt(time * 1000);
+        }
+
         if (!finishCar.IsOpponent && !Env.PlayerController.PrematureEnded) {
             raceState = RealtimeRaceState.Finished;
             RaceDetails = FillRaceDetails(time, realtimeManager.SearchResponse.Race.Distance);
