@@ -11,10 +11,14 @@ public class OfflineDragSearchOpponentManager : DragSearchOpponentManager
 
     protected override void Search(Action<OpponentGame, string, bool> onFound, Action onFailure)
     {
+        var opponent = offlineModeManager.CreateOpponentGame();
+        // The offline details time the bot's launch from a reaction race's light; this drag race's
+        // light is at DragRace.START_TICK, so the launch moves with it.
+        opponent.RaceDetails.StartTick += DragRace.START_TICK - opponent.RaceDetails.RaceStartTick;
         var race = new RealtimeRace
         {
             Token = "offline",
-            Opponent = offlineModeManager.CreateOpponentGame(),
+            Opponent = opponent,
             Distance = Distance.DISTANCE_1_4,
             RaceTrack = RaceTrack.AmsterdamDay,
             Bot = true

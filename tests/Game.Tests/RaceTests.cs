@@ -366,15 +366,13 @@ public class RaceRealTimeSceneTests : OfflineSceneTest
         var well = RaceTheBot(true);
         Press("View-RaceResultScreen/Label-BtnContinue");
         RunUntil(() => Shown<RaceRewardsScreenController>());
-        Assert.Equal(well[0] < well[1] ? 300 : 100, settings.Profile.Funds);
+        Assert.Equal(300, settings.Profile.Funds);
         Press("RTMButtons/BtnRestart");
         var badly = RaceTheBot(false);
 
-        // The bot drives the same race each time; the bad drive finishes later, and behind the bot.
-        Assert.InRange(well[1], 5f, 30f);
+        // The bot drives the same race each time: ahead of the bad drive, behind the good one.
         Assert.Equal(well[1], badly[1]);
-        Assert.InRange(badly[0], well[0] + 1f, 60f);
-        Assert.True(badly[0] > badly[1]);
-        Assert.Equal(well[0] < well[1] ? 200 : 0, settings.Profile.Funds);
+        Assert.True(well[0] < well[1] && badly[1] < badly[0]);
+        Assert.Equal(200, settings.Profile.Funds);
     }
 }
