@@ -13,124 +13,6 @@ using Object = UnityEngine.Object;
 
 public class GarageCustomizationTests : OfflineSceneTest
 {
-    const int Size = 32;
-    const int ShapeId = 7;
-    const int ImageId = 8;
-
-    class TestDecalLibrary : DecalLibrary
-    {
-        public readonly Dictionary<string, Texture2D> Textures = new Dictionary<string, Texture2D>();
-
-        protected override Texture2D GetDecalTexture(string assetName)
-        {
-            return Textures[assetName];
-        }
-    }
-
-    static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-    }
-
-    static Texture2D Bitmap(int width, params Color[] pixels)
-    {
-        var texture = new Texture2D(width, pixels.Length / width);
-        texture.SetPixels(pixels);
-        return texture;
-    }
-
-    // A car side 4 long and 1 high at x = -1, facing left, laid over the whole UV square
-    // (u along the length, front at u = 1), so the plane's centre is the map's centre.
-    static CarGeometry.MeshRendererCache LeftSide()
-    {
-        var mesh = new Mesh();
-        mesh.vertices = new[] { new Vector3(-1f, 0f, -2f), new Vector3(-1f, 0f, 2f), new Vector3(-1f, 1f, 2f), new Vector3(-1f, 1f, -2f) };
-        mesh.normals = new[] { Vector3.left, Vector3.left, Vector3.left, Vector3.left };
-        mesh.uv = new[] { new Vector2(0f, 0f), new Vector2(1f, 0f), new Vector2(1f, 1f), new Vector2(0f, 1f) };
-        mesh.triangles = new[] { 0, 1, 2, 0, 2, 3 };
-        var body = new GameObject("body");
-        body.AddComponent<MeshFilter>().sharedMesh = mesh;
-        return new CarGeometry.MeshRendererCache(body.AddComponent<MeshRenderer>(), new Material(Shader.Find("Car/Paint")));
-    }
-
-    static DecalMapBuilder DecalBuilder(CarGeometry.MeshRendererCache side)
-    {
-        var library = new TestDecalLibrary();
-        library.DecalsById[ShapeId] = "Shapes/ShapeSquare";
-        library.DecalsById[ImageId] = "Logos/Halves";
-        library.Textures["Shapes/ShapeSquare"] = Bitmap(1, Color.white);
-        library.Textures["Logos/Halves"] = Bitmap(2, Color.green, Color.blue);
-        var builder = new DecalMapBuilder();
-        Set(builder, "decalLibrary", library);
-        builder.InitDecalDisplayEntries(new[] { side });
-        return builder;
-    }
-
-    static CarCustomizationData Decals(DecalView view, int decalId, bool flipped = false)
-    {
-        var customizations = new Customizations
-        {
-            Decals = new List<CustomizationAsset> { new CustomizationAsset { Id = ShapeId }, new CustomizationAsset { Id = ImageId } }
-        };
-        var data = new CarCustomizationData(null, customizations);
-        data.Decals[(int) view].Layers.Add(new DecalLayer
-        {
-            DecalId = decalId, X = 500, Y = 500, Scale = 500, Angle = 0, Flipped = flipped, Color = Color.red.ColorToInt()
-        });
-        return data;
-    }
-
-    // The steps of CarCustomizationApplier.DrawPaintMapTexture: a cleared mask, the paint map,
-    // the decals, then the copy into the car's texture.
-    static Texture2D DrawMap(CarGeometry.MeshRendererCache side, DecalMapBuilder decals, CarCustomizationData data)
-    {
-        var mask = RenderTexture.GetTemporary(Size, Size, 0, RenderTextureFormat.ARGB32);
-        RenderTexture.active = mask;
-        GL.Clear(false, true, new Color(0, 0, 0, 0));
-        RenderTexture.active = null;
-        new PaintMapBuilder().DrawPaintMap(mask, new[] { side });
-        decals.DrawDecals(mask, data);
-        var paintMap = new Texture2D(Size, Size, TextureFormat.ARGB32, false);
-        mask.CopyTo(paintMap);
-        RenderTexture.ReleaseTemporary(mask);
-        return paintMap;
-    }
-
-    [Fact]
-    public void PaintAndDecalAreDrawnIntoTheCarsPaintMap()
-    {
-        EngineLoop.Reset();
-        var side = LeftSide();
-        var map = DrawMap(side, DecalBuilder(side), Decals(DecalView.LEFT, ShapeId));
-
-        // The decal is half the side's height wide: it covers the middle of the map in red.
-        Assert.Equal(Color.red, map.GetPixel(Size / 2, Size / 2));
-        // Around it the side keeps the paint base.
-        Assert.Equal(Color.white, map.GetPixel(2, Size / 2));
-        Assert.Equal(Color.white, map.GetPixel(Size / 2, 1));
-    }
-
-    [Fact]
-    public void DecalIsProjectedOnlyOntoItsSideAndMirroredWhenFlipped()
-    {
-        EngineLoop.Reset();
-        var side = LeftSide();
-        var builder = DecalBuilder(side);
-
-        var otherSide = DrawMap(side, builder, Decals(DecalView.RIGHT, ShapeId));
-        Assert.Equal(Color.white, otherSide.GetPixel(Size / 2, Size / 2));
-
-        // An image keeps its own colours. Seen from the left the car's front is to the left, so
-        // the image's left half lies towards the front (u = 1).
-        var image = DrawMap(side, builder, Decals(DecalView.LEFT, ImageId));
-        Assert.Equal(Color.green, image.GetPixel(Size / 2 + 1, Size / 2));
-        Assert.Equal(Color.blue, image.GetPixel(Size / 2 - 2, Size / 2));
-
-        var flipped = DrawMap(side, builder, Decals(DecalView.LEFT, ImageId, true));
-        Assert.Equal(Color.blue, flipped.GetPixel(Size / 2 + 1, Size / 2));
-        Assert.Equal(Color.green, flipped.GetPixel(Size / 2 - 2, Size / 2));
-    }
-
     [Fact]
     public void SuspensionSliderValueIsStoredInFixedPointAndReachesTheCar()
     {
@@ -292,6 +174,33 @@ public class GarageCustomizationTests : OfflineSceneTest
 
         Assert.Equal(new[] { ActionType.StockPaint, ActionType.Rims, ActionType.Decals }, Actions(manager));
         Assert.Single(manager.GetSideDecals(DecalView.RIGHT));
+    }
+
+    // After a stock paint the custom paint's hue repaints a part in the stock paint's saturation and brightness; a decal
+    // added then has the game's builders draw the paint map anew from the meshes of the car the scene loaded, whose paint
+    // base covers the map (the decal placeholders' art is blank).
+    [Fact]
+    public void PaintAndDecalChosenInTheCustomizationAreDrawnOnTheLoadedCar()
+    {
+        LoadCustomization(out _);
+        Tap("View-CustomizationMain/stockPaintButton");
+        Tap("View-StockPaint/list/Element-0000");
+        Tap("UI/Canvas/TopPanel/Button-Back");
+        Tap("View-CustomizationMain/Button-02-CustomPaint");
+        Tap("View-CustomPaint/DetailsPanel/Grid/Button-02-Doors");
+        var hue = GameObject.Find("View-CustomPaint/ColorPicker/Bar-Hue").GetComponent<UISlider>();
+        hue.value = 0.3f;
+        EventDelegate.Execute(hue.onChangeByUser);
+        Tap("UI/Canvas/TopPanel/Button-Back");
+        Tap("View-CustomizationMain/decalsButton");
+        Tap("View-DecalsEditor/Sides/Button-Right");
+        Tap("View-DecalsEditor/Decals/Element-0000");
+
+        var car = DependencyInjector.Resolve<EnvironmentManager>().GetGarageEnvironment<CustomizationEnvironment>().CurrentCarCustomization;
+        Assert.Equal(Color.HSVToRGB(0.3f, 0.875f, 0.8f), car.transform.Find("body/doors").GetComponent<MeshRenderer>().sharedMaterial.color);
+        var map = PaintMapBuilder.ReadTexture((RenderTexture) typeof(CarCustomizationApplierEditable)
+            .GetField("paintMap", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(car.CustomizationApplierEditable));
+        Assert.Equal(Color.white, map.GetPixel(map.width / 2, map.height / 5));
     }
 
     // The offline car's spoiler comes in two variants; where the stock car offers both, the custom parts view

@@ -6,7 +6,10 @@
 // {"clip": "Name"} is a blank animation clip of that name ("length" in seconds and "events": [{"time", "functionName"}] may
 // follow); {"sprite": "Name"} a blank sprite.
 // A material field may be {"material": "Name", "shader": "Shader name"}: a blank material asset of that name, the same
-// object wherever that name and shader are given (a car's part material on its renderer and in its part list).
+// object wherever that name and shader are given (a car's part material on its renderer and in its part list); "color"
+// ({"r", "g", "b", "a"}) gives it its colour (a car's stock paint).
+// A mesh field may be {"mesh": "Path"}: the mesh of a placeholder file under Resources that holds its arrays by the Mesh's
+// property names ({"vertices": [{"x", "y", "z"}], "uv": [{"x", "y"}], "triangles": [ints]}), the same object wherever given.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +23,7 @@ namespace UnityEngine
         const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
         static readonly Dictionary<string, Material> s_Materials = new Dictionary<string, Material>();
+        static readonly Dictionary<string, Mesh> s_Meshes = new Dictionary<string, Mesh>();
 
         internal static GameObject Build(string file)
         {
@@ -172,16 +176,38 @@ namespace UnityEngine
             if (e.TryGetProperty("material", out v))
             {
                 // a blank material that the code picks by name (a car's stock paint variant …): its shader's name, nothing drawn
-                JsonElement shader;
+                JsonElement shader, color;
                 string shaderName = e.TryGetProperty("shader", out shader) ? shader.GetString() : "Standard";
                 lock (s_Materials)
                 {
                     Material m;
                     if (!s_Materials.TryGetValue(shaderName + "/" + v.GetString(), out m))
+                    {
                         s_Materials[shaderName + "/" + v.GetString()] = m = new Material(Shader.Find(shaderName)) { name = v.GetString() };
+                        if (e.TryGetProperty("color", out color)) m.color = (Color)Convert(color, typeof(Color), root);
+                    }
                     return m;
                 }
             }
+            // a blank mesh that the code reads the arrays of (a car part's UVs the paint map is drawn over …)
+            if (e.TryGetProperty("mesh", out v))
+                lock (s_Meshes)
+                {
+                    Mesh mesh;
+                    if (!s_Meshes.TryGetValue(v.GetString(), out mesh))
+                    {
+                        TextAsset file = Resources.Load<TextAsset>(v.GetString());
+                        if (file == null) throw new Exception("prefab: no mesh " + v.GetString());
+                        s_Meshes[v.GetString()] = mesh = new Mesh { name = v.GetString() };
+                        using (JsonDocument doc = JsonDocument.Parse(file.text))
+                            foreach (JsonProperty p in doc.RootElement.EnumerateObject())
+                            {
+                                PropertyInfo property = typeof(Mesh).GetProperty(p.Name);
+                                property.SetValue(mesh, Convert(p.Value, property.PropertyType, root));
+                            }
+                    }
+                    return mesh;
+                }
             // a blank animation clip that the code picks by name (an Animation's state …)
             if (e.TryGetProperty("clip", out v))
             {
