@@ -191,6 +191,7 @@ namespace UnityEngine
             }
             // a blank mesh that the code reads the arrays of (a car part's UVs the paint map is drawn over …)
             if (e.TryGetProperty("mesh", out v))
+            {
                 lock (s_Meshes)
                 {
                     Mesh mesh;
@@ -208,6 +209,7 @@ namespace UnityEngine
                     }
                     return mesh;
                 }
+            }
             // a blank animation clip that the code picks by name (an Animation's state …)
             if (e.TryGetProperty("clip", out v))
             {
