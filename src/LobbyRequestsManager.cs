@@ -15,7 +15,7 @@ public class LobbyRequestsManager
     private Client client;
 
     [Inject]
-    private SeasonManager seasonManager;
+    protected SeasonManager seasonManager;
 
     public event Action OnOnlinePlayersCountChange;
 
@@ -150,13 +150,13 @@ public class LobbyRequestsManager
             onSuccess, e => onFailure.Fire(), true);
     }
 
-    public void StartRaceLeagueTournament(bool isDrift, Action<SeasonRaceStartResponse> onSuccess, Action onFailure)
+    public virtual void StartRaceLeagueTournament(bool isDrift, Action<SeasonRaceStartResponse> onSuccess, Action onFailure)
     {
         SeasonRaceStartRequest request = new SeasonRaceStartRequest { Drift = isDrift };
         client.Send<SeasonRaceStartRequest, SeasonRaceStartResponse>(Operation.SEASON_RACE_START, request, onSuccess, ex => onFailure.Fire(), true);
     }
 
-    public void EndRaceLeagueTournament(string token, RaceDetails raceDetails, DriftRaceDetails driftRaceDetails, bool cheatWin, Action<SeasonRaceEndResponse> onSuccess, Action onFailure)
+    public virtual void EndRaceLeagueTournament(string token, RaceDetails raceDetails, DriftRaceDetails driftRaceDetails, bool cheatWin, Action<SeasonRaceEndResponse> onSuccess, Action onFailure)
     {
         SeasonRaceEndRequest request = new SeasonRaceEndRequest { Token = token };
         if (raceDetails != null)

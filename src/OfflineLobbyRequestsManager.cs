@@ -109,6 +109,32 @@ public class OfflineLobbyRequestsManager : LobbyRequestsManager
         onSuccess.Fire(result);
     }
 
+    public override void StartRaceLeagueTournament(bool isDrift, Action<SeasonRaceStartResponse> onSuccess, Action onFailure)
+    {
+        var response = new SeasonRaceStartResponse
+        {
+            RepairCost = 0,
+            MaintenanceCost = 0,
+            State = new RatingLadderState
+            {
+                OpponentGame = offlineModeManager.CreateOpponentGame(null, null),
+            }
+        };
+        response.State.OpponentGame.RaceDetails.Distance = seasonManager.GetActiveStage(isDrift).Distance;
+
+        onSuccess.Fire(response);
+    }
+
+    public override void EndRaceLeagueTournament(string token, RaceDetails raceDetails, DriftRaceDetails driftRaceDetails, bool cheatWin, Action<SeasonRaceEndResponse> onSuccess, Action onFailure)
+    {
+        var result = new SeasonRaceEndResponse
+        {
+            RaceResult = CreateRaceResult(raceDetails)
+        };
+
+        onSuccess.Fire(result);
+    }
+
     public override void StartRaceCarSeries(Action<CarSeriesRaceStartResponse> onSuccess, Action onFailure)
     {
         var response = new CarSeriesRaceStartResponse

@@ -139,6 +139,19 @@ public class RaceSceneTests : OfflineSceneTest
     }
 
     [Fact]
+    public void LeagueRaceFromItsActiveStageGoesFromItsResultToItsRewardsAndBackToTheLeague()
+    {
+        LoadLobby();
+        Press("EventTile-SEASON");
+        Press("Tile-Active(Clone)");
+        // The race runs the active stage's quarter mile.
+        DriveToResult();
+        Assert.InRange(UnityEngine.Object.FindObjectOfType<FullPlayerStatistics>().Time, 5f, 30f);
+        RaceToItsRewardsAndOn();
+        RunUntil(() => Shown<LeagueTournamentScreen>() != null);
+    }
+
+    [Fact]
     public void BetRoundRaiseIsAnsweredByTheBotAndAFoldEndsTheRoundInItsResultPopup()
     {
         LoadLobby();
