@@ -66,9 +66,9 @@ public class RaceSceneTests : OfflineSceneTest
     }
 
     // Past the intro, the first press on the accelerator starts the countdown; each gear is shifted
-    // once the revs reach the optimal shift point. Driven so, a drag race runs to its result screen,
-    // past the boxes of the prizes it won.
-    internal static RaceResultScreenController DriveToResult()
+    // once the revs reach the optimal shift point (or the part of it given). Driven so, a drag race
+    // runs to its result screen, past the boxes of the prizes it won.
+    internal static RaceResultScreenController DriveToResult(float shiftAt = 1f)
     {
         RaceResultScreenController result = null;
         for (int frame = 0; frame < 4000 && result == null; frame++)
@@ -77,7 +77,7 @@ public class RaceSceneTests : OfflineSceneTest
             var controller = UnityEngine.Object.FindObjectOfType<DragPlayerController>();
             if (controller != null && controller.FirstAccelCallback != null)
                 Tap(controller.DragHud, "Canvas/Hud/Button-Accelerator");
-            else if (controller != null && controller.RaceStarted && !controller.IsEnded && PlayerCar() != null && PlayerCar().Rpm >= controller.OptimalShiftRpm)
+            else if (controller != null && controller.RaceStarted && !controller.IsEnded && PlayerCar() != null && PlayerCar().Rpm >= controller.OptimalShiftRpm * shiftAt)
                 Tap(controller.DragHud, "Canvas/Hud/Button-Gear");
             // Each prize the race won shows in a box of its own before the result.
             if (Shown<SuperBoxController>() != null)
@@ -155,6 +155,8 @@ public class RaceSceneTests : OfflineSceneTest
     public void BetRoundRaiseIsAnsweredByTheBotAndAFoldEndsTheRoundInItsResultPopup()
     {
         LoadLobby();
+        // The bet event's entry fee, 100, and a raise; the offline funds (0) get the not-enough-funds screen.
+        DependencyInjector.Resolve<EVTELIX.Settings>().Profile.Funds = 200;
         Press("EventTile-REALTIME_BET");
         RunUntil(() => Shown<RTMSelectScreen>() != null);
         Press("DragRacing/Button");
@@ -177,24 +179,41 @@ public class RaceSceneTests : OfflineSceneTest
         return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
     }
 
+    // The bot races the same drive each time: a good drive beats it and is paid the bank of both entry fees, a
+    // bad one loses to it; each result shows both times.
     [Fact]
-    public void LiveRaceTileLeadsThroughTheOpponentSearchToARaceAgainstTheOfflineBot()
+    public void LiveRaceTileLeadsThroughTheOpponentSearchToARaceThatTheFasterFinishWins()
     {
         LoadLobby();
+        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        settings.Profile.Funds = 200;
         Press("EventTile-REALTIME_BET");
         RunUntil(() => Shown<RTMSelectScreen>() != null);
         Press("DragRacing/Button");
         RunUntil(() => GameObject.Find("LowMenu/BTN-Race") != null);
         Assert.Equal("Opponent Racer", GameObject.Find("Screen-SearchOpponent/Content/Opponent/PlayerName").GetComponent<UnityEngine.UI.Text>().text);
-        Press("LowMenu/BTN-Race");
-
-        var race = (RaceRealTime)null;
-        RunUntil(() => (race = UnityEngine.Object.FindObjectOfType<RaceRealTime>()) != null);
-        DriveToResult();
+        var well = RaceTheBot(1f);
         // Both cars carried their smiles.
         Assert.NotNull(GameObject.Find("RealTimeSmiles(Clone)/EnemySmile"));
         Press("View-RaceResultScreen/Label-BtnContinue");
         RunUntil(() => Shown<RaceRewardsScreenController>() != null);
+        Assert.Equal(300, settings.Profile.Funds);
+        Assert.Equal("~200", GameObject.Find("rtmBetPrizeCash").GetComponent<UILabel>().text);
+        Press("RTMButtons/BtnRestart");
+        RunUntil(() => GameObject.Find("LowMenu/BTN-Race") != null);
+        var badly = RaceTheBot(0.5f);
+
+        Assert.Equal(well[1], badly[1]);
+        Assert.True(well[0] < well[1] && badly[1] < badly[0]);
+        Assert.Equal(200, settings.Profile.Funds);
+    }
+
+    // The player's and the bot's times on the result of a race driven from the search.
+    static float[] RaceTheBot(float shiftAt)
+    {
+        Press("LowMenu/BTN-Race");
+        var result = DriveToResult(shiftAt);
+        return new[] { "playerTime", "opponentTime" }.Select(l => float.Parse(result.transform.Find(l).GetComponent<UILabel>().text)).ToArray();
     }
 
     [Fact]

@@ -4,8 +4,6 @@ using CarX;
 using EVTELIX;
 using EVTELIX.Network.Thrift.Model;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RaceTests
@@ -293,86 +291,5 @@ public class RaceTests
         manager.SendRaceEndRequest(new RaceDetails { RaceTime = 12500 }, true, r => result = r.Result, null);
         Assert.True(result.Win);
         Assert.Equal(1600, settings.Profile.Funds);
-    }
-}
-
-public class RaceRealTimeSceneTests : OfflineSceneTest
-{
-    // A tap as a person gives it: pointer down, up and click, and NGUI's tap; or a pedal held down.
-    static void Press(GameObject target, bool hold = false)
-    {
-        var data = new PointerEventData(EventSystem.current);
-        ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
-        if (hold)
-            return;
-        ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler);
-        ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
-        UICamera.Tap(target);
-    }
-
-    static void Press(string path)
-    {
-        GameObject target = null;
-        RunUntil(() => (target = GameObject.Find(path)) != null && target.activeInHierarchy);
-        Press(target);
-        EngineLoop.RunFrame();
-    }
-
-    static void RunUntil(System.Func<bool> condition)
-    {
-        for (int frame = 0; frame < 4000 && !condition(); frame++)
-            EngineLoop.RunFrame();
-        Assert.True(condition());
-    }
-
-    static bool Shown<T>() where T : ScreenController
-    {
-        var screen = Object.FindObjectOfType<T>();
-        return screen != null && screen.gameObject.activeInHierarchy && screen.Shown;
-    }
-
-    // From the search the race against the bot, to its result: the player's and the bot's times shown.
-    // Driven well, the accelerator holds the optimal launch revs and each gear is shifted at the optimal
-    // shift point; driven badly, it is tapped once and each gear shifted at half that.
-    static float[] RaceTheBot(bool well)
-    {
-        Press("LowMenu/BTN-Race");
-        RunUntil(() =>
-        {
-            var controller = Object.FindObjectOfType<DragPlayerController>();
-            var car = Object.FindObjectsOfType<CarDragRace>().FirstOrDefault(c => !c.IsOpponent);
-            var hud = controller == null ? null : controller.DragHud.transform.Find("Canvas/Hud");
-            if (controller != null && controller.FirstAccelCallback != null)
-                Press(hud.Find("Button-Accelerator").gameObject);
-            else if (well && controller != null && !controller.RaceStarted)
-                Press(hud.Find("Button-Accelerator").gameObject, car.Rpm < controller.OptimalLaunchRpm);
-            else if (controller != null && controller.RaceStarted && !controller.IsEnded && car.Rpm >= controller.OptimalShiftRpm * (well ? 1f : 0.5f))
-                Press(hud.Find("Button-Gear").gameObject);
-            return Shown<RaceResultScreenController>();
-        });
-        return new[] { "playerTime", "opponentTime" }.Select(l => float.Parse(GameObject.Find("View-RaceResultScreen/" + l).GetComponent<UILabel>().text)).ToArray();
-    }
-
-    [Fact]
-    public void RealTimeRaceShowsBothTimesAndPaysTheBankToTheFasterFinish()
-    {
-        SceneManager.LoadScene("Lobby");
-        RunUntil(() => Shown<LobbyScreen>());
-        var settings = DependencyInjector.Resolve<Settings>();
-        // Two entry fees of the bet event's status; the bot's round races for a bank of two fees.
-        settings.Profile.Funds = 200;
-        Press("EventTile-REALTIME_BET");
-        Press("DragRacing/Button");
-        var well = RaceTheBot(true);
-        Press("View-RaceResultScreen/Label-BtnContinue");
-        RunUntil(() => Shown<RaceRewardsScreenController>());
-        Assert.Equal(300, settings.Profile.Funds);
-        Press("RTMButtons/BtnRestart");
-        var badly = RaceTheBot(false);
-
-        // The bot drives the same race each time: ahead of the bad drive, behind the good one.
-        Assert.Equal(well[1], badly[1]);
-        Assert.True(well[0] < well[1] && badly[1] < badly[0]);
-        Assert.Equal(200, settings.Profile.Funds);
     }
 }
