@@ -63,7 +63,8 @@ public class TickersManager
 
     private void Enqueue(string icon, string text)
     {
-        // A ticker destroyed with its scene while showing never reports closing: its message is over.
+        // A ticker destroyed while showing (the UI tests make the UI root anew) never reports closing:
+        // its message is over.
         if (ticker == null)
         {
             shownText = null;
