@@ -65,7 +65,7 @@ public abstract class AbstractCarCustomizationApplier : MonoBehaviour
         {
             var variant = carPartVariant;
             var installedCarPartVariant = carCustomizationData.GetInstalledCarPartVariant(carPart);
-            if (installedCarPartVariant != null && customParts[carPart].Contains(installedCarPartVariant.Value))
+            if (installedCarPartVariant != null && customParts.ContainsKey(carPart) && customParts[carPart].Contains(installedCarPartVariant.Value))
             {
                 variant = installedCarPartVariant;
             }

@@ -223,6 +223,11 @@ public class GarageCustomizationTests : OfflineSceneTest
         Assert.Equal(CustomizationVariant.R, geometry.GetPart(CarPart.SPOILER).CurrentVariant);
         Assert.Equal(new[] { ActionType.CustomParts }, Actions(manager));
         Assert.True(geometry.IsPaintablePart(CarPart.SPOILER));
+
+        // A car whose installed variant its part no longer lists shows the stock variant.
+        settings.Profile.PlayerCars.CurrentCar.StockCar.Customizations.CustomParts.Remove(CarPart.SPOILER);
+        DependencyInjector.Resolve<EnvironmentManager>().GetGarageEnvironment<CustomizationEnvironment>().CurrentCar.CustomizationApplier.ApplyAll(manager.DataCurrent);
+        Assert.Equal(CustomizationVariant.S, geometry.GetPart(CarPart.SPOILER).CurrentVariant);
     }
 
     // The premium shop opened from the top panel of the Lobby played on its own.
