@@ -91,6 +91,10 @@ public abstract class AbstractRewardController : MonoBehaviour
         {
             SetVipPoints((PrizeVipPoints)prize);
         }
+        else if(prize is PrizeVipStatusHours)
+        {
+            SetVipStatusHours((PrizeVipStatusHours)prize);
+        }
         else if(prize is PrizeCarClassTier)
         {
             SetCarClassTier((PrizeCarClassTier)prize);
