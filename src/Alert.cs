@@ -137,9 +137,10 @@ public class Alert : MonoBehaviour
       gameObject.SetActive(false);
       inputLock.Unlock();
       // The callback runs after the dialog is inactive, so it may open a new alert.
-      callback.Fire();
-      OnClosed.Fire();
+      var onClosed = OnClosed;
       OnClosed = null;
+      callback.Fire();
+      onClosed.Fire();
     });
   }
 }
