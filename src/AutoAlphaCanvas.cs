@@ -48,9 +48,9 @@ public class AutoAlphaCanvas : AutoAnimation
         set { to = value; }
     }
     /// <summary>
-    /// Reads the backing field directly, so it is null until Target has been read once.
+    /// Reads through Target, which fetches the CanvasGroup on first use.
     /// </summary>
-    public float Current { get { return target.alpha; } }
+    public float Current { get { return Target.alpha; } }
 
     #endregion
 
