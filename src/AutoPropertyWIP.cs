@@ -67,6 +67,8 @@ public class AutoPropertyWIP : AutoAnimation
   protected override void Apply(float curveVal)
   {
     var value = Value.LerpUnclamped(from, to, curveVal);
+    if (value == null)
+      return;
     var t = Convert.ChangeType(value, targetProperty.PropertyType);
     targetProperty.SetValue(c, t, null);
   }
