@@ -196,7 +196,7 @@ public class BigRewardController : AbstractRewardController
     {
         stuffImage.sprite = uiAssetManager.LoadSpriteFromAtlas("VIP_big", "Main");
         stuffName.text = string.Empty;
-        stuffCount.text = vipPoints.ToString();
+        stuffCount.text = vipPoints.amount.ToString();
     }
 
     protected override void SetVipStatusHours(PrizeVipStatusHours vipStatusHours)
