@@ -266,8 +266,11 @@ public class CarIntroLeaderboardController : NguiScreenController
 		var desajdedSpriteWidth = 56;
 		// The width is fixed at 56 and the height keeps the atlas aspect ratio. For example, a
 		// 40x30 sprite becomes 56x42.
-		var adjustedSpriteHeight = Mathf.RoundToInt((float)desajdedSpriteWidth * spriteData.height / spriteData.width);
-		fgSprite.SetDimensions(desajdedSpriteWidth, adjustedSpriteHeight);
+		if (spriteData != null)
+		{
+			var adjustedSpriteHeight = Mathf.RoundToInt((float)desajdedSpriteWidth * spriteData.height / spriteData.width);
+			fgSprite.SetDimensions(desajdedSpriteWidth, adjustedSpriteHeight);
+		}
 		bgSprite.color = bgColor;
 	}
 
