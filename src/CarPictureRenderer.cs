@@ -56,6 +56,7 @@ public class CarPictureRenderer
         // Raw texture data has no header, so a reader must know the width, height and format used
         // here to load a .bytes file.
         File.WriteAllBytes(ThumbnailFilePath(path, fileName, pngFormat), pngFormat ? texture.EncodeToPNG() : texture.GetRawTextureData());
+        UnityEngine.Object.Destroy(texture);
 
         // The temporary texture is released only after scaling, because the scaled copy is read
         // from it.
@@ -111,6 +112,7 @@ public class CarPictureRenderer
         RenderTexture.ReleaseTemporary(renderTexture);
 
         File.WriteAllBytes(filepath, result.GetRawTextureData());
+        UnityEngine.Object.Destroy(result);
     }
 
     public void RenderAndSavePNG(string path, string fileName, Camera camera, int width, int height, bool disablePosEffects = true)
@@ -119,6 +121,7 @@ public class CarPictureRenderer
 
         var texture = Render(width, height, camera, disablePosEffects);
         File.WriteAllBytes(ThumbnailFilePath(path, fileName, true), texture.EncodeToPNG());
+        UnityEngine.Object.Destroy(texture);
     }
 
     static Texture2D Render(int width, int height, Camera camera, bool disablePosEffects)
