@@ -522,9 +522,9 @@ public class CarPreviewController : NguiScreenController
         }
         else
         {
-            // This assumes at least one button was created. With no matching materials the list is
-            // empty and indexing fails.
-            button = paintButtons[0];
+            // The first button is selected. With no matching materials the list is empty and
+            // nothing is selected.
+            button = paintButtons.FirstOrDefault();
             customizationData = new CarCustomizationData(new Customization(), stockCar.Customizations);
             carAssetManager.CarToCustomizationData.Add(stockCar.Id, customizationData);
         }

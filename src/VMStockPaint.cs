@@ -89,7 +89,7 @@ public class VMStockPaint : VMCustomizationBase
 
         GameObject button;
         // A pending draft variant takes priority over the variant saved on the player car; with
-        // neither, the first button is used, which requires at least one button.
+        // neither, the first button is used, if any button exists.
         if (this.customizationManager.DataCurrent != null && (this.customizationManager.DataCurrent.StockPaintVariant.HasValue))
         {
             button =
@@ -102,7 +102,7 @@ public class VMStockPaint : VMCustomizationBase
         {
             // ReSharper disable once PossibleNullReferenceException
             button = this.playerCar.Customization != null && this.playerCar.Customization.__isset.stockPaintVariant ?
-                this.paintButtons.FirstOrDefault(item => item.GetComponent<StockPaintElement>().customizationVariant == this.playerCar.Customization.StockPaintVariant) : this.paintButtons[0];
+                this.paintButtons.FirstOrDefault(item => item.GetComponent<StockPaintElement>().customizationVariant == this.playerCar.Customization.StockPaintVariant) : this.paintButtons.FirstOrDefault();
         }
 
         // No matching button means the current variant has no material on this car, so nothing is
