@@ -195,15 +195,16 @@ public class CarSelectListManager : MonoBehaviour
         }
         else
         {
-            // The shop tile is moved under the new category, not copied, so it is removed along
-            // with that category by the next reload.
+            // The shop tile is moved under the new category, not copied, so the next reload takes
+            // it back before that category is removed.
             carShopTile.gameObject.SetActive(true);
             carShopTile.SetParent(category.transform, false);
             var button = carShopTile.GetComponentInChildren<Button>(true);
             if (button != null)
             {
-                // A listener is added on every call with no prior removal, so repeated loads stack
-                // handlers on the same button.
+                // Earlier runtime listeners are removed first, so repeated loads keep one handler
+                // on the same button.
+                button.onClick.RemoveAllListeners();
                 button.onClick.AddListener(() =>
                 {
                     // The shop filter is reset first so that only the event's allowed models
@@ -237,6 +238,8 @@ public class CarSelectListManager : MonoBehaviour
                 // under the list would be destroyed too.
                 tile.transform.SetParent(poolRoot, false);
             }
+            carShopTile.SetParent(poolRoot, false);
+            carShopTile.gameObject.SetActive(false);
             listRoot.DestroyChildren();
             return;
         }

@@ -147,6 +147,7 @@ public class CarSelectTile : MonoBehaviour
     if (systemTools.IsTouchscreenPresent() == false ||
         systemTools.IsGamepadPresent() == true)
     {
+      CarTile.Toggle.onValueChanged.RemoveListener(GamepadInputHandler);
       CarTile.Toggle.onValueChanged.AddListener(GamepadInputHandler);
     }
   }
