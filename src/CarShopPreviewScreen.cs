@@ -269,9 +269,8 @@ public class CarShopPreviewScreen : PlanimatedScreen
         }
         else
         {
-            // With no saved data the first button is used, which needs at least one paint button
-            // to exist.
-            createdItem = paintButtons[0];
+            // With no saved data the first button is used, if any paint button exists.
+            createdItem = paintButtons.FirstOrDefault();
             customizationData = new CarCustomizationData(new Customization(), stockCar.Customizations);
             carAssetManager.CarToCustomizationData.Add(stockCar.Id, customizationData);
         }
