@@ -48,6 +48,8 @@ public class CarShopScreen : ScreenController
 
     private Coroutine discountEndWait;
 
+    private bool careerOfferOpened;
+
     private ShopEnvironment env;
 
     public override bool TopPanelCustomButtonHightlighted
@@ -313,7 +315,8 @@ public class CarShopScreen : ScreenController
         inputLock.Unlock();
         // Clears any test drive car left from an earlier test drive run.
         RaceShopTestDrive.CustomPlayerCar = null;
-        if(productManager.HasPendingCareerOffer()) {
+        if(!careerOfferOpened && productManager.HasPendingCareerOffer()) {
+            careerOfferOpened = true;
             OpenCareerOffer();
         }
     }
