@@ -85,8 +85,9 @@ public class CareerScreen : ScreenController
 
     /// <summary>
     /// Maps a stage index to its data. Stages before the one just behind the current stage are
-    /// completed and give null. The previous stage gives the session's snapshot if present, the
-    /// current stage gives CurrentStage, and later stages read UncompletedStages.
+    /// completed and give null. The previous stage gives the session's snapshot, or null (shown as
+    /// completed) when there is none, the current stage gives CurrentStage, and later stages read
+    /// UncompletedStages.
     /// </summary>
     CareerStageInfo GetStageInfo(int stageIndex)
     {
@@ -94,7 +95,7 @@ public class CareerScreen : ScreenController
         {
             return null;
         }
-        if (stageIndex == settings.Profile.Career.CurrentStageNr - 1 && settings.Profile.Session.CareerPrevStage != null)
+        if (stageIndex == settings.Profile.Career.CurrentStageNr - 1)
         {
             return settings.Profile.Session.CareerPrevStage;
         }
