@@ -58,7 +58,7 @@ public class ChildActivityEnumBinding : NguiBindingWithCenterers
             {
                 // Values are one-based: value 1 shows objects[0], and with three objects value 3
                 // shows objects[2] while 4 is ignored.
-                if (v <= toShow.Length)
+                if (v >= 1 && v <= toShow.Length)
                 {
                     toShow[v - 1] = true;
                 }
