@@ -610,7 +610,7 @@ public class CustomizationManager
                     }
                     else
                     {
-                        DataCurrent.Parts[carPart] = dict[carPart];
+                        DataCurrent.Parts[carPart] = paintData.Clone().Parts[carPart];
                     }
                 }
             }
@@ -1358,7 +1358,7 @@ public class CustomizationManager
         InternalRestore();
         // Underglow is replayed first. The Do* calls below each append their own action, so the
         // replay order sets the order of the action list.
-        if (!Equals(draft.Underglow, DataCurrent.Underglow))
+        if (draft.__isset.underglow && !Equals(draft.Underglow, DataCurrent.Underglow))
         {
             DoUnderglow(draft.Underglow);
         }
