@@ -47,7 +47,7 @@ namespace Drift.Hud
                                                 Update();
                                             };
 
-            appearingTouchControl.OnUp += a => { slider.normalizedValue = 0.5f; };
+            appearingTouchControl.OnUp += a => { slider.normalizedValue = 0.5f; enabled = false; };
 
             // Read once in Awake, so resizing the slider later does not change the drag range.
             sliderHalfWidth = slider.GetComponent<RectTransform>().rect.width / 2f;
