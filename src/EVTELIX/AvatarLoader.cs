@@ -64,19 +64,19 @@ namespace EVTELIX
             }
 
             var fbCache = GetFbAvatarCache(profile.FacebookId);
-            if (File.Exists(fbCache))
+            if (File.Exists(fbCache) && new FileInfo(fbCache).Length > 0)
             {
                 return Path.GetFullPath(fbCache);
             }
 
             var googleCache = GetGoogleAvatarCache(profile.GoogleId);
-            if (File.Exists(googleCache))
+            if (File.Exists(googleCache) && new FileInfo(googleCache).Length > 0)
             {
                 return Path.GetFullPath(googleCache);
             }
 
             var gravatarCache = GetGravatarCache(profile.GravatarId);
-            if (File.Exists(gravatarCache))
+            if (File.Exists(gravatarCache) && new FileInfo(gravatarCache).Length > 0)
             {
                 return Path.GetFullPath(gravatarCache);
             }
