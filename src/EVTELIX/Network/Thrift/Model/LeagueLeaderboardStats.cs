@@ -41,7 +41,7 @@ public class LeagueLeaderboardStats : TBase
     {
         get
         {
-            if (sortedPlacePrizes.Count == 0)
+            if (sortedPlacePrizes.Count == 0 && PlacePrizes != null)
             {
                 sortedPlacePrizes.AddRange(PlacePrizes);
                 sortedPlacePrizes.Sort((pp1, pp2) => pp1.Place.CompareTo(pp2.Place));
