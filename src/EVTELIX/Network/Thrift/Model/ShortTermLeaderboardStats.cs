@@ -54,8 +54,8 @@ namespace EVTELIX.Network.Thrift.Model
             get
             {
                 // An empty cache is refilled on each read, so an empty prize list is re-sorted
-                // every time; a null PlacePrizes makes AddRange throw.
-                if (sortedPlacePrizes.Count == 0) {
+                // every time; a null PlacePrizes leaves the cache empty.
+                if (sortedPlacePrizes.Count == 0 && PlacePrizes != null) {
                     sortedPlacePrizes.AddRange(PlacePrizes);
                     sortedPlacePrizes.Sort((pp1, pp2) => pp1.Place.CompareTo(pp2.Place));
                 }
