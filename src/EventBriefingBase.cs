@@ -89,6 +89,7 @@ public abstract class EventBriefingBase : NguiScreenController
 		}
 		loadingGO.SetActive(false);
 		contentGO.SetActive(true);
+		GameEvent = settings.Profile.PlayerCars.CurrentCar.FindEventByType(EventType);
 		// The event data is read again after preparation, so the button reflects the current lock
 		// and completion state. A missing event disables it.
 		GameEventModel gameEventData = GameEventManager.GameEventsList.GetGameEventData(EventType, true);
