@@ -51,6 +51,10 @@ public class GameCenterManager
 			{
 				Connect(callback);
 			}
+			else
+			{
+				callback.Fire(false);
+			}
 		});
 	}
 
