@@ -857,7 +857,7 @@ public class GameEvent
 				return 0;
 			}
 			
-			return RacePrepareResponse.ShortOpponentGamesList?.Count ?? 0;
+			return RacePrepareResponse?.ShortOpponentGamesList?.Count ?? 0;
 		}
 	}
 	
@@ -870,7 +870,7 @@ public class GameEvent
 				return _event.RaceWinsCount;
 			}
 			
-			return RacePrepareResponse.ShortOpponentGamesList?.Count(sog => sog.Used && sog.Win) ?? _event.RaceWinsCount;
+			return RacePrepareResponse?.ShortOpponentGamesList?.Count(sog => sog.Used && sog.Win) ?? _event.RaceWinsCount;
 		}
 	}
 	
@@ -884,7 +884,7 @@ public class GameEvent
 				return _event.RaceWinsCount;
 			}
 			
-			return RacePrepareResponse.ShortOpponentGamesList?.Count(sog => sog.Used) ?? _event.RaceWinsCount;
+			return RacePrepareResponse?.ShortOpponentGamesList?.Count(sog => sog.Used) ?? _event.RaceWinsCount;
 		}
 	}
 	
@@ -899,7 +899,7 @@ public class GameEvent
 				return State == EventState.COMPLETED ? 0 : _event.RaceCount - _event.RaceWinsCount;
 			}
 			
-			return RacePrepareResponse.ShortOpponentGamesList?.Count(sog => !sog.Used) ?? (State == EventState.COMPLETED ? 0 : _event.RaceCount - _event.RaceWinsCount);
+			return RacePrepareResponse?.ShortOpponentGamesList?.Count(sog => !sog.Used) ?? (State == EventState.COMPLETED ? 0 : _event.RaceCount - _event.RaceWinsCount);
 		}
 	}
 	
@@ -917,7 +917,7 @@ public class GameEvent
 				return  _event.Race - _event.RaceWinsCount;
 			}
 			
-			return RacePrepareResponse.ShortOpponentGamesList?.Count(sog => sog.Used && !sog.Win) ?? (_event.Race - _event.RaceWinsCount);
+			return RacePrepareResponse?.ShortOpponentGamesList?.Count(sog => sog.Used && !sog.Win) ?? (_event.Race - _event.RaceWinsCount);
 		}
 	}
 		
@@ -939,7 +939,7 @@ public class GameEvent
 		{
 			return null;
 		}
-		var shortOpponentGames = RacePrepareResponse.ShortOpponentGamesList;
+		var shortOpponentGames = RacePrepareResponse?.ShortOpponentGamesList;
 		
 		// Out-of-range or negative indexes give null, not an exception.
 		if (shortOpponentGames != null && index >= 0 && index < shortOpponentGames.Count)

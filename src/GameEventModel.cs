@@ -183,7 +183,7 @@ public class GameEventModel
 		// Starts from the first restriction error. A valid race-prepare response replaces it with
 		// that response's restriction error, or with an empty string when it has none.
 		ErrorMessage = GameEventManager.GetRestrictionErrorMessage(gameEvent.FirstRestrictionError);
-		if (gameEvent.IsRacePrepareResponseValid())
+		if (gameEvent.IsRacePrepareResponseValid() && gameEvent.RacePrepareResponse != null)
         {
             ErrorMessage = gameEvent.RacePrepareResponse.EventRestrictionCheckError != null ? GameEventManager.GetRestrictionErrorMessage(gameEvent.RacePrepareResponse.EventRestrictionCheckError) : string.Empty;
         }
