@@ -248,9 +248,9 @@ public class Graph : MonoBehaviour {
             falseNewLines = this.GenerateLineImages(lines.Length);
         }
 
-        Vector3 originv3 = origin.TransformPoint(origin.position);
-        Vector3 maxYv3 = maxY.TransformPoint(maxY.position);
-        Vector3 maxXv3 = maxX.TransformPoint(maxX.position);
+        Vector3 originv3 = origin.position;
+        Vector3 maxYv3 = maxY.position;
+        Vector3 maxXv3 = maxX.position;
 
         Vector3 endpoint = new Vector3(maxXv3.x, maxYv3.y, originv3.z);
 
@@ -288,7 +288,7 @@ public class Graph : MonoBehaviour {
             Vector3 startlocalOfL = rt.InverseTransformPoint(startPoint);
             Vector3 endlocalOfL = rt.InverseTransformPoint(endPoint);
 
-            Vector3 offsetDir = startlocalOfL - rt.position;
+            Vector3 offsetDir = startlocalOfL;
             var endretpos = rt.anchoredPosition;
             endretpos += new Vector2(offsetDir.x, offsetDir.y);
 
