@@ -88,9 +88,13 @@ public class InfoConsumables : MonoBehaviour
 				"[-]"
 			});
 			UILabel uilabel = this.nameLabels[j];
-			// This wraps the existing name text again on every refresh, so repeated refreshes
-			// stack colour tags and rely on the inner ones taking effect.
-			uilabel.text = text + uilabel.text + "[-]";
+			// The colour tags added by an earlier refresh are removed before the name is wrapped again.
+			string nameText = uilabel.text;
+			if ((nameText.StartsWith("[FFFFFF]") || nameText.StartsWith("[FF0000]")) && nameText.EndsWith("[-]"))
+			{
+				nameText = nameText.Substring(8, nameText.Length - 11);
+			}
+			uilabel.text = text + nameText + "[-]";
 		}
 		string text2 = ("Consumable_" + consumable).Localize();
 		this.consumableNameLabel.text = text2;
