@@ -39,6 +39,14 @@ public class LobbyCrewMechanic : MonoBehaviour {
 
     private void Update()
     {
+        if (locked != mechanicManager.IsLocked)
+        {
+            UpdateIndicators();
+        }
+
+        if (locked)
+            return;
+
         // When a cooldown ends, the indicators are rebuilt once so the progress hides and the
         // ready mark can show.
         if (!mechanicManager.InCooldown && inCooldownPrevFrame)
@@ -57,8 +65,7 @@ public class LobbyCrewMechanic : MonoBehaviour {
     {
         // Locked ?
         locked = mechanicManager.IsLocked;
-        // A locked mechanic disables this component, so Update stops polling the cooldown.
-        enabled = !locked;
+        // A locked mechanic makes Update skip polling the cooldown until it is unlocked.
 
         icon.color = locked ? lockedImageColor : normalImageColor;
         lockIndicator.gameObject.SetActive(locked);
