@@ -321,9 +321,8 @@ public class LobbyManager
             }
 
             settings.Profile.CrossSessionData.CarIntroFinalStatsTopShownId = stats.EventId;
-            // onClosed is not passed to the coupon popup even though true is returned, so the
-            // chain does not continue from this branch.
-            SuperBoxController.ShowPrizeCouponPopup(true, title, coupon, "labelWonCoupon".Localize(), null, -1);
+            // onClosed is passed to the coupon popup, so the chain continues when it closes.
+            SuperBoxController.ShowPrizeCouponPopup(true, title, coupon, "labelWonCoupon".Localize(), onClosed, -1);
             return true;
         }
 
@@ -373,18 +372,19 @@ public class LobbyManager
         }
 
         // The flag is reset and true is returned before the leaderboard answers. If the entries
-        // come back empty or the request fails, no screen opens and onClosed never fires.
+        // come back empty or the request fails, no screen opens and onClosed fires at once.
         teamsManager.CheckTeamTournamentLeaderboard(entries =>
         {
             if (entries == null || entries.Count <= 0)
             {
+                onClosed.Fire();
                 return;
             }
 
             TeamEventStatsController controller = uiManager.Open<TeamEventStatsController>();
             controller.Init(entries);
             controller.OnClosed += onClosed;
-        }, () => { });
+        }, () => { onClosed.Fire(); });
         settings.Profile.Session.TeamEventStateChangedOnLastSync = false;
         return true;
     }
