@@ -54,14 +54,14 @@ public abstract class LobbyPage : MonoBehaviour
     protected abstract void InitPageInternal();
 
     /// <summary>
-    /// The callback is not passed on to UpdatePageInternal here.
+    /// The callback is passed on to UpdatePageInternal here.
     /// </summary>
     public void UpdatePage(System.Action callback = null)
     {
         if (crewPanel != null)
             crewPanel.UpdateCrew();
 
-        UpdatePageInternal();
+        UpdatePageInternal(callback);
     }
 
     public void UpdateCrew(System.Action callback = null)
@@ -107,10 +107,12 @@ public abstract class LobbyPage : MonoBehaviour
         var sublayout = new GameObject(isVertical ? "VerticalSublayout" : "HorizontalSublayout");
         sublayout.ResetTransform(parent);
         var le = sublayout.AddComponent<LayoutElement>();
-        // Width and height both take the same size; the child layout group decides the
-        // arrangement.
-        le.preferredWidth = le.minWidth = size;
-        le.preferredHeight = le.minHeight = size;
+        // A vertical sublayout takes the size as its width, a horizontal one as its height; the
+        // child layout group decides the arrangement.
+        if (isVertical)
+            le.preferredWidth = le.minWidth = size;
+        else
+            le.preferredHeight = le.minHeight = size;
 
         HorizontalOrVerticalLayoutGroup layout = null;
         if(isVertical)
