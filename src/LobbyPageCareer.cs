@@ -18,7 +18,7 @@ public class LobbyPageCareer : LobbyPageWithEvents
         CreateAndInitEventTile(LobbyTile.LobbyTileType.WideHorizontal, EventType.TEAM_TOURNAMENT, topHorizontalLayout);
         CreateAndInitEventTile(LobbyTile.LobbyTileType.ExtraSmallHorizontal, EventType.RATING_LADDER, topHorizontalLayout);
 
-        var middleRowLayout = CreateHorizontalSublayout(tilesLayoutTransform, LobbyTile.TILE_SMALL_SIZE.y);
+        var middleRowLayout = CreateHorizontalSublayout(tilesLayoutTransform, LobbyTile.TILE_BIG_SIZE.y);
 
         // Second row
 

@@ -19,7 +19,7 @@ public class LobbyPageLiveRace : LobbyPageWithEvents
         CreateAndInitEventTile(LobbyTile.LobbyTileType.WideHorizontal, EventType.REALTIME_BET, topHorizontalLayout);
         CreateAndInitEventTile(LobbyTile.LobbyTileType.ExtraSmallHorizontal, EventType.RUMBLE, topHorizontalLayout, "2");
 
-        var middleRowLayout = CreateHorizontalSublayout(tilesLayoutTransform, LobbyTile.TILE_SMALL_SIZE.y);
+        var middleRowLayout = CreateHorizontalSublayout(tilesLayoutTransform, LobbyTile.TILE_BIG_SIZE.y);
 
         // Second row
 
