@@ -190,7 +190,8 @@ public class ManageBlueprintScreen : ScreenController
     // the current car's stock car. First throws if the profile has no such blueprint.
     if (SceneExtensions.CurrentSceneName.Equals("StudioUI") && this.initialItem == null)
       this.Init(this.settings.Profile.InventoryItems.First<InventoryItem>((Func<InventoryItem, bool>) (i => i.__isset.upgradeBlueprint && i.UpgradeBlueprint.CarId == this.settings.Profile.PlayerCars.CurrentCar.StockCar.Id)));
-    // The redo listener is added on every OnShow.
+    // The redo listener is added on every OnShow, after any earlier one is removed.
+    this.redoButton.onClick.RemoveListener(new UnityAction(this.OnRedoButton));
     this.redoButton.onClick.AddListener(new UnityAction(this.OnRedoButton));
   }
 
