@@ -54,6 +54,6 @@ public static class MathUtil
         var p = (a + b + c) / 2f;
 
         //Герона формула
-        return Mathf.Sqrt(p * (p - a) * (p - b) * (p - c));
+        return Mathf.Sqrt(Mathf.Max(0f, p * (p - a) * (p - b) * (p - c)));
     }
 }
