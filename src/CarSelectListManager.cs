@@ -238,6 +238,9 @@ public class CarSelectListManager : MonoBehaviour
                 // under the list would be destroyed too.
                 tile.transform.SetParent(poolRoot, false);
             }
+            foreach (CarSelectTile tile in tilePool.Available)
+                tile.transform.SetParent(poolRoot, false);
+            poolPlacementQueue = new PoolPlacementQueue();
             carShopTile.SetParent(poolRoot, false);
             carShopTile.gameObject.SetActive(false);
             listRoot.DestroyChildren();

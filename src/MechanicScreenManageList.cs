@@ -161,6 +161,11 @@ public class MechanicScreenManageList : MonoBehaviour
             bp.Rect.SetParent(poolContainer, false);
         foreach (FilterBlock block in blockPool.ClearSpawned().ReturnedToPool)
             block.Rect.SetParent(poolContainer, false);
+        foreach (BlueprintSmall bp in blueprintPool.Available)
+            bp.Rect.SetParent(poolContainer, false);
+        foreach (FilterBlock block in blockPool.Available)
+            block.Rect.SetParent(poolContainer, false);
+        poolPlacementQueue = new PoolPlacementQueue();
 
         scroll.content.DestroyChildren();
         scroll.content.anchoredPosition = new Vector2(0, scroll.content.anchoredPosition.y);
