@@ -70,7 +70,7 @@ public class MechanicScreenManageListNavigation : MonoBehaviour
         anchored.x += scrollRect.rect.width * sign;
         // Clamped between 0 and -(content width - viewport width), so it never scrolls past either
         // end.
-        anchored.x = Mathf.Clamp(anchored.x, -list.Scroll.content.rect.width + scrollRect.rect.width, 0);
+        anchored.x = Mathf.Clamp(anchored.x, Mathf.Min(-list.Scroll.content.rect.width + scrollRect.rect.width, 0), 0);
         list.Scroll.content.anchoredPosition = anchored;
 
         // If the clamp left the position within 2 units of where it was, the list is already at
