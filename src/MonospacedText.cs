@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -43,6 +44,7 @@ public class MonospacedText : BaseMeshEffect
 		var charX = reversed
 			? text.rectTransform.rect.max.x
 			: centered ? -charWidth * text.text.Length / 2f : text.rectTransform.rect.min.x;
+		var chars = VisibleCharacters(text, tempVertices.Count / 6);
 		for (; (i <= stopCond && !reversed) || (i >= stopCond && reversed); i += increment * 6)
 		{
 			var charPos = tempVertices[i + charOffset];
@@ -54,13 +56,13 @@ public class MonospacedText : BaseMeshEffect
 				vertex.position = pos;
 				tempVertices[i + j] = vertex;
 			}
-			// Quad index i/6 is used as the character index, which assumes one six-vertex quad per
-			// character of text.
-			if (char.IsPunctuation(text.text[i / 6]))
+			// Quad index i/6 is used as the index into the characters that produced a quad.
+			var c = i / 6 < chars.Length ? chars[i / 6] : ' ';
+			if (char.IsPunctuation(c))
 			{
 				charX += increment * punctuationWidth;
 			}
-			else if (char.IsDigit(text.text[i / 6]) || !applyOnlyToDigits)
+			else if (char.IsDigit(c) || !applyOnlyToDigits)
 			{
 				charX += increment * charWidth;
 			}
@@ -74,6 +76,22 @@ public class MonospacedText : BaseMeshEffect
 		}
 		vh.Clear();
 		vh.AddUIVertexTriangleStream(tempVertices);
+	}
+
+	private static string VisibleCharacters(Text text, int quadCount)
+	{
+		var source = text.text;
+		if (quadCount == source.Length)
+			return source;
+		if (text.supportRichText)
+			source = Regex.Replace(source, "</?(b|i|size|color|material)(=[^>]*)?>", "");
+		var builder = new System.Text.StringBuilder(source.Length);
+		foreach (var ch in source)
+		{
+			if (!char.IsWhiteSpace(ch) && !char.IsControl(ch))
+				builder.Append(ch);
+		}
+		return builder.ToString();
 	}
 
 	private readonly static System.Collections.Generic.List<UIVertex> tempVertices = new System.Collections.Generic.List<UIVertex>();
