@@ -31,7 +31,7 @@ namespace NguiLayouts
                 child.localPosition = pos;
                 // After this, pos.y is the lower edge of child 0, used later as the upper limit
                 // for child 1.
-                pos.y -= shiftAndSize.z / 2;
+                pos.y += shiftAndSize.y - shiftAndSize.z / 2;
             }
 
             // Child 2 is placed before child 1 because child 1's vertical center depends on
@@ -59,7 +59,7 @@ namespace NguiLayouts
                         posBottom.x -= shiftAndSize.x;
                         posBottom.y -= shiftAndSize.y;
                         child.localPosition = posBottom;
-                        posBottom.y += shiftAndSize.z / 2;
+                        posBottom.y += shiftAndSize.y + shiftAndSize.z / 2;
                     }
                 }
                 else if (anchor != null)
