@@ -36,6 +36,7 @@ namespace NorriRio {
         [SerializeField]
         private EVTELIXAnimationAlpha finalAlphaAnimation;
         private UISprite fillHexSprite;
+        private Coroutine playRoutine;
 
         void Awake () {
             if (fillHexSprite == null) {
@@ -45,6 +46,10 @@ namespace NorriRio {
 
         protected override void DoStop() {
             Playing = false;
+            if (playRoutine != null) {
+                StopCoroutine(playRoutine);
+                playRoutine = null;
+            }
             // Clearing onFinished before disabling keeps a stopped tween from firing a callback
             // later; every UITweener under this object is affected, not only ones started here.
             var tweens = gameObject.SlowlyGetRecoursivelyAllObjectsByType<UITweener>();
@@ -56,7 +61,7 @@ namespace NorriRio {
 
         protected override void DoPlay(bool forward = true) {
             Playing = true;
-            StartCoroutine(DoPlayRoutine());
+            playRoutine = StartCoroutine(DoPlayRoutine());
         }
 
         IEnumerator DoPlayRoutine() {
