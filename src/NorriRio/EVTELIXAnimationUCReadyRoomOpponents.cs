@@ -120,6 +120,7 @@ namespace NorriRio {
 
         protected override void DoStop() {
             Start();
+            StopAllCoroutines();
             appearAnimations.ForEach(c => c.Stop());
             fallAnimations.ForEach(c => c.Stop());
         }
