@@ -172,7 +172,13 @@ public sealed partial class NumericString
 
         // The integral part is truncated toward zero, so -2.7 prints its integral part as 2 with a
         // minus sign.
-        LongToString((long)value, str);
+        if (value < 0 && value > -1)
+        {
+            digits[0] = ZERO_PLACEHOLDER;
+            FormatString(digits, 1, -1, integralFormat, integralFormatZerosCount, integralFormatDigitsCount, str, 0, true);
+        }
+        else
+            LongToString((long)value, str);
 
         var count = fractionalPartPrecision;
         var curPowOf10 = 10L;
