@@ -278,9 +278,9 @@ public class OfflineGameEventManager : GameEventManager
         var league = new RealtimeLeague();
         if (places == null)
         {
-            // Asks for 1 to 9 more places than the player's place, so that place fits inside the
-            // list before clamping.
-            league.Places = CreatePlaces(playerPlace != null ? playerPlace + rnd.Next(1, 10) : (int?)null);
+            // Asks for 1 to 9 more places than the player's place, and at least two, so that place
+            // fits inside the list before clamping.
+            league.Places = CreatePlaces(playerPlace != null ? Math.Max(playerPlace.Value + rnd.Next(1, 10), 2) : (int?)null);
         }
         else
         {
