@@ -1442,13 +1442,13 @@ public class OfflineModeManager
         var massFront = details.Mass*details.MassFrontPercent/100f;
         var massRear = details.Mass - massFront;
 
-        // Front and rear both use the driving-wheel formula when the gear type is FWD or sorts
-        // after RWD in the enum. Otherwise both use the passive formula, so the choice depends on
-        // the enum's value order.
+        // The front uses the driving-wheel formula when the gear type is FWD or sorts after RWD in
+        // the enum, and the rear when it is RWD or sorts after RWD. Otherwise each uses the passive
+        // formula, so the choice depends on the enum's value order.
         var frontTyreMultiplier = (details.GearType == GearType.GEAR_FWD || details.GearType > GearType.GEAR_RWD)
             ? DrivingTyreMultiplier(power, massFront)
             : PassiveTyreMultiplier(power, massFront);
-        var rearTyreMultiplier = (details.GearType == GearType.GEAR_FWD || details.GearType > GearType.GEAR_RWD)
+        var rearTyreMultiplier = (details.GearType == GearType.GEAR_RWD || details.GearType > GearType.GEAR_RWD)
             ? DrivingTyreMultiplier(power, massRear)
             : PassiveTyreMultiplier(power, massRear);
 
