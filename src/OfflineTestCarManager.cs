@@ -69,6 +69,9 @@ public class OfflineTestCarManager
         }
 
         var car = CreateOfflineStockCar(offlineCar);
+        if (car == null) {
+            return null;
+        }
         // Both the car and the player car are registered in the shared settings, so each call adds
         // entries.
         settings.Cars.AddCar(car);

@@ -86,8 +86,11 @@ public class SceneInitializer : MonoBehaviour
 		if (!string.IsNullOrEmpty(offlineCar.assetName))
 		{
 			var playerCar = testCarManager.CreateOfflinePlayerCar(offlineCar);
-			settings.Profile.PlayerCars.Add(playerCar);
-			settings.Profile.PlayerCars.CurrentCar = playerCar;
+			if (playerCar != null)
+			{
+				settings.Profile.PlayerCars.Add(playerCar);
+				settings.Profile.PlayerCars.CurrentCar = playerCar;
+			}
 		}
 
 		//show default screen
