@@ -618,7 +618,8 @@ public class Planimator : MonoBehaviour
 
 
         var mixerWeight = MixerWeight;
-        // If weights do not sum to about 1, the same delta is subtracted from every other input.
+        // If weights do not sum to about 1, the same delta is subtracted from every other input,
+        // never going below zero.
         if (mixerWeight < 0.99f)
         {
             var remove = ownWeigth - mixer.GetInputWeight(currentState);
@@ -626,7 +627,7 @@ public class Planimator : MonoBehaviour
             {
                 if (i != currentState)
                 {
-                    mixer.SetInputWeight(i, mixer.GetInputWeight(i) - remove);
+                    mixer.SetInputWeight(i, Mathf.Max(0f, mixer.GetInputWeight(i) - remove));
                 }
             }
         }
