@@ -26,7 +26,7 @@ public class PressOrSwipeVerticalButton : MonoBehaviour
             {
                 EventDelegate.Execute(OnPressEventDelegates);
             }
-            else if (dragY < 0)
+            else if (dragY > 0)
             {
                 EventDelegate.Execute(OnSwipeUpEventDelegates);
             }
