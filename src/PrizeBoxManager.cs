@@ -94,13 +94,17 @@ public class PrizeBoxManager
         // A NEW box must be opened on the server first to get its award. A SPECIAL box goes to the
         // opener with a null response, so Init receives a null award.
         if(prizeBox.State == EVTELIX.Network.Thrift.Model.PrizeBoxState.NEW){
-            GetPrizeBox(prizeBox.Id, prizeBox.Type, 0, false ,(id, prizeBoxType, response) => ShowPrizeBoxOpener(id, prizeBoxType, response, closePreviousScreen, onClosed ,inputLock));
+            GetPrizeBox(prizeBox.Id, prizeBox.Type, 0, false ,(id, prizeBoxType, response) => ShowPrizeBoxOpener(id, prizeBoxType, response, closePreviousScreen, onClosed ,inputLock), e => {
+                IsPrizeInProgress = false;
+                onClosed.Fire();
+            });
         } else if (prizeBox.State == EVTELIX.Network.Thrift.Model.PrizeBoxState.SPECIAL){
             ShowPrizeBoxOpener(prizeBox.Id, prizeBox.Type, null, closePreviousScreen, onClosed ,inputLock);
         }
         else{
-            // Any other state is treated as nothing to open. IsPrizeInProgress is already true
-            // here and is not cleared on this path.
+            // Any other state is treated as nothing to open. IsPrizeInProgress is cleared on
+            // this path.
+            IsPrizeInProgress = false;
             onClosed.Fire();
         }  
     }
