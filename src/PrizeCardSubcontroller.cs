@@ -127,9 +127,8 @@ public class PrizeCardSubcontroller : MonoBehaviour
         // Counts are taken before the server call, so the amount actually added can be worked out
         // later.
         consumablesBeforeOpen = GetConsumables();
-        // On error the input lock is never released here, and clicked stays true, so the card
-        // cannot be tapped again.
-        gameEventManager.OpenPrizeCard(prizeCard.Id, (id) => OnOpened(id, inputLock), (ex) => errorHandler.Handle(ex));
+        // On error the input lock is released and clicked is cleared, so the card can be tapped again.
+        gameEventManager.OpenPrizeCard(prizeCard.Id, (id) => OnOpened(id, inputLock), (ex) => { inputLock.Unlock(); clicked = false; errorHandler.Handle(ex); });
     }
 
     public Dictionary<Consumable, int> GetConsumables()
