@@ -25,7 +25,9 @@ public static class AudioTools
 		{
 			var listener = Object.FindObjectOfType<AudioListener>();
 			var host = listener != null ? listener.gameObject : new GameObject("AudioTools", typeof(AudioListener));
-			source = host.GetComponent<AudioSource>() ?? host.AddComponent<AudioSource>();
+			source = host.GetComponent<AudioSource>();
+			if (source == null)
+				source = host.AddComponent<AudioSource>();
 		}
 		source.PlayOneShot(clip, volume);
 	}

@@ -73,7 +73,9 @@ public abstract class CarBase : MonoBehaviour
 
 	protected void InitRigidbody()
 	{
-		Rigidbody = GetComponent<Rigidbody>() ?? gameObject.AddComponent<Rigidbody>();
+		Rigidbody = GetComponent<Rigidbody>();
+		if (Rigidbody == null)
+			Rigidbody = gameObject.AddComponent<Rigidbody>();
 	}
 
 	protected virtual void InitPhysics(CarDetails details, SurfaceDetails surfaceDetails = null)

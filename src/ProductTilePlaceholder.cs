@@ -23,7 +23,9 @@ public class ProductTilePlaceholder : MonoBehaviour
     LayoutElement layout = GetComponent<LayoutElement>();
     if (layout != null)
     {
-      LayoutElement itemLayout = item.GetComponent<LayoutElement>() ?? item.gameObject.AddComponent<LayoutElement>();
+      LayoutElement itemLayout = item.GetComponent<LayoutElement>();
+      if (itemLayout == null)
+        itemLayout = item.gameObject.AddComponent<LayoutElement>();
 
       itemLayout.preferredHeight = layout.preferredHeight;
       itemLayout.minHeight = layout.minHeight;

@@ -210,7 +210,9 @@ public class WeeklyEventsLeaderboardEntrySubcontroller : MonoBehaviour
 		// Scale multiplies the existing local scale, so it relies on ResetTransform having reset
 		// it first for reused objects.
 		go.transform.localScale = go.transform.localScale * (float)decalLayer.Scale * globalScale;
-		UITexture uITexture = go.GetComponent<UITexture>() ?? go.AddComponent<UITexture>();
+		UITexture uITexture = go.GetComponent<UITexture>();
+		if (uITexture == null)
+			uITexture = go.AddComponent<UITexture>();
 		// Each layer draws one depth above the previous, starting just over the sprite, keeping
 		// logo layer order.
 		uITexture.depth = teamLogoSprite.depth + index + 1;
