@@ -160,7 +160,8 @@ public class RaceRealTime : TwoCarRace {
     }
 
     /// <summary>
-    /// If no Version 2 packet arrives within 30 s, the opponent is treated as disconnected.
+    /// If no packet of Version 2 or later arrives within 30 s, the opponent is treated as
+    /// disconnected.
     /// </summary>
     IEnumerator CheckConnectWithOpponent() {
         yield return new WaitForSeconds(WAIT_OPPONENT_TIME);
@@ -338,11 +339,16 @@ public class RaceRealTime : TwoCarRace {
         networkConnector.Stop();
 
         ClientServerException serverException = ex as ClientServerException;
-        if (serverException == null) return;
+        if (serverException == null) {
+            ShowRaceInterruptedPopup();
+            return;
+        }
 
         if (serverException.Error == ResponseError.RACE_TIMEOUT) {
             uiManager.Alert.Error(serverException.Error.ToString());
             uiManager.Alert.OnClosed += LoadLobby;
+        } else {
+            ShowRaceInterruptedPopup();
         }
     }
 
@@ -454,8 +460,8 @@ public class RaceRealTime : TwoCarRace {
     }
 
     /// <summary>
-    /// The opponent's Version counts their sent packets: 1 means their car is ready, 2 means they
-    /// are active.
+    /// The opponent's Version counts their sent packets: 1 means their car is ready, 2 or more
+    /// means they are active.
     /// </summary>
     private void RecieveMessages() {
         while (networkConnector.ReceivedMessages.Count > 0) {
@@ -471,7 +477,7 @@ public class RaceRealTime : TwoCarRace {
             RaceCarRealTimeOpponent.ApplyRaceData(inRaceData);
             if (inRaceData.Version == 1) {
                 opponentCarReady = true;
-            } else if (inRaceData.Version == 2) {
+            } else if (inRaceData.Version >= 2 && !opponentActive) {
                 opponentActive = true;
                 StopCoroutine(CheckConnectWithOpponent());
             }
