@@ -147,10 +147,10 @@ public class RaceRewardsScreenController : NguiScreenController {
 
     private void InitRtmInfo(FullPlayerStatistics stats) {
         moneyTotalGold.gameObject.SetActive(true);
-        bonusFundsGO.SetActive(stats.Awards.BonusFunds > 0);
-        bonusFunds.text = stats.Awards.BonusFunds.ToString("0");
-        rtmBankFee.ParseBet(stats.Awards.BetBankFee);
-        rtmBankFeeGO.SetActive(stats.Awards.BetBankFee != null && stats.Awards.BetBankFee.Cash != 0);
+        bonusFundsGO.SetActive(stats.Awards != null && stats.Awards.BonusFunds > 0);
+        bonusFunds.text = stats.Awards != null ? stats.Awards.BonusFunds.ToString("0") : string.Empty;
+        rtmBankFee.ParseBet(stats.Awards != null ? stats.Awards.BetBankFee : null);
+        rtmBankFeeGO.SetActive(stats.Awards != null && stats.Awards.BetBankFee != null && stats.Awards.BetBankFee.Cash != 0);
         rtmBetNewSearchCost.ParseBet(stats.RtmBetEntryFee);
         rtmPrizeGO.SetActive(true);
         commonBtns.SetActive(false);
@@ -292,7 +292,7 @@ public class RaceRewardsScreenController : NguiScreenController {
     }
 
     private void SetConsumables(RaceAwardResult awardResult) {
-        bool hasConsumables = awardResult.__isset.raceAwardIncludingBonusResult && awardResult.RaceAwardIncludingBonusResult.__isset.collectedPrize && awardResult.RaceAwardIncludingBonusResult.CollectedPrize.__isset.consumables;
+        bool hasConsumables = awardResult.__isset.raceAwardIncludingBonusResult && awardResult.RaceAwardIncludingBonusResult.__isset.collectedPrize && awardResult.RaceAwardIncludingBonusResult.CollectedPrize.__isset.consumables && ExtractConsumables(awardResult).Count > 0;
         consumableGO.SetActive(hasConsumables);
 
         // Resets the show animation to its first frame before the coroutine plays it on the next
@@ -315,8 +315,8 @@ public class RaceRewardsScreenController : NguiScreenController {
             consumableIcon.gameObject.SetActive(false);
             consumableMultiIcon.gameObject.SetActive(true);
         } else {
-            // Safe to index: hasConsumables is true, but if every amount is zero or negative the
-            // list is empty and this throws.
+            // Safe to index: hasConsumables is true only when at least one type has a positive
+            // amount.
             PrizeConsumable entry = extractedConsumables[0];
             consumableCount.text = "+" + entry.Amount;
             consumableIcon.gameObject.SetActive(true);
