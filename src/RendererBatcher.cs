@@ -108,7 +108,7 @@ public class RendererBatcher : MonoBehaviour
 
     /// <summary>
     /// Bakes every filter's mesh into this object's local space, keeps a copy of the first
-    /// material, then destroys the source objects.
+    /// material, then destroys the source renderers and filters, keeping their objects.
     /// </summary>
     private void CombineChildMeshes(System.Collections.Generic.List<MeshFilter> filters)
     {
@@ -119,10 +119,13 @@ public class RendererBatcher : MonoBehaviour
         var material = new Material(filters[0].GetComponent<Renderer>().sharedMaterial);
         materials.Add(material);
 
-        // DestroyImmediate removes the children at once, so the next CombineMeshes pass no longer
-        // finds them.
+        // DestroyImmediate removes the source renderers and filters at once, so the next
+        // CombineMeshes pass no longer finds them.
         foreach(var filter in filters)
-            DestroyImmediate(filter.gameObject);
+        {
+            DestroyImmediate(filter.GetComponent<Renderer>());
+            DestroyImmediate(filter);
+        }
     }
 
     private void CreateMeshRenderer(GameObject go)
