@@ -52,7 +52,7 @@ public class ResponseHandler
 			var responseFields = issetObj.GetType().GetFields();
 
 			// When a reply carries both playerCars and profile, the fields are sorted by name so
-			// "playerCars" runs after "profile" and is not overwritten by the profile update.
+			// "playerCars" runs before "profile", whose lastUsedPlayerCarId picks from the fresh cars.
 			if (responseFields.Any(fi => fi.Name.ToLower().Equals("playercars")))
 			{
 				if (responseFields.Any(fi => fi.Name.ToLower().Equals("profile")))
@@ -84,6 +84,7 @@ public class ResponseHandler
 		}
 		catch (Exception e)
 		{
+			ok = false;
 			Log.Exception(e);
 			onFailure.Fire(e);
 		}
