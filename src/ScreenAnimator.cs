@@ -44,8 +44,12 @@ public class ScreenAnimator : MonoBehaviour {
         Stop();
 
         var count = triggers.Count;
-        // With no triggers the callback is never called.
-        if (count == 0) return;
+        // With no triggers the callback is called at once.
+        if (count == 0) {
+            if (callback != null)
+                callback();
+            return;
+        }
 
         finished = 0;
         Playing = true;

@@ -25,11 +25,14 @@ public class UIAnimationShot : IAnimation {
         OnEnd = callback;
 
         Shot.ForEach(anim => anim.Play(() => OnAnimEnd()));
+        if (Shot.Count == 0 && OnEnd != null) {
+            OnEnd();
+        }
     }
 
     private void OnAnimEnd () {
         ended++;
-        // With an empty list OnEnd never fires; Stop fires it and any later child finishes do not
+        // An empty list fires OnEnd from Play; Stop fires it and any later child finishes do not
         // fire it again.
         if (ended == Shot.Count) {
             if (OnEnd != null) {
