@@ -168,7 +168,10 @@ public abstract class ScreenController : MonoBehaviour {
 
     public void CloseScreen()
     {
-        CheckState ("close", State.HIDDEN, State.SHOWN);
+        if (!CheckState ("close", State.HIDDEN, State.SHOWN))
+        {
+            return;
+        }
 
         // A hidden screen is disposed at once. A shown screen hides first and is disposed from
         // OnHidden, after OnHide has run.

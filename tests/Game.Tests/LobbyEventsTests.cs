@@ -630,9 +630,21 @@ public class LobbyEventsSceneTests : OfflineSceneTest
 
             var screen = (ScreenController)Object.FindObjectOfType(pair.Value);
             Assert.True(screen != null, pair.Key + " opens no " + pair.Value);
+            // A screen is closed once its show animation is over, as a person's back tap is.
+            EngineLoop.Run(2f);
             screen.CloseScreen();
             EngineLoop.Run(1f);
         }
+
+        // A close asked while a briefing still shows is refused, and the show gives the input back.
+        Tile(EventType.CAR_SERIES).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        var series = Object.FindObjectOfType<CarSeriesScreen>();
+        for (var frame = 0; frame < 10 && !series.Animating; frame++)
+            EngineLoop.RunFrame();
+        series.CloseScreen();
+        EngineLoop.Run(2f);
+        Assert.True(series.gameObject.activeInHierarchy);
+        Assert.True(DependencyInjector.Resolve<UIManager>().IsInputEnabled);
     }
 
     // A briefing's race button loads the event's race.
