@@ -405,7 +405,7 @@ public class SeasonStageLeaderboardPage : MonoBehaviour
                     if (firstUpperEntryController == null || (!firstUpperEntryController.IsVisible && entryController.IsVisible)) {
                         firstUpperEntryController = entryController;
                     }
-                    if (lastUpperEntryController == null || lastUpperEntryController.IsVisible || entryController.IsVisible) {
+                    if (lastUpperEntryController == null || entryController.IsVisible || !lastUpperEntryController.IsVisible) {
                         lastUpperEntryController = entryController;
                     }
                 }
