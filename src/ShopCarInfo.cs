@@ -126,11 +126,16 @@ public class ShopCarInfo : MonoBehaviour {
 
 		CarShopStats stats2 = shopData.ShopStats;
 
-		var time100kms = stats2.Time60mphInMillis.FromFixedFloat();
-		time100kmsTxt.text = time100kms.ToString("0.00") + " " + "labelSEC".Localize();
+		if (stats2 != null) {
+			var time100kms = stats2.Time60mphInMillis.FromFixedFloat();
+			time100kmsTxt.text = time100kms.ToString("0.00") + " " + "labelSEC".Localize();
 
-		var fastestQMile = stats2.Time14mileInMillis.FromFixedFloat();
-		fastestQuarterMileTxt.text = fastestQMile.ToString("0.0") + " " + "labelSEC".Localize();
+			var fastestQMile = stats2.Time14mileInMillis.FromFixedFloat();
+			fastestQuarterMileTxt.text = fastestQMile.ToString("0.0") + " " + "labelSEC".Localize();
+		} else {
+			time100kmsTxt.text = string.Empty;
+			fastestQuarterMileTxt.text = string.Empty;
+		}
 
 		time100kmsImg.sprite = uiAssets.LoadSpriteFromAtlas(Options.IsMetric ? "100kmh" : "60mph");
 
