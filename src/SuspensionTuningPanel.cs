@@ -116,7 +116,7 @@ public class SuspensionTuningPanel : MonoBehaviour
 	private void AnimateUpgrade(SuspensionTuningType type, int i, UIManager.InputLock inputLock)
 	{
 		SuspensionTuningLevel? level = this.suspensionManager.GetActiveLevel(type);
-		if (i >= type.GetParameters().Length || i > this.sliders.Length)
+		if (i >= type.GetParameters().Length || i >= this.sliders.Length)
 		{
 			this.UpdateUpgradeButton(level);
 			this.header.UpdateLevel(level);
