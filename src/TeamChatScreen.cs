@@ -30,8 +30,8 @@ public class TeamChatScreen : ScreenController
 
     protected override void OnAwake()
     {
-	    // Released by the first OnChatRefresh; if the team fails to load, this lock is not
-	    // released here.
+	    // Released by the first OnChatRefresh, or by TeamLoaded when the player is not in a
+	    // team.
 	    this.inputLock = this.uiManager.LockInput();
 
         // The first child in the layout serves as the row template: it is hidden and moved out of
@@ -69,6 +69,12 @@ public class TeamChatScreen : ScreenController
         }
         else
         {
+            if (this.inputLock != null)
+            {
+                this.inputLock.Unlock();
+                this.inputLock = null;
+            }
+
             OnBackPressed();
         }
     }
