@@ -167,18 +167,19 @@ public class TeamsManager : IDisposable
 
 	/// <summary>
 	/// The in-progress flag is cleared before the callbacks run. A callback that asks again
-	/// therefore starts a new request. Its callbacks are added to the lists that are cleared right
-	/// after this loop, though.
+	/// therefore starts a new request. Its callbacks are queued for that new request, because the
+	/// lists are cleared before this loop.
 	/// </summary>
 	private void FireTeamTournamentLeaderboardSuccess(List<TeamEventLeaderboard> entries)
 	{
 		loadingEventLeaderboardInProgress = false;
-		foreach (Action<List<TeamEventLeaderboard>> item in onLeaderboardLoaded)
+		Action<List<TeamEventLeaderboard>>[] loaded = onLeaderboardLoaded.ToArray();
+		onLeaderboardLoaded.Clear();
+		onLeaderboardLoadingError.Clear();
+		foreach (Action<List<TeamEventLeaderboard>> item in loaded)
 		{
 			item.Fire(entries);
 		}
-		onLeaderboardLoaded.Clear();
-		onLeaderboardLoadingError.Clear();
 	}
 
 	/// <summary>
@@ -188,12 +189,13 @@ public class TeamsManager : IDisposable
 	private void FireTeamTournamentLeaderboardFailure()
 	{
 		loadingEventLeaderboardInProgress = false;
-		foreach (Action item in onLeaderboardLoadingError)
+		Action[] errors = onLeaderboardLoadingError.ToArray();
+		onLeaderboardLoaded.Clear();
+		onLeaderboardLoadingError.Clear();
+		foreach (Action item in errors)
 		{
 			item.Fire();
 		}
-		onLeaderboardLoaded.Clear();
-		onLeaderboardLoadingError.Clear();
 	}
 
 	public static string GetTeamEventStateMessage(EVTELIX.Settings settings, GameEvent gameEvent)
