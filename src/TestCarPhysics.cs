@@ -91,6 +91,9 @@ public class TestCarPhysics : UITestWithRaces
             if(checkedCarIndex >= verificationData.DataList.Count)
             	continueCheck = false;
 		}
+
+		if (isTestFailed)
+			throw new Exception(errorMessage);
 	}
 
 	IEnumerator CheckData(ValidatePhysicsTestData validationData)
