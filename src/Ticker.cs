@@ -62,7 +62,7 @@ public class Ticker : MonoBehaviour
 	{
 		// Skips the Animating guard, so this also cuts short an animation that is still playing.
 		if (hideAnimation.IsPlaying) hideAnimation.Cancel();
-		state = State.Closing;
+		state = State.Closed;
 		CancelIdle();
 		Hidden();
 	}
