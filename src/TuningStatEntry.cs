@@ -83,7 +83,7 @@ public class TuningStatEntry : MonoBehaviour
 
             if (tuningManager.LastRace == raceData)
                 toggle.isOn = true;
-            if (tuningManager.CurrentGearbox != null)
+            if (tuningManager.CurrentGearbox != null && tuningManager.LastRace == raceData)
                 actionText.text = "labelTuningRaceStatsCurrent".Localize();
         }
 
