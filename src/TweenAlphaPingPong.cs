@@ -27,7 +27,7 @@ public class TweenAlphaPingPong : UITweener {
     }
 
     protected override void OnUpdate(float factor, bool isFinished) {
-        var stepDuration = duration / count;
+        var stepDuration = 1f / count;
         var stepCount = Mathf.FloorToInt(factor / stepDuration);
         // At each new step boundary the last target becomes the start and the target flips. This
         // is compared with an epsilon so float drift in alpha does not break the flip.
@@ -45,6 +45,7 @@ public class TweenAlphaPingPong : UITweener {
         var totalDuration = stepDuration * count;
         var result = Begin<TweenAlphaPingPong>(go, totalDuration);
         result.count = count;
+        result.countPassed = 0;
         result.from = 0;
         result.to = 1;
         // A zero or negative duration jumps straight to the end state and stops the tween.
