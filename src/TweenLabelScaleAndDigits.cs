@@ -26,7 +26,7 @@ public class TweenLabelScaleAndDigits : UITweener {
 
         // The step parity picks the direction: even steps grow, odd steps shrink.
         var step = Mathf.FloorToInt(factor / scaleFactorPiece);
-        var dt = factor % scaleFactorPiece;
+        var dt = (factor % scaleFactorPiece) / scaleFactorPiece;
         var scale = step % 2 == 0 ? Mathf.Lerp(minScale, maxScale, dt) : Mathf.Lerp(maxScale, minScale, dt);
         transform.SetLocalXYScale(scale);
     }
