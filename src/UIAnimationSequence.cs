@@ -31,9 +31,10 @@ public class UIAnimationSequence : IAnimation {
 
     public override void Stop () {
         // Calls OnEnd only while a child is in progress; when idle nothing fires.
-        if (index >= 0 && index < Sequence.Count) {
-            Sequence[index].Stop();
+        if (index > 0 && index <= Sequence.Count) {
+            var playing = Sequence[index - 1];
             index = -1;
+            playing.Stop();
             if (OnEnd != null) {
                 OnEnd();
             }
@@ -41,6 +42,10 @@ public class UIAnimationSequence : IAnimation {
     }
 
     private void Loop () {
+        // A child stopped by Stop still reports its end; the stopped sequence ignores it.
+        if (index < 0) {
+            return;
+        }
         if (index == Sequence.Count) {
             index = -1;
             if (OnEnd != null) {
@@ -48,10 +53,11 @@ public class UIAnimationSequence : IAnimation {
             }
         }
         else {
-            // The child receives Loop as its callback before index moves on; a child finishing
-            // synchronously would run Loop before the increment.
-            Sequence[index].Play(() => Loop());
+            // index moves on before the child plays, so a child finishing synchronously
+            // runs Loop with the next position already set.
+            int current = index;
             index++;
+            Sequence[current].Play(() => Loop());
         }
     }
 
