@@ -42,9 +42,11 @@ public class UIAnimationShot : IAnimation {
     }
 
     public override void Stop () {
+        Action callback = OnEnd;
+        OnEnd = null;
         Shot.ForEach(anim => anim.Stop());
-        if (OnEnd != null) {
-            OnEnd();
+        if (callback != null) {
+            callback();
         }
     }
 
