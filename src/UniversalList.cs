@@ -151,9 +151,11 @@ public class UniversalList : MonoBehaviour
             {
                 if (fittedContentAlign == FittedContentAlign.LeftTop)
                 {
+                    panelPosMin.x = panelPosMax.x = prefabWidth / 2 - panelWidth / 2;
                 }
                 else if (fittedContentAlign == FittedContentAlign.RightBottom)
                 {
+                    panelPosMin.x = panelPosMax.x = panelWidth / 2 + prefabWidth / 2 - contentWidth;
                 }
                 else
                 {
