@@ -254,6 +254,7 @@ public class VMAuctionSell : DeprecatedViewModelAbstract
             OnPutInventoryItemOnAuctionSuccess,
             e =>
             {
+                ItemPlacingOnAuction = false;
             });
     }
 
@@ -270,6 +271,7 @@ public class VMAuctionSell : DeprecatedViewModelAbstract
             OnPutInventoryItemOnAuctionSuccess,
             e =>
             {
+                ItemPlacingOnAuction = false;
             });
     }
 
