@@ -67,37 +67,36 @@ public class InfoConsumables : MonoBehaviour
 		for (int j = 0; j < this.countLabels.Length; j++)
 		{
 			Consumable key = this.consumablesList[j];
-			int consumable2 = this.settings.Profile.GetConsumable(key);
-			string text = "[FFFFFF]";
+			int owned = this.settings.Profile.GetConsumable(key);
+			string colorTag = "[FFFFFF]";
 			// With no configured limits the base is zero and only VIP slots count. The count turns
 			// red once it reaches the limit, e.g. 3 owned with 2 base plus 1 VIP shows "x3/3" in
 			// red.
-			int num = (this.settings.Config.ConsumableLimits == null) ? 0 : this.settings.Config.ConsumableLimits[key];
-			num += this.vipManager.GetAdditionalConsumablesSlots();
-			if (consumable2 >= num)
+			int limit = (this.settings.Config.ConsumableLimits == null) ? 0 : this.settings.Config.ConsumableLimits[key];
+			limit += this.vipManager.GetAdditionalConsumablesSlots();
+			if (owned >= limit)
 			{
-				text = "[FF0000]";
+				colorTag = "[FF0000]";
 			}
 			this.countLabels[j].text = string.Concat(new object[]
 			{
-				text,
+				colorTag,
 				"x",
-				consumable2,
+				owned,
 				"/",
-				num,
+				limit,
 				"[-]"
 			});
-			UILabel uilabel = this.nameLabels[j];
+			UILabel nameLabel = this.nameLabels[j];
 			// The colour tags added by an earlier refresh are removed before the name is wrapped again.
-			string nameText = uilabel.text;
+			string nameText = nameLabel.text;
 			if ((nameText.StartsWith("[FFFFFF]") || nameText.StartsWith("[FF0000]")) && nameText.EndsWith("[-]"))
 			{
 				nameText = nameText.Substring(8, nameText.Length - 11);
 			}
-			uilabel.text = text + nameText + "[-]";
+			nameLabel.text = colorTag + nameText + "[-]";
 		}
-		string text2 = ("Consumable_" + consumable).Localize();
-		this.consumableNameLabel.text = text2;
+		this.consumableNameLabel.text = ("Consumable_" + consumable).Localize();
 		this.consumableIconSprite.spriteName = "Consumable-" + consumable;
 		if (consumable == Consumable.ENGINE_UPGRADE_KIT)
 		{

@@ -66,7 +66,7 @@ public class InfoMarket : MonoBehaviour
 			EVTELIX.Cars.Car car = this.settings.Cars[blueprint.CarId];
 			string text = AbstractItemSubcontroller.GetManufacturerLogo(this.settings.Profile.PlayerCars.CurrentCar.StockCar.Upgrades, blueprint, car.TuningAtelier);
 			AbstractItemSubcontroller.ApplyManufacturerLogo(this.manufacturerLogosContainerTransform, text);
-			bool flag = false;
+			bool sellerNamed = false;
 			// If the logo name matches a TuningAtelier value, the seller name comes from the car's
 			// own atelier brand key rather than from the logo.
 			foreach (object obj in Enum.GetValues(typeof(TuningAtelier)))
@@ -74,13 +74,13 @@ public class InfoMarket : MonoBehaviour
 				TuningAtelier tuningAtelier = (TuningAtelier)obj;
 				if (tuningAtelier.ToString() == text)
 				{
-					string text2 = "brand_" + (int)car.TuningAtelier.Value;
-					this.sellerNameLabel.text = "labelSeller".Localize() + " " + text2.Localize();
-					flag = true;
+					string brandKey = "brand_" + (int)car.TuningAtelier.Value;
+					this.sellerNameLabel.text = "labelSeller".Localize() + " " + brandKey.Localize();
+					sellerNamed = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!sellerNamed)
 			{
 				// For logos with no matching atelier, the fixed names are written here
 				// unlocalized. A few logos show the listing's username instead.

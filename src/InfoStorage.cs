@@ -76,15 +76,15 @@ public class InfoStorage : MonoBehaviour
 	{
 		// Apply is offered only for wild cards, rerolls and improvers whose target car the player
 		// owns, and never for locked items.
-		bool flag = inventoryItem.IsWildCard() || inventoryItem.IsReroll() || inventoryItem.IsImprover();
-		if (flag)
+		bool canApply = inventoryItem.IsWildCard() || inventoryItem.IsReroll() || inventoryItem.IsImprover();
+		if (canApply)
 		{
-			flag &= this.settings.Profile.PlayerCars.HasStockCar(inventoryItem.GetCarId(), -1L);
+			canApply &= this.settings.Profile.PlayerCars.HasStockCar(inventoryItem.GetCarId(), -1L);
 			// A reroll or improver also needs a blueprint in inventory for the same car whose
 			// upgrade or redraw type matches the improver type.
 			if (inventoryItem.InventoryItem != null && (inventoryItem.IsReroll() || inventoryItem.IsImprover()))
 			{
-				bool flag2 = this.settings.Profile.InventoryItems.Any(delegate(InventoryItem i)
+				bool hasMatchingBlueprint = this.settings.Profile.InventoryItems.Any(delegate(InventoryItem i)
 				{
 					if (!i.__isset.upgradeBlueprint || i.UpgradeBlueprint.CarId != inventoryItem.GetCarId())
 					{
@@ -97,10 +97,10 @@ public class InfoStorage : MonoBehaviour
 					}
 					return i.UpgradeBlueprint.GetBpRedrawType() != null && i.UpgradeBlueprint.GetBpRedrawType().Value == type;
 				});
-				flag &= flag2;
+				canApply &= hasMatchingBlueprint;
 			}
 		}
-		this.ButtonApplyGO.SetActive(flag && !inventoryItem.IsAnyLock());
+		this.ButtonApplyGO.SetActive(canApply && !inventoryItem.IsAnyLock());
 	}
 
 	private void InitCancelAuction(InventoryItemModel inventoryItem)
@@ -117,29 +117,29 @@ public class InfoStorage : MonoBehaviour
 			if (!inventoryItem.IsAnyLock())
 			{
 				this.ButtonInstallGO.SetActive(true);
-				bool flag = false;
-				bool flag2 = false;
-				int num = 0;
+				bool featureUnlocked = false;
+				bool categoryUnlocked = false;
+				int stockCarId = 0;
 				if (inventoryItem.IsBlueprint())
 				{
-					flag = this.settings.Profile.Locks.IsUnlocked(UnlockableContent.UPGRADE);
-					flag2 = this.settings.Profile.Locks.IsUnlockedUpgrade(inventoryItem.GetBlueprint().Category);
-					num = inventoryItem.GetBlueprint().CarId;
+					featureUnlocked = this.settings.Profile.Locks.IsUnlocked(UnlockableContent.UPGRADE);
+					categoryUnlocked = this.settings.Profile.Locks.IsUnlockedUpgrade(inventoryItem.GetBlueprint().Category);
+					stockCarId = inventoryItem.GetBlueprint().CarId;
 				}
 				if (inventoryItem.IsSuspensionUpgrade())
 				{
-					flag = this.settings.Profile.Locks.IsUnlocked(UnlockableContent.SUSPENSION_TUNING);
-					flag2 = flag;
-					num = inventoryItem.GetSuspensionTuningUpgrade().CarId;
+					featureUnlocked = this.settings.Profile.Locks.IsUnlocked(UnlockableContent.SUSPENSION_TUNING);
+					categoryUnlocked = featureUnlocked;
+					stockCarId = inventoryItem.GetSuspensionTuningUpgrade().CarId;
 				}
 				// If the feature or its upgrade category is locked, the install button stays
 				// visible but disabled.
-				if (!flag || !flag2)
+				if (!featureUnlocked || !categoryUnlocked)
 				{
 					this.buttonInstall.SetEnabled(false, null);
 					return;
 				}
-				List<PlayerCars.PlayerCar> allCarsByStockId = this.settings.Profile.PlayerCars.GetAllCarsByStockId(num);
+				List<PlayerCars.PlayerCar> allCarsByStockId = this.settings.Profile.PlayerCars.GetAllCarsByStockId(stockCarId);
 				// Owning no car of this stock model leaves install enabled.
 				if (allCarsByStockId.Count == 0)
 				{
@@ -175,7 +175,7 @@ public class InfoStorage : MonoBehaviour
 							allCarsByStockId.RemoveAt(j);
 						}
 					}
-					string modelName = this.settings.Cars[num].ModelName;
+					string modelName = this.settings.Cars[stockCarId].ModelName;
 					this.buttonInstall.SetEnabled(allCarsByStockId.Count > 0, "labelCrewRacerCarInUseTicker".Localize(new object[]
 					{
 						modelName
