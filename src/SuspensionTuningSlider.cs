@@ -131,14 +131,14 @@ public class SuspensionTuningSlider : MonoBehaviour
 	/// </summary>
 	public void Resize()
 	{
-		float num = fullUnlockMax - fullUnlockMin;
-		float num2 = sliderParentRect.rect.size.x / num;
-		float num3 = availableMin - fullUnlockMin;
-		float num4 = fullUnlockMax - availableMax;
+		float fullRange = fullUnlockMax - fullUnlockMin;
+		float unitWidth = sliderParentRect.rect.size.x / fullRange;
+		float lockedBelow = availableMin - fullUnlockMin;
+		float lockedAbove = fullUnlockMax - availableMax;
 		Vector2 offsetMin = sliderRect.offsetMin;
 		Vector2 offsetMax = sliderRect.offsetMax;
-		offsetMin.x = num2 * num3;
-		offsetMax.x = (0f - num2) * num4;
+		offsetMin.x = unitWidth * lockedBelow;
+		offsetMax.x = (0f - unitWidth) * lockedAbove;
 		// A zero-width range gets half a handle width more on the left so the handle stays centred
 		// on the stock point.
 		if (MathfUtils.EqualsByEpsilon(availableMin, availableMax))
@@ -201,17 +201,17 @@ public class SuspensionTuningSlider : MonoBehaviour
 		max -= 1f / (float)network_commonConstants.FIXED_FLOAT_PRECISION;
 		// Level values are percentages of the stock-to-limit distance. Example: stock 0, max 10,
 		// level 60 gives availableMax 6.
-		float num = settings.Config.SuspensionTuningConfig.Levels[SuspensionTuningLevel.FULL] / 100f;
-		fullUnlockMin = Mathf.Lerp(stock, min, num);
-		fullUnlockMax = Mathf.Lerp(stock, max, num);
+		float fullFraction = settings.Config.SuspensionTuningConfig.Levels[SuspensionTuningLevel.FULL] / 100f;
+		fullUnlockMin = Mathf.Lerp(stock, min, fullFraction);
+		fullUnlockMax = Mathf.Lerp(stock, max, fullFraction);
 		availableMin = stock;
 		availableMax = stock;
 		// With no level the range is stock..stock, and UpdateLocks also locks the slider.
 		if (currentLevel.HasValue)
 		{
-			float num2 = settings.Config.SuspensionTuningConfig.Levels[currentLevel.Value] / 100f;
-			availableMin = Mathf.Lerp(stock, min, num2);
-			availableMax = Mathf.Lerp(stock, max, num2);
+			float levelFraction = settings.Config.SuspensionTuningConfig.Levels[currentLevel.Value] / 100f;
+			availableMin = Mathf.Lerp(stock, min, levelFraction);
+			availableMax = Mathf.Lerp(stock, max, levelFraction);
 		}
 		int value2 = suspensionManager.TuningCurrent.Tuning[Parameter];
 		current = Parameter.FormatFloat(value2);
