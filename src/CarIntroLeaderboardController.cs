@@ -263,13 +263,13 @@ public class CarIntroLeaderboardController : NguiScreenController
 		UISpriteData spriteData = fgSprite.atlas.GetSprite(sprName);
 		fgSprite.spriteName = sprName;
 
-		var desajdedSpriteWidth = 56;
+		var adjustedSpriteWidth = 56;
 		// The width is fixed at 56 and the height keeps the atlas aspect ratio. For example, a
 		// 40x30 sprite becomes 56x42.
 		if (spriteData != null)
 		{
-			var adjustedSpriteHeight = Mathf.RoundToInt((float)desajdedSpriteWidth * spriteData.height / spriteData.width);
-			fgSprite.SetDimensions(desajdedSpriteWidth, adjustedSpriteHeight);
+			var adjustedSpriteHeight = Mathf.RoundToInt((float)adjustedSpriteWidth * spriteData.height / spriteData.width);
+			fgSprite.SetDimensions(adjustedSpriteWidth, adjustedSpriteHeight);
 		}
 		bgSprite.color = bgColor;
 	}
