@@ -39,7 +39,7 @@ namespace GameName.CustomScrollRect
 
     public void UpdateParentChange(int maxCount)
     {
-      var wasEmpty = this.changeParentQueue.Count != 0;
+      var hadEntries = this.changeParentQueue.Count != 0;
 
       // maxCount caps the reparent operations per call; remaining entries wait for later calls.
       for (var i = 0; i < maxCount && this.changeParentQueue.Count != 0; i++)
@@ -62,7 +62,7 @@ namespace GameName.CustomScrollRect
         this.changeParentQueue.RemoveAt(queueIndex);
       }
 
-      if (wasEmpty && this.changeParentQueue.Count == 0)
+      if (hadEntries && this.changeParentQueue.Count == 0)
       {
         this.UpdateDirection = ChangeParentDirection.RightToLeft;
       }
