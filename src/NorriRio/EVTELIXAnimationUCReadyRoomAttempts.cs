@@ -12,7 +12,7 @@ namespace NorriRio {
     /// </summary>
     public class EVTELIXAnimationUCReadyRoomAttempts : EVTELIXAnimationAbstract {
         [SerializeField]
-        private NorriRiocale[] attempts;
+        private EVTELIXAnimationScale[] attempts;
         [SerializeField]
         private float delay;
         [NonSerialized]

@@ -17,7 +17,7 @@ namespace NorriRio {
 
         private List<EVTELIXAnimationUCReadyRoomOpponentAppear> appearAnimations;
         private List<EVTELIXAnimationUCReadyRoomOpponentFall> fallAnimations;
-        private List<NorriRiocale> crossAnimations;
+        private List<EVTELIXAnimationScale> crossAnimations;
 
         /// <summary>
         /// Every public entry calls Start, since it can run before Unity's Start; the null checks
@@ -31,7 +31,7 @@ namespace NorriRio {
                 fallAnimations = opponents.Select(o => o.GetComponent<EVTELIXAnimationUCReadyRoomOpponentFall>()).ToList();
             }
             if (crossAnimations == null) {
-                crossAnimations = opponents.Select(o => o.GetComponentInChildren<NorriRiocale>()).ToList();
+                crossAnimations = opponents.Select(o => o.GetComponentInChildren<EVTELIXAnimationScale>()).ToList();
             }
         }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 namespace NorriRio {
-    public class NorriRiocale : EVTELIXAnimationAbstract {
+    public class EVTELIXAnimationScale : EVTELIXAnimationAbstract {
         [SerializeField]
         private Vector3 startScale = Vector3.zero;
         [SerializeField]
