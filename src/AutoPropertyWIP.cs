@@ -62,7 +62,7 @@ public class AutoPropertyWIP : AutoAnimation
 
   /// <summary>
   /// Converts the interpolated value to the property's declared type before writing it; if from and
-  /// to hold different kinds, the lerp gives null.
+  /// to hold different kinds, the lerp gives null and nothing is written.
   /// </summary>
   protected override void Apply(float curveVal)
   {

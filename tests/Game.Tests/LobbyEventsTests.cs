@@ -636,7 +636,7 @@ public class LobbyEventsSceneTests : OfflineSceneTest
             EngineLoop.Run(1f);
         }
 
-        // A close asked while a briefing still shows is refused, and the show gives the input back.
+        // A close asked while the car series screen still shows is refused, and the show gives the input back.
         Tile(EventType.CAR_SERIES).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         var series = Object.FindObjectOfType<CarSeriesScreen>();
         for (var frame = 0; frame < 10 && !series.Animating; frame++)
