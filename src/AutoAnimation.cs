@@ -39,6 +39,8 @@ public abstract class AutoAnimation : LoopableAnimation
 
     private float editorStartDelay;
 
+    private float delayLeft;
+
     #endregion
 
     #region Properties
@@ -97,10 +99,12 @@ public abstract class AutoAnimation : LoopableAnimation
             {
                 automation.syncRandomDelay = false;
                 automation.delay = delay;
+                automation.delayLeft = delay;
             }
         }
 
         timeSpent = 0f;
+        delayLeft = delay;
         currentSounds = Sounds.CloneSounds();
     }
 
@@ -188,10 +192,10 @@ public abstract class AutoAnimation : LoopableAnimation
             dt = 0.03f;
         }
 
-        // Delay counting
-        if (delay > 0)
+        // Delay counting, from each Play
+        if (delayLeft > 0)
         {
-            delay -= dt;
+            delayLeft -= dt;
             return;
         }
 

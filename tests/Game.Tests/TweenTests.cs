@@ -34,4 +34,26 @@ public class TweenTests
         Assert.Equal(0.75f, sprite.fillAmount, 4);
         Assert.False(tween.enabled);
     }
+
+    // A delayed animation that does not run on start waits its delay from each Play, the first and a second.
+    [Fact]
+    public void AutoAnimationWaitsItsDelayFromEachPlay()
+    {
+        EngineLoop.Reset();
+        var scale = new GameObject("scaled").AddComponent<AutoScale>();
+        typeof(AutoAnimation).GetField("runOnStart", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(scale, false);
+        scale.delay = 0.5f;
+        scale.AnimTime = 0.5f;
+        EngineLoop.Run(2f);
+
+        for (int play = 0; play < 2; play++)
+        {
+            bool finished = false;
+            scale.Play(() => finished = true);
+            EngineLoop.Run(0.7f);
+            Assert.False(finished);
+            EngineLoop.Run(0.5f);
+            Assert.True(finished);
+        }
+    }
 }
