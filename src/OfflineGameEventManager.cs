@@ -119,9 +119,8 @@ public class OfflineGameEventManager : GameEventManager
         response.Awards = this.offlineModeManager.CreateRaceAwards(this.Settings.Profile.PlayerCars.CurrentCar);
 
 
-        // The inventory is replaced rather than appended to, so it holds only this race's
-        // collected items.
-        response.Profile.InventoryItems = new System.Collections.Generic.List<InventoryItem>();
+        // This race's collected items are added to the items already owned.
+        response.Profile.InventoryItems = new System.Collections.Generic.List<InventoryItem>(Settings.Profile.InventoryItems);
         response.Profile.InventoryItems.AddRange(response.Awards.CollectedInventoryItems);
 
         // A missing race report gives a verified time of zero.

@@ -133,9 +133,13 @@ public class RaceSceneTests : OfflineSceneTest
     {
         LoadLobby();
         Press("EventTile-SPECIAL_RACE_SET");
+        // The items owned before the race are still owned after it.
+        var owned = DependencyInjector.Resolve<EVTELIX.Settings>().Profile.InventoryItems.ToList();
+        Assert.NotEmpty(owned);
         Press("View-EventBriefingSpecialRaceSet/Content/Button-Race");
         RaceToItsRewardsAndOn();
         RunUntil(() => SceneManager.GetActiveScene().name == "Lobby" && Shown<LobbyScreen>() != null);
+        Assert.Subset(DependencyInjector.Resolve<EVTELIX.Settings>().Profile.InventoryItems.ToHashSet(), owned.ToHashSet());
     }
 
     [Fact]
