@@ -96,12 +96,7 @@ public class LoginManager
             OnLoginSuccess();
         }, exception =>
         {
-            // Only ClientServerException goes to OnFail. Any other failure is ignored here, so the
-            // player stays on the current screen with no fallback.
-            if (exception is ClientServerException)
-            {
-                OnFail();
-            }
+            OnFail();
         }, OnPrivacyPolicyError);
     }
 

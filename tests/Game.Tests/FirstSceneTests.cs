@@ -66,6 +66,23 @@ public class FirstSceneTests : OfflineSceneTest
         Assert.NotNull(settings.Profile.PasswordHash);
     }
 
+    // A stored profile whose login finds no server gets the error, and after it the welcome screen.
+    [Fact]
+    public void StoredProfileWhoseLoginFindsNoServerGoesToTheWelcomeScreenAfterTheError()
+    {
+        server.Dispose();
+        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        settings.Profile = new EVTELIX.Profile(settings, 7, new byte[] { 1, 2, 3 });
+        SceneTable.Register(typeof(FirstSceneInitializer).Assembly);
+        SceneManager.LoadScene("First");
+        var alert = DependencyInjector.Resolve<UIManager>().Alert;
+        RunUntil(() => alert.Shown);
+
+        alert.Positive();
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<WelcomeScreen>() != null);
+        Assert.Equal("Garage", SceneManager.GetActiveScene().name);
+    }
+
     // Frames keep to the wall clock, as on a device, so the client's timeouts count real time.
     static void RunUntil(Func<bool> done)
     {
