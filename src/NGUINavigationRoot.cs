@@ -28,11 +28,11 @@ public class NGUINavigationRoot : NGUINavigation {
     }
 
     void OnDestroy() {
+        DeprecatedViewModelAbstract.OnGamepadCheckReady -= UpdateNavigation;
         if (Instance == null || Instance != this)
             return;
 
         Instance = null;
-        DeprecatedViewModelAbstract.OnGamepadCheckReady -= UpdateNavigation;
     }
 
     public void UpdateNavigation(ScreenController s) {
