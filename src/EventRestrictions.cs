@@ -175,9 +175,8 @@ public class EventRestrictions
 			return;
 		}
 		Settings settings = DependencyInjector.Resolve<Settings>();
-		// When CarClassTiers is set, this adds model tiers into the restriction's own set rather
-		// than into a copy.
-		THashSet<CarClassTier> tHashSet = restrictions.CarClassTiers ?? new THashSet<CarClassTier>();
+		// Model tiers are added to a copy, so the restriction's own class set stays as the event gave it.
+		THashSet<CarClassTier> tHashSet = new THashSet<CarClassTier>(restrictions.CarClassTiers ?? new THashSet<CarClassTier>());
 		if (restrictions.CarModels != null)
 		{
 			foreach (int carModel in restrictions.CarModels)

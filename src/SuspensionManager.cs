@@ -253,11 +253,14 @@ public class SuspensionManager : IDisposable
         }, onFailure);
     }
 
-    public void ShowSuspensionPopup()
+    public void ShowSuspensionPopup(Action onClose = null)
     {
-        // ShouldShowSuspensionTutorial is always false, so this method always returns here.
+        // ShouldShowSuspensionTutorial is always false, so this method always calls onClose here.
         if (!ShouldShowSuspensionTutorial)
+        {
+            onClose.Fire();
             return;
+        }
 
         var model = new EventsPopupConfig()
         {
@@ -282,6 +285,6 @@ public class SuspensionManager : IDisposable
             {
                 uiManager.LoadScene<VMUpgradeCategories>(SceneName.Garage);
             });
-        });
+        }, onClose);
     }
 }

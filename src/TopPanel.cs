@@ -63,7 +63,8 @@ public class TopPanel : MonoBehaviour
 
 	/// <summary>
 	/// Unity ran OnEnable before this injection, and it returned early on null settings. Calling it
-	/// here subscribes to profile events and fills in the labels.
+	/// here fills in the labels; the deactivation after it leaves the profile events to the next
+	/// OnEnable.
 	/// </summary>
 	private void Start () 
 	{
@@ -72,8 +73,8 @@ public class TopPanel : MonoBehaviour
 		carRankTooltipCanvasGroup.alpha = 0.0f;
         uiManager.OnScreenOpening += UpdatePanelOnOpen;
 		uiManager.OnScreenClosed += UpdatePanelOnClose;
-        gameObject.SetActive(false);
 		OnEnable();
+        gameObject.SetActive(false);
 	}
 
 	private void OnDestroy()

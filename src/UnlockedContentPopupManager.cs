@@ -115,9 +115,10 @@ public partial class UnlockedContentPopupManager
 				ShowTuningPopup(onClose);
 				break;
 			case UnlockableContent.SUSPENSION_TUNING:
-				// This call gets no close action, so the chain stops here and onClose is not
-				// called.
-				suspensionManager.ShowSuspensionPopup();
+				suspensionManager.ShowSuspensionPopup(delegate
+				{
+					ProcessUnlocksAndShowPopups(onClose);
+				});
 				break;
 			case UnlockableContent.CREW_MECHANIC:
 				ShowCrewPopup(onClose, "labelNewCrewMember", "labelMechanicUnlock", "Mechanic-welcome", CharacterType.Mechanic, OpenMechanicQuest);

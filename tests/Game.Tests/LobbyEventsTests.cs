@@ -558,6 +558,62 @@ public class LobbyEventsSceneTests : OfflineSceneTest
         Assert.IsType<CarSelectScreen>(uiManager.ActiveScreen);
     }
 
+    // The top panel, shown with the profile screen, follows each profile update once, and none once it is destroyed.
+    [Fact]
+    public void TheTopPanelFollowsTheProfileOnceWhileItLives()
+    {
+        var panel = LoadLobby().TopPanel;
+        Tap("UI/Canvas/Screens/Screen-Lobby/ScrollView/Content/LobbyPage-Home/Tiles/Tile-Profile");
+        Assert.True(panel.gameObject.activeInHierarchy);
+        var dispatcher = DependencyInjector.Resolve<ApplicationEventDispatcher>();
+        var update = typeof(ApplicationEventDispatcher).GetField("OnProfileUpdate", BindingFlags.Instance | BindingFlags.NonPublic);
+        System.Func<int> handlers = () => update.GetValue(dispatcher) == null ? 0
+            : System.Linq.Enumerable.Count(((System.Delegate)update.GetValue(dispatcher)).GetInvocationList(), d => d.Target == panel);
+        Assert.Equal(1, handlers());
+
+        Object.Destroy(panel.gameObject);
+        EngineLoop.RunFrame();
+        Assert.Equal(0, handlers());
+    }
+
+    // A model listed beside the classes lets its tier count for the licence alone: the event keeps the classes it
+    // gave, and a car of that model in another class is not suitable.
+    [Fact]
+    public void AModelListedBesideTheClassesLeavesTheClassesTheEventAllows()
+    {
+        LoadLobby();
+        var settings = DependencyInjector.Resolve<EVTELIX.Settings>();
+        var current = settings.Profile.PlayerCars.CurrentCar;
+        var other = System.Linq.Enumerable.First(settings.Profile.PlayerCars, c => !c.CarClassTier.Equals(current.CarClassTier));
+        var restrictions = new EVTELIX.Network.Thrift.Model.EventRestrictions
+        {
+            CarClassTiers = new Thrift.Collections.THashSet<CarClassTier> { current.CarClassTier },
+            CarModels = new List<int> { other.StockCar.Id }
+        };
+
+        var view = new EventRestrictions();
+        view.FillRestrictions(restrictions, settings);
+
+        Assert.False(view.CarModelPassed);
+        Assert.Equal(new[] { current.CarClassTier }, restrictions.CarClassTiers);
+        Assert.DoesNotContain(other.Id, view.ExactApplicablePlayerCarIds);
+    }
+
+    // An unlocked suspension tuning, whose popup the game does not show, hands the unlock chain on to its close.
+    [Fact]
+    public void AnUnlockedSuspensionTuningPassesTheUnlockChainOnToItsClose()
+    {
+        LoadLobby();
+        var unlocks = DependencyInjector.Resolve<UnlockedContentPopupManager>();
+        unlocks.recentlyUnlocked.Add(UnlockableContent.SUSPENSION_TUNING);
+        bool closed = false;
+
+        unlocks.ProcessUnlocksAndShowPopups(() => closed = true);
+
+        Assert.True(closed);
+        Assert.Empty(unlocks.recentlyUnlocked);
+    }
+
     // The offline profile's car has a holiday event: the lobby starts the holiday's quest from the
     // bundled nodes; the crew racer's hidden node counts one, the mechanic's, the last, earns the award.
     [Fact]
